@@ -1,0 +1,21 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+public partial class Admin_YX_CheckLogin : System.Web.UI.UserControl
+{
+    private int Column=1;
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+    }
+    public int _Column
+    {
+        set { Column = value; }
+    }
+
+}

@@ -1,0 +1,705 @@
+public class StandardPay : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState {
+
+    protected System.Web.UI.HtmlControls.HtmlForm form1;
+
+    protected System.Web.Profile.DefaultProfile Profile {
+        get {
+            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
+        }
+    }
+    
+    protected ASP.global_asax ApplicationInstance {
+        get {
+            return ((ASP.global_asax)(this.Context.ApplicationInstance));
+        }
+    }
+    
+    private ChangeHope.YX_sql Exsql = new ChangeHope.YX_sql();
+    
+    public StandardPay() {
+    }
+    
+    protected void Page_Load(object sender, System.EventArgs e) {
+        string email = "";
+        string pid = "";
+        string key = "";
+        try {
+            this.Exsql.Open();
+        }
+        catch (System.Exception ee) {
+            this.Response.Write(((string)(("数据库连接失败！" + ee.Message))));
+        }
+        int orderID = 0;
+        if (((this.Request["yx_id"] != null) 
+                    && (this.Request["yx_id"] != ""))) {
+            orderID = System.Convert.ToInt32(this.Request["yx_id"]);
+        }
+        else {
+            ChangeHope.ChangeHope_fc.Show_Msg("参数错误");
+        }
+        int proID = 0;
+        if (((this.Request["YX_proID"] != null) 
+                    && (this.Request["YX_proID"] != ""))) {
+            proID = System.Convert.ToInt32(this.Request["YX_proID"]);
+        }
+        else {
+            ChangeHope.ChangeHope_fc.Show_Msg("参数错误");
+        }
+        int userID = 0;
+        string _subject = "不详";
+        decimal _total_fee = new decimal(1, 0, 0, false, 2);
+        int _logistics_fee_int = 1;
+        string _logistics_payment = "EMS";
+        decimal _price = new decimal(0);
+        string _transport_type = "BUYER_PAY";
+        decimal _discount = new decimal(0);
+        string receive_name = "";
+        string receive_tel = "";
+        string receive_mobile = "";
+        string receive_addr = "";
+        string receive_zip = "";
+        string address = ((string)(((("select * from yx_orderform where yx_id=" + orderID) + "") + "")));
+        System.Data.SqlClient.SqlDataReader dr = this.Exsql.Re_dr(address);
+        if (dr.Read()) {
+            _subject = (dr["yx_proname"].ToString() + dr["yx_orderformid"].ToString());
+            _total_fee = System.Convert.ToDecimal(dr["yx_sumprice"]);
+            _logistics_fee_int = System.Convert.ToInt32(dr["yx_sumcount"]);
+            if ((System.Convert.ToInt32(dr["yx_dgoodstype"]) == 2)) {
+                _logistics_payment = "EMS";
+            }
+            else {
+                _logistics_payment = "POST";
+            }
+            _price = System.Convert.ToDecimal(dr["yx_dgoodsprice"]);
+            if ((_price == new decimal(0))) {
+                _transport_type = "SELLER_PAY";
+            }
+            else {
+                _transport_type = "BUYER_PAY";
+            }
+            receive_name = dr["yx_rgoodsuser"].ToString();
+            receive_tel = dr["yx_rgoodstel"].ToString();
+            receive_mobile = dr["yx_userpromoble"].ToString();
+            receive_addr = dr["yx_rgoodsaddr"].ToString();
+            receive_zip = dr["yx_rgoodscode"].ToString();
+            userID = System.Convert.ToInt32(dr["yx_userid"]);
+        }
+        dr.Close();
+        dr.Dispose();
+        this.Exsql.Close();
+        this.Exsql.Open();
+        string sql = ("SELECT * FROM YX_Onlinepayment where yx_userid=" + userID + "");
+        System.Data.SqlClient.SqlDataReader reader = null;
+        System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(sql, this.Exsql.con);
+        try {
+            reader = cmd.ExecuteReader();
+            if (reader.Read()) {
+                pid = reader[3].ToString();
+                key = reader[2].ToString();
+                email = reader[6].ToString();
+            }
+        }
+        catch (System.Exception eee) {
+            this.Response.Write(((string)(("查询用户支付宝信息时出错！" + eee.Message))));
+        }
+        if ((reader != null)) {
+            reader.Close();
+        }
+        this.Exsql.Close();
+        CommonAliPay.AliPay alipay = new CommonAliPay.AliPay();
+        string Security_Code = key;
+        string sPartner = pid;
+        CommonAliPay.StandardGoods goods = new CommonAliPay.StandardGoods("trade_create_by_buyer", sPartner, Security_Code, "MD5", _subject, System.Guid.NewGuid().ToString(), _total_fee, _logistics_fee_int, email, email, _logistics_payment, _price, _transport_type, "1");
+        goods.Discount = _discount;
+        goods.Body = "该订单的所有产品的总价是包括（打折－邮购）等所有费用！";
+        if ((receive_name != null)) {
+            goods.Receive_Name = receive_name;
+        }
+        if ((receive_tel != null)) {
+            goods.Receive_Phone = receive_tel;
+        }
+        if ((receive_mobile != null)) {
+            goods.Receive_Mobile = receive_mobile;
+        }
+        if ((receive_addr != null)) {
+            goods.Receive_Address = receive_addr;
+        }
+        if ((receive_zip != null)) {
+            goods.Receive_Zip = receive_zip;
+        }
+        ChangeHope.ChangeHope_CMS Hope = new ChangeHope.ChangeHope_CMS();
+        goods.Notify_Url = (Hope.Hope_SitUrl + "Alipay_Notify.aspx");
+        goods.Return_Url = (Hope.Hope_SitUrl + "Alipay_Return.aspx");
+        this.Session["zf_partner"] = sPartner;
+        this.Session["zf_key"] = Security_Code;
+        this.Session["zf_pro_id"] = proID;
+        this.Session["zf_orderid"] = orderID;
+        alipay.CreateStandardTrade("https://www.alipay.com/cooperate/gateway.do", goods, this);
+    }
+    
+    private string WebHttpName() {
+        string strwhours = "";
+        ChangeHope.YX_sql my = new ChangeHope.YX_sql();
+        try {
+            my.Open();
+        }
+        catch (System.Exception ee) {
+            this.Response.Write(((string)(("数据库连接失败！" + ee.Message))));
+        }
+        string strsql1 = "SELECT YX_WebUrl FROM YX_WebInfo";
+        System.Data.SqlClient.SqlCommand myCommand1 = new System.Data.SqlClient.SqlCommand(strsql1, my.con);
+        System.Data.SqlClient.SqlDataReader sqldr1 = null;
+        try {
+            sqldr1 = myCommand1.ExecuteReader();
+            if (sqldr1.Read()) {
+                strwhours = sqldr1[0].ToString();
+            }
+        }
+        catch (System.Exception eee) {
+            this.Response.Write(((string)(("查询网站http名称时出错！" + eee.Message))));
+        }
+        if ((sqldr1 != null)) {
+            sqldr1.Close();
+        }
+        my.Close();
+        return strwhours;
+    }
+}
+
+public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState {
+
+    public string d1;
+
+    public string d2;
+
+    public string d3;
+
+    public string d4;
+
+    public string d5;
+
+    public string d6;
+
+    public string d7;
+
+    public string d8;
+
+    public string d9;
+
+    public string d10;
+
+    public string d11;
+
+    public string d12;
+
+    public string id;
+
+    public string d13;
+
+    protected System.Web.Profile.DefaultProfile Profile {
+        get {
+            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
+        }
+    }
+    
+    protected ASP.global_asax ApplicationInstance {
+        get {
+            return ((ASP.global_asax)(this.Context.ApplicationInstance));
+        }
+    }
+    
+    private string order = System.Web.HttpContext.Current.Request["order"];
+    
+    private ChangeHope.YX_sql exsql = new ChangeHope.YX_sql();
+    
+    public OrderOk() {
+    }
+    
+    protected void Page_Load(object sender, System.EventArgs e) {
+        if ((this.Request["flag"] == "SaveOrder")) {
+            this.AddOrder();
+        }
+        else {
+            if ((this.Request["flag"] == "Add")) {
+                if ((this.Request.Form["1_rid"] == null)) {
+                    ChangeHope.ChangeHope_fc.Show_Msg("请选择支付方式！");
+                    this.Response.End();
+                }
+                if ((this.Request["2_rid"] == null)) {
+                    ChangeHope.ChangeHope_fc.Show_Msg("请选择货运方式！");
+                    this.Response.End();
+                }
+                this.d1 = this.Request["shr"];
+                this.d2 = this.Request["Post"];
+                this.d3 = this.Request["Email"];
+                this.d4 = this.Request["Tel"];
+                this.d5 = this.Request["addr"];
+                this.d6 = this.Request["BZ"];
+                this.d7 = this.sumprice();
+                this.d8 = this.Request.Form["1_rid"];
+                this.d9 = this.ps(System.Convert.ToInt16(this.Request.Form["2_rid"]), this.weight(((System.Data.DataTable)(this.Session["myCartTable"]))));
+                this.d13 = this.Request.Form["2_rid"];
+                double dddd = (System.Convert.ToDouble(this.d7) 
+                            + this.ps2(System.Convert.ToInt16(this.d13), this.weight(((System.Data.DataTable)(this.Session["myCartTable"])))));
+                this.d11 = dddd.ToString();
+                this.d10 = this.weight(((System.Data.DataTable)(this.Session["myCartTable"]))).ToString();
+                string power = (this.d1 + "|" + this.d2 + "|" + this.d3 + "|" + this.d4 + "|" + this.d5 + "|" + this.d6 + "|" + this.d7 + "|" + this.d8 + "|" + this.d9 + "|" + this.d10 + "|" + this.d13 + "|" + this.d11);
+                string[] chct = ChangeHope.ChangeHope_fc.ret_Power(power);
+                this.Session["TempArr"] = chct;
+                string MobStr = "";
+                string product_list = "";
+                ChangeHope.ChangeHope_CMS my_C = new ChangeHope.ChangeHope_CMS();
+                RALTAFEN.Pages.ArticleCMS my_c = new RALTAFEN.Pages.ArticleCMS();
+                System.Text.StringBuilder stb = new System.Text.StringBuilder();
+                MobStr = my_C.GetMob("OrderOk", my_C.TemplateID());
+                MobStr = my_c.GetUserTag(MobStr);
+                MobStr = my_c.ReplaceHtmlTag(MobStr);
+                try {
+                    MobStr = my_C.GetUserTag(MobStr);
+                    MobStr = my_C.ReplaceHtmlTag(MobStr);
+                    MobStr = my_C.GetStaticTag(MobStr);
+                    stb.Append(MobStr);
+                    stb.Replace("{$Hope_Pro_Shr$}", System.Web.HttpUtility.HtmlEncode(this.d1));
+                    stb.Replace("{$Hope_Pro_Post$}", System.Web.HttpUtility.HtmlEncode(this.d2));
+                    stb.Replace("{$Hope_Pro_Email$}", System.Web.HttpUtility.HtmlEncode(this.d3));
+                    stb.Replace("{$Hope_Pro_Tel$}", System.Web.HttpUtility.HtmlEncode(this.d4));
+                    stb.Replace("{$Hope_Pro_Addr$}", System.Web.HttpUtility.HtmlEncode(this.d5));
+                    stb.Replace("{$Hope_Pro_BZ$}", System.Web.HttpUtility.HtmlEncode(this.d6));
+                    stb.Replace("{$Hope_ProSumPrice$}", this.d7);
+                    stb.Replace("{$Hope_ProFKFS$}", System.Web.HttpUtility.HtmlEncode(this.d8));
+                    stb.Replace("{$Hope_ProPSFS$}", this.d9);
+                    stb.Replace("{$Hope_ProWeight$}", this.d10);
+                    stb.Replace("{$Hope_ProSumMonye$}", this.d11);
+                    product_list = this.HtmlBind(this.ViewShoppingCart());
+                    stb.Replace("{$Hope_ShopeCart$}", product_list);
+                }
+                catch (System.Exception eee) {
+                    this.Response.Write(eee.Message);
+                }
+                stb.Replace("{$Hope_Skin$}", my_C.SitSkinName());
+                this.Response.Write(stb.ToString());
+            }
+        }
+    }
+    
+    public System.Data.DataTable ViewShoppingCart() {
+        System.Data.DataTable tables = new System.Data.DataTable("nowCartTable");
+        if ((this.Session["myCartTable"] != null)) {
+            tables = ((System.Data.DataTable)(this.Session["myCartTable"]));
+        }
+        return tables;
+    }
+    
+    private double weight(System.Data.DataTable newTable) {
+        double sum1 = 0;
+        if ((newTable != null)) {
+            int countRow = newTable.Rows.Count;
+            int n = 0;
+            string strCMD = "";
+            string my_sql = "";
+            for (; (n < countRow); n = (n + 1)) {
+                System.Data.DataRow dr = newTable.Rows[n];
+                strCMD = (strCMD + (dr["YX_ProID"].ToString() + ","));
+            }
+            int zzf = (strCMD.Length - 1);
+            string aa = strCMD.Substring(0, zzf);
+            if ((aa == ",")) {
+                aa = aa.Substring(0, zzf);
+            }
+            this.exsql.Open();
+            my_sql = ("select sum(YX_ProWeight) from YX_Product where YX_ID in (" + aa + ") ");
+            sum1 = System.Convert.ToDouble(this.exsql.YX_Execint(my_sql));
+        }
+        return sum1;
+    }
+    
+    private string ps(int typeclass, double weight) {
+        string ret = "";
+        double t_weight = 0;
+        double money = 0;
+        this.exsql.Open();
+        string mySql = ("select * from YX_Matches where YX_ID=" 
+                        + typeclass);
+        System.Data.SqlClient.SqlDataAdapter sqldr = new System.Data.SqlClient.SqlDataAdapter(mySql, this.exsql.con);
+        System.Data.DataSet dataset = new System.Data.DataSet();
+        sqldr.Fill(dataset, "Tab2");
+        System.Data.DataTable mytable = dataset.Tables["Tab2"];
+        if ((mytable.Rows.Count > 0)) {
+            System.Data.DataRow dr = mytable.Rows[0];
+            t_weight = System.Convert.ToDouble(dr["YX_QdWeight"]);
+            if (((weight - t_weight) 
+                        < 0)) {
+                ret = (dr["YX_DowryType"].ToString() + "(" + dr["YX_Qdprice"].ToString() + "元)");
+            }
+            else {
+                double xf = (weight - t_weight);
+                double xfprice = (System.Convert.ToDouble(dr["YX_XFDW"]) * xf);
+                money = (xfprice + System.Convert.ToDouble(dr["YX_Qdprice"]));
+                ret = (dr["YX_DowryType"].ToString() + "(" + money + "元)");
+            }
+        }
+        this.exsql.Close();
+        return ret;
+    }
+    
+    private double ps2(int typeclass, double weight) {
+        double t_weight = 0;
+        double money = 0;
+        double money2 = 0;
+        this.exsql.Open();
+        string mySql = ("select * from YX_Matches where YX_ID=" 
+                        + typeclass);
+        System.Data.SqlClient.SqlDataReader sqldr = this.exsql.Re_dr(mySql);
+        if (sqldr.Read()) {
+            t_weight = System.Convert.ToDouble(sqldr["YX_QdWeight"]);
+            if (((weight - t_weight) 
+                        < 0)) {
+                money2 = System.Convert.ToDouble(sqldr["YX_Qdprice"]);
+            }
+            else {
+                double xf = (weight - t_weight);
+                double xfprice = (System.Convert.ToDouble(sqldr["YX_XFDW"]) * xf);
+                money2 = (xfprice + System.Convert.ToDouble(sqldr["YX_Qdprice"]));
+            }
+        }
+        sqldr.Close();
+        sqldr.Dispose();
+        this.exsql.Close();
+        return money2;
+    }
+    
+    public string HtmlBind(System.Data.DataTable dt) {
+        System.Text.StringBuilder MyHTML = new System.Text.StringBuilder();
+        string BindValues = "";
+        int i = 0;
+        foreach (System.Data.DataRow dr in dt.Rows) {
+            BindValues = (BindValues + "<tr height=25px>\n");
+            BindValues = (BindValues + "<td style=\"background-color:#EBE9ED;\">" 
+                            + dr[0].ToString() + "</td><td style=\"background-color:#EBE9ED;\">" 
+                            + dr["YX_ProName"].ToString() + "</td><td style=\"background-color:#EBE9ED;\">" 
+                            + dr["YX_Price"].ToString() + "</td><td style=\"background-color:#EBE9ED;\">" 
+                            + dr["ZK"].ToString() + "</td><td style=\"background-color:#EBE9ED;\">" 
+                            + dr["YX_ShopPrice"].ToString() + "</td><td style=\"background-color:#EBE9ED;\">\n");
+            BindValues = (BindValues + dr["YX_OrderProNum"].ToString() + "\n");
+            BindValues = (BindValues + "</td><td style=\"background-color:#EBE9ED;\">" 
+                            + dr["TotalPrice"].ToString() + "</td></tr>\n");
+            i = (i + 1);
+        }
+        MyHTML.Append(BindValues);
+        return MyHTML.ToString();
+    }
+    
+    public string sumprice() {
+        string result = "";
+        if ((this.Session["myCartTable"] != null)) {
+            int i;
+            double sum = 0;
+            System.Data.DataTable dataTable1 = new System.Data.DataTable("nowCartTable3");
+            dataTable1 = ((System.Data.DataTable)(this.Session["myCartTable"]));
+            if ((dataTable1.Rows.Count > 0)) {
+                for (i = 0; (i <= (dataTable1.Rows.Count - 1)); i = (i + 1)) {
+                    sum = (sum + System.Convert.ToDouble(dataTable1.Rows[i]["TotalPrice"]));
+                }
+                result = this.C1Round(sum, 1).ToString();
+            }
+        }
+        return result;
+    }
+    
+    public double C1Round(double value, int digit) {
+        double zsl = System.Math.Pow(10, digit);
+        double rr = (value * zsl);
+        rr = (rr + 0.5);
+        return (System.Math.Floor(rr) / zsl);
+    }
+    
+    private void AddOrder() {
+        string userID = "";
+        if ((this.Session["username"] != null)) {
+            userID = this.Session["username"].ToString();
+        }
+        else {
+            userID = "游客";
+        }
+        this.exsql.Open();
+        string dateTime = (System.DateTime.Now.Year.ToString() 
+                        + System.DateTime.Now.Month.ToString() 
+                        + System.DateTime.Now.Day.ToString() 
+                        + System.DateTime.Now.TimeOfDay.Hours.ToString() 
+                        + System.DateTime.Now.TimeOfDay.Minutes.ToString() 
+                        + System.DateTime.Now.TimeOfDay.Milliseconds.ToString());
+        string mySql = " insert into YX_Shoping (YX_OrderID,YX_User,YX_ProBianMa,YX_ProName,YX_ProID,YX_OrderProNum,YX_Price,YX_ShopPrice,YX_OrderAddtime) values (@YX_OrderID,@YX_User,@YX_ProBianMa,@YX_ProName,@YX_ProID,@YX_OrderProNum,@YX_Price,@YX_ShopPrice,@YX_OrderAddtime)";
+        System.Data.SqlClient.SqlCommand myCommand = new System.Data.SqlClient.SqlCommand(mySql, this.exsql.con);
+        System.Data.DataTable newTable = ((System.Data.DataTable)(this.Session["myCartTable"]));
+        try {
+            if (((this.Session["myCartTable"] == null) 
+                        || (this.Session["myCartTable"].ToString() == ""))) {
+                ChangeHope.ChangeHope_fc.Show_Msg("请选择商品", "Default.aspx");
+                this.Response.End();
+            }
+            else {
+                int countRow = newTable.Rows.Count;
+                int i = 0;
+                for (; (i < countRow); i = (i + 1)) {
+                    System.Data.DataRow dr = newTable.Rows[i];
+                    System.Data.DataRow drs = this.dtable(System.Convert.ToInt16(dr["YX_ProID"]));
+                    myCommand.Parameters.Clear();
+                    myCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_OrderID", System.Data.SqlDbType.VarChar, 50));
+                    myCommand.Parameters["@YX_OrderID"].Value = dateTime;
+                    myCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_User", System.Data.SqlDbType.VarChar, 50));
+                    myCommand.Parameters["@YX_User"].Value = userID;
+                    myCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_ProBianMa", System.Data.SqlDbType.VarChar, 50));
+                    myCommand.Parameters["@YX_ProBianMa"].Value = drs["YX_BMa"].ToString();
+                    myCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_ProName", System.Data.SqlDbType.VarChar, 50));
+                    myCommand.Parameters["@YX_ProName"].Value = drs["YX_ProductName"].ToString();
+                    myCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_ProID", System.Data.SqlDbType.SmallInt));
+                    myCommand.Parameters["@YX_ProID"].Value = System.Convert.ToInt16(drs["YX_ID"]);
+                    myCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_OrderProNum", System.Data.SqlDbType.SmallInt));
+                    myCommand.Parameters["@YX_OrderProNum"].Value = System.Convert.ToInt16(dr["YX_OrderProNum"]);
+                    myCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_Price", System.Data.SqlDbType.Float));
+                    myCommand.Parameters["@YX_Price"].Value = System.Convert.ToDouble(dr["YX_Price"]);
+                    myCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_ShopPrice", System.Data.SqlDbType.Float));
+                    myCommand.Parameters["@YX_ShopPrice"].Value = System.Convert.ToDouble(dr["YX_ShopPrice"]);
+                    myCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_OrderAddtime", System.Data.SqlDbType.DateTime));
+                    myCommand.Parameters["@YX_OrderAddtime"].Value = System.DateTime.Now;
+                    myCommand.ExecuteNonQuery();
+                }
+            }
+        }
+        catch (System.Exception eee) {
+            this.Response.Write(eee.Message);
+        }
+        if ((this.Session["TempArr"] != null)) {
+            try {
+                string[] chh = ((string[])(this.Session["TempArr"]));
+                mySql = "insert into YX_OrderForm (YX_OrderFormID,YX_OrderUser,YX_SumPrice,YX_OrderDate,YX_RGoodsUser,YX_RGoodsEmail,YX_RGoodsTel,YX_RGoodsAddr,YX_RGoodsCode,YX_RGoodsFY,YX_DGoodsType,YX_DGoodsPrice,YX_PaymentType,YX_PaymentPrice,YX_Ok) values ";
+                mySql = (mySql + " (@YX_OrderFormID,@YX_OrderUser,@YX_SumPrice,@YX_OrderDate,@YX_RGoodsUser,@YX_RGoodsEmail,@YX_RGoodsTel,@YX_RGoodsAddr,@YX_RGoodsCode,@YX_RGoodsFY,@YX_DGoodsType,@YX_DGoodsPrice,@YX_PaymentType,@YX_PaymentPrice,1)");
+                System.Data.SqlClient.SqlCommand myCommand2 = new System.Data.SqlClient.SqlCommand(mySql, this.exsql.con);
+                myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_OrderFormID", System.Data.SqlDbType.VarChar, 50));
+                myCommand2.Parameters["@YX_OrderFormID"].Value = dateTime;
+                myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_OrderUser", System.Data.SqlDbType.VarChar, 50));
+                myCommand2.Parameters["@YX_OrderUser"].Value = userID;
+                myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_SumPrice", System.Data.SqlDbType.VarChar, 50));
+                myCommand2.Parameters["@YX_SumPrice"].Value = chh[11].ToString();
+                myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_OrderDate", System.Data.SqlDbType.DateTime));
+                myCommand2.Parameters["@YX_OrderDate"].Value = System.DateTime.Now;
+                myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_RGoodsUser", System.Data.SqlDbType.VarChar, 50));
+                myCommand2.Parameters["@YX_RGoodsUser"].Value = chh[0].ToString();
+                myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_RGoodsEmail", System.Data.SqlDbType.VarChar, 50));
+                myCommand2.Parameters["@YX_RGoodsEmail"].Value = chh[2].ToString();
+                myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_RGoodsTel", System.Data.SqlDbType.VarChar, 50));
+                myCommand2.Parameters["@YX_RGoodsTel"].Value = chh[3].ToString();
+                myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_RGoodsAddr", System.Data.SqlDbType.VarChar, 50));
+                myCommand2.Parameters["@YX_RGoodsAddr"].Value = chh[4].ToString();
+                myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_RGoodsCode", System.Data.SqlDbType.VarChar, 50));
+                myCommand2.Parameters["@YX_RGoodsCode"].Value = chh[1].ToString();
+                myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_RGoodsFY", System.Data.SqlDbType.VarChar, 50));
+                myCommand2.Parameters["@YX_RGoodsFY"].Value = chh[5].ToString();
+                myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_DGoodsType", System.Data.SqlDbType.VarChar, 50));
+                myCommand2.Parameters["@YX_DGoodsType"].Value = chh[10].ToString();
+                myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_DGoodsPrice", System.Data.SqlDbType.Float));
+                myCommand2.Parameters["@YX_DGoodsPrice"].Value = chh[9].ToString();
+                myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_PaymentType", System.Data.SqlDbType.VarChar, 50));
+                myCommand2.Parameters["@YX_PaymentType"].Value = chh[7].ToString();
+                myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_PaymentPrice", System.Data.SqlDbType.Float));
+                myCommand2.Parameters["@YX_PaymentPrice"].Value = 0;
+                myCommand2.ExecuteNonQuery();
+                string mySql2 = "";
+                mySql = "select YX_User,YX_ProID,YX_OrderProNum from YX_Shoping where YX_OrderID=@YX_OrderID";
+                System.Data.SqlClient.SqlCommand myCommand3 = new System.Data.SqlClient.SqlCommand(mySql, this.exsql.con);
+                myCommand3.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_OrderID", System.Data.SqlDbType.VarChar, 50));
+                myCommand3.Parameters["@YX_OrderID"].Value = dateTime;
+                System.Data.SqlClient.SqlDataAdapter sqldr = new System.Data.SqlClient.SqlDataAdapter(myCommand3);
+                System.Data.DataSet dataset = new System.Data.DataSet();
+                sqldr.Fill(dataset, "tb2");
+                System.Data.DataTable mytable = dataset.Tables["tb2"];
+                int i;
+                for (i = 0; (i < mytable.Rows.Count); i = (i + 1)) {
+                    System.Data.DataRow dr2 = mytable.Rows[i];
+                    mySql2 = ("update  YX_Product set YX_XSNum=YX_XSNum+" 
+                                + System.Convert.ToInt16(dr2["YX_OrderProNum"]) 
+                                + ",YX_KcNum=YX_KcNum-" 
+                                + System.Convert.ToInt16(dr2["YX_OrderProNum"]) 
+                                + " where YX_ID=" + dr2["YX_ProID"]);
+                    System.Data.SqlClient.SqlCommand myCommand4 = new System.Data.SqlClient.SqlCommand(mySql2, this.exsql.con);
+                    myCommand4.ExecuteNonQuery();
+                }
+                this.Session["myCartTable"] = null;
+                this.Response.Redirect(("OkOrderSave.aspx?order=" 
+                                + dateTime 
+                                + "&SumPri=" 
+                                + chh[11].ToString() 
+                                + "&Alipay=" 
+                                + chh[7].ToString() 
+                                + "&Tal=" 
+                                + chh[11].ToString() 
+                                + "&Post=" 
+                                + chh[10].ToString()));
+                this.Response.End();
+            }
+            catch (System.Exception eee) {
+                this.Response.Write(eee.Message);
+            }
+        }
+        else {
+            ChangeHope.ChangeHope_fc.Show_Msg("请从新购买，谢谢！", "default.aspx");
+        }
+    }
+    
+    public System.Data.DataRow dtable(int YX_ID) {
+        System.Data.SqlClient.SqlDataAdapter dr = new System.Data.SqlClient.SqlDataAdapter(("select * from YX_Product where YX_ID=" 
+                        + YX_ID), this.exsql.con);
+        System.Data.DataSet dataset = new System.Data.DataSet();
+        dr.Fill(dataset, "temp2");
+        return dataset.Tables["temp2"].Rows[0];
+    }
+}
+
+public class Alipay_Return : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState {
+
+    protected System.Web.UI.HtmlControls.HtmlForm form1;
+
+    protected System.Web.Profile.DefaultProfile Profile {
+        get {
+            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
+        }
+    }
+    
+    protected ASP.global_asax ApplicationInstance {
+        get {
+            return ((ASP.global_asax)(this.Context.ApplicationInstance));
+        }
+    }
+    
+    public Alipay_Return() {
+    }
+    
+    public static string GetMD5(string s, string _input_charset) {
+        System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
+        byte[] t = md5.ComputeHash(System.Text.Encoding.GetEncoding(_input_charset).GetBytes(s));
+        System.Text.StringBuilder sb = new System.Text.StringBuilder(32);
+        for (int i = 0; (i < t.Length); i = (i + 1)) {
+            sb.Append(t[i].ToString("x").PadLeft(2, '0'));
+        }
+        return sb.ToString();
+    }
+    
+    public static string[] BubbleSort(string[] r) {
+        for (int i = 0; (i < r.Length); i = (i + 1)) {
+            int j;
+            string temp;
+            bool flag = false;
+            for (j = (r.Length - 2); (j >= i); j = (j - 1)) {
+                if ((string.CompareOrdinal(r[(j + 1)], r[j]) < 0)) {
+                    temp = r[(j + 1)];
+                    r[(j + 1)] = r[j];
+                    r[j] = temp;
+                    flag = true;
+                }
+            }
+            if ((flag == false)) {
+                break;
+            }
+        }
+        return r;
+    }
+    
+    public string Get_Http(string a_strUrl, int timeout) {
+        string strResult;
+        try {
+            System.Net.HttpWebRequest myReq = ((System.Net.HttpWebRequest)(System.Net.HttpWebRequest.Create(a_strUrl)));
+            myReq.Timeout = timeout;
+            System.Net.HttpWebResponse HttpWResp = ((System.Net.HttpWebResponse)(myReq.GetResponse()));
+            System.IO.Stream myStream = HttpWResp.GetResponseStream();
+            System.IO.StreamReader sr = new System.IO.StreamReader(myStream, System.Text.Encoding.Default);
+            System.Text.StringBuilder strBuilder = new System.Text.StringBuilder();
+            while ((-1 != sr.Peek())) {
+                strBuilder.Append(sr.ReadLine());
+            }
+            strResult = strBuilder.ToString();
+        }
+        catch (System.Exception exp) {
+            strResult = ("错误：" + exp.Message);
+        }
+        return strResult;
+    }
+    
+    protected void Page_Load(object sender, System.EventArgs e) {
+        string Alipay_Notify_Url = "http://notify.alipay.com/trade/notify_query.do?";
+        string sPartner = System.Convert.ToString(this.Session["zf_partner"]);
+        string _input_charset = "utf-8";
+        string Security_Code = System.Convert.ToString(this.Session["zf_key"]);
+        int pro_id = System.Convert.ToInt32(this.Session["zf_pro_id"]);
+        int orderID = System.Convert.ToInt32(this.Session["zf_orderid"]);
+        if (((sPartner == "") 
+                    || (Security_Code == ""))) {
+            ChangeHope.ChangeHope_fc.Show_Msg("操作超时!", "vipuser/default_vip.aspx");
+            this.Response.End();
+        }
+        Alipay_Notify_Url = (Alipay_Notify_Url + ("notify_id=" 
+                        + (this.Request.QueryString["notify_id"] + ("&service=notify_verify&partner=" + Security_Code))));
+        string Alipay_verify_result = this.Get_Http(Alipay_Notify_Url, 120000);
+        System.Collections.Specialized.NameValueCollection coll = this.Request.QueryString;
+        string[] requestarr = coll.AllKeys;
+        string[] Sortedstr = BubbleSort(requestarr);
+        System.Text.StringBuilder prestr = new System.Text.StringBuilder();
+        int i;
+        for (i = 0; (i < Sortedstr.Length); i = (i + 1)) {
+            if (((this.Request.QueryString[Sortedstr[i]] != "") 
+                        && ((Sortedstr[i] != "sign") 
+                        && (Sortedstr[i] != "sign_type")))) {
+                if ((i == (Sortedstr.Length - 1))) {
+                    prestr.Append((Sortedstr[i] + ("=" + this.Request.QueryString[Sortedstr[i]])));
+                }
+                else {
+                    prestr.Append((Sortedstr[i] 
+                                    + ("=" 
+                                    + (this.Request.QueryString[Sortedstr[i]] + "&"))));
+                }
+            }
+        }
+        prestr.Append(sPartner);
+        string mysign = GetMD5(prestr.ToString(), _input_charset);
+        string sign = this.Request.QueryString["sign"];
+        if (((mysign == sign) 
+                    && (Alipay_verify_result == "true"))) {
+            ChangeHope.YX_sql my = new ChangeHope.YX_sql();
+            my.Executesql(("update YX_OrderForm set YX_OrderStart=2 where yx_id=" 
+                            + (pro_id + "")));
+            string title = "支付成功";
+            ChangeHope.ChangeHope_fc.Show_Msg(title, ("Pay_state_info.aspx?YX_ID=" 
+                            + (orderID 
+                            + ("&YX_proID=" + (pro_id + "")))));
+            this.Response.End();
+        }
+        else {
+            string title = "支付出现异常,请检测字付串";
+            ChangeHope.ChangeHope_fc.Show_Msg(title, ("vipuser/Pay_state_info.aspx?YX_ID=" 
+                            + (orderID 
+                            + ("&YX_proID=" + (pro_id + "")))));
+        }
+    }
+}
+
+public class temp : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState {
+
+    protected System.Web.UI.HtmlControls.HtmlForm form1;
+
+    protected System.Web.Profile.DefaultProfile Profile {
+        get {
+            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
+        }
+    }
+    
+    protected ASP.global_asax ApplicationInstance {
+        get {
+            return ((ASP.global_asax)(this.Context.ApplicationInstance));
+        }
+    }
+    
+    public temp() {
+    }
+    
+    protected void Page_Load(object sender, System.EventArgs e) {
+    }
+}
