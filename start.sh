@@ -13,6 +13,7 @@ RUN_DIR=${RUN_DIR:-$ROOT/run}
 mkdir -p "$RUN_DIR/nginx"
 
 dotnet build Shop.csproj -nologo -v q -clp:ErrorsOnly >&2
+dotnet build stubs/SqlServerStandIn -c Release -nologo -v q -clp:ErrorsOnly >&2
 
 pids=()
 web_config_port=$(sed -n 's/.*Data Source=127\.0\.0\.1,\([0-9]*\);.*/\1/p' web/web.config)
@@ -24,6 +25,12 @@ cleanup() {
 }
 trap cleanup EXIT INT TERM
 sed -i "s/Data Source=127\.0\.0\.1,[0-9]*;/Data Source=127.0.0.1,$DB_PORT;/" web/web.config
+
+# The database stand-in makes a fresh database from Database/Shop.sql when the file is absent.
+dotnet stubs/SqlServerStandIn/bin/Release/net10.0/SqlServerStandIn.dll --port "$DB_PORT" \
+  --db "$RUN_DIR/shop.db" --schema "$ROOT/Database/Shop.sql" >"$RUN_DIR/database.log" 2>&1 &
+pids+=($!)
+for _ in $(seq 1 150); do grep -q "listening" "$RUN_DIR/database.log" && break; sleep 0.2; done
 
 export MONO_IOMAP=all
 fastcgi-mono-server4 /applications=/:"$ROOT/web/" /socket=tcp:127.0.0.1:"$FCGI_PORT" \

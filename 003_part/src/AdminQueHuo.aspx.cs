@@ -7,10 +7,10 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
-using DrabeTra;
+using ChangeHope;
 public partial class Admin_YX_Product_AdminQueHuo : System.Web.UI.Page
 {
-    DrabeTra.YX_sql Exsql = new DrabeTra.YX_sql();
+    ChangeHope.YX_sql Exsql = new ChangeHope.YX_sql();
 
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -22,7 +22,7 @@ public partial class Admin_YX_Product_AdminQueHuo : System.Web.UI.Page
             int.TryParse(Request["YX_MID"], out delId);
             string DelSql = "Delete From QueHuo where YX_ID=" + delId;
             Exsql.YX_ExecSql(DelSql);
-            DrabeTra_fc.Show_Msg("操作成功", "AdminQueHuo.aspx");
+            ChangeHope_fc.Show_Msg("操作成功", "AdminQueHuo.aspx");
         }
         if (!IsPostBack)
         {
@@ -81,13 +81,13 @@ public partial class Admin_YX_Product_AdminQueHuo : System.Web.UI.Page
     }
 
     /// <summary>
-    /// Rebinds the grid to the page chosen in the dropdown, reading through SolsaLio_DB instead of
+    /// Rebinds the grid to the page chosen in the dropdown, reading through ChangHope_DB instead of
     /// Exsql.
     /// </summary>
     protected void sic(object sender, EventArgs e)
     {
         String strSQL = "select * from QueHuo order by addtime desc";
-        SolsaLio_DB db = new SolsaLio_DB();
+        ChangHope_DB db = new ChangHope_DB();
         DataSet ds1 = db.Db_ds(strSQL, "loginfo");
         PagedDataSource pds = new PagedDataSource();
         pds.DataSource = ds1.Tables[0].DefaultView;
@@ -149,7 +149,7 @@ public partial class Admin_YX_Product_AdminQueHuo : System.Web.UI.Page
                 string DelSql = "delete From QueHuo where YX_ID in (" + string.Join(",", ids.ToArray()) + ")";
                 Exsql.YX_ExecSql(DelSql);
             }
-            DrabeTra_fc.Show_Msg("操作成功", "AdminQueHuo.aspx");
+            ChangeHope_fc.Show_Msg("操作成功", "AdminQueHuo.aspx");
         }
     }
 }

@@ -15,13 +15,13 @@ public partial class Admin_YX_Product_YX_Edit : System.Web.UI.Page
     {
         if (!IsPostBack)
         {
-            DrabeTra.YX_sql mydb = new DrabeTra.YX_sql();
+            ChangeHope.YX_sql mydb = new ChangeHope.YX_sql();
             try
             {
                 string gid = Request.QueryString["YX_MID"];
                 // Only an id accepted by RteNum is loaded; any other value sends the request to
                 // the error page.
-                if (DrabeTra.DrabeTra_fc.RteNum(gid))
+                if (ChangeHope.ChangeHope_fc.RteNum(gid))
                 {
                     // Ids above 32767 make ToInt16 throw; the catch below rethrows that as "Data
                     // Erro" with the original inside.
@@ -66,7 +66,7 @@ public partial class Admin_YX_Product_YX_Edit : System.Web.UI.Page
     }
     protected void Button1_Click(object sender, EventArgs e)
     {
-        DrabeTra.YX_sql mydb = new DrabeTra.YX_sql();
+        ChangeHope.YX_sql mydb = new ChangeHope.YX_sql();
         mydb.Open();
         // This conversion sits before the try, so a bad id is not reported through the catch
         // below.

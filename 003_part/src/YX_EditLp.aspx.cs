@@ -6,11 +6,11 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using DrabeTra;
+using ChangeHope;
 using System.Data.SqlClient;
 public partial class Admin_YX_Product_YX_EditLp : System.Web.UI.Page
 {
-    DrabeTra.YX_sql Exsql = new DrabeTra.YX_sql();
+    ChangeHope.YX_sql Exsql = new ChangeHope.YX_sql();
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack)
@@ -22,7 +22,7 @@ public partial class Admin_YX_Product_YX_EditLp : System.Web.UI.Page
                 // 32767), so only a small integer reaches the statement.
                 string Sql = "delete from YX_Lp where YX_ID=" + Convert.ToInt16(Request["YX_MID"]);
                 Exsql.Executesql(Sql);
-                DrabeTra_fc.Show_Msg("操作成功！", "AdminLp.aspx");
+                ChangeHope_fc.Show_Msg("操作成功！", "AdminLp.aspx");
                 Exsql.Close();
             }
             // After a delete the same id is read again; the row is gone, so Read returns false and
@@ -67,6 +67,6 @@ public partial class Admin_YX_Product_YX_EditLp : System.Web.UI.Page
         cmd.Parameters[5].Value = Request["Content1"];
         cmd.ExecuteNonQuery();
         Exsql.Close();
-        DrabeTra_fc.Show_Msg("操作成功！", "AdminLp.aspx");
+        ChangeHope_fc.Show_Msg("操作成功！", "AdminLp.aspx");
     }
 }

@@ -7,13 +7,13 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
-using DrabeTra;
+using ChangeHope;
 /// <summary>
 /// 修改产品系列
 /// </summary>
 public partial class Admin_YX_Product_YX_editprosx : System.Web.UI.Page
 {
-    DrabeTra.YX_sql Exsql = new DrabeTra.YX_sql();
+    ChangeHope.YX_sql Exsql = new ChangeHope.YX_sql();
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack)
@@ -59,10 +59,10 @@ public partial class Admin_YX_Product_YX_editprosx : System.Web.UI.Page
         string myquery = "update YX_prosx set YX_name=@YX_name,YX_parentid=" + Convert.ToInt16(Request.Form["classroot"]) + " where YX_ID=" + Convert.ToInt16(HiddenField1.Value) + "";
         SqlCommand mydqq = new SqlCommand(myquery, Exsql.con);
         // The name is passed through newstr before it is saved.
-        mydqq.Parameters.AddWithValue("@YX_name", DrabeTra_fc.newstr(TextBox1.Text));
+        mydqq.Parameters.AddWithValue("@YX_name", ChangeHope_fc.newstr(TextBox1.Text));
         mydqq.ExecuteNonQuery();
         // HiddenField2 carries YX_Mid so the list page opens with the same id.
-        DrabeTra_fc.Show_Msg("操作成功！", "YX_prosx.aspx?YX_FS=admin&YX_MID=" + Convert.ToInt16(HiddenField2.Value) + "");
+        ChangeHope_fc.Show_Msg("操作成功！", "YX_prosx.aspx?YX_FS=admin&YX_MID=" + Convert.ToInt16(HiddenField2.Value) + "");
         Exsql.Close();
     }
 }

@@ -25,14 +25,14 @@ public partial class Vipuser_Vipuseryz : System.Web.UI.Page
     {
         if (Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] == null)
         {
-            DrabeTra.DrabeTra_fc.Show_Msg("请先登录", "../index.html");
+            ChangeHope.ChangeHope_fc.Show_Msg("请先登录", "../index.html");
             Response.End();
         }
-        if (DrabeTra.YX_Save.shopkd(user_id, 1) == 0)
+        if (ChangeHope.YX_Save.shopkd(user_id, 1) == 0)
         {
-            DrabeTra.DrabeTra_fc.Show_Msg("你已经是认证店铺会员");
+            ChangeHope.ChangeHope_fc.Show_Msg("你已经是认证店铺会员");
         }
-        DrabeTra.YX_sql Exc_sql = new DrabeTra.YX_sql();
+        ChangeHope.YX_sql Exc_sql = new ChangeHope.YX_sql();
         string sqlstr;
         object sname;
         sqlstr = "select yx_usertname from yx_userinfo where yx_userid=" + user_id + "";
@@ -45,7 +45,7 @@ public partial class Vipuser_Vipuseryz : System.Web.UI.Page
     }
     protected void Button1_Click(object sender, EventArgs e)
     {
-        DrabeTra.YX_sql Exc_sql = new DrabeTra.YX_sql();
+        ChangeHope.YX_sql Exc_sql = new ChangeHope.YX_sql();
         string filename = "";
         if (photo.FileName != null && photo.FileName != "")
         {
@@ -62,7 +62,7 @@ public partial class Vipuser_Vipuseryz : System.Web.UI.Page
 
          string strexesql;
 
-        strexesql = "update yx_userinfo set yx_userTname='"+DrabeTra.DrabeTra_fc.newstr(Request["sName"].ToString())+"',YX_user_icd='"+DrabeTra.DrabeTra_fc.newstr(Request["cIdentitycardType"].ToString())+"',yx_sfzpic='"+ DrabeTra.DrabeTra_fc.newstr(filename.ToString()) + "',YX_Authentication=2 where yx_userid="+ user_id +"";
+        strexesql = "update yx_userinfo set yx_userTname='"+ChangeHope.ChangeHope_fc.newstr(Request["sName"].ToString())+"',YX_user_icd='"+ChangeHope.ChangeHope_fc.newstr(Request["cIdentitycardType"].ToString())+"',yx_sfzpic='"+ ChangeHope.ChangeHope_fc.newstr(filename.ToString()) + "',YX_Authentication=2 where yx_userid="+ user_id +"";
         
         
         try

@@ -11,7 +11,7 @@ using System.Data.SqlClient;
 
 public partial class VipUser_selling_commodity : System.Web.UI.Page
 {
-    DrabeTra.YX_sql Exc_sql = new DrabeTra.YX_sql();
+    ChangeHope.YX_sql Exc_sql = new ChangeHope.YX_sql();
     protected void Page_Load(object sender, EventArgs e)
     {
         
@@ -34,7 +34,7 @@ public partial class VipUser_selling_commodity : System.Web.UI.Page
         {
             if (Request["YX_CH"] == null)
             {
-                DrabeTra.DrabeTra_fc.Show_Msg("请选择要删除的商品");
+                ChangeHope.ChangeHope_fc.Show_Msg("请选择要删除的商品");
                 Response.End();
 
             }
@@ -67,7 +67,7 @@ public partial class VipUser_selling_commodity : System.Web.UI.Page
                 }
 
             }
-            DrabeTra.SolsaLio_DB DB = new DrabeTra.SolsaLio_DB();
+            ChangeHope.ChangHope_DB DB = new ChangeHope.ChangHope_DB();
             DB.Deleteproduct(checkid, userid);
 
         }
@@ -235,7 +235,7 @@ public partial class VipUser_selling_commodity : System.Web.UI.Page
     {
         if (Request["YX_CH"] == null)
         {
-            DrabeTra.DrabeTra_fc.Show_Msg("请选择要推荐的商品");
+            ChangeHope.ChangeHope_fc.Show_Msg("请选择要推荐的商品");
             Response.End();
             
         }
@@ -250,11 +250,11 @@ public partial class VipUser_selling_commodity : System.Web.UI.Page
         {
             Exc_sql.YX_ExecSql(strexesql);
 
-            DrabeTra.DrabeTra_fc.Show_Msg2("设置成功");
+            ChangeHope.ChangeHope_fc.Show_Msg2("设置成功");
         }
         catch
         {
-            DrabeTra.DrabeTra_fc.Show_Msg("参数错误");
+            ChangeHope.ChangeHope_fc.Show_Msg("参数错误");
 
         }
     }
@@ -263,7 +263,7 @@ public partial class VipUser_selling_commodity : System.Web.UI.Page
     {
         if (Request["YX_CH"] == null)
         {
-            DrabeTra.DrabeTra_fc.Show_Msg("请选择要操作的商品");
+            ChangeHope.ChangeHope_fc.Show_Msg("请选择要操作的商品");
             Response.End();
 
         }
@@ -276,12 +276,12 @@ public partial class VipUser_selling_commodity : System.Web.UI.Page
         {
             Exc_sql.YX_ExecSql(strexesql);
 
-           DrabeTra.DrabeTra_fc.Show_Msg2("设置成功");
+           ChangeHope.ChangeHope_fc.Show_Msg2("设置成功");
        
         }
         catch
         {
-            DrabeTra.DrabeTra_fc.Show_Msg("参数错误");
+            ChangeHope.ChangeHope_fc.Show_Msg("参数错误");
         }
 
         
@@ -322,7 +322,7 @@ public partial class VipUser_selling_commodity : System.Web.UI.Page
     {
         if (Request["YX_CH"] == null)
         {
-            DrabeTra.DrabeTra_fc.Show_Msg("请选择要推荐的商品");
+            ChangeHope.ChangeHope_fc.Show_Msg("请选择要推荐的商品");
             Response.End();
 
         }
@@ -337,14 +337,14 @@ public partial class VipUser_selling_commodity : System.Web.UI.Page
         {
             Exc_sql.YX_ExecSql(strexesql);
 
-            DrabeTra.DrabeTra_fc.Show_Msg2("设置成功");
+            ChangeHope.ChangeHope_fc.Show_Msg2("设置成功");
 
 
 
         }
         catch
         {
-            DrabeTra.DrabeTra_fc.Show_Msg("参数错误");
+            ChangeHope.ChangeHope_fc.Show_Msg("参数错误");
 
         }
     }

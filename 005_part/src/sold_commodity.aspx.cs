@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 
 public partial class VipUser_sold_commodity : System.Web.UI.Page
 {
-    DrabeTra.YX_sql Exc_sql = new DrabeTra.YX_sql();
+    ChangeHope.YX_sql Exc_sql = new ChangeHope.YX_sql();
     protected void Page_Load(object sender, EventArgs e)
     {
 
@@ -170,7 +170,7 @@ public partial class VipUser_sold_commodity : System.Web.UI.Page
 
         if (Request["YX_CH"] == null)
         {
-            DrabeTra.DrabeTra_fc.Show_Msg("请选择要操作的商品");
+            ChangeHope.ChangeHope_fc.Show_Msg("请选择要操作的商品");
             Response.End();
 
         }
@@ -187,14 +187,14 @@ public partial class VipUser_sold_commodity : System.Web.UI.Page
         {
             Exc_sql.YX_ExecSql(strexesql);
 
-             DrabeTra.DrabeTra_fc.Show_Msg2("设置成功");
+             ChangeHope.ChangeHope_fc.Show_Msg2("设置成功");
 
  
 
         }
         catch
         {
-            DrabeTra.DrabeTra_fc.Show_Msg("参数错误");
+            ChangeHope.ChangeHope_fc.Show_Msg("参数错误");
         }
     }
     public string dispic(object url)

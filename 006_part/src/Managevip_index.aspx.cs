@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Text;
-using DrabeTra;
+using ChangeHope;
 using RALTAFEN.ProductPages;
 public partial class VipUser_Managevip_index : System.Web.UI.Page
 {
@@ -23,7 +23,7 @@ public partial class VipUser_Managevip_index : System.Web.UI.Page
             }
             string tstr = "";
             StringBuilder sbr = new StringBuilder();
-            DrabeTra_CMS shophome = new DrabeTra_CMS();
+            ChangeHope_CMS shophome = new ChangeHope_CMS();
             tstr = shophome.GetMob("Managevip_index", shophome.TemplateID());
             tstr = shophome.GetUserTag(tstr);  //替换自定义标签
             tstr = shophome.ReplaceHtmlTag(tstr);  //替换HTML标签

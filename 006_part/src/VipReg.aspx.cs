@@ -8,7 +8,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using DrabeTra;
+using ChangeHope;
 using System.Data.SqlClient;
 using System.Text;
 using CalveLia;
@@ -17,15 +17,15 @@ using RALTAFEN.ProductPages;
 public partial class VipUser_VipReg : System.Web.UI.Page
 {
     string ipaddr = "";
-    DrabeTra.YX_sql Exsql = new DrabeTra.YX_sql();
+    ChangeHope.YX_sql Exsql = new ChangeHope.YX_sql();
     protected void Page_Load(object sender, EventArgs e)
     {
         if (Request.Cookies[ProductCMS.GetCookieName()] != null)
         {
-            DrabeTra.DrabeTra_fc.Show_Msg("你已经登录了"); Response.End();
+            ChangeHope.ChangeHope_fc.Show_Msg("你已经登录了"); Response.End();
         }
         string sql = "Select * from YX_UserParameter where YX_ID=1";
-        DrabeTra.YX_sql paramsql = new DrabeTra.YX_sql();
+        ChangeHope.YX_sql paramsql = new ChangeHope.YX_sql();
         paramsql.Open();
         SqlDataReader thisReader = paramsql.Re_dr(sql);
 
@@ -46,7 +46,7 @@ public partial class VipUser_VipReg : System.Web.UI.Page
 
         string tstr = "";
         StringBuilder sbr = new StringBuilder();
-        DrabeTra_CMS shophome = new DrabeTra_CMS();
+        ChangeHope_CMS shophome = new ChangeHope_CMS();
         tstr = shophome.GetMob("VipReg", shophome.TemplateID());
         tstr = shophome.GetUserTag(tstr);  //替换自定义标签
         tstr = shophome.ReplaceHtmlTag(tstr);  //替换HTML标签
@@ -129,8 +129,8 @@ public partial class VipUser_VipReg : System.Web.UI.Page
         catch (Exception e)
         { Response.Write("数据库连接失败！<br>" + e.Message); }
         int vipver = 0;
-        vipver = Convert.ToInt32(SolsaLio_DB.Retint("Select YX_UserVer from YX_UserParameter where YX_ID=1"));
-        string pwd = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(DrabeTra_fc.newstr(ClearInputString(Request["vippassword"], Request["vippassword"].Length)), "md5");
+        vipver = Convert.ToInt32(ChangHope_DB.Retint("Select YX_UserVer from YX_UserParameter where YX_ID=1"));
+        string pwd = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(ChangeHope_fc.newstr(ClearInputString(Request["vippassword"], Request["vippassword"].Length)), "md5");
         string sql = "insert into YX_UserInfo([YX_User],YX_UserPassWd,YX_UserEmail,YX_Area,YX_UserQQ,YX_SHE)values(@user,@password,@email,@area,@qq,@ver)";
         SqlCommand myCommand = new SqlCommand(sql, Exsql.con);
         myCommand.Parameters.AddWithValue("@user", username);
@@ -169,7 +169,7 @@ public partial class VipUser_VipReg : System.Web.UI.Page
         { Response.Write("发送email时数据库查询出错！<br>" + msg.Message); }
         if (thisReader.Read() && Convert.ToInt32(thisReader["YX_Send"].ToString()) == 1)
         {
-            SolsaLio_DB shopdb = new SolsaLio_DB();
+            ChangHope_DB shopdb = new ChangHope_DB();
             string adminMail = thisReader["YX_Email"].ToString();
             shopdb.System_Title();
 
@@ -198,7 +198,7 @@ public partial class VipUser_VipReg : System.Web.UI.Page
     {
         if (IsAgainEmail(ClearInputString(Request["vipemail"], Request["vipemail"].Length)))
         {
-            DrabeTra.DrabeTra_fc.Show_Msg("提示：对不起！你所注册邮箱已经被使用，请你换一个邮箱!");
+            ChangeHope.ChangeHope_fc.Show_Msg("提示：对不起！你所注册邮箱已经被使用，请你换一个邮箱!");
             Response.End();
         }
         if (!IsAgain(ClearInputString(Request["vipname"], Request["vipname"].Length)))
@@ -222,9 +222,9 @@ public partial class VipUser_VipReg : System.Web.UI.Page
                 }
             }
             string strsql = "select YX_Send from YX_WebInfo";
-            string str = SolsaLio_DB.Retint(strsql);
+            string str = ChangHope_DB.Retint(strsql);
             string sql2 = "select YX_SenderEmail from YX_UserParameter";
-            string str2 = SolsaLio_DB.Retint(sql2);
+            string str2 = ChangHope_DB.Retint(sql2);
             if (str2 == "1" && str == "1")//判断是否发送邮件
             {
                 SendEmail();
@@ -234,7 +234,7 @@ public partial class VipUser_VipReg : System.Web.UI.Page
 
         else
         {
-            DrabeTra.DrabeTra_fc.Show_Msg("提示：对不起！你所注册用户名已经被使用，请你换一个用户名!");
+            ChangeHope.ChangeHope_fc.Show_Msg("提示：对不起！你所注册用户名已经被使用，请你换一个用户名!");
         }
     }
     #endregion
@@ -291,7 +291,7 @@ public partial class VipUser_VipReg : System.Web.UI.Page
 
             string ipaddr = "";
             ipaddr = Request.ServerVariables["REMOTE_ADDR"];
-            string pwd = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(DrabeTra_fc.newstr(ClearInputString(Request["vippassword"], Request["vippassword"].Length)), "md5");
+            string pwd = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(ChangeHope_fc.newstr(ClearInputString(Request["vippassword"], Request["vippassword"].Length)), "md5");
             string sql = "insert into bbs_user (name,password,sex,email,face,roleid,power,experience,lastip,islock,money,lasttime,jointime,isactivated) values (@name,@password,@sex,@email,@face,@roleid,@power,@experience,@lastip,@islock,@money,@lasttime,@jointime,@isactivated)";
             SqlCommand myCommand = new SqlCommand(sql, Exsql.con);
             myCommand.Parameters.Add(new SqlParameter("@name", System.Data.SqlDbType.VarChar, 50));
@@ -340,7 +340,7 @@ public partial class VipUser_VipReg : System.Web.UI.Page
 
             string ipaddr = "";
             ipaddr = Request.ServerVariables["REMOTE_ADDR"];
-            string pwd = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(DrabeTra_fc.newstr(ClearInputString(Request["vippassword"], Request["vippassword"].Length)), "md5");
+            string pwd = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(ChangeHope_fc.newstr(ClearInputString(Request["vippassword"], Request["vippassword"].Length)), "md5");
             string sql = "insert into DNT_users (username,password,groupid,regip,oltime,email,sigstatus,pmsound,showemail,newsletter,newpm,newpmcount,onlinestate) values (@username,@password,@groupid,@regip,@oltime,@email,@sigstatus,@pmsound,@showemail,@newsletter,@newpm,@newpmcount,@onlinestate)";
             SqlCommand myCommand = new SqlCommand(sql, Exsql.con);
             myCommand.Parameters.Add(new SqlParameter("@username", System.Data.SqlDbType.VarChar, 50));
@@ -404,11 +404,11 @@ public partial class VipUser_VipReg : System.Web.UI.Page
     {
         string sql = "select count(*) from yx_userinfo";
         int retsum = 0;
-        DrabeTra.YX_sql executesql = new DrabeTra.YX_sql();// 执行返回语句
+        ChangeHope.YX_sql executesql = new ChangeHope.YX_sql();// 执行返回语句
         retsum = executesql.YX_Execint(sql);
         if (retsum > 1)
         {
-            DrabeTra_CMS.Show_Msg("你使用的是下载版，限制会员为500个，请到官方购卖正式版本", "http://www.vendor.example");
+            ChangeHope_CMS.Show_Msg("你使用的是下载版，限制会员为500个，请到官方购卖正式版本", "http://www.vendor.example");
         }
         executesql.Close();
     }

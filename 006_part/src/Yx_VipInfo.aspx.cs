@@ -10,13 +10,13 @@ using System.Data.SqlClient;
 using System.Web.Caching;
 using System.Text;
 using System.Runtime;
-using DrabeTra;
+using ChangeHope;
 using System.Security.Cryptography;
 using RALTAFEN.ProductPages;
 
 public partial class VipUser_Yx_VipInfo : System.Web.UI.Page
 {
-    DrabeTra.YX_sql Exsql = new DrabeTra.YX_sql();
+    ChangeHope.YX_sql Exsql = new ChangeHope.YX_sql();
     public string t1 = ""; public string t2 = ""; public string t3 = ""; public string t4 = ""; public string t5 = ""; public string t6 = ""; public string t7 = ""; public string t8 = ""; public string t9 = ""; public string t10 = "";
     public string t11 = ""; public string t13 = ""; public string t14 = ""; public string t15 = "";
     public string prov = "", city = "", qh = ""; public int t12;
@@ -33,7 +33,7 @@ public partial class VipUser_Yx_VipInfo : System.Web.UI.Page
                 OderShowBind();
                 string tstr = "";
                 StringBuilder sbr = new StringBuilder();
-                DrabeTra_CMS shophome = new DrabeTra_CMS();
+                ChangeHope_CMS shophome = new ChangeHope_CMS();
                 tstr = shophome.GetMob("Yx_VipInfo", shophome.TemplateID());
                 tstr = shophome.GetUserTag(tstr);  //替换自定义标签
                 tstr = shophome.ReplaceHtmlTag(tstr);  //替换HTML标签
@@ -101,11 +101,11 @@ public partial class VipUser_Yx_VipInfo : System.Web.UI.Page
             t13 = thisReader["YX_UserTel"].ToString();
             t14 = thisReader["YX_UserTname"].ToString();
 
-            qh = DrabeTra.DrabeTra_fc.ret_Arry(thisReader["YX_UserTel"].ToString(), '-')[0];
-            t2 = DrabeTra.DrabeTra_fc.ret_Arry(thisReader["YX_UserTel"].ToString(), '-')[1];
+            qh = ChangeHope.ChangeHope_fc.ret_Arry(thisReader["YX_UserTel"].ToString(), '-')[0];
+            t2 = ChangeHope.ChangeHope_fc.ret_Arry(thisReader["YX_UserTel"].ToString(), '-')[1];
 
-            prov = DrabeTra.DrabeTra_fc.ret_Arry(thisReader["YX_Area"].ToString())[0];
-            city = DrabeTra.DrabeTra_fc.ret_Arry(thisReader["YX_Area"].ToString())[1];
+            prov = ChangeHope.ChangeHope_fc.ret_Arry(thisReader["YX_Area"].ToString())[0];
+            city = ChangeHope.ChangeHope_fc.ret_Arry(thisReader["YX_Area"].ToString())[1];
 
             if (t12 == 1)
             {
@@ -137,11 +137,11 @@ public partial class VipUser_Yx_VipInfo : System.Web.UI.Page
         { Response.Write("数据库连接失败！" + ex.Message); }
         string sql = "UPDATE YX_UserInfo SET YX_UserAnswer=@answer,YX_UserBrithday=@birthday,YX_UserEmail=@email,YX_UserHttp=@http,YX_Mobel=@mobile,YX_Area=@area,YX_UserMSN=@msn,YX_UserCode=@code,YX_UserQQ=@qq,YX_UserPwdQuestion=@question,YX_UserSex=@sex,YX_UserTel=@tel,YX_UserTname=@tname  where YX_UserID=@userid";
         SqlCommand thisCommand = new SqlCommand(sql, Exsql.con);
-        thisCommand.Parameters.AddWithValue("@answer", DrabeTra.DrabeTra_fc.newstr(Request["vipanswer"]) ?? "");
+        thisCommand.Parameters.AddWithValue("@answer", ChangeHope.ChangeHope_fc.newstr(Request["vipanswer"]) ?? "");
         thisCommand.Parameters.AddWithValue("@birthday", ClearInputString(Request["vipborn"], Request["vipborn"].Length));
         thisCommand.Parameters.AddWithValue("@email", ClearInputString(Request["vipemail"], Request["vipemail"].Length));
-        thisCommand.Parameters.AddWithValue("@http", DrabeTra.DrabeTra_fc.newstr(Request["viphome"]) ?? "");
-        thisCommand.Parameters.AddWithValue("@mobile", DrabeTra.DrabeTra_fc.newstr(Request["vipmobile"]) ?? "");
+        thisCommand.Parameters.AddWithValue("@http", ChangeHope.ChangeHope_fc.newstr(Request["viphome"]) ?? "");
+        thisCommand.Parameters.AddWithValue("@mobile", ChangeHope.ChangeHope_fc.newstr(Request["vipmobile"]) ?? "");
         thisCommand.Parameters.AddWithValue("@area", area);
         thisCommand.Parameters.AddWithValue("@msn", ClearInputString(Request["vipmsn"], Request["vipmsn"].Length));
         thisCommand.Parameters.AddWithValue("@code", ClearInputString(Request["vippost"], Request["vippost"].Length));
@@ -160,7 +160,7 @@ public partial class VipUser_Yx_VipInfo : System.Web.UI.Page
             Response.Write("修改用户信息时出错！<br>" + msg.Message);
         }
         Exsql.Close();
-        DrabeTra.DrabeTra_fc.Show_Msg("操作成功", "Yx_VipInfo.aspx");
+        ChangeHope.ChangeHope_fc.Show_Msg("操作成功", "Yx_VipInfo.aspx");
 
     }
     private string ClearInputString(string inputstring, int maxlength)

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
 
-using DrabeTra;
+using ChangeHope;
 using System.Data.SqlClient;
 using System.Text;
 public partial class Admin_Orderform_YX_Abipay : System.Web.UI.Page

@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using DrabeTra;
+using ChangeHope;
 using System.Data.SqlClient;
 
 
@@ -88,7 +88,7 @@ public partial class Admin_Matches_YX_OnlineHK : System.Web.UI.Page
 		cmd.Parameters.AddWithValue("@YX_AdiUser", this.TextBox7.Text);
 		cmd.ExecuteNonQuery();
 		Exsql.Close();
-		DrabeTra_fc.Show_Msg("操作成功！", "YX_OnlineHK.aspx");
+		ChangeHope_fc.Show_Msg("操作成功！", "YX_OnlineHK.aspx");
 	}
 	protected void Button2_Click(object sender, EventArgs e)
 	{
@@ -109,6 +109,6 @@ public partial class Admin_Matches_YX_OnlineHK : System.Web.UI.Page
 		cmd.Parameters.AddWithValue("@YX_HankXX", this.TextBox6.Text);
 		cmd.ExecuteNonQuery();
 		Exsql.Close();
-		DrabeTra_fc.Show_Msg("操作成功！", "YX_OnlineHK.aspx");
+		ChangeHope_fc.Show_Msg("操作成功！", "YX_OnlineHK.aspx");
 	}
 }

@@ -6,7 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using DrabeTra;
+using ChangeHope;
 using System.Data.SqlClient;
 
 public partial class Admin_Matches_YX_PaymentType : System.Web.UI.Page
@@ -24,11 +24,11 @@ public partial class Admin_Matches_YX_PaymentType : System.Web.UI.Page
 			{
 				if (ID == null)
 				{
-					DrabeTra_fc.Show_Msg("非法操作！");
+					ChangeHope_fc.Show_Msg("非法操作！");
 				}
-				else if (!DrabeTra_fc.RteNum(ID))
+				else if (!ChangeHope_fc.RteNum(ID))
 				{
-					DrabeTra_fc.Show_Msg("非法操作！");
+					ChangeHope_fc.Show_Msg("非法操作！");
 				}
 				Panel1.Visible = false;
 				Panel2.Visible = true;
@@ -70,7 +70,7 @@ public partial class Admin_Matches_YX_PaymentType : System.Web.UI.Page
 
 			Exc_sql.Open();
 			string strsql = "select * from YX_Remittance";
-			SolsaLio_DB DB = new SolsaLio_DB();
+			ChangHope_DB DB = new ChangHope_DB();
 			DataSet ds = DB.Db_ds(strsql, "YX_Remittance");
 			dg1.DataSource = ds;
 			dg1.DataBind();
@@ -107,7 +107,7 @@ public partial class Admin_Matches_YX_PaymentType : System.Web.UI.Page
 		cmd.Parameters["@YX_ZHao"].Value = this.TextBox6.Text;
 		cmd.ExecuteNonQuery();
 		Exc_sql.Close();
-		DrabeTra_fc.Show_Msg("操作成功！", "YX_PaymentType.aspx");
+		ChangeHope_fc.Show_Msg("操作成功！", "YX_PaymentType.aspx");
 	}
 	protected void Button2_Click1(object sender, EventArgs e)
 	{
@@ -126,6 +126,6 @@ public partial class Admin_Matches_YX_PaymentType : System.Web.UI.Page
 		cmd.Parameters["@YX_ZHao"].Value = this.TextBox2.Text;
 		cmd.ExecuteNonQuery();
 		Exc_sql.Close();
-		DrabeTra_fc.Show_Msg("操作成功！", "YX_PaymentType.aspx");
+		ChangeHope_fc.Show_Msg("操作成功！", "YX_PaymentType.aspx");
 	}
 }

@@ -19,9 +19,10 @@ public sealed class Browser
         Current = client.BaseAddress;
     }
 
-    public async Task<string> Get(string url) => await Send(new HttpRequestMessage(HttpMethod.Get, new Uri(Current, url)));
+    /// <summary>Opens a page; the url is relative to the site's root.</summary>
+    public async Task<string> Get(string url) => await Send(new HttpRequestMessage(HttpMethod.Get, url));
 
-    public async Task<byte[]> GetBytes(string url) => await client.GetByteArrayAsync(new Uri(Current, url));
+    public async Task<byte[]> GetBytes(string url) => await client.GetByteArrayAsync(url);
 
     /// <summary>Posts the page's first form back with its hidden fields, the given fields set.</summary>
     public async Task<string> PostBack(IDictionary<string, string> fields)

@@ -1,3 +1,4 @@
+using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
@@ -12,6 +13,8 @@ public sealed class ShopFixture : IDisposable
     public string BaseUrl { get; }
     public string RunDir { get; }
     public string Root { get; }
+    /// <summary>The database stand-in, for seeding rows and reading what the pages wrote.</summary>
+    public string ConnectionString { get; }
     readonly Process process;
 
     public ShopFixture()
@@ -20,6 +23,7 @@ public sealed class ShopFixture : IDisposable
         while (!File.Exists(Path.Combine(Root, "start.sh"))) Root = Path.GetDirectoryName(Root);
         RunDir = Path.Combine(Path.GetTempPath(), "shop-tests-" + Guid.NewGuid().ToString("N"));
         int http = FreePort(), db = FreePort();
+        ConnectionString = $"Data Source=127.0.0.1,{db};Initial Catalog=Shop;User ID=sa;Password=shop;Encrypt=false";
         var info = new ProcessStartInfo("bash", $"start.sh {http} {db}")
         {
             WorkingDirectory = Root, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
@@ -45,6 +49,20 @@ public sealed class ShopFixture : IDisposable
     }
 
     public Browser NewBrowser() => new Browser(BaseUrl);
+
+    public object Scalar(string sql)
+    {
+        using var con = new SqlConnection(ConnectionString);
+        con.Open();
+        return new SqlCommand(sql, con).ExecuteScalar();
+    }
+
+    public int Exec(string sql)
+    {
+        using var con = new SqlConnection(ConnectionString);
+        con.Open();
+        return new SqlCommand(sql, con).ExecuteNonQuery();
+    }
 
     public void Dispose()
     {

@@ -1,0 +1,20 @@
+<%@ Page Language="C#" Inherits="Admin_Default" %>
+<html>
+<head runat="server"><title></title>
+<script type="text/javascript">
+function over(o) { o.style.cursor = "pointer"; }
+function out(o) { o.style.cursor = "default"; }
+function collapse(id) { var e = document.getElementById(id); e.style.display = e.style.display == "none" ? "" : "none"; }
+</script>
+</head>
+<body>
+<table width="139" cellpadding="0" cellspacing="0">
+<tr><td onmouseover="over(this)" onmouseout="out(this)" onclick="collapse('g_10')"><b>系统管理</b></td></tr>
+<tr><td id="g_10"><div>
+<p><img src="images/dot.gif" /> <a href="YX_readme.aspx" target="mainFrame">管理首页</a></p>
+<p><img src="images/dot.gif" /> <a href="YX_Logout.aspx" target="_top">退出登录</a></p>
+</div></td></tr>
+<%= MenList %>
+</table>
+</body>
+</html>
