@@ -50,4 +50,33 @@ public sealed class Browser
         Html = await response.Content.ReadAsStringAsync();
         return Html;
     }
+
+    /// <summary>Posts the page's first form back with every field a browser sends (text boxes, checked boxes and
+    /// radios, selected options, text areas), the given fields set over them (a null value leaves a field out).</summary>
+    public async Task<string> Submit(IDictionary<string, string> fields)
+    {
+        var all = new Dictionary<string, string>();
+        foreach (Match m in Regex.Matches(Html, @"<input[^>]*>", RegexOptions.IgnoreCase))
+        {
+            string type = Attr(m.Value, "type").ToLowerInvariant(), name = Attr(m.Value, "name");
+            if (name == "" || type is "hidden" or "submit" or "button" or "image") continue;
+            if (type is "checkbox" or "radio" && !Regex.IsMatch(m.Value, @"checked=""checked""", RegexOptions.IgnoreCase)) continue;
+            var value = Attr(m.Value, "value");
+            all[name] = WebUtility.HtmlDecode(value == "" && type is "checkbox" or "radio" ? "on" : value);
+        }
+        foreach (Match m in Regex.Matches(Html, @"<select[^>]*>(.*?)</select>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+        {
+            var options = Regex.Matches(m.Groups[1].Value, @"<option[^>]*>", RegexOptions.IgnoreCase).Select(o => o.Value).ToList();
+            var chosen = options.FirstOrDefault(o => o.Contains("selected=\"selected\"")) ?? options.FirstOrDefault();
+            if (chosen != null) all[Attr(m.Value, "name")] = WebUtility.HtmlDecode(Attr(chosen, "value"));
+        }
+        foreach (Match m in Regex.Matches(Html, @"<textarea[^>]*>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+            all[Attr(m.Value, "name")] = WebUtility.HtmlDecode(Regex.Replace(m.Groups[1].Value, @"^\r?\n", ""));
+        foreach (var f in fields)
+            if (f.Value == null) all.Remove(f.Key); else all[f.Key] = f.Value;
+        return await PostBack(all);
+    }
+
+    /// <summary>Sends this browser name with every request (the pages give a known browser their client-side checks).</summary>
+    public void UserAgent(string name) => client.DefaultRequestHeaders.UserAgent.ParseAdd(name);
 }
