@@ -502,6 +502,7 @@ public partial class Admin_Orderform_YX_OrderForm : System.Web.UI.Page
                         string SMTPPwd = dr3["YX_Email_Pwd"].ToString();
                         string  emailtitle = TextBox13.Text;
                         string emailcontent = TextBox14.Text;
+                        new CalveLia.DrabeTramail().sendmail(SMTPStr, SMTPUName, SMTPPwd, to_email, emailtitle, emailcontent);
                         dr3.Close();
                     }
                 }

@@ -72,9 +72,21 @@ public class OrderTests(ShopFixture shop)
         var id = Order(out _);
         var browser = shop.NewBrowser();
         await browser.Get($"Admin/Orderform/YX_OrderForm.aspx?YX_FS=Edit&YX_MID={id}");
-        // Send type 1 reads the mail settings; mail is off in the settings row, so nothing is sent.
-        await browser.Submit(new Dictionary<string, string> { ["T9"] = "12.5", ["TextBox5"] = "上海市", ["SendType"] = "RadioButton2", ["TextBox14"] = "已发货", ["Button1"] = "保存订单" });
+        // Send type 1 mails the receiver when both mail switches are on.
+        MailReceiver.Start();
+        shop.Exec("update YX_WebInfo set YX_Send=1");
+        shop.Exec("update YX_UserParameter set YX_SenderEmail=1");
+        try
+        {
+            await browser.Submit(new Dictionary<string, string> { ["T9"] = "12.5", ["TextBox5"] = "上海市", ["SendType"] = "RadioButton2", ["TextBox3"] = "buyer@shop.localhost", ["TextBox14"] = "已发货", ["Button1"] = "保存订单" });
+        }
+        finally
+        {
+            shop.Exec("update YX_WebInfo set YX_Send=0");
+            shop.Exec("update YX_UserParameter set YX_SenderEmail=0");
+        }
         Assert.Contains("alert('操作成功！，信息已经发送！')", browser.Html);
+        Assert.True(MailReceiver.Got("buyer@shop.localhost"));
         Assert.Equal(12.5, Convert.ToDouble(shop.Scalar($"select YX_DGoodsPrice from YX_OrderForm where YX_ID={id}")));
         Assert.Equal("上海市", shop.Scalar($"select YX_RGoodsAddr from YX_OrderForm where YX_ID={id}"));
         Assert.Equal(1, Convert.ToInt32(shop.Scalar($"select YX_SendType from YX_OrderForm where YX_ID={id}")));
