@@ -5,6 +5,7 @@ create table YX_WebInfo (
     YX_ID int identity(1,1) primary key,
     YX_WebName nvarchar(100),
     YX_WebUrl nvarchar(200),
+    YX_KeysWord nvarchar(200),
     YX_TempID int default 1,
     YX_Email nvarchar(100),
     YX_Email_Server nvarchar(100),
@@ -62,4 +63,506 @@ GO
 insert into YX_Channel (YX_ChannelName, YX_Channelmode, YX_ChannelDir, YX_TempID) values (N'商城', 0, N'', 1)
 GO
 insert into YX_Channel (YX_ChannelName, YX_Channelmode, YX_ChannelDir, YX_TempID) values (N'文章', 1, N'Article', 1)
+GO
+
+-- ===== 前台模板（issue 8） =====
+-- 模板：每套模板一行，YX_WebInfo.YX_TempID 指向它；YX_SkinDir 为皮肤目录，即标签 {$Hope_Skin$}
+create table YX_Template (
+    YX_ID int identity(1,1) primary key,
+    YX_TempName nvarchar(50),
+    YX_SkinDir nvarchar(100)
+)
+GO
+-- 模板页：模板 YX_TempID 中频道 YX_ChannelID（YX_Channel）的页 YX_ModelName。商城的页（ChangeHope_CMS.GetMob）属于
+-- yx_Channelmode=0 的频道，文章频道的页属于该频道
+create table YX_SitModel (
+    YX_ID int identity(1,1) primary key,
+    YX_TempID int default 1,
+    YX_ChannelID int default 1,
+    YX_ModelName nvarchar(50),
+    YX_ModelContent ntext
+)
+GO
+-- 自定义标签：模板里的 {$YX_LabelName$} 换成 YX_LabelContent（ChangeHope_CMS.GetUserTag，商城频道的标签）
+create table YX_Label (
+    YX_ID int identity(1,1) primary key,
+    YX_ChannelID int default 1,
+    YX_LabelName nvarchar(50),
+    YX_LabelContent ntext
+)
+GO
+-- 首页的网站调查：每个选项一行，YX_OkNum 为票数
+create table YX_Inves (
+    YX_ID int identity(1,1) primary key,
+    YX_InvesName nvarchar(100),
+    YX_OkNum int default 0
+)
+GO
+-- 礼品：YX_LpPrie 价格，YX_LpJF 所需积分，YX_LpNum 数量
+create table YX_Lp (
+    YX_ID int identity(1,1) primary key,
+    YX_LpName nvarchar(50),
+    YX_LpPic nvarchar(50),
+    YX_LpPrie float default 0,
+    YX_LpJF float default 0,
+    YX_LpNum int default 0,
+    YX_LpContent ntext
+)
+GO
+update YX_WebInfo set YX_KeysWord=N'网上商城,购物'
+GO
+insert into YX_Template (YX_TempName, YX_SkinDir) values (N'默认模板', N'Skin/Default/')
+GO
+insert into YX_Label (YX_ChannelID, YX_LabelName, YX_LabelContent) values (1, N'Hope_Head', N'<head><title>{$Hope_Title$}</title><meta http-equiv="keywords" content="{$Hope_KeysWord$}"><link href="{$Hope_SitUrl$}{$Hope_Skin$}index.css" type="text/css" rel="stylesheet"></head>')
+GO
+insert into YX_Label (YX_ChannelID, YX_LabelName, YX_LabelContent) values (1, N'Hope_Top', N'<div id="top"><h1><a href="{$Hope_SitUrl$}Default.aspx">{$Hope_Title$}</a></h1>
+<a href="{$Hope_SitUrl$}Default.aspx">首页</a> | <a href="{$Hope_SitUrl$}ProClass.aspx">全部商品</a> | <a href="{$Hope_SitUrl$}LiPin.aspx">礼品</a> | <a href="{$Hope_SitUrl$}HistoryProduct.aspx">最近浏览</a> | <a href="{$Hope_SitUrl$}Help.aspx">帮助中心</a>
+<form method="get" action="{$Hope_SitUrl$}SearchKey.aspx">搜索商品：<input type="text" name="key"> <input type="submit" value="搜索"></form></div>')
+GO
+insert into YX_Label (YX_ChannelID, YX_LabelName, YX_LabelContent) values (1, N'Hope_Foot', N'<div id="foot">{$Hope_Title$} 版权所有</div>')
+GO
+-- 商城各页的模板（模板 1，商城频道 1）；页内的 {$...$} 为该页自己替换的标签
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 1, N'Default', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div class="side"><h3>商品分类</h3>
+{#Hope_ClassList*0#}
+<h3>最近浏览</h3>
+{#Hope_ShowPro*5,10,1#}
+<h3>网站调查</h3>
+{#Hope_Inves*1#}
+</div>
+<div class="main"><h3>最新商品</h3>
+{#Hope_ProList*0,12,16,4#}
+<h3>最新新闻</h3>
+{#Hope_NewsList*0,10,30#}
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 1, N'ProClass2', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div class="side"><h3>商品分类</h3>
+{#Hope_ClassList*0#}
+</div>
+<div class="main">
+<h3>商品列表</h3>
+{#Hope_ProList*0,20,16,4#}
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 1, N'SearchPage', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div class="side"><h3>商品分类</h3>
+{#Hope_ClassList*0#}
+</div>
+<div class="main">
+<h3>搜索结果</h3>
+{#Hope_SearchPro*20,16,4#}
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 1, N'LiPin', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div class="side"><h3>商品分类</h3>
+{#Hope_ClassList*0#}
+</div>
+<div class="main">
+<h3>礼品</h3>
+{#Hope_LiPin*20,20#}
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 1, N'HelpCenter', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div class="side"><h3>商品分类</h3>
+{#Hope_ClassList*0#}
+</div>
+<div class="main">
+<h3>帮助中心</h3>
+<p><b>如何购物：</b>选好商品放入购物车，填写收货信息，选择付款方式和货运方式即可下单。</p>
+<p><b>会员注册：</b>注册成为会员后可以收藏商品、留言和查看自己的订单。</p>
+<p><b>付款方式：</b>可以银行汇款，也可以通过支付宝在线支付。</p>
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 1, N'Show_ModeNews', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div class="side"><h3>商品分类</h3>
+{#Hope_ClassList*0#}
+</div>
+<div class="main">
+<h3>新闻{$News_UrlName$}</h3>
+{#Hope_NewsList*0,20,40#}
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 1, N'ShowProduct', N'<html>
+{$Hope_Head$}
+<link href="{$Hope_SitUrl$}{$Hope_proskin$}" type="text/css" rel="stylesheet">
+<body>
+{$Hope_Top$}
+<div class="main">
+<div>当前位置：<a href="{$Hope_SitUrl$}ProClass.aspx?ClassID={$Hope_Show_ClassID$}">{$Hope_Show_ClassName$}</a> &gt; {$Hope_Show_ProName$}</div>
+<img src="{$Hope_Show_ProSPic$}" width="200" height="200">
+<h2>{$Hope_Show_ProName$}</h2>
+<div>商品编号：{$Hope_Show_ProID$} 编码：{$Hope_Show_ProBianMa$} 单位：{$Hope_Show_ProDw$} 重量：{$Hope_Show_ProWht$}</div>
+<div>{$YX_Progmfs$}：{$Hope_Show_ProPic$} 元 库存：{$Hope_Show_Prokc$} 成色：{$YX_bx$} 所在地：{$YX_area$} 浏览：{$YX_viewnum$}次</div>
+{$YX_xxqk$}
+{$YX_Proyfdyf$}
+{$strpinpai$}
+<ul>{$yx_strxx$}</ul>
+<ul>{$yx_strsx$}</ul>
+<div>剩余时间：{$yx_sysj$}</div>
+{$yx_tgsl$}
+{$YX_strgmfspic$}
+{$Hope_gmfs$}
+{$Hope_yx_zffs$}
+<div>{$Hope_Show_Procon$}</div>
+<div>{$Hope_Show_ProXXcon$}</div>
+{$YX_struserinfo$}
+<div>店主：<a href="{$Hope_SitUrl$}showShop.aspx?uin={$Hope_ShopUser$}">{$Hope_ShopUser$}</a></div>
+<h3>交易记录</h3>
+{$Hope_xxjl$}
+<h3>咨询与评论</h3>
+{$Hope_Vote$}
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 1, N'showshop', N'<html>
+{$Hope_Head$}
+<link href="{$Hope_SitUrl$}ShopCss/{$Hope_ShopCssDirName$}.css" type="text/css" rel="stylesheet">
+<body>
+{$Hope_Top$}
+{$Hope_AD$}
+<div><a id="Menu1" href="{$Hope_SitUrl$}showShop.aspx?uin={$Hope_ShopUser$}">店铺首页</a> <a id="Menu2" href="{$Hope_SitUrl$}showShop.aspx?uin={$Hope_ShopUser$}&order=1">全部宝贝</a> <a id="Menu3" href="{$Hope_SitUrl$}showShop.aspx?uin={$Hope_ShopUser$}&tj=1">推荐宝贝</a>
+<a href="{$Hope_SitUrl$}showShop.aspx?uin={$Hope_ShopUser$}&Action=CollOk&ShopId={$YX_Collection$}&Shopname={$YX_ShopName$}">收藏本店</a></div>
+<div class="side"><img src="{$Hope_ShopLogo$}">
+<div>掌柜：{$Hope_Tname$}</div><div>联系：{$Hope_ShopQQ$}</div><div>所在地：{$Hope_ShopArea$}</div><div>开店时间：{$Hope_ShopDate$}</div><div>宝贝数：{$Hope_ShopProNum$}</div>
+<h3>宝贝分类</h3>{$Hope_ShopProClass$}
+<h3>友情链接</h3>{$Hope_ShopLink$}
+</div>
+<div class="main"><h3>店铺公告</h3>{$Hope_Notice$}
+<h3>推荐宝贝</h3>{$Hope_ShopTj$}
+<h3>留言</h3>{$Hope_ShopVoteContent$}
+{$Hope_ShopVote$}
+</div>
+{$Hope_ymclass$}
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 1, N'infouser', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div class="side"><h3>商品分类</h3>
+{#Hope_ClassList*0#}
+</div>
+<div class="main">
+<table>
+<tr><td>会员：</td><td>{$Hope_ShopUser$}</td></tr>
+<tr><td>姓名：</td><td>{$Hope_Tname$}</td></tr>
+<tr><td>照片：</td><td><img src="{$Hope_userPhoto$}"></td></tr>
+<tr><td>QQ：</td><td>{$Hope_ShopQQ$}</td></tr>
+<tr><td>所在地：</td><td>{$Hope_ShopArea$}</td></tr>
+<tr><td>开店时间：</td><td>{$Hope_ShopDate$}</td></tr>
+<tr><td>登录次数：</td><td>{$Hope_userLoginNum$}</td></tr>
+<tr><td>最近登录：</td><td>{$Hope_userLoginTime$}</td></tr>
+<tr><td>登录IP：</td><td>{$Hope_userLoginIP$}</td></tr>
+</table>
+{$Hope_ShopContent$}
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 1, N'YX_ProVotere', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div class="side"><h3>商品分类</h3>
+{#Hope_ClassList*0#}
+</div>
+<div class="main">
+<h3>{$Hope_SiteUser$} 的商品留言</h3>
+{$Hope_ShowWriteVote$}
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 1, N'YX_ShopVotere', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div class="side"><h3>商品分类</h3>
+{#Hope_ClassList*0#}
+</div>
+<div class="main">
+<h3>{$Hope_SiteUser$} 的店铺留言</h3>
+{$Hope_ShowWriteVote$}
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 1, N'OrderOk', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div>
+<h3>确认订单</h3>
+{$Hope_ShopeCart$}
+<table>
+<tr><td>收货人：</td><td>{$Hope_Pro_Shr$}</td></tr>
+<tr><td>邮编：</td><td>{$Hope_Pro_Post$}</td></tr>
+<tr><td>电子邮件：</td><td>{$Hope_Pro_Email$}</td></tr>
+<tr><td>电话：</td><td>{$Hope_Pro_Tel$}</td></tr>
+<tr><td>地址：</td><td>{$Hope_Pro_Addr$}</td></tr>
+<tr><td>备注：</td><td>{$Hope_Pro_BZ$}</td></tr>
+<tr><td>商品金额：</td><td>{$Hope_ProSumPrice$}</td></tr>
+<tr><td>付款方式：</td><td>{$Hope_ProFKFS$}</td></tr>
+<tr><td>货运方式：</td><td>{$Hope_ProPSFS$}</td></tr>
+<tr><td>重量：</td><td>{$Hope_ProWeight$}</td></tr>
+<tr><td>总金额：</td><td>{$Hope_ProSumMonye$}</td></tr>
+</table>
+<form method="post" action="{$Hope_SitUrl$}OrderOk.aspx?flag=SaveOrder"><input type="submit" value="提交订单"></form>
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 1, N'VipReg', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div>
+<h3>会员注册</h3>
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 1, N'Yx_VipInfo', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div>
+<h3>会员资料</h3>
+<table>
+<tr><td>姓名：</td><td>{$Hope_UserTName$}</td></tr>
+<tr><td>性别：</td><td>{$Hope_UserSex$}</td></tr>
+<tr><td>生日：</td><td>{$Hope_UserBirthday$}</td></tr>
+<tr><td>电子邮件：</td><td>{$Hope_UserEmail$}</td></tr>
+<tr><td>网站：</td><td>{$Hope_UserWebSit$}</td></tr>
+<tr><td>QQ：</td><td>{$Hope_UserQQ$}</td></tr>
+<tr><td>MSN：</td><td>{$Hope_UserMSN$}</td></tr>
+<tr><td>电话：</td><td>{$Hope_UserTel$}</td></tr>
+<tr><td>手机：</td><td>{$Hope_UserMovePhoto$}</td></tr>
+<tr><td>地区：</td><td>{$prov$} {$city$} {$Hope_Userdq$}</td></tr>
+<tr><td>地址：</td><td>{$Hope_UserAddr$}</td></tr>
+<tr><td>邮编：</td><td>{$Hope_UserPost$}</td></tr>
+<tr><td>密码问题：</td><td>{$Hope_UserQuestion$}</td></tr>
+<tr><td>密码答案：</td><td>{$Hope_UserAnswer$}</td></tr>
+</table>
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 1, N'Yx_OrderSearch', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div>
+<h3>订单详情</h3>
+<table>
+<tr><td>订单号：</td><td>{$Hope_SiteUserOrderID$}</td></tr>
+<tr><td>下单时间：</td><td>{$Hope_SiteUserOrderIDTime$}</td></tr>
+<tr><td>会员：</td><td>{$Hope_SiteUser$}</td></tr>
+<tr><td>收货人：</td><td>{$Hope_SiteProSHR$}</td></tr>
+<tr><td>电子邮件：</td><td>{$Hope_SiteProShrEmail$}</td></tr>
+<tr><td>电话：</td><td>{$Hope_SiteProShrTel$}</td></tr>
+<tr><td>地址：</td><td>{$Hope_SiteProAddr$}</td></tr>
+<tr><td>邮编：</td><td>{$Hope_SiteProCode$}</td></tr>
+<tr><td>付款方式：</td><td>{$Hope_SiteProVoit$}</td></tr>
+<tr><td>金额：</td><td>{$Hope_SiteProMany$}</td></tr>
+</table>
+{$Hope_SiteOrderPro$}
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 1, N'Pay_state_info', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div>
+<h3>订单付款</h3>
+{$YX_OrderInfo$}
+<table>{$YX_czts$}</table>
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 1, N'Managevip_index', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div>
+<h3>会员中心</h3>
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+-- 文章频道 2 的各页模板（ArticleCMS 的页）
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 2, N'index', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div>
+<h3>文章频道</h3>
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 2, N'ArticleList', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div>
+<h3>文章列表{$News_UrlName$}</h3>
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 2, N'ArticleContent', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div>
+<h2>{$News_title$}</h2>
+<div>发布时间：{$News_Addtime$} 阅读：{$News_ReadNums$}次</div>
+<div>{$News_Content$}</div>
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 2, N'ArticleTj', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div>
+<h3>推荐文章</h3>
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 2, N'Search', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div>
+<h3>文章搜索</h3>
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent) values (1, 2, N'ArticleSM', N'<html>
+{$Hope_Head$}
+<body>
+{$Hope_Top$}
+<div>
+<h3>网站说明</h3>
+</div>
+{$Hope_Foot$}
+</body></html>')
+GO
+
+-- ===== 前台页读取、由其他 issue 建立的表（issue 8 所需的最小定义，列取自所有调用者） =====
+-- 以下各表可与所属 issue 的同名表合并（合并时只保留一个）：YX_ProductClass、YX_Product（商品目录），YX_NewsClass、YX_News（新闻）
+create table YX_ProductClass (
+    YX_ID int identity(1,1) primary key,
+    YX_ClassName nvarchar(50),
+    YX_ParentID int default 0,
+    YX_ParentPath nvarchar(200) default '0',
+    YX_DePath int default 0,
+    YX_RootID int default 0,
+    YX_OrderID int default 0,
+    YX_Child int default 0,
+    YX_PrevID int default 0,
+    YX_NextID int default 0,
+    YX_KeysWord nvarchar(200),
+    YX_ClassTxt ntext
+)
+GO
+create table YX_Product (
+    YX_ID int identity(1,1) primary key,
+    YX_ProductName nvarchar(100),
+    YX_Class int default 0,
+    YX_UserID int default 0,
+    YX_BMa nvarchar(50),
+    YX_Spic nvarchar(200),
+    YX_ProPrice float default 0,
+    YX_ProWeight float default 0,
+    YX_KcNum int default 0,
+    YX_XSNum int default 0,
+    YX_ViewNum int default 0,
+    YX_Veri int default 0,
+    YX_TPrice int default 0,
+    YX_Tj int default 0,
+    YX_Sm int default 0,
+    YX_Display int default 0,
+    YX_zt int default 0,
+    YX_sptj int default 0,
+    YX_jyfs int default 0,
+    YX_ShopClassID int default 0,
+    YX_Progmfs int default 0,
+    YX_Proyxq int default 0,
+    YX_Comity nvarchar(50),
+    YX_Addtime datetime default getdate()
+)
+GO
+create table YX_NewsClass (
+    YX_ID int identity(1,1) primary key,
+    YX_ClassName nvarchar(50),
+    YX_ParentID int default 0,
+    YX_ParentPath nvarchar(200) default '0',
+    YX_DePath int default 0,
+    YX_RootID int default 0,
+    YX_OrderID int default 0,
+    YX_Child int default 0,
+    YX_PrevID int default 0,
+    YX_NextID int default 0,
+    YX_KeysWord nvarchar(200),
+    YX_ClassTxt ntext,
+    YX_PageType int default 0
+)
+GO
+create table YX_News (
+    YX_ID int identity(1,1) primary key,
+    YX_NewsTitle nvarchar(200),
+    YX_NewsClass int default 0,
+    YX_Content ntext,
+    YX_PicUrl nvarchar(200),
+    YX_ShowPic int default 0,
+    YX_NewsSH int default 0,
+    YX_SH int default 0,
+    YX_Stat1 int default 0,
+    YX_Stat2 int default 0,
+    YX_Stat3 int default 0,
+    YX_ViewNum int default 0,
+    YX_Addtime datetime default getdate()
+)
 GO
