@@ -22,6 +22,18 @@ public sealed class Browser
     /// <summary>Opens a page; the url is relative to the site's root.</summary>
     public async Task<string> Get(string url) => await Send(new HttpRequestMessage(HttpMethod.Get, url));
 
+    /// <summary>Opens a page sending an extra raw Cookie header (a value the cookie jar refuses, e.g. with commas).</summary>
+    public async Task<string> Get(string url, string cookieHeader)
+    {
+        var request = new HttpRequestMessage(HttpMethod.Get, url);
+        request.Headers.TryAddWithoutValidation("Cookie", cookieHeader);
+        return await Send(request);
+    }
+
+    /// <summary>Posts fields to a page as a plain HTML form does.</summary>
+    public async Task<string> Post(string url, IDictionary<string, string> fields) =>
+        await Send(new HttpRequestMessage(HttpMethod.Post, url) { Content = new FormUrlEncodedContent(fields) });
+
     public async Task<byte[]> GetBytes(string url) => await client.GetByteArrayAsync(url);
 
     /// <summary>Posts the page's first form back with its hidden fields, the given fields set.</summary>
