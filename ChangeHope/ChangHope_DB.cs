@@ -41,5 +41,48 @@ namespace ChangeHope
             HttpContext.Current.Application["YX_Title"] = Retint("select YX_WebName from YX_WebInfo");
             HttpContext.Current.Application["http"] = System_Http();
         }
+
+        /// <summary>按主键 YX_ID 删除多行，ids 为以逗号分隔的编号</summary>
+        public void YX_Del(string table, string ids)
+        {
+            YX_ExecSql("delete from " + table + " where YX_ID in (" + ids + ")");
+        }
+
+        /// <summary>
+        /// 分类的所有下属分类编号，以逗号分隔，用于 in (...)；没有子分类时为分类本身。
+        /// 下属分类的 YX_ParentPath 为本分类的 YX_ParentPath 加 ",编号"，或以它加 "," 开头。
+        /// </summary>
+        public static string YX_ParentPath(int YX_ID, string table)
+        {
+            YX_sql Exsql = new YX_sql();
+            Exsql.Open();
+            try
+            {
+                string YX_Path = "";
+                int YX_Child = 0;
+                SqlDataReader sdr = Exsql.Re_dr("select YX_ParentPath,YX_Child from " + table + " where YX_ID=" + YX_ID);
+                if (sdr.Read())
+                {
+                    YX_Path = sdr["YX_ParentPath"].ToString() + "," + YX_ID;
+                    YX_Child = Convert.ToInt32(sdr["YX_Child"]);
+                }
+                sdr.Close();
+                if (YX_Child == 0)
+                    return YX_ID.ToString();
+                SqlCommand cmd = new SqlCommand("select YX_ID from " + table + " where YX_ParentPath=@path or YX_ParentPath like @sub order by YX_OrderID", Exsql.con);
+                cmd.Parameters.AddWithValue("@path", YX_Path);
+                cmd.Parameters.AddWithValue("@sub", YX_Path + ",%");
+                string YX_ClassList = "";
+                SqlDataReader sdr2 = cmd.ExecuteReader();
+                while (sdr2.Read())
+                    YX_ClassList += (YX_ClassList == "" ? "" : ",") + sdr2["YX_ID"];
+                sdr2.Close();
+                return YX_ClassList == "" ? YX_ID.ToString() : YX_ClassList;
+            }
+            finally
+            {
+                Exsql.Close();
+            }
+        }
     }
 }
