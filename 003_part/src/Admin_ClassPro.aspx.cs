@@ -12,12 +12,12 @@ using System.Data.SqlClient;
 public partial class Admin_YX_Product_Admin_ClassPro : System.Web.UI.Page
 {
     ChangeHope.YX_sql Exc_sql = new ChangeHope.YX_sql();
-    public string YX_flag = HttpContext.Current.Request.QueryString["flag"];
+    public string YX_flag = HttpContext.Current.Request.QueryString["flag"] ?? HttpContext.Current.Request.QueryString["YX_fla"];
     /// <summary>
-    /// Convert.ToInt16 throws OverflowException for ids above 32767; a missing YX_MID gives 0,
-    /// which matches no category.
+    /// The pager links carry the category as classroot and the flag as YX_fla. Convert.ToInt16
+    /// throws OverflowException for ids above 32767; a missing id gives 0, which matches no category.
     /// </summary>
-    public int classid = Convert.ToInt16(HttpContext.Current.Request["YX_MID"]);
+    public int classid = Convert.ToInt16(HttpContext.Current.Request["YX_MID"] ?? HttpContext.Current.Request["classroot"]);
     public int num;
     private int fla;
     protected void Page_Load(object sender, EventArgs e)
@@ -131,10 +131,6 @@ public partial class Admin_YX_Product_Admin_ClassPro : System.Web.UI.Page
         return pds;
     }
 
-    /// <summary>
-    /// Unlike bind, these queries have no category filter, so the grid shows products from every
-    /// category.
-    /// </summary>
     protected void sic(object sender, EventArgs e)
     {
         string strSql = "";
@@ -150,15 +146,15 @@ public partial class Admin_YX_Product_Admin_ClassPro : System.Web.UI.Page
         {
             case 0:
                 //未审核，和已审核的总和
-                strSql = "select * from YX_Product order by YX_ID desc";
+                strSql = "select * from YX_Product where YX_Class=" + classid + " order by YX_ID desc";
                 break;
             case 1:
                 //指未审核的
-                strSql = "select * from YX_Product where YX_Veri=0 order by YX_ID desc";
+                strSql = "select * from YX_Product where YX_Veri=0 and YX_Class=" + classid + " order by YX_ID desc";
                 break;
             case 2:
                 //指已审核的
-                strSql = "select * from YX_Product where YX_Veri=1 order by YX_ID desc";
+                strSql = "select * from YX_Product where YX_Veri=1 and YX_Class=" + classid + " order by YX_ID desc";
                 break;
         }
         ChangeHope.ChangHope_DB exc = new ChangeHope.ChangHope_DB();

@@ -145,8 +145,6 @@ public partial class Admin_YX_Product_Move_Class : System.Web.UI.Page
                 // are shifted down by x+1.
                 ut = "Update YX_ProductClass set YX_OrderID=YX_OrderID-" + (x + 1) + " where YX_OrderID>" + (YX_OrderIDR1 + x);
                 Exsql.Executesql(ut);
-                ut = "Update YX_ProductClass set YX_Child=YX_Child-1 where YX_ParentID=" + ParentIDR1;
-                Exsql.Executesql(ut);
             }
             else
             {
@@ -161,10 +159,8 @@ public partial class Admin_YX_Product_Move_Class : System.Web.UI.Page
                     {
                         if (ChildNumR != 0)
                         {
-                            // This result is never assigned, so ChildR stays 0 from its
-                            // initialisation and is only raised by the childmax check below.
                             ut = " select Max(YX_OrderID) From YX_ProductClass where YX_ParentID=" + Next_Rootid;
-                            Exsql.Executesql(ut);
+                            ChildR = Exsql.YX_Execint(ut);
                         }
                         else
                         {
@@ -241,7 +237,7 @@ public partial class Admin_YX_Product_Move_Class : System.Web.UI.Page
                         string newparentpath2 = ParentPathR + "," + Next_Rootid + mydr9["YX_ParentPath"].ToString().Replace(newpath, "");
                         // The depth shift is old depth minus (new parent depth + 1). For example,
                         // moving from depth 2 under a depth-0 parent subtracts 1.
-                        ut = "update YX_ProductClass set YX_DePath=YX_DePath-" + (DePathR1 - DePathR - 1) + ",YX_OrderID=" + (ChildR + j) + ",YX_RootID=" + Rootid1R + ",YX_ParentPath='" + newparentpath2 + "' where YX_ID=" + Convert.ToInt16(mydr9["YX_ID"]);
+                        ut = "update YX_ProductClass set YX_DePath=YX_DePath-(" + (DePathR1 - DePathR - 1) + "),YX_OrderID=" + (ChildR + j) + ",YX_RootID=" + Rootid1R + ",YX_ParentPath='" + newparentpath2 + "' where YX_ID=" + Convert.ToInt16(mydr9["YX_ID"]);
                         Exsql.YX_ExecSql(ut);
                     }
                     ut = "update YX_ProductClass set YX_Child=YX_Child-1 where YX_ID=" + ParentIDR1;
@@ -339,7 +335,7 @@ public partial class Admin_YX_Product_Move_Class : System.Web.UI.Page
                             // Replace drops every "0," in the path, including any that appears
                             // inside an id such as "10,".
                             newparentpath = ParentPathR + "," + Next_Rootid + "," + mydr20["YX_ParentPath"].ToString().Replace("0,", "");
-                            ut = "update YX_ProductClass set YX_DePath=YX_DePath-" + (DePathR1 - DePathR - 1) + ",YX_OrderID=" + (ChildR + j) + ",YX_RootID=" + Rootid1R + ",YX_ParentPath='" + newparentpath + "' where YX_ID=" + Convert.ToInt16(mydr20["YX_ID"]);
+                            ut = "update YX_ProductClass set YX_DePath=YX_DePath-(" + (DePathR1 - DePathR - 1) + "),YX_OrderID=" + (ChildR + j) + ",YX_RootID=" + Rootid1R + ",YX_ParentPath='" + newparentpath + "' where YX_ID=" + Convert.ToInt16(mydr20["YX_ID"]);
                             Exsql.YX_ExecSql(ut);
                         }
 

@@ -14,6 +14,12 @@ function collapse(id) { var e = document.getElementById(id); e.style.display = e
 <p><img src="images/dot.gif" /> <a href="YX_readme.aspx" target="mainFrame">管理首页</a></p>
 <p><img src="images/dot.gif" /> <a href="YX_Logout.aspx" target="_top">退出登录</a></p>
 </div></td></tr>
+<tr><td onmouseover="over(this)" onmouseout="out(this)" onclick="collapse('g_11')"><b>商品分类</b></td></tr>
+<tr><td id="g_11"><div>
+<p><img src="images/dot.gif" /> 商品分类 <a href="YX_Product/YX_AddClass.aspx" target="mainFrame">添加</a> <a href="YX_Product/YX_AddClass.aspx?YX_SF=Manage" target="mainFrame">管理</a></p>
+<p><img src="images/dot.gif" /> 厂商 <a href="YX_Product/YX_Facturer.aspx?YX_SF=Add" target="mainFrame">添加</a> <a href="YX_Product/YX_Facturer.aspx?YX_SF=Admin" target="mainFrame">管理</a></p>
+<p><img src="images/dot.gif" /> <a href="YX_Product/addziduan.aspx" target="mainFrame">商品自定义字段</a></p>
+</div></td></tr>
 <%= MenList %>
 </table>
 </body>

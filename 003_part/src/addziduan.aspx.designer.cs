@@ -1,0 +1,14 @@
+public partial class Admin_YX_Product_addziduan {
+    protected global::System.Web.UI.HtmlControls.HtmlInputText zdname;
+    protected global::System.Web.UI.HtmlControls.HtmlInputText zd1;
+    protected global::System.Web.UI.HtmlControls.HtmlInputText zd2;
+    protected global::System.Web.UI.HtmlControls.HtmlInputText zd3;
+    protected global::System.Web.UI.HtmlControls.HtmlInputText zd4;
+    protected global::System.Web.UI.HtmlControls.HtmlInputText zd5;
+    protected global::System.Web.UI.HtmlControls.HtmlInputText zd6;
+    protected global::System.Web.UI.HtmlControls.HtmlInputText zd7;
+    protected global::System.Web.UI.HtmlControls.HtmlInputText zd8;
+    protected global::System.Web.UI.HtmlControls.HtmlInputText zd9;
+    protected global::System.Web.UI.HtmlControls.HtmlInputText zd10;
+    protected global::System.Web.UI.WebControls.Repeater Repeater1;
+}
