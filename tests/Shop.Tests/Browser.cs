@@ -22,6 +22,14 @@ public sealed class Browser
     /// <summary>Opens a page; the url is relative to the site's root.</summary>
     public async Task<string> Get(string url) => await Send(new HttpRequestMessage(HttpMethod.Get, url));
 
+    /// <summary>Follows a link on the current page: a GET that names the current page as its Referer.</summary>
+    public async Task<string> Follow(string url)
+    {
+        var request = new HttpRequestMessage(HttpMethod.Get, url);
+        request.Headers.Referrer = Current;
+        return await Send(request);
+    }
+
     public async Task<byte[]> GetBytes(string url) => await client.GetByteArrayAsync(url);
 
     /// <summary>Posts the page's first form back with its hidden fields, the given fields set.</summary>
@@ -33,7 +41,9 @@ public sealed class Browser
             values[Attr(m.Value, "name")] = WebUtility.HtmlDecode(Attr(m.Value, "value"));
         foreach (var f in fields) values[f.Key] = f.Value;
         var action = form.Success ? WebUtility.HtmlDecode(form.Groups[1].Value) : Current.ToString();
-        return await Send(new HttpRequestMessage(HttpMethod.Post, new Uri(Current, action)) { Content = new FormUrlEncodedContent(values) });
+        var request = new HttpRequestMessage(HttpMethod.Post, new Uri(Current, action)) { Content = new FormUrlEncodedContent(values) };
+        request.Headers.Referrer = Current;
+        return await Send(request);
     }
 
     static string Attr(string tag, string name)

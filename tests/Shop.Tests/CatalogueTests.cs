@@ -1,0 +1,280 @@
+using Xunit;
+
+namespace Shop.Tests;
+
+/// <summary>Admin catalogue: the product class tree, a class's products, brands, manufacturers, field sets, attributes.</summary>
+[Collection("shop")]
+public class CatalogueTests(ShopFixture shop)
+{
+    const string P = "Admin/YX_Product/";
+
+    async Task<int> AddClass(Browser b, int parent, string name)
+    {
+        await b.Get(P + "YX_AddClass.aspx");
+        await b.PostBack(new Dictionary<string, string> { ["classroot"] = parent.ToString(), ["ClassName"] = name, ["Keys_Words"] = "k", ["content1"] = "t", ["YX_Cs"] = "", ["Button1"] = "添加" });
+        return Id(name);
+    }
+
+    int Id(string name) => Convert.ToInt32(shop.Scalar($"select YX_ID from YX_ProductClass where YX_ClassName=N'{name}'"));
+
+    /// <summary>parent|path|depth|root|child|prev|next of a class.</summary>
+    string Row(int id) => shop.Scalar($"select cast(YX_ParentID as nvarchar)+'|'+YX_ParentPath+'|'+cast(YX_DePath as nvarchar)+'|'+cast(YX_RootID as nvarchar)+'|'+cast(YX_Child as nvarchar)+'|'+cast(YX_PrevID as nvarchar)+'|'+cast(YX_NextID as nvarchar) from YX_ProductClass where YX_ID={id}").ToString();
+
+    int Order(int id) => Convert.ToInt32(shop.Scalar($"select YX_OrderID from YX_ProductClass where YX_ID={id}"));
+
+    /// <summary>The whole tree keeps its rules: orders 1..n in pre-order, paths, depths, roots, child counts and sibling links.</summary>
+    void AssertTreeConsistent()
+    {
+        var rows = new List<(int id, int parent, string path, int depth, int root, int child, int order, int prev, int next)>();
+        using (var con = new System.Data.SqlClient.SqlConnection(shop.ConnectionString))
+        {
+            con.Open();
+            using var r = new System.Data.SqlClient.SqlCommand("select YX_ID,YX_ParentID,YX_ParentPath,YX_DePath,YX_RootID,YX_Child,YX_OrderID,YX_PrevID,YX_NextID from YX_ProductClass order by YX_OrderID", con).ExecuteReader();
+            while (r.Read()) rows.Add((r.GetInt32(0), r.GetInt32(1), r.GetString(2), r.GetInt32(3), r.GetInt32(4), r.GetInt32(5), r.GetInt32(6), r.GetInt32(7), r.GetInt32(8)));
+        }
+        Assert.Equal(Enumerable.Range(1, rows.Count), rows.Select(x => x.order));
+        var byId = rows.ToDictionary(x => x.id);
+        var expected = new List<int>();
+        void Walk(int parent) { foreach (var c in rows.Where(x => x.parent == parent)) { expected.Add(c.id); Walk(c.id); } }
+        Walk(0);
+        Assert.Equal(expected, rows.Select(x => x.id));
+        foreach (var x in rows)
+        {
+            var p = x.parent == 0 ? default : byId[x.parent];
+            Assert.Equal(x.parent == 0 ? "0" : p.path + "," + p.id, x.path);
+            Assert.Equal(x.parent == 0 ? 0 : p.depth + 1, x.depth);
+            Assert.Equal(x.parent == 0 ? x.id : p.root, x.root);
+            Assert.Equal(rows.Count(c => c.parent == x.id), x.child);
+            var sibs = rows.Where(c => c.parent == x.parent).Select(c => c.id).ToList();
+            int i = sibs.IndexOf(x.id);
+            Assert.Equal(i == 0 ? 0 : sibs[i - 1], x.prev);
+            Assert.Equal(i == sibs.Count - 1 ? 0 : sibs[i + 1], x.next);
+        }
+    }
+
+    async Task<string> Move(Browser b, int id, string target)
+    {
+        await b.Get(P + $"Move_Class.aspx?YX_MID={id}");
+        var f = new Dictionary<string, string> { ["Button1"] = "移动" };
+        if (target != null) f["classroot2"] = target;
+        return await b.PostBack(f);
+    }
+
+    [Fact]
+    public async Task AddedClassesGoAfterTheirParentsWholeSubtree()
+    {
+        var b = shop.NewBrowser();
+        int a = await AddClass(b, 0, "数码"), c = await AddClass(b, 0, "服装"), a1 = await AddClass(b, a, "相机");
+        int a11 = await AddClass(b, a1, "单反"), a2 = await AddClass(b, a, "镜头");
+        Assert.Equal($"0|0|0|{a}|2|{Convert.ToInt32(shop.Scalar($"select YX_PrevID from YX_ProductClass where YX_ID={a}"))}|{c}", Row(a));
+        Assert.Equal($"{a}|0,{a}|1|{a}|1|0|{a2}", Row(a1));
+        Assert.Equal($"{a1}|0,{a},{a1}|2|{a}|0|0|0", Row(a11));
+        Assert.Equal($"{a}|0,{a}|1|{a}|0|{a1}|0", Row(a2));
+        Assert.Equal(new[] { 1, 2, 3, 4 }, new[] { a1, a11, a2, c }.Select(x => Order(x) - Order(a)));
+        AssertTreeConsistent();
+        var html = await b.Get(P + "YX_AddClass.aspx?YX_SF=Manage");
+        Assert.True(html.IndexOf("<b>数码</b>") < html.IndexOf("|—相机") && html.IndexOf("|——单反") < html.IndexOf("|—镜头") && html.IndexOf("|—镜头") < html.IndexOf("<b>服装</b>"));
+    }
+
+    [Fact]
+    public async Task TakenClassNameIsRefused()
+    {
+        var b = shop.NewBrowser();
+        await AddClass(b, 0, "图书");
+        await b.Get(P + "YX_AddClass.aspx");
+        var html = await b.PostBack(new Dictionary<string, string> { ["classroot"] = "0", ["ClassName"] = "图书", ["Button1"] = "添加" });
+        Assert.Contains("alert('该分类名称已经存在！返回请从新填写！')", html);
+        Assert.Equal(1, Convert.ToInt32(shop.Scalar("select count(*) from YX_ProductClass where YX_ClassName=N'图书'")));
+    }
+
+    [Fact]
+    public async Task ClassIsEditedAndANonNumericIdGoesToTheErrorPage()
+    {
+        var b = shop.NewBrowser();
+        int id = await AddClass(b, 0, "玩具");
+        await b.Follow(P + $"YX_EditClaas.aspx?YX_MID={id}");
+        Assert.Contains("value=\"玩具\"", b.Html);
+        var html = await b.PostBack(new Dictionary<string, string> { ["ClassName"] = "童玩", ["Keys_Words"] = "积木", ["content1"] = "儿童玩具", ["Button1"] = "修改" });
+        Assert.Contains("alert('操作成功！')", html);
+        Assert.Equal("童玩|积木|儿童玩具", shop.Scalar($"select YX_ClassName+'|'+YX_KeysWord+'|'+YX_ClassTxt from YX_ProductClass where YX_ID={id}"));
+        Assert.Contains("参数错误", await b.Follow(P + "YX_EditClaas.aspx?YX_MID=x1"));
+    }
+
+    [Fact]
+    public async Task MovingUpAndDownSwapsSiblingsWithTheirSubtrees()
+    {
+        var b = shop.NewBrowser();
+        int a = await AddClass(b, 0, "家电"), a1 = await AddClass(b, a, "冰箱"), c = await AddClass(b, 0, "厨具"), c1 = await AddClass(b, c, "锅"), c2 = await AddClass(b, c, "碗");
+        int start = Order(a);
+        await b.Get(P + "YX_AddClass.aspx?YX_SF=Manage");
+        Assert.Contains("location.href=\"" + b.Current, await b.Follow(P + $"YX_UDClass.aspx?Dic=Up&YX_MID={c}"));
+        Assert.Equal(new[] { 0, 1, 2, 3, 4 }, new[] { c, c1, c2, a, a1 }.Select(x => Order(x) - start));
+        AssertTreeConsistent();
+        await b.Follow(P + $"YX_UDClass.aspx?Dic=Down&YX_MID={c1}");
+        Assert.Equal(new[] { 0, 1, 2 }, new[] { c, c2, c1 }.Select(x => Order(x) - start));
+        AssertTreeConsistent();
+        await b.Follow(P + $"YX_UDClass.aspx?Dic=Down&YX_MID={c}");
+        Assert.Equal(new[] { 0, 1, 2, 3, 4 }, new[] { a, a1, c, c2, c1 }.Select(x => Order(x) - start));
+        AssertTreeConsistent();
+        // The first child cannot go up, the last cannot go down: nothing changes.
+        await b.Follow(P + $"YX_UDClass.aspx?Dic=Up&YX_MID={c2}");
+        await b.Follow(P + $"YX_UDClass.aspx?Dic=Down&YX_MID={c1}");
+        Assert.Equal(new[] { 3, 4 }, new[] { c2, c1 }.Select(x => Order(x) - start));
+    }
+
+    [Fact]
+    public async Task MovingUnderAnotherParentCarriesTheSubtreeAndKeepsPathsAndDepths()
+    {
+        var b = shop.NewBrowser();
+        int a = await AddClass(b, 0, "运动"), a1 = await AddClass(b, a, "球类"), a11 = await AddClass(b, a1, "足球"), a2 = await AddClass(b, a, "跑步");
+        int c = await AddClass(b, 0, "户外"), c1 = await AddClass(b, c, "露营"), c11 = await AddClass(b, c1, "帐篷");
+        // A child class goes last under a deeper parent of another tree, its children with it.
+        Assert.Contains("操作成功", await Move(b, a1, c1.ToString()));
+        Assert.Equal($"{c1}|0,{c},{c1}|2|{c}|1|{c11}|0", Row(a1));
+        Assert.Equal($"{a1}|0,{c},{c1},{a1}|3|{c}|0|0|0", Row(a11));
+        Assert.Equal($"0|0|0|{a}|1|{Row(a).Split('|')[5]}|{c}", Row(a));
+        AssertTreeConsistent();
+        // A top-level class moves into another tree with its children.
+        Assert.Contains("操作成功", await Move(b, a, a1.ToString()));
+        Assert.Equal($"{a1}|0,{c},{c1},{a1}|3|{c}|1|{a11}|0", Row(a));
+        Assert.Equal($"{a}|0,{c},{c1},{a1},{a}|4|{c}|0|0|0", Row(a2));
+        AssertTreeConsistent();
+        // Back to the top level: the class goes last, and its former siblings keep their counts.
+        Assert.Contains("操作成功", await Move(b, a, "0"));
+        Assert.Equal($"0|0|0|{a}|1", string.Join("|", Row(a).Split('|').Take(5)));
+        Assert.Equal($"{a}|0,{a}|1|{a}|0|0|0", Row(a2));
+        Assert.Equal(Convert.ToInt32(shop.Scalar("select count(*) from YX_ProductClass")) - 1, Order(a));
+        AssertTreeConsistent();
+    }
+
+    [Fact]
+    public async Task MovesThatBreakTheTreeAreRefused()
+    {
+        var b = shop.NewBrowser();
+        int a = await AddClass(b, 0, "食品"), a1 = await AddClass(b, a, "零食"), a11 = await AddClass(b, a1, "饼干");
+        Assert.Contains("alert('请选择移动到的分类')", await Move(b, a1, null));
+        Assert.Contains("alert('不能把栏目移动到本身')", await Move(b, a1, a1.ToString()));
+        Assert.Contains("alert('您不能指定该分类的下属分类作为所属分类')", await Move(b, a1, a11.ToString()));
+        Assert.Contains("alert('不能把栏目移动到自身分类')", await Move(b, a11, a.ToString()));
+        Assert.Equal($"{a}|0,{a}|1|{a}|1|0|0", Row(a1));
+        AssertTreeConsistent();
+    }
+
+    [Fact]
+    public async Task LeafIsDeletedWithItsProductsButAParentIsNot()
+    {
+        var b = shop.NewBrowser();
+        int a = await AddClass(b, 0, "家具"), a1 = await AddClass(b, a, "桌子"), a2 = await AddClass(b, a, "椅子");
+        shop.Exec($"insert into YX_Product (YX_ProductName, YX_Class) values (N'方桌', {a1})");
+        Assert.Contains("不能删除该栏目", await b.Get(P + $"YX_AddClass.aspx?YX_SF=Del&YX_MID={a}"));
+        await b.Get(P + $"YX_AddClass.aspx?YX_SF=Del&YX_MID={a1}");
+        Assert.Equal(0, Convert.ToInt32(shop.Scalar($"select count(*) from YX_Product where YX_Class={a1}")));
+        Assert.Equal($"0|0|0|{a}|1", string.Join("|", Row(a).Split('|').Take(5)));
+        Assert.Equal($"{a}|0,{a}|1|{a}|0|0|0", Row(a2));
+        AssertTreeConsistent();
+    }
+
+    [Fact]
+    public async Task ClassProductsArePagedByLinkAndDropdownAndActedOn()
+    {
+        var b = shop.NewBrowser();
+        int a = await AddClass(b, 0, "箱包"), other = await AddClass(b, 0, "钟表");
+        // The other class's product is the oldest, so a list of every product would show it on page 2.
+        shop.Exec($"insert into YX_Product (YX_ProductName, YX_Class) values (N'手表', {other})");
+        for (int i = 1; i <= 23; i++) shop.Exec($"insert into YX_Product (YX_ProductName, YX_Class) values (N'包{i:00}', {a})");
+        var html = await b.Get(P + $"Admin_ClassPro.aspx?flag=0&YX_MID={a}");
+        Assert.Contains("当前页：第1/2页", html);
+        Assert.Contains("包23", html);
+        Assert.DoesNotContain("包03", html);
+        var next = System.Text.RegularExpressions.Regex.Match(html, "id=\"next\" href=\"([^\"]*)\"").Groups[1].Value;
+        html = await b.Get(P + System.Net.WebUtility.HtmlDecode(next).Split('/').Last());
+        Assert.Contains("当前页：第2/2页", html);
+        Assert.Contains("包01", html);
+        Assert.DoesNotContain("手表", html);
+        await b.Get(P + $"Admin_ClassPro.aspx?flag=0&YX_MID={a}");
+        html = await b.PostBack(new Dictionary<string, string> { ["iPage"] = "2", ["__EVENTTARGET"] = "iPage" });
+        Assert.Contains("包03", html);
+        Assert.DoesNotContain("手表", html);
+        int p1 = Convert.ToInt32(shop.Scalar("select YX_ID from YX_Product where YX_ProductName=N'包01'"));
+        await b.PostBack(new Dictionary<string, string> { ["YX_CH"] = p1.ToString(), ["DropDownList1"] = "0", ["Button2"] = "执行" });
+        Assert.Equal(1, Convert.ToInt32(shop.Scalar($"select YX_Veri from YX_Product where YX_ID={p1}")));
+        Assert.Contains("包01", await b.Get(P + $"Admin_ClassPro.aspx?flag=2&YX_MID={a}"));
+        Assert.DoesNotContain("包02", b.Html);
+    }
+
+    [Fact]
+    public async Task BrandIsListedByClassAndEdited()
+    {
+        var b = shop.NewBrowser();
+        int a = await AddClass(b, 0, "乐器"), c = await AddClass(b, 0, "音响");
+        shop.Exec($"insert into YX_PinPai (YX_PinPaiName, YX_ClassID, YX_pinpaipic, YX_panpaitj, YX_panpaicontent) values (N'雅马哈', '{a}', '', 1, N'')");
+        int id = Convert.ToInt32(shop.Scalar("select YX_ID from YX_PinPai where YX_PinPaiName=N'雅马哈'"));
+        Assert.Contains("<YX_PinPaiName>雅马哈</YX_PinPaiName>", await b.Get(P + $"RetPinpai.aspx?state={a}"));
+        var html = await b.Get(P + $"YX_EditPinPai.aspx?YX_MID={id}");
+        Assert.Contains($"<option value={a}  selected=selected  >", html);
+        html = await b.PostBack(new Dictionary<string, string> { ["TextBox1"] = "雅马哈乐器", ["classroot"] = $"{a},{c}", ["imgUrl"] = "/UpFile/yamaha.jpg", ["tj"] = "RadioButton2", ["TextBox2"] = "日本品牌", ["Button3"] = "修改" });
+        Assert.Contains("alert('操作成功！')", html);
+        Assert.Equal($"雅马哈乐器|{a},{c}|/UpFile/yamaha.jpg|0|日本品牌", shop.Scalar($"select YX_PinPaiName+'|'+YX_ClassID+'|'+YX_pinpaipic+'|'+cast(YX_panpaitj as nvarchar)+'|'+YX_panpaicontent from YX_PinPai where YX_ID={id}"));
+    }
+
+    [Fact]
+    public async Task ManufacturerIsAddedListedEditedAndDeleted()
+    {
+        var b = shop.NewBrowser();
+        foreach (var name in new[] { "华强厂", "东风厂" })
+        {
+            await b.Get(P + "YX_Facturer.aspx?YX_SF=Add");
+            Assert.Contains("操作成功", await b.PostBack(new Dictionary<string, string> { ["YX_fcname"] = name, ["YX_fctel"] = "0755-1", ["YX_fctxt"] = "备注", ["tj"] = "on", ["Button1"] = "添加" }));
+        }
+        int id = Convert.ToInt32(shop.Scalar("select YX_ID from YX_Factory where YX_Fac_Name=N'华强厂'"));
+        Assert.Contains("华强厂", await b.Get(P + "YX_Facturer.aspx?YX_SF=Admin"));
+        Assert.Contains("√", b.Html);
+        await b.Follow(P + $"YX_Edit.aspx?YX_MID={id}");
+        Assert.Contains("value=\"0755-1\"", b.Html);
+        Assert.Contains("checked=\"checked\"", b.Html);
+        await b.PostBack(new Dictionary<string, string> { ["YX_fcname"] = "华强电子厂", ["YX_fcaddr"] = "深圳", ["YX_fctel"] = "0755-2", ["YX_fctxt"] = "", ["Button1"] = "修改" });
+        Assert.Equal("华强电子厂|深圳|0755-2|0", shop.Scalar($"select YX_Fac_Name+'|'+YX_Fac_Addr+'|'+YX_Fac_Tel+'|'+cast(YX_Tj as nvarchar) from YX_Factory where YX_ID={id}"));
+        Assert.Contains("参数错误", await b.Follow(P + "YX_Edit.aspx?YX_MID=abc"));
+        await b.Get(P + $"YX_Facturer.aspx?Stat=Ok&YX_MID={id}");
+        Assert.Equal(0, Convert.ToInt32(shop.Scalar($"select count(*) from YX_Factory where YX_ID={id}")));
+        int id2 = Convert.ToInt32(shop.Scalar("select YX_ID from YX_Factory where YX_Fac_Name=N'东风厂'"));
+        await b.Get(P + "YX_Facturer.aspx?YX_SF=Admin");
+        await b.PostBack(new Dictionary<string, string> { ["YX_CH"] = $"{id2},x", ["Button2"] = "删除选中的厂商" });
+        Assert.Equal(0, Convert.ToInt32(shop.Scalar($"select count(*) from YX_Factory where YX_ID={id2}")));
+    }
+
+    [Fact]
+    public async Task FieldSetIsAddedEditedAndDeletedButNotTheDefaultOne()
+    {
+        var b = shop.NewBrowser();
+        await b.Get(P + "addziduan.aspx");
+        Assert.Contains("默认类型", b.Html);
+        Assert.Contains("操作成功", await b.PostBack(new Dictionary<string, string> { ["zdname"] = "书籍", ["zd1"] = "作者", ["zd2"] = "出版社", ["Button1"] = "添加" }));
+        int id = Convert.ToInt32(shop.Scalar("select YX_ID from YX_Product_ziduan where zdname=N'书籍'"));
+        Assert.Contains("出版社", await b.Get(P + "addziduan.aspx"));
+        await b.Get(P + $"Edit_ziduan.aspx?YX_ID={id}");
+        Assert.Contains("value=\"作者\"", b.Html);
+        await b.PostBack(new Dictionary<string, string> { ["zdname"] = "图书", ["zd1"] = "作者", ["zd2"] = "", ["zd10"] = "页数", ["Button1"] = "修改" });
+        Assert.Equal("图书|作者||页数", shop.Scalar($"select zdname+'|'+zd1+'|'+zd2+'|'+zd10 from YX_Product_ziduan where YX_ID={id}"));
+        Assert.Contains("alert('该商品类型是默认的类型不能删除')", await b.Get(P + "addziduan.aspx?Flag=Del&YX_ID=1"));
+        await b.Get(P + $"addziduan.aspx?Flag=Del&YX_ID={id}");
+        Assert.Equal("1", shop.Scalar("select count(*) from YX_Product_ziduan where YX_ID in (1, " + id + ")").ToString());
+    }
+
+    [Fact]
+    public async Task AttributeIsEditedUnderItsClassParameters()
+    {
+        var b = shop.NewBrowser();
+        int a = await AddClass(b, 0, "鞋子");
+        shop.Exec($"insert into YX_prosx (YX_ClassID, YX_ParentID, YX_Name, YX_Check) values ({a}, 0, N'尺码', 0)");
+        shop.Exec($"insert into YX_prosx (YX_ClassID, YX_ParentID, YX_Name, YX_Check) values ({a}, 0, N'颜色', 0)");
+        int size = Convert.ToInt32(shop.Scalar("select YX_ID from YX_prosx where YX_Name=N'尺码'")), color = Convert.ToInt32(shop.Scalar("select YX_ID from YX_prosx where YX_Name=N'颜色'"));
+        shop.Exec($"insert into YX_prosx (YX_ClassID, YX_ParentID, YX_Name, YX_Check) values ({a}, {size}, N'红', 0)");
+        int red = Convert.ToInt32(shop.Scalar("select YX_ID from YX_prosx where YX_Name=N'红'"));
+        var html = await b.Get(P + $"YX_editprosx.aspx?YX_id={red}&YX_Mid={a}");
+        Assert.Contains($"<option value={size} selected=selected>", html);
+        Assert.Contains("value=\"红\"", html);
+        Assert.Contains("操作成功", await b.PostBack(new Dictionary<string, string> { ["TextBox1"] = "红色", ["classroot"] = color.ToString(), ["Button3"] = "修改" }));
+        Assert.Equal($"红色|{color}", shop.Scalar($"select YX_Name+'|'+cast(YX_ParentID as nvarchar) from YX_prosx where YX_ID={red}"));
+    }
+}
