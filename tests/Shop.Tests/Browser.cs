@@ -34,6 +34,14 @@ public sealed class Browser
     public async Task<string> Post(string url, IDictionary<string, string> fields) =>
         await Send(new HttpRequestMessage(HttpMethod.Post, url) { Content = new FormUrlEncodedContent(fields) });
 
+    /// <summary>Follows a link on the current page: a GET that names the current page as its Referer.</summary>
+    public async Task<string> Follow(string url)
+    {
+        var request = new HttpRequestMessage(HttpMethod.Get, url);
+        request.Headers.Referrer = Current;
+        return await Send(request);
+    }
+
     public async Task<byte[]> GetBytes(string url) => await client.GetByteArrayAsync(url);
 
     /// <summary>Posts the page's first form back with its hidden fields, the given fields set.</summary>
@@ -45,7 +53,9 @@ public sealed class Browser
             values[Attr(m.Value, "name")] = WebUtility.HtmlDecode(Attr(m.Value, "value"));
         foreach (var f in fields) values[f.Key] = f.Value;
         var action = form.Success ? WebUtility.HtmlDecode(form.Groups[1].Value) : Current.ToString();
-        return await Send(new HttpRequestMessage(HttpMethod.Post, new Uri(Current, action)) { Content = new FormUrlEncodedContent(values) });
+        var request = new HttpRequestMessage(HttpMethod.Post, new Uri(Current, action)) { Content = new FormUrlEncodedContent(values) };
+        request.Headers.Referrer = Current;
+        return await Send(request);
     }
 
     static string Attr(string tag, string name)

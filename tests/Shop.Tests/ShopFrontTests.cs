@@ -10,7 +10,7 @@ public class ShopFrontTests(ShopFixture shop)
 {
     sealed record Ids(int Digital, int Phone, int Clothes, int Camera, int Mobile, int Shirt, int Hidden, int Notice, int Trade, int Vote);
     static Ids ids;
-    static readonly object seedLock = new();
+    static readonly SemaphoreSlim seedLock = new(1);
 
     int Insert(string table, string columns, string values)
     {
@@ -18,16 +18,26 @@ public class ShopFrontTests(ShopFixture shop)
         return Convert.ToInt32(shop.Scalar($"select max(YX_ID) from {table}"));
     }
 
-    /// <summary>Two top classes and a child class, products (one off the shelf), two news classes with news, gifts and a vote.</summary>
-    Ids Seed()
+    /// <summary>Adds a product class through the admin page, which keeps the class tree right.</summary>
+    async Task<int> AddClass(int parent, string name)
     {
-        lock (seedLock)
+        var b = shop.NewBrowser();
+        await b.Get("Admin/YX_Product/YX_AddClass.aspx");
+        await b.PostBack(new Dictionary<string, string> { ["classroot"] = parent.ToString(), ["ClassName"] = name, ["Keys_Words"] = "", ["content1"] = "", ["YX_Cs"] = "", ["Button1"] = "添加" });
+        return Convert.ToInt32(shop.Scalar($"select YX_ID from YX_ProductClass where YX_ClassName=N'{name}'"));
+    }
+
+    /// <summary>Two top classes and a child class, products (one off the shelf), two news classes with news, gifts and a vote.</summary>
+    async Task<Ids> Seed()
+    {
+        await seedLock.WaitAsync();
+        try
         {
             if (ids != null) return ids;
-            const string cls = "YX_ClassName,YX_ParentID,YX_ParentPath", pro = "YX_ProductName,YX_Class,YX_ProPrice,YX_Veri";
-            int digital = Insert("YX_ProductClass", cls, "N'前台数码',0,'0'");
-            int phone = Insert("YX_ProductClass", cls, $"N'前台手机',{digital},'0,{digital}'");
-            int clothes = Insert("YX_ProductClass", cls, "N'前台服装',0,'0'");
+            const string pro = "YX_ProductName,YX_Class,YX_ProPrice,YX_Veri";
+            int digital = await AddClass(0, "前台数码");
+            int phone = await AddClass(digital, "前台手机");
+            int clothes = await AddClass(0, "前台服装");
             int camera = Insert("YX_Product", pro, $"N'前台相机 红色',{digital},1999,1");
             int mobile = Insert("YX_Product", pro, $"N'前台手机 蓝色',{phone},2999,1");
             int shirt = Insert("YX_Product", pro, $"N'前台衬衫 白色',{clothes},89,1");
@@ -40,6 +50,10 @@ public class ShopFrontTests(ShopFixture shop)
             Insert("YX_Lp", "YX_LpName,YX_LpPic,YX_LpPrie,YX_LpJF,YX_LpNum", "N'前台水杯','images/cup.gif',20,150,7");
             int vote = Insert("YX_Inves", "YX_InvesName", "N'前台调查选项'");
             return ids = new Ids(digital, phone, clothes, camera, mobile, shirt, hidden, notice, trade, vote);
+        }
+        finally
+        {
+            seedLock.Release();
         }
     }
 
@@ -55,7 +69,7 @@ public class ShopFrontTests(ShopFixture shop)
     [Fact]
     public async Task HomePageShowsClassesProductsNewsAndVote()
     {
-        var s = Seed();
+        var s = await Seed();
         var html = await shop.NewBrowser().Get("Default.aspx");
         NoTagLeft(html);
         Assert.Contains("<title>网上商城</title>", html);
@@ -74,7 +88,7 @@ public class ShopFrontTests(ShopFixture shop)
     [Fact]
     public async Task VoteIsCountedAndAVoteWithoutChoiceIsRefused()
     {
-        var s = Seed();
+        var s = await Seed();
         var browser = shop.NewBrowser();
         var html = await browser.Post("Default.aspx", new Dictionary<string, string> { ["rad"] = s.Vote.ToString(), ["DC"] = "投票" });
         Assert.Contains("感谢你的投票！", html);
@@ -99,7 +113,7 @@ public class ShopFrontTests(ShopFixture shop)
     [Fact]
     public async Task ClassPageShowsProductsOfTheClassAndItsChildClasses()
     {
-        var s = Seed();
+        var s = await Seed();
         var html = await shop.NewBrowser().Get($"ProClass.aspx?ClassID={s.Digital}");
         NoTagLeft(html);
         Assert.Contains(Pro(s.Camera), html);
@@ -114,7 +128,7 @@ public class ShopFrontTests(ShopFixture shop)
     [Fact]
     public async Task SearchFindsAProductByAWordOfItsNameAndReportsNone()
     {
-        var s = Seed();
+        var s = await Seed();
         var html = await shop.NewBrowser().Get("SearchKey.aspx?key=" + Uri.EscapeDataString("蓝色"));
         NoTagLeft(html);
         Assert.Contains(Pro(s.Mobile), html);
@@ -128,7 +142,7 @@ public class ShopFrontTests(ShopFixture shop)
     [Fact]
     public async Task GiftPageListsGifts()
     {
-        Seed();
+        await Seed();
         var html = await shop.NewBrowser().Get("LiPin.aspx");
         NoTagLeft(html);
         Assert.Contains("<td>前台水杯</td><td>20</td><td>150</td><td>7</td>", html);
@@ -146,7 +160,7 @@ public class ShopFrontTests(ShopFixture shop)
     [Fact]
     public async Task HistoryShowsViewedProductsFromTheCookieLatestFirst()
     {
-        var s = Seed();
+        var s = await Seed();
         var browser = shop.NewBrowser();
         var html = await browser.Get("HistoryProduct.aspx", $"showpro=0,{s.Shirt},{s.Camera},0,{s.Shirt},{s.Mobile}");
         NoTagLeft(html);
@@ -159,7 +173,7 @@ public class ShopFrontTests(ShopFixture shop)
     [Fact]
     public async Task NewsClassPageShowsTheNewsOfItsClass()
     {
-        var s = Seed();
+        var s = await Seed();
         var html = await shop.NewBrowser().Get($"Show_ModeNews.aspx?ClassId={s.Notice}");
         NoTagLeft(html);
         Assert.Contains("【前台公告】", html);
@@ -193,7 +207,7 @@ public class ShopFrontTests(ShopFixture shop)
     [Fact]
     public async Task UserTagsExpandTheirOwnTagsAndBadFunctionTagsGiveAMessage()
     {
-        var s = Seed();
+        var s = await Seed();
         shop.Exec("delete from YX_Label where YX_LabelName='T8Box'");
         shop.Exec("insert into YX_Label (YX_ChannelID,YX_LabelName,YX_LabelContent) values (1,'T8Box',N'<div id=\"box\">{$Hope_Title$}{#Hope_ClassList*0#}</div>')");
         var html = await HelpWithTemplate2("{$T8Box$}|{#Hope_ProList*1#}|{#Hope_Other*1#}|{$Hope_KeysWord$}");
