@@ -94,5 +94,12 @@ namespace ChangeHope
             HttpContext.Current.Session.Clear();
             HttpContext.Current.Session.Abandon();
         }
+
+        /// <summary>截取前 len 个字符，不足时原样返回</summary>
+        public static string newstr(string s, int len)
+        {
+            if (s == null) return "";
+            return s.Length > len ? s.Substring(0, len) : s;
+        }
     }
 }

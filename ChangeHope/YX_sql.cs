@@ -138,5 +138,11 @@ namespace ChangeHope
             Open();
             return ProcedureCommand(name, para).ExecuteReader();
         }
+
+        /// <summary>按主键 YX_ID 读取表中的一行</summary>
+        public SqlDataReader Re_dr(int id, string table)
+        {
+            return Re_dr(id.ToString(), table);
+        }
     }
 }
