@@ -6,12 +6,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using HopeUpFiles;
 using System.Data.SqlClient;
 using ChangeHope;
 using RALTAFEN.Pages;
 using System.IO;
-using ChangeHope.MyClass;
 using System.Text;
 using System.Diagnostics;
 
@@ -187,7 +185,7 @@ public partial class Admin_YX_GetNewsHtml : System.Web.UI.Page
         exsql = "Select YX_ID,YX_NewsTitle,YX_Content,YX_Addtime,YX_ViewNum,YX_newsClass from YX_CMSArticle where YX_ChannelID=" + Convert.ToInt32(Request["ChannelID"]) + " and default_html=0";
         string oldgood = "update YX_CMSArticle set default_html=1 where YX_ChannelID=" + Convert.ToInt32(Request["ChannelID"]) + " and default_html=0";
         YX_sql sql = new YX_sql();
-        sql.YX_ExecSql(oldgood);
         SetHtml(exsql);
+        sql.YX_ExecSql(oldgood);
     }
 }

@@ -115,7 +115,7 @@ public class Admin_news_YX_AdminNewsClass : System.Web.UI.Page
 			selectString = "update YX_NewsClass set YX_OrderID=YX_OrderID-1 where YX_OrderID>" + YX_OrderID;
 			SqlCommand myComm4 = new SqlCommand(selectString, Exsql.con);
 			myComm4.ExecuteNonQuery();
-			selectString = "delete from YX_News where YX_Class=" + YX_ID;
+			selectString = "delete from YX_News where YX_NewsClass=" + YX_ID;
 			Exsql.YX_ExecSql(selectString);
 			Response.Redirect("YX_AdminNewsClass.aspx");
 		}

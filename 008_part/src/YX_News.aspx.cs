@@ -65,7 +65,7 @@ public partial class Admin_news_YX_News : System.Web.UI.Page
             else
             {
 
-                CheckBox1.Checked = true;
+                if (!IsPostBack) CheckBox1.Checked = true;
                 Panel2.Visible = false;
                 Panel1.Visible = true;
             }

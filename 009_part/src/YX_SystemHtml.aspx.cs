@@ -47,7 +47,7 @@ public partial class YX_SystemHtml : System.Web.UI.Page
             Exsql.Close();
             ChangeHope_fc.Show_Msg("生成静态首页成功");
         }
-        catch
+        catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
         {
             ChangeHope_fc.Show_Msg("生成静态首页失败");
         }

@@ -1,0 +1,5 @@
+public partial class Admin_news_YX_NewsClass {
+    protected global::System.Web.UI.WebControls.TextBox ClassName;
+    protected global::System.Web.UI.WebControls.TextBox Keys_Words;
+    protected global::System.Web.UI.WebControls.CheckBox CheckBox1;
+}

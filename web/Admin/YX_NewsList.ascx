@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="Admin_YX_NewsList" %>
+<%= ss() %>
