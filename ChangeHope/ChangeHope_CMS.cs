@@ -1,4 +1,8 @@
 using System;
+using System.Data.SqlClient;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace ChangeHope
 {
@@ -285,6 +289,25 @@ namespace ChangeHope
                     + Cut(dr["YX_ProductName"].ToString(), len) + "</a><br>￥" + dr["YX_ProPrice"] + "</td>");
             }
             return sb.Append("</tr></table>").ToString();
+        }
+
+        /// <summary>网站地址（以 / 结尾），取自网站设置</summary>
+        public string Hope_SitUrl
+        {
+            get { return ChangHope_DB.Retint("select YX_WebUrl from YX_WebInfo"); }
+        }
+
+        /// <summary>静态页的文件名：name 的 MD5，32 位小写十六进制</summary>
+        public string EncrypFileName(string name)
+        {
+            byte[] hash = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(name));
+            return BitConverter.ToString(hash).Replace("-", "").ToLower();
+        }
+
+        /// <summary>把页面写入文件 path（UTF-8），已有时覆盖</summary>
+        public void SetHtml(StringBuilder html, string path)
+        {
+            File.WriteAllText(path, html.ToString(), Encoding.UTF8);
         }
     }
 }

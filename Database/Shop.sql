@@ -554,8 +554,9 @@ insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent)
 {$Hope_Top$}
 <div>
 <h2>{$News_title$}</h2>
-<div>发布时间：{$News_Addtime$} 阅读：{$News_ReadNums$}次</div>
+<div>{$News_newtitle$} 发布时间：{$News_Addtime$} 阅读：{$News_ReadNums$}次</div>
 <div>{$News_Content$}</div>
+<div>{$Show_PrvTitle$}　{$Show_NextTitle$}</div>
 </div>
 {$Hope_Foot$}
 </body></html>')
@@ -688,25 +689,25 @@ create table YX_Product (
 GO
 insert into YX_Product_ziduan (zdname) values (N'默认类型')
 GO
-
--- ===== 前台页读取、由其他 issue 建立的表（issue 8 所需的最小定义，列取自所有调用者） =====
--- 以下各表可与所属 issue 的同名表合并（合并时只保留一个）：YX_NewsClass、YX_News（新闻）
+-- 新闻分类树：YX_OrderID 为整棵树先序的全局序号，YX_RootID 为所属一级分类，YX_ParentPath 为 "0,祖先,...,父"，
+-- YX_DePath 为层次（一级为 0），YX_Child 为直接子分类数，YX_PrevID/YX_NextID 为同级的上一个/下一个；YX_PageType=1 为单页
 create table YX_NewsClass (
     YX_ID int identity(1,1) primary key,
     YX_ClassName nvarchar(50),
+    YX_KeysWord nvarchar(100),
+    YX_ClassTxt ntext,
+    YX_PageType int default 0,
     YX_ParentID int default 0,
-    YX_ParentPath nvarchar(200) default '0',
-    YX_DePath int default 0,
     YX_RootID int default 0,
     YX_OrderID int default 0,
+    YX_DePath int default 0,
+    YX_ParentPath nvarchar(200) default '0',
     YX_Child int default 0,
     YX_PrevID int default 0,
-    YX_NextID int default 0,
-    YX_KeysWord nvarchar(200),
-    YX_ClassTxt ntext,
-    YX_PageType int default 0
+    YX_NextID int default 0
 )
 GO
+-- 新闻；YX_NewsSH=1 为已审核，YX_SH 为批量审核所设的标记，YX_Stat1/2/3 为推荐、热点、头条，YX_ShowPic=1 为图片新闻
 create table YX_News (
     YX_ID int identity(1,1) primary key,
     YX_NewsTitle nvarchar(200),
@@ -714,12 +715,40 @@ create table YX_News (
     YX_Content ntext,
     YX_PicUrl nvarchar(200),
     YX_ShowPic int default 0,
-    YX_NewsSH int default 0,
-    YX_SH int default 0,
     YX_Stat1 int default 0,
     YX_Stat2 int default 0,
     YX_Stat3 int default 0,
+    YX_NewsSH int default 0,
+    YX_SH int default 0,
     YX_ViewNum int default 0,
     YX_Addtime datetime default getdate()
+)
+GO
+-- 文章频道的分类；YX_ChannelClass 为所属频道 YX_Channel.YX_ID
+create table YX_Article_CMSClass (
+    YX_ID int identity(1,1) primary key,
+    YX_ClassName nvarchar(50),
+    YX_ChannelClass int default 0
+)
+GO
+-- 文章频道的文章；YX_NewsSH=1 为已审核，default_html=1 为已生成静态页
+create table YX_CMSArticle (
+    YX_ID int identity(1,1) primary key,
+    YX_NewsTitle nvarchar(200),
+    YX_Content ntext,
+    YX_Addtime datetime default getdate(),
+    YX_ViewNum int default 0,
+    YX_NewsClass int default 0,
+    YX_ChannelID int default 0,
+    YX_NewsSH int default 0,
+    default_html int default 0
+)
+GO
+-- 商品评论及管理员的回复
+create table Yx_PingLun (
+    YX_ID int identity(1,1) primary key,
+    Yx_ProName nvarchar(200),
+    Yx_Content ntext,
+    Yx_Reply ntext
 )
 GO
