@@ -33,7 +33,8 @@ pids+=($!)
 for _ in $(seq 1 150); do grep -q "listening" "$RUN_DIR/database.log" && break; sleep 0.2; done
 
 export MONO_IOMAP=all
-fastcgi-mono-server4 /applications=/:"$ROOT/web/" /socket=tcp:127.0.0.1:"$FCGI_PORT" \
+# Outgoing HTTP from the site goes through nginx, which answers for the payment gateway's notify check.
+http_proxy=http://127.0.0.1:$HTTP_PORT/ fastcgi-mono-server4 /applications=/:"$ROOT/web/" /socket=tcp:127.0.0.1:"$FCGI_PORT" \
   /logfile="$RUN_DIR/fastcgi.log" >"$RUN_DIR/fastcgi.out" 2>&1 &
 pids+=($!)
 
@@ -63,6 +64,11 @@ http {
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
     }
     location ~* (\.(cs|config|asax|ascx|sql|db)$|/bin/) { deny all; }
+  }
+  server {
+    listen 127.0.0.1:$HTTP_PORT;
+    server_name notify.alipay.com;
+    include $ROOT/stubs/PayGateway/notify.conf;
   }
 }
 CONF
