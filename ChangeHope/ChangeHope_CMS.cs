@@ -286,5 +286,11 @@ namespace ChangeHope
             }
             return sb.Append("</tr></table>").ToString();
         }
+
+        /// <summary>网站地址（YX_WebInfo.YX_WebUrl，以 / 结尾），与标签 {$Hope_SitUrl$} 相同</summary>
+        public string Hope_SitUrl
+        {
+            get { return ChangHope_DB.Retint("select YX_WebUrl from YX_WebInfo"); }
+        }
     }
 }

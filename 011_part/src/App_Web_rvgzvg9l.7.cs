@@ -415,8 +415,8 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
     
     private void AddOrder() {
         string userID = "";
-        if ((this.Session["username"] != null)) {
-            userID = this.Session["username"].ToString();
+        if ((this.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] != null)) {
+            userID = RALTAFEN.ProductPages.ProductCMS.Decrypt(this.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_username"]);
         }
         else {
             userID = "游客";
@@ -498,7 +498,8 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
                 myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_DGoodsType", System.Data.SqlDbType.VarChar, 50));
                 myCommand2.Parameters["@YX_DGoodsType"].Value = chh[10].ToString();
                 myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_DGoodsPrice", System.Data.SqlDbType.Float));
-                myCommand2.Parameters["@YX_DGoodsPrice"].Value = chh[9].ToString();
+                myCommand2.Parameters["@YX_DGoodsPrice"].Value = this.ps2(System.Convert.ToInt16(chh[10]), System.Convert.ToDouble(chh[9]));
+                this.exsql.Open();
                 myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_PaymentType", System.Data.SqlDbType.VarChar, 50));
                 myCommand2.Parameters["@YX_PaymentType"].Value = chh[7].ToString();
                 myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_PaymentPrice", System.Data.SqlDbType.Float));
@@ -637,7 +638,7 @@ public class Alipay_Return : System.Web.UI.Page, System.Web.SessionState.IRequir
             this.Response.End();
         }
         Alipay_Notify_Url = (Alipay_Notify_Url + ("notify_id=" 
-                        + (this.Request.QueryString["notify_id"] + ("&service=notify_verify&partner=" + Security_Code))));
+                        + (this.Request.QueryString["notify_id"] + ("&service=notify_verify&partner=" + sPartner))));
         string Alipay_verify_result = this.Get_Http(Alipay_Notify_Url, 120000);
         System.Collections.Specialized.NameValueCollection coll = this.Request.QueryString;
         string[] requestarr = coll.AllKeys;
@@ -658,16 +659,16 @@ public class Alipay_Return : System.Web.UI.Page, System.Web.SessionState.IRequir
                 }
             }
         }
-        prestr.Append(sPartner);
+        prestr.Append(Security_Code);
         string mysign = GetMD5(prestr.ToString(), _input_charset);
         string sign = this.Request.QueryString["sign"];
         if (((mysign == sign) 
                     && (Alipay_verify_result == "true"))) {
             ChangeHope.YX_sql my = new ChangeHope.YX_sql();
             my.Executesql(("update YX_OrderForm set YX_OrderStart=2 where yx_id=" 
-                            + (pro_id + "")));
+                            + (orderID + "")));
             string title = "支付成功";
-            ChangeHope.ChangeHope_fc.Show_Msg(title, ("Pay_state_info.aspx?YX_ID=" 
+            ChangeHope.ChangeHope_fc.Show_Msg(title, ("vipuser/Pay_state_info.aspx?YX_ID=" 
                             + (orderID 
                             + ("&YX_proID=" + (pro_id + "")))));
             this.Response.End();
@@ -700,6 +701,74 @@ public class temp : System.Web.UI.Page, System.Web.SessionState.IRequiresSession
     public temp() {
     }
     
+    // The cart that OrderOk reads from Session["myCartTable"] (columns YX_ProID, YX_ProName, YX_Price, ZK,
+    // YX_ShopPrice, YX_OrderProNum, TotalPrice): nothing in the shipped code fills it, so it is written here
+    // from OrderOk's reads. Posting form1 sets each count from num_n; else temp.aspx?Action=add&YX_ProID=n puts
+    // one of product n in (one more if it is there) and Action=del takes it out; ZK is 1 (the shop has no discount
+    // data); the table is named, as OrderOk refuses a cart whose ToString() is empty, and an empty cart is
+    // dropped from the session.
     protected void Page_Load(object sender, System.EventArgs e) {
+        System.Data.DataTable cart = ((System.Data.DataTable)(this.Session["myCartTable"]));
+        if ((cart == null)) {
+            cart = new System.Data.DataTable("myCartTable");
+            cart.Columns.Add("YX_ProID", typeof(int));
+            cart.Columns.Add("YX_ProName", typeof(string));
+            cart.Columns.Add("YX_Price", typeof(double));
+            cart.Columns.Add("ZK", typeof(double));
+            cart.Columns.Add("YX_ShopPrice", typeof(double));
+            cart.Columns.Add("YX_OrderProNum", typeof(int));
+            cart.Columns.Add("TotalPrice", typeof(double));
+        }
+        int proID = ChangeHope.ChangeHope_fc.Checknumber(this.Request.QueryString["YX_ProID"]);
+        System.Data.DataRow[] rows = cart.Select(("YX_ProID=" + proID));
+        if (this.IsPostBack) {
+            foreach (System.Data.DataRow dr in cart.Rows) {
+                int num = ChangeHope.ChangeHope_fc.Checknumber(this.Request.Form[("num_" + dr["YX_ProID"])]);
+                if ((num > 0)) {
+                    dr["YX_OrderProNum"] = num;
+                }
+            }
+        }
+        else if (((this.Request.QueryString["Action"] == "add") && (rows.Length > 0))) {
+            rows[0]["YX_OrderProNum"] = (System.Convert.ToInt32(rows[0]["YX_OrderProNum"]) + 1);
+        }
+        else if ((this.Request.QueryString["Action"] == "add")) {
+            System.Data.DataTable pro = new ChangeHope.ChangHope_DB().Db_ds(("select YX_ProductName,YX_ProPrice from YX_Product where YX_ID=" + proID), "pro").Tables[0];
+            if ((pro.Rows.Count > 0)) {
+                double price = System.Convert.ToDouble(pro.Rows[0]["YX_ProPrice"]);
+                cart.Rows.Add(proID, pro.Rows[0]["YX_ProductName"].ToString(), price, 1, price, 1, 0);
+            }
+        }
+        else if (((this.Request.QueryString["Action"] == "del") && (rows.Length > 0))) {
+            cart.Rows.Remove(rows[0]);
+        }
+        foreach (System.Data.DataRow dr in cart.Rows) {
+            dr["TotalPrice"] = (System.Convert.ToDouble(dr["YX_ShopPrice"]) * System.Convert.ToInt32(dr["YX_OrderProNum"]));
+        }
+        this.Session["myCartTable"] = ((cart.Rows.Count > 0) ? cart : null);
+    }
+    
+    /// <summary>购物车的各行：数量可改（num_商品编号），可删除</summary>
+    public string CartRows() {
+        System.Text.StringBuilder sb = new System.Text.StringBuilder();
+        System.Data.DataTable cart = ((System.Data.DataTable)(this.Session["myCartTable"]));
+        if ((cart == null)) {
+            return "<tr><td colspan=\"8\">购物车是空的</td></tr>";
+        }
+        foreach (System.Data.DataRow dr in cart.Rows) {
+            sb.Append(("<tr><td>" + dr["YX_ProID"] + "</td><td>" + System.Web.HttpUtility.HtmlEncode(dr["YX_ProName"].ToString()) + "</td><td>" + dr["YX_Price"] + "</td><td>" + dr["ZK"] + "</td><td>" + dr["YX_ShopPrice"]
+                            + "</td><td><input type=\"text\" name=\"num_" + dr["YX_ProID"] + "\" value=\"" + dr["YX_OrderProNum"] + "\" size=\"4\"></td><td>" + dr["TotalPrice"]
+                            + "</td><td><a href=\"temp.aspx?Action=del&amp;YX_ProID=" + dr["YX_ProID"] + "\">删除</a></td></tr>"));
+        }
+        return sb.ToString();
+    }
+    
+    /// <summary>单选项 name：sql 的第一列为值，第二列为文字</summary>
+    public string Options(string name, string sql) {
+        System.Text.StringBuilder sb = new System.Text.StringBuilder();
+        foreach (System.Data.DataRow dr in new ChangeHope.ChangHope_DB().Db_ds(sql, "options").Tables[0].Rows) {
+            sb.Append(("<label><input type=\"radio\" name=\"" + name + "\" value=\"" + System.Web.HttpUtility.HtmlEncode(dr[0].ToString()) + "\">" + System.Web.HttpUtility.HtmlEncode(dr[1].ToString()) + "</label> "));
+        }
+        return sb.ToString();
     }
 }
