@@ -427,7 +427,10 @@ insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent)
 {$Hope_Top$}
 <div>
 <h3>确认订单</h3>
+<table>
+<tr><th>编号</th><th>商品</th><th>价格</th><th>折扣</th><th>实价</th><th>数量</th><th>小计</th></tr>
 {$Hope_ShopeCart$}
+</table>
 <table>
 <tr><td>收货人：</td><td>{$Hope_Pro_Shr$}</td></tr>
 <tr><td>邮编：</td><td>{$Hope_Pro_Post$}</td></tr>
@@ -666,4 +669,11 @@ create table YX_News (
     YX_ViewNum int default 0,
     YX_Addtime datetime default getdate()
 )
+GO
+
+-- ===== 购物车、订单与支付（issue 10） =====
+-- 配送方式的初始两行：支付页与订单付款页把编号 2 当作快递（EMS），其余为平邮
+insert into YX_Matches (YX_DowryType, YX_Qdprice, YX_QdWeight, YX_XFDW, YX_Content) values (N'平邮', 10, 1, 5, N'首重 1 公斤 10 元，续重每公斤 5 元')
+GO
+insert into YX_Matches (YX_DowryType, YX_Qdprice, YX_QdWeight, YX_XFDW, YX_Content) values (N'快递（EMS）', 20, 1, 10, N'首重 1 公斤 20 元，续重每公斤 10 元')
 GO
