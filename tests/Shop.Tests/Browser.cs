@@ -11,11 +11,14 @@ public sealed class Browser
     public string Html { get; private set; } = "";
     public HttpStatusCode Status { get; private set; }
     public CookieContainer Cookies { get; }
+    /// <summary>The last answer's Location header (seen when the browser does not follow redirects).</summary>
+    public Uri Location { get; private set; }
 
-    public Browser(string baseUrl)
+    /// <summary>followRedirects false: a redirect is not followed (Status and Location tell where it goes).</summary>
+    public Browser(string baseUrl, bool followRedirects = true)
     {
         Cookies = new CookieContainer();
-        client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies }) { BaseAddress = new Uri(baseUrl), Timeout = TimeSpan.FromMinutes(3) };
+        client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = followRedirects }) { BaseAddress = new Uri(baseUrl), Timeout = TimeSpan.FromMinutes(3) };
         Current = client.BaseAddress;
     }
 
@@ -58,6 +61,7 @@ public sealed class Browser
     {
         using var response = await client.SendAsync(request);
         Status = response.StatusCode;
+        Location = response.Headers.Location;
         Current = response.RequestMessage!.RequestUri!;
         Html = await response.Content.ReadAsStringAsync();
         return Html;

@@ -1,0 +1,153 @@
+using System.Net;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+using Xunit;
+
+namespace Shop.Tests;
+
+/// <summary>The shop front's cart (temp.aspx), order form (OrderOk.aspx), payment request (StandardPay.aspx)
+/// and the gateway's return (Alipay_Return.aspx); the gateway itself is never contacted.</summary>
+[Collection("shop")]
+public class CartOrderPayTests(ShopFixture shop)
+{
+    int Insert(string table, string columns, string values)
+    {
+        shop.Exec($"insert into {table} ({columns}) values ({values})");
+        return Convert.ToInt32(shop.Scalar($"select max(YX_ID) from {table}"));
+    }
+
+    int Product(string name, double price, double weight) =>
+        Insert("YX_Product", "YX_ProductName,YX_BMa,YX_ProPrice,YX_ProWeight,YX_KcNum,YX_XSNum,YX_Veri", $"N'{name}','BM{name.Length}',{price},{weight},10,0,1");
+
+    int Delivery(string name, double first, double firstWeight, double perUnit) =>
+        Insert("YX_Matches", "YX_DowryType,YX_Qdprice,YX_QdWeight,YX_XFDW", $"N'{name}',{first},{firstWeight},{perUnit}");
+
+    /// <summary>A browser carrying the member log-in cookie; it does not follow redirects.</summary>
+    Browser Member(string name, int id)
+    {
+        var b = new Browser(shop.BaseUrl, followRedirects: false);
+        b.Cookies.Add(new Uri(shop.BaseUrl), new Cookie("CH_User", "CH_username=" + HttpUtility.UrlEncode(name) + "&CH_userid=" + id));
+        return b;
+    }
+
+    static Dictionary<string, string> OrderForm(int delivery) => new()
+    {
+        ["shr"] = "张三", ["Post"] = "200000", ["Email"] = "zs@shop.localhost", ["Tel"] = "021-1234",
+        ["addr"] = "上海市南京路1号", ["BZ"] = "请尽快", ["1_rid"] = "支付宝", ["2_rid"] = delivery.ToString(),
+    };
+
+    object[] Read(string sql)
+    {
+        using var con = new System.Data.SqlClient.SqlConnection(shop.ConnectionString);
+        con.Open();
+        using var r = new System.Data.SqlClient.SqlCommand(sql, con).ExecuteReader();
+        Assert.True(r.Read());
+        var values = new object[r.FieldCount];
+        r.GetValues(values);
+        return values;
+    }
+
+    static string Row(string label, string value) => $"<td>{label}：</td><td>{value}</td>";
+
+    static string Md5(string s) => Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes(s)));
+
+    /// <summary>name=value of the non-empty fields but sign and sign_type, sorted by name, joined with &amp;.</summary>
+    static string Signed(IEnumerable<KeyValuePair<string, string>> fields) =>
+        string.Join("&", fields.Where(f => f.Value != "" && f.Key is not "sign" and not "sign_type").OrderBy(f => f.Key, StringComparer.Ordinal).Select(f => f.Key + "=" + f.Value));
+
+    [Fact]
+    public async Task MemberCartsTwoProductsChangesCountRemovesOneAndOrders()
+    {
+        int camera = Product("购物相机", 12.34, 1.2), phone = Product("购物手机", 5.55, 0.6), post = Delivery("购物平邮", 10, 1, 5);
+        var b = Member("张三", 5);
+        await b.Get($"temp.aspx?Action=add&YX_ProID={camera}");
+        await b.Get($"temp.aspx?Action=add&YX_ProID={phone}");
+        await b.PostBack(new Dictionary<string, string> { ["num_" + camera] = "3", ["Edit"] = "修改数量" });
+        Assert.Contains($"name=\"num_{camera}\" value=\"3\"", b.Html);
+        Assert.Contains("<td>37.02</td>", b.Html);
+        Assert.DoesNotContain("购物手机", await b.Get($"temp.aspx?Action=del&YX_ProID={phone}"));
+
+        var html = await b.Post("OrderOk.aspx?flag=Add", OrderForm(post));
+        Assert.Contains(Row("商品金额", "37"), html);
+        Assert.Contains(Row("货运方式", "购物平邮(10元)"), html);
+        Assert.Contains(Row("总金额", "47"), html);
+        Assert.Contains("购物相机", html);
+
+        await b.Post("OrderOk.aspx?flag=SaveOrder", new Dictionary<string, string>());
+        Assert.Equal(HttpStatusCode.Found, b.Status);
+        var order = Regex.Match(b.Location.OriginalString, @"OkOrderSave\.aspx\?order=(\d+)&SumPri=47&").Groups[1].Value;
+        Assert.NotEqual("", order);
+        Assert.Equal(new object[] { "张三", 47m, 10.0, post.ToString(), "支付宝", "张三", "200000", 1 },
+            Read($"select YX_OrderUser,YX_SumPrice,YX_DGoodsPrice,YX_DGoodsType,YX_PaymentType,YX_RGoodsUser,YX_RGoodsCode,YX_Ok from YX_OrderForm where YX_OrderFormID='{order}'"));
+        Assert.Equal(1, Convert.ToInt32(shop.Scalar($"select count(*) from YX_Shoping where YX_OrderID='{order}'")));
+        Assert.Equal(new object[] { camera, 3, 12.34, "张三" }, Read($"select YX_ProID,YX_OrderProNum,YX_Price,YX_User from YX_Shoping where YX_OrderID='{order}'"));
+        Assert.Equal(new object[] { 7, 3 }, Read($"select YX_KcNum,YX_XSNum from YX_Product where YX_ID={camera}"));
+        Assert.Contains("购物车是空的", await b.Get("temp.aspx"));
+    }
+
+    [Fact]
+    public async Task PaymentGoesToTheGatewaySignedAndOnlyACorrectlySignedReturnMarksItPaid()
+    {
+        shop.Exec("insert into YX_Onlinepayment (YX_HankName,YX_HankXX,YX_HankUser,YX_HankOk,YX_UserID,YX_AdiUser) values (N'支付宝','K-SECRET','2088-P',1,9001,'seller@shop.localhost')");
+        int order = Insert("YX_OrderForm", "YX_OrderFormID,YX_ProName,YX_SumPrice,YX_SumCount,YX_DGoodsType,YX_DGoodsPrice,YX_RGoodsUser,YX_RGoodsTel,YX_UserProMoble,YX_RGoodsAddr,YX_RGoodsCode,YX_UserID,YX_OrderStart",
+            "'PAY1',N'付款商品',99.5,2,'2',12,N'李四','010-888','13800000000',N'北京市长安街2号','100000',9001,1");
+        var b = Member("李四", 6);
+        await b.Get($"StandardPay.aspx?yx_id={order}&YX_proID=3");
+        Assert.Equal(HttpStatusCode.Found, b.Status);
+        Assert.StartsWith("https://www.alipay.com/cooperate/gateway.do?", b.Location.AbsoluteUri);
+        var q = HttpUtility.ParseQueryString(b.Location.Query);
+        var fields = q.AllKeys.ToDictionary(k => k, k => q[k]);
+        Assert.Equal(("付款商品PAY1", "99.50", "2", "EMS", "12.00", "BUYER_PAY", "2088-P", "seller@shop.localhost", "李四", "13800000000", "北京市长安街2号"),
+            (fields["subject"], fields["total_fee"], fields["logistics_fee"], fields["logistics_payment"], fields["price"], fields["transport_type"],
+             fields["partner"], fields["seller_email"], fields["receive_name"], fields["receive_mobile"], fields["receive_address"]));
+        Assert.EndsWith("Alipay_Return.aspx", fields["return_url"]);
+        Assert.Equal(Md5(Signed(fields) + "K-SECRET"), fields["sign"]);
+
+        var answer = new Dictionary<string, string> { ["notify_id"] = "n-1", ["out_trade_no"] = fields["out_trade_no"], ["total_fee"] = "99.50", ["trade_status"] = "TRADE_FINISHED" };
+        string Url(string sign) => "Alipay_Return.aspx?" + string.Join("&", answer.Select(f => f.Key + "=" + HttpUtility.UrlEncode(f.Value))) + "&sign=" + sign + "&sign_type=MD5";
+        Assert.Contains("alert('支付出现异常,请检测字付串')", await b.Get(Url(Md5(Signed(answer) + "2088-P"))));
+        Assert.Equal(1, Convert.ToInt32(shop.Scalar($"select YX_OrderStart from YX_OrderForm where YX_ID={order}")));
+        Assert.Contains($"alert('支付成功');location.href='vipuser/Pay_state_info.aspx?YX_ID={order}&YX_proID=3'", await b.Get(Url(Md5(Signed(answer) + "K-SECRET"))));
+        Assert.Equal(2, Convert.ToInt32(shop.Scalar($"select YX_OrderStart from YX_OrderForm where YX_ID={order}")));
+    }
+
+    [Fact]
+    public async Task DeliveryPriceIsTheFirstPriceUpToTheFirstWeightThenAddsPerUnitAndGoodsRoundToOneDecimal()
+    {
+        int light = Product("轻的商品", 3.36, 0.4), heavy = Product("重的商品", 19.98, 2.6), express = Delivery("规则快运", 8, 2, 3);
+        var b = Member("王五", 7);
+        await b.Get($"temp.aspx?Action=add&YX_ProID={light}");
+        var html = await b.Post("OrderOk.aspx?flag=Add", OrderForm(express));
+        Assert.Contains(Row("商品金额", "3.4") + "</tr>", html);
+        Assert.Contains(Row("重量", "0"), html);
+        Assert.Contains(Row("货运方式", "规则快运(8元)"), html);
+        Assert.Contains(Row("总金额", "11.4"), html);
+
+        await b.Get($"temp.aspx?Action=add&YX_ProID={heavy}");
+        await b.Get($"temp.aspx?Action=add&YX_ProID={heavy}");
+        html = await b.Post("OrderOk.aspx?flag=Add", OrderForm(express));
+        Assert.Contains(Row("商品金额", "43.3"), html);  // 3.36 + 2 x 19.98 = 43.32
+        Assert.Contains(Row("重量", "3"), html);          // each product's weight once: 0.4 + 2.6
+        Assert.Contains(Row("货运方式", "规则快运(11元)"), html);
+        Assert.Contains(Row("总金额", "54.3"), html);
+    }
+
+    [Fact]
+    public async Task RefusesMissingPaymentOrDeliveryAnEmptyCartAnUnconfirmedOrderAndAReturnWithoutAPayment()
+    {
+        int pro = Product("拒绝商品", 9, 1);
+        var b = Member("赵六", 8);
+        var form = OrderForm(Delivery("拒绝平邮", 5, 1, 1));
+        Assert.Contains("alert('请选择商品')", await b.Post("OrderOk.aspx?flag=SaveOrder", new Dictionary<string, string>()));
+        await b.Get($"temp.aspx?Action=add&YX_ProID={pro}");
+        Assert.Contains("alert('请从新购买，谢谢！')", await b.Post("OrderOk.aspx?flag=SaveOrder", new Dictionary<string, string>()));
+        form.Remove("2_rid");
+        Assert.Contains("alert('请选择货运方式！')", await b.Post("OrderOk.aspx?flag=Add", form));
+        form.Remove("1_rid");
+        Assert.Contains("alert('请选择支付方式！')", await b.Post("OrderOk.aspx?flag=Add", form));
+        Assert.Contains("alert('参数错误')", await b.Get("StandardPay.aspx"));
+        Assert.Contains("alert('操作超时!')", await b.Get("Alipay_Return.aspx?notify_id=n-2&sign=x"));
+    }
+}
