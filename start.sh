@@ -10,7 +10,7 @@ HTTP_PORT=${1:-8080}
 DB_PORT=${2:-14330}
 FCGI_PORT=${FCGI_PORT:-$((HTTP_PORT + 1))}
 RUN_DIR=${RUN_DIR:-$ROOT/run}
-mkdir -p "$RUN_DIR/nginx"
+mkdir -p "$RUN_DIR/nginx" "$RUN_DIR/paygateway"
 
 dotnet build Shop.csproj -nologo -v q -clp:ErrorsOnly >&2
 dotnet build stubs/SqlServerStandIn -c Release -nologo -v q -clp:ErrorsOnly >&2
@@ -68,6 +68,7 @@ http {
   server {
     listen 127.0.0.1:$HTTP_PORT;
     server_name notify.alipay.com;
+    root $RUN_DIR/paygateway;
     include $ROOT/stubs/PayGateway/notify.conf;
   }
 }

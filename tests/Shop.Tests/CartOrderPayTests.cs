@@ -109,6 +109,8 @@ public class CartOrderPayTests(ShopFixture shop)
         string Url(string sign) => "Alipay_Return.aspx?" + string.Join("&", answer.Select(f => f.Key + "=" + HttpUtility.UrlEncode(f.Value))) + "&sign=" + sign + "&sign_type=MD5";
         Assert.Contains("alert('支付出现异常,请检测字付串')", await b.Get(Url(Md5(Signed(answer) + "2088-P"))));
         Assert.Equal(1, Convert.ToInt32(shop.Scalar($"select YX_OrderStart from YX_OrderForm where YX_ID={order}")));
+        // The gateway confirms the notice it sent; the stand-in confirms only what a test says it sent.
+        File.WriteAllText(Path.Combine(shop.RunDir, "paygateway", "n-1"), "true");
         Assert.Contains($"alert('支付成功');location.href='vipuser/Pay_state_info.aspx?YX_ID={order}&YX_proID=3'", await b.Get(Url(Md5(Signed(answer) + "K-SECRET"))));
         Assert.Equal(2, Convert.ToInt32(shop.Scalar($"select YX_OrderStart from YX_OrderForm where YX_ID={order}")));
     }
