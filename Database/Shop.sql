@@ -452,6 +452,17 @@ insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent)
 {$Hope_Top$}
 <div>
 <h3>会员注册</h3>
+<form method="post" action="VipReg.aspx?Action=Add">
+<table>
+<tr><td>用户名：</td><td><input type="text" name="vipname" maxlength="20"></td></tr>
+<tr><td>密码：</td><td><input type="password" name="vippassword" maxlength="20"></td></tr>
+<tr><td>电子邮件：</td><td><input type="text" name="vipemail" maxlength="50"></td></tr>
+<tr><td>QQ：</td><td><input type="text" name="vipqq" maxlength="20"></td></tr>
+<tr><td>性别：</td><td><input type="radio" name="vipsex" value="1" checked="checked">男 <input type="radio" name="vipsex" value="0">女</td></tr>
+<tr><td>所在地区：</td><td><select name="prov" id="prov"><option value="1">北京</option><option value="2">上海</option><option value="3">广东</option></select> <select name="city" id="city"><option value="4">东城区</option><option value="5">浦东新区</option><option value="6">广州</option><option value="7">深圳</option></select></td></tr>
+<tr><td></td><td><input type="submit" value="注册"> 已有帐号？<a href="../yx_viplogin.aspx">登录</a></td></tr>
+</table>
+</form>
 </div>
 {$Hope_Foot$}
 </body></html>')
@@ -462,22 +473,25 @@ insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent)
 {$Hope_Top$}
 <div>
 <h3>会员资料</h3>
+<form method="post" action="Yx_VipInfo.aspx?Action=Update">
 <table>
-<tr><td>姓名：</td><td>{$Hope_UserTName$}</td></tr>
+<tr><td>真实姓名：</td><td><input type="text" name="viprealname" value="{$Hope_UserTName$}"></td></tr>
 <tr><td>性别：</td><td>{$Hope_UserSex$}</td></tr>
-<tr><td>生日：</td><td>{$Hope_UserBirthday$}</td></tr>
-<tr><td>电子邮件：</td><td>{$Hope_UserEmail$}</td></tr>
-<tr><td>网站：</td><td>{$Hope_UserWebSit$}</td></tr>
-<tr><td>QQ：</td><td>{$Hope_UserQQ$}</td></tr>
-<tr><td>MSN：</td><td>{$Hope_UserMSN$}</td></tr>
-<tr><td>电话：</td><td>{$Hope_UserTel$}</td></tr>
-<tr><td>手机：</td><td>{$Hope_UserMovePhoto$}</td></tr>
-<tr><td>地区：</td><td>{$prov$} {$city$} {$Hope_Userdq$}</td></tr>
-<tr><td>地址：</td><td>{$Hope_UserAddr$}</td></tr>
-<tr><td>邮编：</td><td>{$Hope_UserPost$}</td></tr>
-<tr><td>密码问题：</td><td>{$Hope_UserQuestion$}</td></tr>
-<tr><td>密码答案：</td><td>{$Hope_UserAnswer$}</td></tr>
+<tr><td>生日：</td><td><input type="text" name="vipborn" value="{$Hope_UserBirthday$}"></td></tr>
+<tr><td>电子邮件：</td><td><input type="text" name="vipemail" value="{$Hope_UserEmail$}"></td></tr>
+<tr><td>网站：</td><td><input type="text" name="viphome" value="{$Hope_UserWebSit$}"></td></tr>
+<tr><td>QQ：</td><td><input type="text" name="vipqq" value="{$Hope_UserQQ$}"></td></tr>
+<tr><td>MSN：</td><td><input type="text" name="vipmsn" value="{$Hope_UserMSN$}"></td></tr>
+<tr><td>电话：</td><td><input type="text" name="dq" size="5" value="{$Hope_Userdq$}">-<input type="text" name="viptel" value="{$Hope_UserTel$}"></td></tr>
+<tr><td>手机：</td><td><input type="text" name="vipmobile" value="{$Hope_UserMovePhoto$}"></td></tr>
+<tr><td>地区：</td><td><select name="prov" id="prov"><option value="1">北京</option><option value="2">上海</option><option value="3">广东</option></select> <select name="city" id="city"><option value="4">东城区</option><option value="5">浦东新区</option><option value="6">广州</option><option value="7">深圳</option></select>
+<script>document.getElementById("prov").value="{$prov$}";document.getElementById("city").value="{$city$}";</script></td></tr>
+<tr><td>邮编：</td><td><input type="text" name="vippost" value="{$Hope_UserPost$}"></td></tr>
+<tr><td>密码问题：</td><td><input type="text" name="vipquestion" value="{$Hope_UserQuestion$}"></td></tr>
+<tr><td>密码答案：</td><td><input type="text" name="vipanswer" value="{$Hope_UserAnswer$}"></td></tr>
+<tr><td></td><td><input type="submit" value="修改"> <a href="Managevip_index.aspx">会员中心</a></td></tr>
 </table>
+</form>
 </div>
 {$Hope_Foot$}
 </body></html>')
@@ -523,6 +537,11 @@ insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent)
 {$Hope_Top$}
 <div>
 <h3>会员中心</h3>
+<ul>
+<li><a href="Yx_VipInfo.aspx">修改会员资料</a></li>
+<li><a href="../userDetail.aspx">个人详细资料与照片</a></li>
+<li><a href="../Default.aspx?Flag=LoginOut">退出登录</a></li>
+</ul>
 </div>
 {$Hope_Foot$}
 </body></html>')
@@ -666,4 +685,126 @@ create table YX_News (
     YX_ViewNum int default 0,
     YX_Addtime datetime default getdate()
 )
+GO
+
+-- ===== 会员（issue 12） =====
+-- 会员；YX_UserPassWd 为密码（清除非法字符后）的 MD5（大写十六进制）；YX_Area 为“省编号,市编号”（YX_Area 的 YX_ID），
+-- YX_UserTel 为“区号-号码”；yx_sf、yx_cs 为个人资料页的省、市编号；YX_UserSex 1 男 0 女；
+-- YX_Authentication 0 未认证 1 已认证 2 待认证；YX_SHE 为注册时的会员参数 YX_UserVer
+create table YX_UserInfo (
+    YX_UserID int identity(1,1) primary key,
+    YX_User nvarchar(50),
+    YX_UserPassWd nvarchar(50),
+    YX_UserEmail nvarchar(100),
+    YX_Area nvarchar(50) default ',',
+    YX_UserQQ nvarchar(20),
+    YX_SHE int default 0,
+    YX_UserTname nvarchar(50),
+    YX_UserSex int default 1,
+    YX_UserBrithday nvarchar(50),
+    YX_UserHttp nvarchar(200),
+    YX_Mobel nvarchar(50),
+    YX_UserMSN nvarchar(100),
+    YX_UserCode nvarchar(20),
+    YX_UserTel nvarchar(50) default '-',
+    YX_UserPwdQuestion nvarchar(100),
+    YX_UserAnswer nvarchar(100),
+    YX_User_icd nvarchar(50),
+    photo nvarchar(200),
+    YX_ProductEmail nvarchar(100),
+    YX_Fax nvarchar(50),
+    YX_sf int default 0,
+    YX_cs int default 0,
+    YX_ProductCode nvarchar(20),
+    YX_UserAddr nvarchar(200),
+    YX_Authentication int default 0,
+    YX_sfzpic nvarchar(200),
+    YX_UserRank int default 0,
+    YX_Credit int default 0,
+    YX_BCredit int default 0,
+    YX_LoginNum int default 0,
+    YX_LoginTime datetime,
+    YX_LoginIP nvarchar(50),
+    YX_Regtime datetime default getdate()
+)
+GO
+-- 论坛会员（YX_WebInfo.YX_BBSOpen 开启且 web.config 的 YX_BBSTYPE=1 时注册同步写入）；password 为大写 MD5
+create table bbs_user (
+    id int identity(1,1) primary key,
+    name nvarchar(50),
+    password nvarchar(50),
+    sex int default 0,
+    email nvarchar(100),
+    face nvarchar(50),
+    roleid int default 0,
+    power int default 0,
+    experience int default 0,
+    lastip nvarchar(50),
+    islock int default 0,
+    money int default 0,
+    lasttime datetime,
+    jointime datetime,
+    isactivated int default 0
+)
+GO
+-- Discuz!NT 论坛的会员、会员扩展资料和统计（YX_BBSOpen 开启且 YX_BBSTYPE=2 时注册同步写入）；password 为小写 MD5
+create table dnt_users (
+    uid int identity(1,1) primary key,
+    username nvarchar(20),
+    password nvarchar(32),
+    groupid int default 0,
+    regip nvarchar(50),
+    oltime int default 0,
+    email nvarchar(50),
+    sigstatus int default 0,
+    pmsound int default 0,
+    showemail int default 0,
+    newsletter int default 0,
+    newpm int default 0,
+    newpmcount int default 0,
+    onlinestate int default 0
+)
+GO
+create table dnt_userfields (
+    uid int primary key
+)
+GO
+create table dnt_statistics (
+    totalusers int default 0,
+    lastusername nvarchar(20),
+    lastuserid int default 0,
+    highestonlineusercount int default 0,
+    highestonlineusertime datetime
+)
+GO
+insert into dnt_statistics (totalusers, lastusername, lastuserid, highestonlineusercount) values (0, N'', 0, 0)
+GO
+-- 执行传入的查询语句（会员订单付款页等调用；其他 issue 的页也调用它，合并时只保留一个）
+create procedure ShowSql
+    @str nvarchar(4000)
+as
+    exec(@str)
+GO
+
+-- ===== 地区 YX_Area（issue 12；与 issue 4 的同名表合并时只保留一个） =====
+-- YX_ParentID=0 为省，其余为该省的市；会员的 YX_Area 存“省编号,市编号”
+create table YX_Area (
+    YX_ID int identity(1,1) primary key,
+    YX_AreaName nvarchar(50),
+    YX_ParentID int default 0
+)
+GO
+insert into YX_Area (YX_AreaName, YX_ParentID) values (N'北京', 0)
+GO
+insert into YX_Area (YX_AreaName, YX_ParentID) values (N'上海', 0)
+GO
+insert into YX_Area (YX_AreaName, YX_ParentID) values (N'广东', 0)
+GO
+insert into YX_Area (YX_AreaName, YX_ParentID) values (N'东城区', 1)
+GO
+insert into YX_Area (YX_AreaName, YX_ParentID) values (N'浦东新区', 2)
+GO
+insert into YX_Area (YX_AreaName, YX_ParentID) values (N'广州', 3)
+GO
+insert into YX_Area (YX_AreaName, YX_ParentID) values (N'深圳', 3)
 GO

@@ -16,6 +16,7 @@
 //   delete tablename where ... -> delete from ...;  insert tablename (...) -> insert into ...
 //   dbo. / [dbo]. owner prefixes dropped;  N'..' -> '..';  @Variables lower-cased (bound case-insensitively)
 //   with (nolock) table hints dropped
+//   select list item  alias = expr                   -> expr as alias
 //   CREATE TABLE: [type] brackets and COLLATE x dropped; text types get COLLATE NOCASE; identity -> INTEGER PRIMARY
 //     KEY AUTOINCREMENT (a separate PRIMARY KEY on that column dropped); CLUSTERED/NONCLUSTERED, ON [PRIMARY],
 //     TEXTIMAGE_ON, WITH (...) dropped; DEFAULT x -> DEFAULT (translated x)
@@ -260,6 +261,7 @@ static class TSql
             if (rep != null) { l.RemoveRange(i, j - i + 1); l.Insert(i, Raw(rep)); }
         }
         RewriteTop(l);
+        RewriteAliasEq(l);
         if (top)
         {
             int h = Next(l, -1), h2 = h < 0 ? -1 : Next(l, h);
@@ -321,6 +323,30 @@ static class TSql
             if (end < 0) end = l.Count;
             while (end > 0 && (l[end - 1].Kind == K.Space)) end--;
             l.Insert(end, Raw(" LIMIT " + n));
+        }
+    }
+
+    /// In a select list, T-SQL's "alias = expr" item -> "expr as alias".
+    static void RewriteAliasEq(List<Node> l)
+    {
+        for (int i = 0; i < l.Count; i++)
+        {
+            if (!l[i].Is("select")) continue;
+            int s = Next(l, i); if (s >= 0 && (l[s].Is("distinct") || l[s].Is("all"))) s = Next(l, s);
+            while (s >= 0 && !l[s].Is("from"))
+            {
+                int e = s; while (e + 1 < l.Count && !l[e + 1].IsOp(",") && !l[e + 1].Is("from")) e++;   // item s..e
+                int eq = Next(l, s);
+                if (l[s].Kind is K.Word or K.Quoted && eq >= 0 && eq <= e && l[eq].IsOp("=") && Next(l, eq) >= 0 && Next(l, eq) <= e)
+                {
+                    var alias = l[s]; int last = e; while (l[last].Kind == K.Space) last--;
+                    l.Insert(last + 1, Raw(" as " + alias));
+                    l.RemoveRange(s, Next(l, eq) - s);
+                    e = s; while (e + 1 < l.Count && !l[e + 1].IsOp(",") && !l[e + 1].Is("from")) e++;
+                }
+                if (e + 1 >= l.Count || l[e + 1].Is("from")) break;
+                s = Next(l, e + 1);
+            }
         }
     }
 
