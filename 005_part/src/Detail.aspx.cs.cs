@@ -120,8 +120,8 @@ public partial class UserDetail : System.Web.UI.Page
             pcmd.Parameters.Add(new SqlParameter("@photo", SqlDbType.NVarChar, 80));
         }
 
-        pcmd.Parameters["@UserSex"].Value = radio1.Value.ToString();
-        pcmd.Parameters["@Live"].Value = Request["prov"].ToString() + Request["city"].ToString();
+        pcmd.Parameters["@UserSex"].Value = radio1.Checked ? radio1.Value : radio2.Value;
+        pcmd.Parameters["@Live"].Value = userAddr.Value;
         pcmd.Parameters["@Email"].Value = Text1.Value;
         pcmd.Parameters["@Mobile"].Value = mobile.Value;
         pcmd.Parameters["@RealName"].Value = trueName.Value;

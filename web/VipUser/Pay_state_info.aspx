@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="Vipuser_Pay_state_info" %>
