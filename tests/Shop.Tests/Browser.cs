@@ -45,7 +45,7 @@ public sealed class Browser
             values[Attr(m.Value, "name")] = WebUtility.HtmlDecode(Attr(m.Value, "value"));
         foreach (var f in fields) values[f.Key] = f.Value;
         var action = form.Success ? WebUtility.HtmlDecode(form.Groups[1].Value) : Current.ToString();
-        return await Send(new HttpRequestMessage(HttpMethod.Post, new Uri(Current, action)) { Content = new FormUrlEncodedContent(values) });
+        return await Send(new HttpRequestMessage(HttpMethod.Post, new Uri(Current, action)) { Content = Body(values) });
     }
 
     static string Attr(string tag, string name)
@@ -91,4 +91,29 @@ public sealed class Browser
 
     /// <summary>Sends this browser name with every request (the pages give a known browser their client-side checks).</summary>
     public void UserAgent(string name) => client.DefaultRequestHeaders.UserAgent.ParseAdd(name);
+
+    (string Field, string Name, byte[] Data)? file;
+
+    /// <summary>Submit for a form with a file box: posts multipart/form-data as a browser does, the file in the given field.</summary>
+    public async Task<string> SubmitFile(IDictionary<string, string> fields, string field, string fileName, byte[] data)
+    {
+        file = (field, fileName, data);
+        try { return await Submit(fields); } finally { file = null; }
+    }
+
+    HttpContent Body(Dictionary<string, string> values)
+    {
+        if (file is not { } f) return new FormUrlEncodedContent(values);
+        var body = new MultipartFormDataContent();
+        HttpContent Part(HttpContent c, string name, string fileName = null)
+        {
+            c.Headers.ContentDisposition = new("form-data") { Name = $"\"{name}\"", FileName = fileName == null ? null : $"\"{fileName}\"" };
+            return c;
+        }
+        foreach (var v in values.Where(v => v.Key != f.Field)) body.Add(Part(new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes(v.Value)), v.Key));
+        var content = Part(new ByteArrayContent(f.Data), f.Field, f.Name);
+        content.Headers.ContentType = new("image/gif");
+        body.Add(content);
+        return body;
+    }
 }
