@@ -415,8 +415,8 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
     
     private void AddOrder() {
         string userID = "";
-        if ((this.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] != null)) {
-            userID = RALTAFEN.ProductPages.ProductCMS.Decrypt(this.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_username"]);
+        if ((this.Session["username"] != null)) {
+            userID = this.Session["username"].ToString();
         }
         else {
             userID = "游客";

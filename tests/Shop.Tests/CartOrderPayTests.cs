@@ -25,10 +25,13 @@ public class CartOrderPayTests(ShopFixture shop)
         Insert("YX_Matches", "YX_DowryType,YX_Qdprice,YX_QdWeight,YX_XFDW", $"N'{name}',{first},{firstWeight},{perUnit}");
 
     /// <summary>A browser carrying the member log-in cookie; it does not follow redirects.</summary>
-    Browser Member(string name, int id)
+    /// <summary>A member who has logged in through the member log-in page.</summary>
+    async Task<Browser> Member(string name)
     {
+        if (Convert.ToInt32(shop.Scalar($"select count(*) from YX_UserInfo where YX_User=N'{name}'")) == 0)
+            shop.Exec($"insert into YX_UserInfo (YX_User, YX_UserPassWd, YX_UserEmail) values (N'{name}', '{Md5("pw").ToUpper()}', 'm@shop.localhost')");
         var b = new Browser(shop.BaseUrl, followRedirects: false);
-        b.Cookies.Add(new Uri(shop.BaseUrl), new Cookie("CH_User", "CH_username=" + HttpUtility.UrlEncode(name) + "&CH_userid=" + id));
+        await b.Post("yx_viplogin.aspx?Action=Login", new Dictionary<string, string> { ["Yx_vipName"] = name, ["Yx_vipPwd"] = "pw" });
         return b;
     }
 
@@ -61,7 +64,7 @@ public class CartOrderPayTests(ShopFixture shop)
     public async Task MemberCartsTwoProductsChangesCountRemovesOneAndOrders()
     {
         int camera = Product("购物相机", 12.34, 1.2), phone = Product("购物手机", 5.55, 0.6), post = Delivery("购物平邮", 10, 1, 5);
-        var b = Member("张三", 5);
+        var b = await Member("张三");
         await b.Get($"temp.aspx?Action=add&YX_ProID={camera}");
         await b.Get($"temp.aspx?Action=add&YX_ProID={phone}");
         await b.PostBack(new Dictionary<string, string> { ["num_" + camera] = "3", ["Edit"] = "修改数量" });
@@ -93,7 +96,7 @@ public class CartOrderPayTests(ShopFixture shop)
         shop.Exec("insert into YX_Onlinepayment (YX_HankName,YX_HankXX,YX_HankUser,YX_HankOk,YX_UserID,YX_AdiUser) values (N'支付宝','K-SECRET','2088-P',1,9001,'seller@shop.localhost')");
         int order = Insert("YX_OrderForm", "YX_OrderFormID,YX_ProName,YX_SumPrice,YX_SumCount,YX_DGoodsType,YX_DGoodsPrice,YX_RGoodsUser,YX_RGoodsTel,YX_UserProMoble,YX_RGoodsAddr,YX_RGoodsCode,YX_UserID,YX_OrderStart",
             "'PAY1',N'付款商品',99.5,2,'2',12,N'李四','010-888','13800000000',N'北京市长安街2号','100000',9001,1");
-        var b = Member("李四", 6);
+        var b = await Member("李四");
         await b.Get($"StandardPay.aspx?yx_id={order}&YX_proID=3");
         Assert.Equal(HttpStatusCode.Found, b.Status);
         Assert.StartsWith("https://www.alipay.com/cooperate/gateway.do?", b.Location.AbsoluteUri);
@@ -119,7 +122,7 @@ public class CartOrderPayTests(ShopFixture shop)
     public async Task DeliveryPriceIsTheFirstPriceUpToTheFirstWeightThenAddsPerUnitAndGoodsRoundToOneDecimal()
     {
         int light = Product("轻的商品", 3.36, 0.4), heavy = Product("重的商品", 19.98, 2.6), express = Delivery("规则快运", 8, 2, 3);
-        var b = Member("王五", 7);
+        var b = await Member("王五");
         await b.Get($"temp.aspx?Action=add&YX_ProID={light}");
         var html = await b.Post("OrderOk.aspx?flag=Add", OrderForm(express));
         Assert.Contains(Row("商品金额", "3.4") + "</tr>", html);
@@ -140,7 +143,7 @@ public class CartOrderPayTests(ShopFixture shop)
     public async Task RefusesMissingPaymentOrDeliveryAnEmptyCartAnUnconfirmedOrderAndAReturnWithoutAPayment()
     {
         int pro = Product("拒绝商品", 9, 1);
-        var b = Member("赵六", 8);
+        var b = await Member("赵六");
         var form = OrderForm(Delivery("拒绝平邮", 5, 1, 1));
         Assert.Contains("alert('请选择商品')", await b.Post("OrderOk.aspx?flag=SaveOrder", new Dictionary<string, string>()));
         await b.Get($"temp.aspx?Action=add&YX_ProID={pro}");
