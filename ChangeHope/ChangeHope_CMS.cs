@@ -64,12 +64,7 @@ namespace ChangeHope
         /// </summary>
         public string GetUserTag(string temp)
         {
-            System.Text.StringBuilder sb = new System.Text.StringBuilder(temp);
-            System.Data.DataTable dt = Table("select YX_LabelName,YX_LabelContent from YX_Label"
-                + " where YX_ChannelID in (select YX_ID from YX_Channel where yx_Channelmode=0)");
-            foreach (System.Data.DataRow dr in dt.Rows)
-                sb.Replace("{$" + dr["YX_LabelName"] + "$}", dr["YX_LabelContent"].ToString());
-            return sb.ToString();
+            return GetUserTag(temp, 0);
         }
 
         /// <summary>
@@ -260,7 +255,7 @@ namespace ChangeHope
             return ChangHope_DB.Retint("select YX_AreaName from YX_Area where YX_ID=" + id);
         }
 
-        private static System.Data.DataTable Table(string sql, params System.Data.SqlClient.SqlParameter[] ps)
+        protected static System.Data.DataTable Table(string sql, params System.Data.SqlClient.SqlParameter[] ps)
         {
             YX_sql db = new YX_sql();
             System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(sql, db.con);
@@ -270,7 +265,7 @@ namespace ChangeHope
             return dt;
         }
 
-        private static string Cut(string s, int len)
+        protected static string Cut(string s, int len)
         {
             return System.Web.HttpUtility.HtmlEncode(s.Length > len ? s.Substring(0, len) : s);
         }
@@ -308,6 +303,18 @@ namespace ChangeHope
         public void SetHtml(StringBuilder html, string path)
         {
             File.WriteAllText(path, html.ToString(), Encoding.UTF8);
+        }
+
+        /// <summary>自定义标签：表 YX_Label 中频道模式为 channelMode（YX_Channel.yx_Channelmode：0 商城，1 文章频道）的各频道的标签，
+        /// 把 {$标签名$} 换成标签内容</summary>
+        public string GetUserTag(string temp, int channelMode)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder(temp);
+            System.Data.DataTable dt = Table("select YX_LabelName,YX_LabelContent from YX_Label"
+                + " where YX_ChannelID in (select YX_ID from YX_Channel where yx_Channelmode=" + channelMode + ")");
+            foreach (System.Data.DataRow dr in dt.Rows)
+                sb.Replace("{$" + dr["YX_LabelName"] + "$}", dr["YX_LabelContent"].ToString());
+            return sb.ToString();
         }
     }
 }

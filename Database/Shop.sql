@@ -184,7 +184,7 @@ create table YX_SitModel (
     YX_ModelContent ntext
 )
 GO
--- 自定义标签：模板里的 {$YX_LabelName$} 换成 YX_LabelContent（ChangeHope_CMS.GetUserTag，商城频道的标签）
+-- 自定义标签：模板里的 {$YX_LabelName$} 换成 YX_LabelContent（商城频道的由 ChangeHope_CMS.GetUserTag、文章频道的由 ArticleCMS.GetUserTag 替换）
 create table YX_Label (
     YX_ID int identity(1,1) primary key,
     YX_ChannelID int default 1,
@@ -533,7 +533,13 @@ insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent)
 <body>
 {$Hope_Top$}
 <div>
-<h3>文章频道</h3>
+{$Article_Nav$}
+<h3>文章分类</h3>
+{#Hope_ArticleClass*0#}
+<h3>最新文章</h3>
+{#Hope_ArticleList*0,10,30#}
+<h3>推荐文章</h3>
+{#Hope_ArticleTj*5,30#}
 </div>
 {$Hope_Foot$}
 </body></html>')
@@ -543,7 +549,9 @@ insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent)
 <body>
 {$Hope_Top$}
 <div>
+{$Article_Nav$}
 <h3>文章列表{$News_UrlName$}</h3>
+{#Hope_ArticleList*0,20,30#}
 </div>
 {$Hope_Foot$}
 </body></html>')
@@ -553,6 +561,7 @@ insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent)
 <body>
 {$Hope_Top$}
 <div>
+{$Article_Nav$}
 <h2>{$News_title$}</h2>
 <div>{$News_newtitle$} 发布时间：{$News_Addtime$} 阅读：{$News_ReadNums$}次</div>
 <div>{$News_Content$}</div>
@@ -566,7 +575,9 @@ insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent)
 <body>
 {$Hope_Top$}
 <div>
+{$Article_Nav$}
 <h3>推荐文章</h3>
+{#Hope_ArticleTj*20,30#}
 </div>
 {$Hope_Foot$}
 </body></html>')
@@ -576,7 +587,9 @@ insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent)
 <body>
 {$Hope_Top$}
 <div>
+{$Article_Nav$}
 <h3>文章搜索</h3>
+{#Hope_ArticleSearch*20,30#}
 </div>
 {$Hope_Foot$}
 </body></html>')
@@ -586,7 +599,9 @@ insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent)
 <body>
 {$Hope_Top$}
 <div>
+{$Article_Nav$}
 <h3>网站说明</h3>
+<p>{$Hope_Title$}的文章频道：按分类浏览文章，看推荐文章，或按标题搜索文章。</p>
 </div>
 {$Hope_Foot$}
 </body></html>')
@@ -731,7 +746,7 @@ create table YX_Article_CMSClass (
     YX_ChannelClass int default 0
 )
 GO
--- 文章频道的文章；YX_NewsSH=1 为已审核，default_html=1 为已生成静态页
+-- 文章频道的文章；YX_NewsSH=1 为已审核，YX_Stat1=1 为推荐（频道的推荐文章），default_html=1 为已生成静态页
 create table YX_CMSArticle (
     YX_ID int identity(1,1) primary key,
     YX_NewsTitle nvarchar(200),
@@ -741,6 +756,7 @@ create table YX_CMSArticle (
     YX_NewsClass int default 0,
     YX_ChannelID int default 0,
     YX_NewsSH int default 0,
+    YX_Stat1 int default 0,
     default_html int default 0
 )
 GO
@@ -751,4 +767,8 @@ create table Yx_PingLun (
     Yx_Content ntext,
     Yx_Reply ntext
 )
+GO
+-- 文章频道 2 的自定义标签（ArticleCMS.GetUserTag）：频道导航与文章搜索
+insert into YX_Label (YX_ChannelID, YX_LabelName, YX_LabelContent) values (2, N'Article_Nav', N'<div id="articlenav"><a href="{$Hope_SitUrl$}Article/index.aspx">文章首页</a> | <a href="{$Hope_SitUrl$}Article/ArticleTJ.aspx">推荐文章</a> | <a href="{$Hope_SitUrl$}Article/ArticleSM.aspx">网站说明</a>
+<form method="get" action="{$Hope_SitUrl$}Article/Search.aspx">搜索文章：<input type="text" name="key"> <input type="submit" value="搜索"></form></div>')
 GO
