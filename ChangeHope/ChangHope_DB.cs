@@ -84,5 +84,33 @@ namespace ChangeHope
                 Exsql.Close();
             }
         }
+
+        /// <summary>会员 YX_User 为 username 的会员存在时为 true</summary>
+        public static bool RetBoolUser(string username)
+        {
+            return UserCount("select count(*) from YX_UserInfo where YX_User=@name", username) > 0;
+        }
+
+        /// <summary>会员 username 开有店铺（YX_Shop 中有店主为该会员的一行）时为 true</summary>
+        public static bool RetBoolUserShop(string username)
+        {
+            return UserCount("select count(*) from YX_Shop where YX_ShopUserID in (select YX_UserID from YX_UserInfo where YX_User=@name)", username) > 0;
+        }
+
+        private static int UserCount(string sql, string name)
+        {
+            YX_sql db = new YX_sql();
+            SqlCommand cmd = new SqlCommand(sql, db.con);
+            cmd.Parameters.AddWithValue("@name", (object)name ?? DBNull.Value);
+            db.Open();
+            try
+            {
+                return Convert.ToInt32(cmd.ExecuteScalar());
+            }
+            finally
+            {
+                db.Close();
+            }
+        }
     }
 }

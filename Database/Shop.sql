@@ -323,6 +323,7 @@ insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent)
 <div>当前位置：<a href="{$Hope_SitUrl$}ProClass.aspx?ClassID={$Hope_Show_ClassID$}">{$Hope_Show_ClassName$}</a> &gt; {$Hope_Show_ProName$}</div>
 <img src="{$Hope_Show_ProSPic$}" width="200" height="200">
 <h2>{$Hope_Show_ProName$}</h2>
+<div><a href="{$Hope_SitUrl$}ShowProduct.aspx?YX_MID={$Hope_Show_ProID$}&Flag=1&Proname={$Hope_Show_ProName$}">收藏此商品</a></div>
 <div>商品编号：{$Hope_Show_ProID$} 编码：{$Hope_Show_ProBianMa$} 单位：{$Hope_Show_ProDw$} 重量：{$Hope_Show_ProWht$}</div>
 <div>{$YX_Progmfs$}：{$Hope_Show_ProPic$} 元 库存：{$Hope_Show_Prokc$} 成色：{$YX_bx$} 所在地：{$YX_area$} 浏览：{$YX_viewnum$}次</div>
 {$YX_xxqk$}
@@ -364,6 +365,9 @@ insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent)
 <h3>推荐宝贝</h3>{$Hope_ShopTj$}
 <h3>留言</h3>{$Hope_ShopVoteContent$}
 {$Hope_ShopVote$}
+<script>function checkleavemsg(){var n=document.getElementById("leavemsgarea").value.length;if(n<2||n>250){alert("咨询或评论的字数在2~250之间");return false;}return true;}
+function CountWord(o,n){if(o.value.length>n)o.value=o.value.substring(0,n);}
+function refreshImg(){document.getElementById("ifrm").src="{$Hope_SitUrl$}include/Image.aspx?"+Math.random();}</script>
 </div>
 {$Hope_ymclass$}
 {$Hope_Foot$}
@@ -706,7 +710,25 @@ create table YX_Product (
     YX_Progmfs int default 0,
     YX_Proyxq int default 0,
     YX_Comity nvarchar(50),
-    YX_Addtime datetime default getdate()
+    YX_Addtime datetime default getdate(),
+    YX_Bpic nvarchar(200) default '',
+    YX_ProCon ntext,
+    YX_ProXXCon ntext,
+    YX_ProDw nvarchar(20) default '',
+    YX_ProDZ nvarchar(200) default '',
+    YX_Prosxid nvarchar(200) default '',
+    YX_proskin int default 0,
+    YX_Prosf int default 0,
+    YX_Procs int default 0,
+    YX_Proyb int default 0,
+    YX_Probx int default 0,
+    YX_Prohp int default 0,
+    YX_Proyfdyf int default 0,
+    YX_Propy float default 0,
+    YX_Prokd float default 0,
+    YX_Projjpd float default 0,
+    YX_num int default 0,
+    YX_paimaizt int default 0
 )
 GO
 insert into YX_Product_ziduan (zdname) values (N'默认类型')
@@ -895,4 +917,109 @@ GO
 insert into YX_Area (YX_AreaName, YX_ParentID) values (N'广州', 3)
 GO
 insert into YX_Area (YX_AreaName, YX_ParentID) values (N'深圳', 3)
+GO
+
+-- ===== 商品页、店铺页与留言（issue 9） =====
+-- 会员的店铺：YX_ShopUserID 为店主（YX_UserInfo.YX_UserID）；YX_ShopTemplate 为店铺模板 YX_ShopTemplate.YX_id；
+-- 店铺广告：YX_ADdisplay=1 时显示，YX_ADType 0 为标题 YX_ADtitle、联系方式 YX_ADTel 与横幅文字 YX_banercontent，1 为横幅 YX_banercontent 的 HTML
+create table YX_Shop (
+    YX_ShopID int identity(1,1) primary key,
+    YX_ShopUserID int default 0,
+    YX_ShopName nvarchar(50),
+    YX_Notice ntext,
+    YX_SHOPLogo nvarchar(200) default '',
+    YX_ShopContent ntext,
+    YX_CreateShopTime datetime default getdate(),
+    YX_ShopTemplate int default 1,
+    YX_ADdisplay int default 0,
+    YX_ADType int default 0,
+    YX_ADtitle nvarchar(100) default '',
+    YX_ADTel nvarchar(100) default '',
+    YX_banercontent ntext
+)
+GO
+-- 店铺模板：店铺页引用样式表 ShopCss/YX_Cssname.css
+create table YX_ShopTemplate (
+    YX_id int identity(1,1) primary key,
+    YX_Cssname nvarchar(50)
+)
+GO
+insert into YX_ShopTemplate (YX_Cssname) values (N'default')
+GO
+-- 店铺内的商品分类：店主 YX_UserID；商品的 YX_shopclassid 指向它
+create table YX_ShopClass (
+    YX_ID int identity(1,1) primary key,
+    YX_ClassName nvarchar(50),
+    YX_UserID int default 0
+)
+GO
+-- 店铺的友情链接：店主 YX_UserID 链接到会员 YX_SetUsername（YX_UserInfo.YX_User）的店铺
+create table YX_ShopLink (
+    YX_ID int identity(1,1) primary key,
+    YX_UserID int default 0,
+    YX_SetUsername nvarchar(50)
+)
+GO
+-- 留言：YX_SellUser 卖家（店主），YX_maiuser 留言的会员；YX_voidType=1 为商品留言（YX_ProID 为商品编号），
+-- 0 为店铺留言（YX_ProID 为店铺编号 YX_Shop.YX_ShopID）；YX_votetiem 留言时间，YX_hfContent 卖家的回复，YX_VoidhfTime 回复时间
+create table YX_Vote (
+    YX_ID int identity(1,1) primary key,
+    YX_voidType int default 0,
+    YX_SellUser int default 0,
+    YX_maiuser int default 0,
+    YX_ProID int default 0,
+    YX_VoteContent ntext,
+    YX_votetiem datetime default getdate(),
+    YX_hfContent ntext,
+    YX_VoidhfTime datetime
+)
+GO
+-- 收藏：YX_CollUser 会员名，YX_CollName 与 YX_CollID 为收藏的商品（YX_TypeClass=0）或店铺（YX_TypeClass=1）的名称与编号
+create table YX_Collection (
+    YX_ID int identity(1,1) primary key,
+    YX_CollUser nvarchar(50),
+    YX_CollName nvarchar(200),
+    YX_CollID int default 0,
+    YX_CollTime datetime default getdate(),
+    YX_TypeClass int default 0
+)
+GO
+-- 拍卖商品的出价：YX_ReUserID 出价的会员，YX_ReUserCj 出价
+create table YX_PaiPai (
+    YX_ID int identity(1,1) primary key,
+    YX_ProID int default 0,
+    YX_ReUserID int default 0,
+    YX_ReUserCj float default 0,
+    YX_AddDate datetime default getdate()
+)
+GO
+-- 商品页风格：按列序读取（0 编号，1 名称，2 内容即 procss/ 下的样式表名）；YX_default=1 为默认风格
+-- （商品一节也建此表，合并时只留一份）
+create table yx_proskin (
+    YX_id int identity(1,1) primary key,
+    yx_skinname nvarchar(50),
+    yx_skincontent nvarchar(200),
+    YX_default int default 0
+)
+GO
+-- 店铺页的宝贝分类：店主 @Uid 的店内分类（编号、名称）
+create procedure Pro_ShopProClass
+    @Uid int
+as
+    select YX_ID, YX_ClassName from YX_ShopClass where YX_UserID=@Uid order by YX_ID
+GO
+-- 店铺页的友情链接：店主 @Uid 链接的各店铺（编号、店铺名称、店主会员名 YX_SetUsername）
+create procedure Proc_ShopLink
+    @Uid int
+as
+    select YX_ShopLink.YX_ID, YX_Shop.YX_ShopName, YX_ShopLink.YX_SetUsername from YX_ShopLink
+        inner join YX_UserInfo on YX_UserInfo.YX_User=YX_ShopLink.YX_SetUsername
+        inner join YX_Shop on YX_Shop.YX_ShopUserID=YX_UserInfo.YX_UserID
+    where YX_ShopLink.YX_UserID=@Uid order by YX_ShopLink.YX_ID
+GO
+-- 店铺页的留言：卖家 @Uid 收到的留言，新的在前
+create procedure ShowVote
+    @Uid int
+as
+    select * from YX_Vote where YX_SellUser=@Uid order by YX_ID desc
 GO
