@@ -177,7 +177,7 @@ public partial class ShowProduct : System.Web.UI.Page
             Cooki.Value = "0";
             Response.Cookies.Add(Cooki);
 
-            Cooki.Value = Request.Cookies["showpro"].Value;
+            Cooki.Value = (Request.Cookies["showpro"] ?? Cooki).Value;
             Response.Cookies.Add(Cooki);
             Response.Cookies["showpro"].Value += "," + id;
             Cooki.Expires = DateTime.Now.Add(TimeSpan.FromMinutes(10));
@@ -780,7 +780,7 @@ public partial class ShowProduct : System.Web.UI.Page
 
     public string defaultskin()
     {
-        object objskin = exsql.YX_GetObj("select yx_skincontent from yx_proskin where default=1");
+        object objskin = exsql.YX_GetObj("select yx_skincontent from yx_proskin where YX_default=1");
         string skinstr = "";
         if (objskin != null)
         {
