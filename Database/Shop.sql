@@ -658,7 +658,10 @@ create table YX_Area (
     YX_parentid int default 0
 )
 GO
--- 商品（各页按名称读写的列；商品类 ChangHope_Product 所用的其余列由商品一节补上）
+-- 商品。YX_Veri=1 上架；YX_Sm 代销（首页）、YX_TPrice 特价、YX_Tj 推荐、YX_display 显示（1 是）；YX_KcNum 库存，
+-- YX_XSNum 已售；YX_ProDZ 为各会员等级（YX_UserRank 按编号顺序）的价格，以逗号分隔；zdname1..10/zdvalue1..10 为自定义字段；
+-- 会员发布的商品：YX_UserId 会员，YX_zt=1 在仓库中，YX_Progmfs=1 拍卖（YX_paimaizt=1 拍卖已结束），YX_Proyxq 有效天数，
+-- YX_Comity='团购' 与 YX_num 团购数量；其余各列见商品类 ChangHope_Product 的属性说明
 create table YX_Product (
     YX_ID int identity(1,1) primary key,
     YX_ProductName nvarchar(200),
@@ -684,7 +687,35 @@ create table YX_Product (
     YX_Progmfs int default 0,
     YX_Proyxq int default 0,
     YX_Comity nvarchar(50),
-    YX_Addtime datetime default getdate()
+    YX_Addtime datetime default getdate(),
+    YX_KeysWords nvarchar(200) default '',
+    YX_Bpic nvarchar(200) default '',
+    YX_ProCon ntext,
+    YX_ProXXCon ntext,
+    YX_ProDw nvarchar(20) default '',
+    YX_YnDs int default 0,
+    YX_YnNum int default 0,
+    YX_StarNum int default 0,
+    YX_ProDZ nvarchar(200) default '',
+    YX_JF int default 0,
+    YX_Prosxid nvarchar(200) default '',
+    YX_proskin int default 0,
+    YX_Prosf int default 0,
+    YX_Procs int default 0,
+    YX_Proyb int default 0,
+    YX_Probx int default 0,
+    YX_Prohp int default 0,
+    YX_Proyfdyf int default 0,
+    YX_Propy float default 0,
+    YX_Prokd float default 0,
+    YX_Progmcount int default 0,
+    YX_Projjpd float default 0,
+    YX_num int default 0,
+    YX_paimaizt int default 0,
+    zdname1 nvarchar(200), zdname2 nvarchar(200), zdname3 nvarchar(200), zdname4 nvarchar(200), zdname5 nvarchar(200),
+    zdname6 nvarchar(200), zdname7 nvarchar(200), zdname8 nvarchar(200), zdname9 nvarchar(200), zdname10 nvarchar(200),
+    zdvalue1 nvarchar(200), zdvalue2 nvarchar(200), zdvalue3 nvarchar(200), zdvalue4 nvarchar(200), zdvalue5 nvarchar(200),
+    zdvalue6 nvarchar(200), zdvalue7 nvarchar(200), zdvalue8 nvarchar(200), zdvalue9 nvarchar(200), zdvalue10 nvarchar(200)
 )
 GO
 insert into YX_Product_ziduan (zdname) values (N'默认类型')
@@ -752,3 +783,28 @@ create table Yx_PingLun (
     Yx_Reply ntext
 )
 GO
+-- 缺货登记（AdminQueHuo 按 addtime 从新到旧列出）
+create table QueHuo (
+    YX_ID int identity(1,1) primary key,
+    addtime datetime default getdate()
+)
+GO
+-- 商品页风格：按列序读取（0 编号，1 名称，2 内容即 procss/ 下的样式表名）；YX_default=1 为默认风格
+create table yx_proskin (
+    YX_id int identity(1,1) primary key,
+    yx_skinname nvarchar(50),
+    yx_skincontent nvarchar(200),
+    YX_default int default 0
+)
+GO
+-- ==== 会员等级（商品一节所建；会员一节若也建此表，合并时只留一份）====
+-- 会员等级：YX_Zk 为添加商品时该等级价格框的初始值；商品的 YX_ProDZ 按等级编号顺序存各等级的价格
+create table YX_UserRank (
+    YX_ID int identity(1,1) primary key,
+    YX_Rankname nvarchar(50),
+    YX_Zk int default 100
+)
+GO
+insert into YX_UserRank (YX_Rankname, YX_Zk) values (N'普通会员', 100)
+GO
+-- ==== 会员等级完 ====
