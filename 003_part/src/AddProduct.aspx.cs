@@ -104,12 +104,14 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
         }
         else
         {
-
-            JF.Text = "0";
-            bindzdname(TypeId);
+            if (!IsPostBack)
+            {
+                JF.Text = "0";
+                bindzdname(TypeId);
+                CH9.Text = "元";
+            }
             Panel2.Visible = false;
             Panel1.Visible = true;
-            CH9.Text = "元";
         }
     }
 
@@ -831,6 +833,7 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
             {
                 im = 1;
             }
+            dr.Close();
 
             if (im == 1)
             {

@@ -34,7 +34,7 @@ public partial class Admin_YX_Product_YX_UpFile3 : System.Web.UI.Page
             string save = Server.MapPath("~") + "\\YX_UpFile\\Small\\" + filename1;//文件名称加上相对路径
 
 
-            int file1 = FileUpload1.FileContent.Length;
+            int file1 = (int)FileUpload1.FileContent.Length;
 
             //保存路径 + 时间生成的文件名 + 源文件的扩展名
             FileUpload1.PostedFile.SaveAs(save);//保存文件

@@ -31,7 +31,7 @@ public partial class Admin_YX_Product_YX_Upfile : System.Web.UI.Page
             }
             fileName = sjname() + "." + houzui;
             string uploadfile = Server.MapPath("~") + "\\YX_UpFile\\Small\\" + fileName;//上传图片的全路径文件名
-            int filesize = FileUpload1.FileContent.Length;
+            int filesize = (int)FileUpload1.FileContent.Length;
             FileUpload1.PostedFile.SaveAs(uploadfile);
             // Writes the relative path into the imgUrl field of the parent page that hosts this
             // upload frame.

@@ -20,6 +20,14 @@ function collapse(id) { var e = document.getElementById(id); e.style.display = e
 <p><img src="images/dot.gif" /> 厂商 <a href="YX_Product/YX_Facturer.aspx?YX_SF=Add" target="mainFrame">添加</a> <a href="YX_Product/YX_Facturer.aspx?YX_SF=Admin" target="mainFrame">管理</a></p>
 <p><img src="images/dot.gif" /> <a href="YX_Product/addziduan.aspx" target="mainFrame">商品自定义字段</a></p>
 </div></td></tr>
+<tr><td onmouseover="over(this)" onmouseout="out(this)" onclick="collapse('g_product')"><b>商品管理</b></td></tr>
+<tr><td id="g_product"><div>
+<p><img src="images/dot.gif" /> 商品 <a href="YX_Product/AddProduct.aspx" target="mainFrame">添加</a> <a href="YX_Product/AddProduct.aspx?YX_FS=Admin" target="mainFrame">管理</a></p>
+<p><img src="images/dot.gif" /> <a href="YX_Product/BJ_Product.aspx" target="mainFrame">库存报警</a></p>
+<p><img src="images/dot.gif" /> 礼品 <a href="YX_Product/AdminLp.aspx?Flag=Add" target="mainFrame">添加</a> <a href="YX_Product/AdminLp.aspx" target="mainFrame">管理</a></p>
+<p><img src="images/dot.gif" /> <a href="YX_Product/AdminQueHuo.aspx" target="mainFrame">缺货登记</a></p>
+<p><img src="images/dot.gif" /> 商品页风格 <a href="YX_Product/YX_AdminTemp.aspx?YX_FS=Add" target="mainFrame">添加</a> <a href="YX_Product/YX_AdminTemp.aspx" target="mainFrame">管理</a></p>
+</div></td></tr>
 <%= MenList %>
 </table>
 </body>

@@ -1,0 +1,3 @@
+public partial class Admin_YX_Product_YX_Upfile {
+    protected global::System.Web.UI.WebControls.FileUpload FileUpload1;
+}
