@@ -104,4 +104,22 @@ public sealed class Browser
 
     /// <summary>Sends this browser name with every request (the pages give a known browser their client-side checks).</summary>
     public void UserAgent(string name) => client.DefaultRequestHeaders.UserAgent.ParseAdd(name);
+
+    /// <summary>Posts the page's first form back as multipart/form-data (a form with a file box): its hidden fields,
+    /// the given fields and one file.</summary>
+    public async Task<string> PostFile(IDictionary<string, string> fields, string fileField, string fileName, byte[] content, string contentType)
+    {
+        var form = Regex.Match(Html, @"<form[^>]*action=""([^""]*)""", RegexOptions.IgnoreCase);
+        var body = new MultipartFormDataContent();
+        foreach (Match m in Regex.Matches(Html, @"<input[^>]*type=""hidden""[^>]*>", RegexOptions.IgnoreCase))
+            body.Add(new StringContent(WebUtility.HtmlDecode(Attr(m.Value, "value"))), Attr(m.Value, "name"));
+        foreach (var f in fields) body.Add(new StringContent(f.Value), f.Key);
+        var file = new ByteArrayContent(content);
+        file.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(contentType);
+        body.Add(file, fileField, fileName);
+        var action = form.Success ? WebUtility.HtmlDecode(form.Groups[1].Value) : Current.ToString();
+        var request = new HttpRequestMessage(HttpMethod.Post, new Uri(Current, action)) { Content = body };
+        request.Headers.Referrer = Current;
+        return await Send(request);
+    }
 }
