@@ -8,6 +8,7 @@
 //   getdate()-n / getdate()+n  (n a number)         -> datetime(julianday('now','localtime')-(n))
 //   year(x) / month(x) / day(x)                     -> cast(strftime('%Y'|'%m'|'%d', x) as integer)
 //   datediff(day|dd|d|month|mm|m|year|yy|yyyy, a, b) -> whole day / month / year boundaries crossed
+//   dateadd(day|dd|d, n, x)                         -> datetime(julianday(x)+(n))
 //   isnull(a,b) -> ifnull(a,b);  len(x) -> length(x);  newid() -> random()
 //   @@identity, scope_identity(), ident_current('t') -> last_insert_rowid()
 //   convert(type, x[, style]) and cast(x as type)   -> cast(x as text|integer|real), datetime types -> __dt(x)
@@ -247,6 +248,8 @@ static class TSql
                         : u is "hour" or "hh" ? $"cast(round((julianday(strftime('%Y-%m-%d %H:00:00',{b}))-julianday(strftime('%Y-%m-%d %H:00:00',{a})))*24) as integer)"
                         : throw new Exception("datediff unit '" + u + "' is not supported by the SQL Server stand-in");
                     break;
+                case "dateadd" when args.Count == 3 && args[0].ToLowerInvariant() is "day" or "dd" or "d":
+                    rep = $"datetime(julianday({args[2]})+({args[1]}))"; break;
                 case "isnull": l[i] = new Node(K.Word, "ifnull"); break;
                 case "len": l[i] = new Node(K.Word, "length"); break;
                 case "newid": rep = "random()"; break;
