@@ -112,5 +112,28 @@ namespace ChangeHope
                 db.Close();
             }
         }
+
+        /// <summary>删除会员 userid 发布的商品，ids 为以逗号分隔的商品编号（不是该会员的商品不删）</summary>
+        public void Deleteproduct(string ids, int userid)
+        {
+            SqlCommand cmd = new SqlCommand("", con);
+            string list = "";
+            foreach (string id in (ids ?? "").Split(','))
+            {
+                list += (list == "" ? "@id" : ",@id") + cmd.Parameters.Count;
+                cmd.Parameters.AddWithValue("@id" + cmd.Parameters.Count, Convert.ToInt32(id));
+            }
+            cmd.CommandText = "delete from YX_Product where YX_ID in (" + list + ") and YX_UserId=@userid";
+            cmd.Parameters.AddWithValue("@userid", userid);
+            Open();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                Close();
+            }
+        }
     }
 }

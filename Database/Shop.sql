@@ -1017,13 +1017,14 @@ create table YX_Collection (
     YX_TypeClass int default 0
 )
 GO
--- 拍卖商品的出价：YX_ReUserID 出价的会员，YX_ReUserCj 出价
+-- 拍卖商品的出价：YX_ReUserID 出价的会员，YX_ReUserCj 出价；YX_Ok=1 为有效的出价（会员的竞拍列表 YX_jppro 只列有效的）
 create table YX_PaiPai (
     YX_ID int identity(1,1) primary key,
     YX_ProID int default 0,
     YX_ReUserID int default 0,
     YX_ReUserCj float default 0,
-    YX_AddDate datetime default getdate()
+    YX_AddDate datetime default getdate(),
+    YX_Ok int default 1
 )
 GO
 -- 缺货登记（AdminQueHuo 按 addtime 从新到旧列出）
@@ -1072,3 +1073,26 @@ GO
 insert into YX_UserRank (YX_Rankname, YX_Zk) values (N'普通会员', 100)
 GO
 -- ==== 会员等级完 ====
+
+-- ===== 会员的买卖（issue 13） =====
+-- 竞拍的商品：每次出价（YX_PaiPai，YX_ID 为出价编号）连同所拍商品；YX_EndDate 为拍卖结束时间（发布时间加有效天数）
+create view YX_jppro as
+    select YX_PaiPai.YX_ID, YX_PaiPai.YX_ProID, YX_PaiPai.YX_ReUserID, YX_PaiPai.YX_ReUserCj, YX_PaiPai.YX_AddDate, YX_PaiPai.YX_Ok,
+        YX_Product.YX_ProductName, YX_Product.YX_Spic, YX_Product.YX_ProPrice, YX_Product.YX_Progmfs, YX_Product.YX_Proyxq,
+        YX_Product.YX_Addtime, YX_Product.YX_paimaizt, YX_Product.YX_UserId,
+        dateadd(day, YX_Product.YX_Proyxq, YX_Product.YX_Addtime) as YX_EndDate
+    from YX_PaiPai inner join YX_Product on YX_Product.YX_ID=YX_PaiPai.YX_ProID
+GO
+-- 投诉：YX_UserID 投诉的会员，YX_TsUserID 被投诉的会员，YX_ProID 商品；YX_TsType 类型，YX_TsZt 状态，YX_TsJg 处理结果
+create table YX_ts (
+    YX_ID int identity(1,1) primary key,
+    YX_UserID int default 0,
+    YX_ProID int default 0,
+    YX_TsUserID int default 0,
+    YX_TsContent ntext,
+    YX_TsZt int default 0,
+    YX_TsType int default 0,
+    YX_TsJg ntext,
+    YX_TsDate datetime default getdate()
+)
+GO
