@@ -565,7 +565,7 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
         raltafen.YXPinPai = yx_propinpai;
         raltafen.YXSpic = path;
         raltafen.YXProCon = content;
-        raltafen.YXYnNum = dwnum;
+        raltafen.YXKcNum = dwnum;
         raltafen.YXProyxq = validday;
         raltafen.YXProsf = sf;
         raltafen.YXProcs = cs;

@@ -6,6 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient ;
+using Standny.WebControls;
 
 public partial class VipUser_law_list : System.Web.UI.Page
 {
@@ -18,10 +19,13 @@ public partial class VipUser_law_list : System.Web.UI.Page
 
             DataGrid1.DataSource = T_dr.Re_dr("select * from yx_ts");
             DataGrid1.DataBind();
+            T_dr.Close();
             DataGrid2.DataSource = T_dr.Re_dr("select * from yx_ts");
             DataGrid2.DataBind();
+            T_dr.Close();
             DataGrid3.DataSource = T_dr.Re_dr("select * from yx_ts");
             DataGrid3.DataBind();
+            T_dr.Close();
             DataGrid4.DataSource = T_dr.Re_dr("select * from yx_ts");
             DataGrid4.DataBind();
 
