@@ -112,12 +112,13 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
         if (Request["classroot"] == "")
         {
             Error.Text = "请选择商品分类";
+            return;
         }
 
         else if (Convert.ToInt32(Request["classroot"]) == 0)
         {
             Error.Text = "请选择商品分类";
-
+            return;
         }
         else
         {

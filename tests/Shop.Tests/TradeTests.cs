@@ -88,6 +88,8 @@ public class TradeTests(ShopFixture shop)
         Assert.Contains("会员拍品</a>&nbsp;&nbsp;&nbsp;<font color=#ff6600>拍卖</font>", html);
         Assert.Contains($"<option value=\"{s["Class"]}\">会员类目</option>", await b.Get("VipUser/YX_sell_type.aspx?cSellType=1"));   // used classes
         Assert.Contains(">请选择商品分类</span>", await b.Submit(new Dictionary<string, string> { ["nextID"] = "下一步" }));
+        await b.Get("VipUser/YX_sell_type.aspx?cSellType=1");   // the refusal leaves the used classes as they were
+        Assert.Equal(HttpStatusCode.OK, b.Status);
     }
 
     object[] Row(string sql)
