@@ -28,6 +28,23 @@ function collapse(id) { var e = document.getElementById(id); e.style.display = e
 <p><img src="images/dot.gif" /> <a href="YX_Product/AdminQueHuo.aspx" target="mainFrame">缺货登记</a></p>
 <p><img src="images/dot.gif" /> 商品页风格 <a href="YX_Product/YX_AdminTemp.aspx?YX_FS=Add" target="mainFrame">添加</a> <a href="YX_Product/YX_AdminTemp.aspx" target="mainFrame">管理</a></p>
 </div></td></tr>
+<tr><td onmouseover="over(this)" onmouseout="out(this)" onclick="collapse('g_order')"><b>订单与支付</b></td></tr>
+<tr><td id="g_order"><div>
+<p><img src="images/dot.gif" /> <a href="Orderform/YX_Orderun.aspx" target="mainFrame">未处理订单</a></p>
+<p><img src="images/dot.gif" /> <a href="Orderform/YX_OrderOk.aspx" target="mainFrame">已处理订单</a></p>
+<p><img src="images/dot.gif" /> <a href="Orderform/YX_OrderForm.aspx" target="mainFrame">全部订单</a></p>
+<p><img src="images/dot.gif" /> <a href="Orderform/Yx_OrderSearch.aspx" target="mainFrame">订单查询</a></p>
+<p><img src="images/dot.gif" /> <a href="Orderform/YX_Abipay.aspx" target="mainFrame">支付接口</a></p>
+<p><img src="images/dot.gif" /> <a href="Matches/YX_PaymentType.aspx" target="mainFrame">汇款方式</a></p>
+<p><img src="images/dot.gif" /> <a href="Matches/YX_Matches.aspx" target="mainFrame">配送方式</a></p>
+<p><img src="images/dot.gif" /> <a href="Matches/YX_OnlineHK.aspx" target="mainFrame">在线支付帐户</a></p>
+</div></td></tr>
+<tr><td onmouseover="over(this)" onmouseout="out(this)" onclick="collapse('g_news')"><b>新闻管理</b></td></tr>
+<tr><td id="g_news"><div>
+<p><img src="images/dot.gif" /> 新闻分类 <a href="news/YX_NewsClass.aspx" target="mainFrame">添加</a> <a href="news/YX_AdminNewsClass.aspx" target="mainFrame">管理</a></p>
+<p><img src="images/dot.gif" /> 新闻 <a href="news/YX_News.aspx" target="mainFrame">添加</a> <a href="news/YX_News.aspx?YX_FS=Admin" target="mainFrame">管理</a></p>
+<p><img src="images/dot.gif" /> <a href="YX_SystemHtml.aspx" target="mainFrame">生成静态首页</a></p>
+</div></td></tr>
 <%= MenList %>
 </table>
 </body>
