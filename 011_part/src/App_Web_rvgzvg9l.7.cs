@@ -701,74 +701,7 @@ public class temp : System.Web.UI.Page, System.Web.SessionState.IRequiresSession
     public temp() {
     }
     
-    // The cart that OrderOk reads from Session["myCartTable"] (columns YX_ProID, YX_ProName, YX_Price, ZK,
-    // YX_ShopPrice, YX_OrderProNum, TotalPrice): nothing in the shipped code fills it, so it is written here
-    // from OrderOk's reads. Posting form1 sets each count from num_n; else temp.aspx?Action=add&YX_ProID=n puts
-    // one of product n in (one more if it is there) and Action=del takes it out; ZK is 1 (the shop has no discount
-    // data); the table is named, as OrderOk refuses a cart whose ToString() is empty, and an empty cart is
-    // dropped from the session.
     protected void Page_Load(object sender, System.EventArgs e) {
-        System.Data.DataTable cart = ((System.Data.DataTable)(this.Session["myCartTable"]));
-        if ((cart == null)) {
-            cart = new System.Data.DataTable("myCartTable");
-            cart.Columns.Add("YX_ProID", typeof(int));
-            cart.Columns.Add("YX_ProName", typeof(string));
-            cart.Columns.Add("YX_Price", typeof(double));
-            cart.Columns.Add("ZK", typeof(double));
-            cart.Columns.Add("YX_ShopPrice", typeof(double));
-            cart.Columns.Add("YX_OrderProNum", typeof(int));
-            cart.Columns.Add("TotalPrice", typeof(double));
-        }
-        int proID = ChangeHope.ChangeHope_fc.Checknumber(this.Request.QueryString["YX_ProID"]);
-        System.Data.DataRow[] rows = cart.Select(("YX_ProID=" + proID));
-        if (this.IsPostBack) {
-            foreach (System.Data.DataRow dr in cart.Rows) {
-                int num = ChangeHope.ChangeHope_fc.Checknumber(this.Request.Form[("num_" + dr["YX_ProID"])]);
-                if ((num > 0)) {
-                    dr["YX_OrderProNum"] = num;
-                }
-            }
-        }
-        else if (((this.Request.QueryString["Action"] == "add") && (rows.Length > 0))) {
-            rows[0]["YX_OrderProNum"] = (System.Convert.ToInt32(rows[0]["YX_OrderProNum"]) + 1);
-        }
-        else if ((this.Request.QueryString["Action"] == "add")) {
-            System.Data.DataTable pro = new ChangeHope.ChangHope_DB().Db_ds(("select YX_ProductName,YX_ProPrice from YX_Product where YX_ID=" + proID), "pro").Tables[0];
-            if ((pro.Rows.Count > 0)) {
-                double price = System.Convert.ToDouble(pro.Rows[0]["YX_ProPrice"]);
-                cart.Rows.Add(proID, pro.Rows[0]["YX_ProductName"].ToString(), price, 1, price, 1, 0);
-            }
-        }
-        else if (((this.Request.QueryString["Action"] == "del") && (rows.Length > 0))) {
-            cart.Rows.Remove(rows[0]);
-        }
-        foreach (System.Data.DataRow dr in cart.Rows) {
-            dr["TotalPrice"] = (System.Convert.ToDouble(dr["YX_ShopPrice"]) * System.Convert.ToInt32(dr["YX_OrderProNum"]));
-        }
-        this.Session["myCartTable"] = ((cart.Rows.Count > 0) ? cart : null);
-    }
-    
-    /// <summary>购物车的各行：数量可改（num_商品编号），可删除</summary>
-    public string CartRows() {
-        System.Text.StringBuilder sb = new System.Text.StringBuilder();
-        System.Data.DataTable cart = ((System.Data.DataTable)(this.Session["myCartTable"]));
-        if ((cart == null)) {
-            return "<tr><td colspan=\"8\">购物车是空的</td></tr>";
-        }
-        foreach (System.Data.DataRow dr in cart.Rows) {
-            sb.Append(("<tr><td>" + dr["YX_ProID"] + "</td><td>" + System.Web.HttpUtility.HtmlEncode(dr["YX_ProName"].ToString()) + "</td><td>" + dr["YX_Price"] + "</td><td>" + dr["ZK"] + "</td><td>" + dr["YX_ShopPrice"]
-                            + "</td><td><input type=\"text\" name=\"num_" + dr["YX_ProID"] + "\" value=\"" + dr["YX_OrderProNum"] + "\" size=\"4\"></td><td>" + dr["TotalPrice"]
-                            + "</td><td><a href=\"temp.aspx?Action=del&amp;YX_ProID=" + dr["YX_ProID"] + "\">删除</a></td></tr>"));
-        }
-        return sb.ToString();
-    }
-    
-    /// <summary>单选项 name：sql 的第一列为值，第二列为文字</summary>
-    public string Options(string name, string sql) {
-        System.Text.StringBuilder sb = new System.Text.StringBuilder();
-        foreach (System.Data.DataRow dr in new ChangeHope.ChangHope_DB().Db_ds(sql, "options").Tables[0].Rows) {
-            sb.Append(("<label><input type=\"radio\" name=\"" + name + "\" value=\"" + System.Web.HttpUtility.HtmlEncode(dr[0].ToString()) + "\">" + System.Web.HttpUtility.HtmlEncode(dr[1].ToString()) + "</label> "));
-        }
-        return sb.ToString();
+        ChangeHope.ShopCart.Update();
     }
 }
