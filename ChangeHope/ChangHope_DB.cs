@@ -16,12 +16,6 @@ namespace ChangeHope
             return ds;
         }
 
-        /// <summary>按主键 YX_ID 删除</summary>
-        public void YX_Del(string table, object id)
-        {
-            YX_ExecSql("delete from " + table + " where YX_ID=" + Convert.ToInt32(id));
-        }
-
         /// <summary>返回第一行第一列的文本，无值时为空串</summary>
         public static string Retint(string sql)
         {
@@ -42,10 +36,26 @@ namespace ChangeHope
             HttpContext.Current.Application["http"] = System_Http();
         }
 
-        /// <summary>按主键 YX_ID 删除多行，ids 为以逗号分隔的编号</summary>
-        public void YX_Del(string table, string ids)
+        /// <summary>按主键 YX_ID 删除一行或多行，ids 为编号或以逗号分隔的编号</summary>
+        public void YX_Del(string table, object ids)
         {
-            YX_ExecSql("delete from " + table + " where YX_ID in (" + ids + ")");
+            SqlCommand cmd = new SqlCommand("", con);
+            string list = "";
+            foreach (string id in ids.ToString().Split(','))
+            {
+                list += (list == "" ? "@id" : ",@id") + cmd.Parameters.Count;
+                cmd.Parameters.AddWithValue("@id" + cmd.Parameters.Count, Convert.ToInt32(id));
+            }
+            cmd.CommandText = "delete from " + table + " where YX_ID in (" + list + ")";
+            Open();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                Close();
+            }
         }
 
         /// <summary>

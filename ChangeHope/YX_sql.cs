@@ -53,12 +53,6 @@ namespace ChangeHope
             return cmd.ExecuteReader();
         }
 
-        /// <summary>按主键 YX_ID 读取表中的一行</summary>
-        public SqlDataReader Re_dr(string id, string table)
-        {
-            return Re_dr("select * from " + table + " where YX_ID=" + Convert.ToInt32(id));
-        }
-
         /// <summary>执行语句，返回受影响的行数</summary>
         public int YX_ExecSql(string sql)
         {

@@ -15,7 +15,7 @@ public partial class YX_SystemHtml : System.Web.UI.Page
     ChangeHope.YX_sql Exsql = new ChangeHope.YX_sql();
     /// <summary>
     /// Rebuilds index.html in the site root on every load of this page; the message tells the admin
-    /// whether it worked, since any exception is caught and reported as failure.
+    /// whether it worked: an exception (other than the page ending after the message) is reported as failure.
     /// </summary>
     protected void Page_Load(object sender, System.EventArgs e)
     {

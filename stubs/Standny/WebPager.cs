@@ -46,7 +46,7 @@ namespace Standny.WebControls
         }
 
         /// <summary>总页数，至少 1</summary>
-        public int PageCount
+        int PageCount
         {
             get { return Math.Max(1, (RecordCount + PageSize - 1) / PageSize); }
         }

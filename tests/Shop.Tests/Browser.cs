@@ -23,7 +23,6 @@ public sealed class Browser
     }
 
     /// <summary>Sends a browser's User-Agent from now on (ASP.NET renders client-side checks only for known browsers).</summary>
-    public void UseBrowserAgent() => client.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64) AppleWebKit/537.36 Chrome/120.0 Safari/537.36");
 
     /// <summary>Opens a page; the url is relative to the site's root.</summary>
     public async Task<string> Get(string url) => await Send(new HttpRequestMessage(HttpMethod.Get, url));

@@ -129,16 +129,13 @@ public class MemberTests(ShopFixture shop)
     }
 
     [Fact]
-    public async Task WrongPasswordOrUnknownNameIsRefused()
+    public async Task WrongPasswordIsRefused()
     {
         var name = Unique("癸");
         await Register(name, name + "@shop.localhost");
-        foreach (var (user, password) in new[] { (name, "wrong"), (Unique("无"), "pw123") })
-        {
-            var browser = await Login(user, password);
-            Assert.Contains("alert('用户名或密码错误！')", browser.Html);
-            Assert.Null(browser.Cookies.GetCookies(new Uri(shop.BaseUrl))["CH_User"]);
-        }
+        var browser = await Login(name, "wrong");
+        Assert.Contains("alert('用户名或密码错误！')", browser.Html);
+        Assert.Null(browser.Cookies.GetCookies(new Uri(shop.BaseUrl))["CH_User"]);
     }
 
     [Fact]

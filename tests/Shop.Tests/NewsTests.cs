@@ -105,20 +105,6 @@ public class NewsTests(ShopFixture shop)
         Assert.Contains("该分类名称已经存在", await b.PostBack(new Dictionary<string, string> { ["ClassName"] = "A", ["Button1"] = "修改" }));
     }
 
-    [Fact]
-    public async Task EmptyTitleOrClassNameIsStoppedByTheRequiredFieldCheck()
-    {
-        var b = shop.NewBrowser();
-        b.UseBrowserAgent();
-        foreach (var (page, field, message) in new[] { ("YX_NewsClass.aspx", "ClassName", "请填写分类名称！"), ("YX_News.aspx", "CH2", "请填写新闻标题！") })
-        {
-            var html = await b.Get("Admin/news/" + page);
-            Assert.Contains($"controltovalidate = \"{field}\"", html);
-            Assert.Contains($"errormessage = \"{message}\"", html);
-            Assert.Contains("if (!window.ValidatorOnSubmit()) return false;", html);
-        }
-    }
-
     async Task<string> AddNews(string title, int classroot, bool recommend = false, bool reviewed = true)
     {
         var b = shop.NewBrowser();

@@ -10,9 +10,10 @@ public class OrderTests(ShopFixture shop)
     static int seq;
 
     /// <summary>A confirmed order (YX_Ok=1 unless told) with one line item; returns its YX_ID, number in no.</summary>
-    int Order(out string no, int start = 0, string date = "2024-05-01 10:00:00", int ok = 1)
+    int Order(out string no, int start = 0, string date = null, int ok = 1)
     {
         no = "T" + DateTime.Now.ToString("HHmmss") + Interlocked.Increment(ref seq);
+        date ??= DateTime.Now.AddYears(1).ToString("yyyy-MM-dd HH:mm:ss");   // newest, so first in the lists
         shop.Exec("insert into YX_OrderForm (YX_OrderFormID,YX_OrderUser,YX_SumPrice,YX_OrderDate,YX_RGoodsUser,YX_RGoodsEmail,YX_RGoodsTel," +
             "YX_RGoodsAddr,YX_RGoodsCode,YX_DGoodsType,YX_DGoodsPrice,YX_PaymentType,YX_PaymentPrice,YX_OrderStart,YX_Ok) values " +
             $"('{no}',N'张三',120.5,'{date}',N'李四','li@shop.localhost','010-1234',N'北京市',N'100000',N'快递',10,N'汇款',0,{start},{ok})");

@@ -7,8 +7,7 @@
 <asp:Panel ID="Panel1" runat="server">
 <table border="0" cellpadding="3" cellspacing="1" width="100%">
 <tr><td colspan="2"><b>添加新闻</b>　<a href="YX_News.aspx?YX_FS=Admin">管理新闻</a></td></tr>
-<tr><td width="120">新闻标题：</td><td><asp:TextBox ID="CH2" runat="server" MaxLength="200" Width="400" />
-<asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="CH2" ErrorMessage="请填写新闻标题！" Display="Dynamic" /></td></tr>
+<tr><td width="120">新闻标题：</td><td><asp:TextBox ID="CH2" runat="server" MaxLength="200" Width="400" /></td></tr>
 <tr><td>新闻分类：</td><td><%= ss() %></td></tr>
 <tr><td>属性：</td><td><input id="CH14" type="checkbox" runat="server" />推荐
 <input id="CH16" type="checkbox" runat="server" />热点
