@@ -10,23 +10,17 @@ public class ArticleChannelTests(ShopFixture shop)
     /// <summary>Two classes of channel 2 and four articles: three reviewed (the first recommended), one not reviewed.</summary>
     sealed record Seeded(string Tag, int Tech, int Life, int Phone, int Pc, int Health, int Draft);
 
-    int Insert(string table, string columns, string values)
-    {
-        shop.Exec($"insert into {table} ({columns}) values ({values})");
-        return Convert.ToInt32(shop.Scalar($"select max(YX_ID) from {table}"));
-    }
-
     Seeded Seed()
     {
         var t = Guid.NewGuid().ToString("N")[..6];
         const string a = "YX_NewsTitle,YX_Content,YX_NewsClass,YX_ChannelID,YX_NewsSH,YX_Stat1";
-        int tech = Insert("YX_Article_CMSClass", "YX_ClassName,YX_ChannelClass", $"N'科技{t}',2");
-        int life = Insert("YX_Article_CMSClass", "YX_ClassName,YX_ChannelClass", $"N'生活{t}',2");
+        int tech = shop.Insert("YX_Article_CMSClass", "YX_ClassName,YX_ChannelClass", $"N'科技{t}',2");
+        int life = shop.Insert("YX_Article_CMSClass", "YX_ClassName,YX_ChannelClass", $"N'生活{t}',2");
         return new Seeded(t, tech, life,
-            Insert("YX_CMSArticle", a, $"N'手机{t}',N'<p>新手机</p>',{tech},2,1,1"),
-            Insert("YX_CMSArticle", a, $"N'电脑{t}',N'<p>选电脑</p>',{tech},2,1,0"),
-            Insert("YX_CMSArticle", a, $"N'养生{t}',N'<p>多喝水</p>',{life},2,1,0"),
-            Insert("YX_CMSArticle", a, $"N'草稿{t}',N'<p>未审</p>',{tech},2,0,1"));
+            shop.Insert("YX_CMSArticle", a, $"N'手机{t}',N'<p>新手机</p>',{tech},2,1,1"),
+            shop.Insert("YX_CMSArticle", a, $"N'电脑{t}',N'<p>选电脑</p>',{tech},2,1,0"),
+            shop.Insert("YX_CMSArticle", a, $"N'养生{t}',N'<p>多喝水</p>',{life},2,1,0"),
+            shop.Insert("YX_CMSArticle", a, $"N'草稿{t}',N'<p>未审</p>',{tech},2,0,1"));
     }
 
     /// <summary>The article links of a page's lists, as "Id=n title".</summary>

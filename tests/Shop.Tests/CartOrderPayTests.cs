@@ -12,27 +12,18 @@ namespace Shop.Tests;
 [Collection("shop")]
 public class CartOrderPayTests(ShopFixture shop)
 {
-    int Insert(string table, string columns, string values)
-    {
-        shop.Exec($"insert into {table} ({columns}) values ({values})");
-        return Convert.ToInt32(shop.Scalar($"select max(YX_ID) from {table}"));
-    }
-
     int Product(string name, double price, double weight) =>
-        Insert("YX_Product", "YX_ProductName,YX_BMa,YX_ProPrice,YX_ProWeight,YX_KcNum,YX_XSNum,YX_Veri", $"N'{name}','BM{name.Length}',{price},{weight},10,0,1");
+        shop.Insert("YX_Product", "YX_ProductName,YX_BMa,YX_ProPrice,YX_ProWeight,YX_KcNum,YX_XSNum,YX_Veri", $"N'{name}','BM{name.Length}',{price},{weight},10,0,1");
 
     int Delivery(string name, double first, double firstWeight, double perUnit) =>
-        Insert("YX_Matches", "YX_DowryType,YX_Qdprice,YX_QdWeight,YX_XFDW", $"N'{name}',{first},{firstWeight},{perUnit}");
+        shop.Insert("YX_Matches", "YX_DowryType,YX_Qdprice,YX_QdWeight,YX_XFDW", $"N'{name}',{first},{firstWeight},{perUnit}");
 
-    /// <summary>A browser carrying the member log-in cookie; it does not follow redirects.</summary>
-    /// <summary>A member who has logged in through the member log-in page.</summary>
+    /// <summary>A member who has logged in through the member log-in page; the browser does not follow redirects.</summary>
     async Task<Browser> Member(string name)
     {
         if (Convert.ToInt32(shop.Scalar($"select count(*) from YX_UserInfo where YX_User=N'{name}'")) == 0)
-            shop.Exec($"insert into YX_UserInfo (YX_User, YX_UserPassWd, YX_UserEmail) values (N'{name}', '{Md5("pw").ToUpper()}', 'm@shop.localhost')");
-        var b = new Browser(shop.BaseUrl, followRedirects: false);
-        await b.Post("yx_viplogin.aspx?Action=Login", new Dictionary<string, string> { ["Yx_vipName"] = name, ["Yx_vipPwd"] = "pw" });
-        return b;
+            shop.Exec($"insert into YX_UserInfo (YX_User, YX_UserPassWd, YX_UserEmail) values (N'{name}', '{ShopFixture.Md5("pw")}', 'm@shop.localhost')");
+        return await shop.LogIn(name, followRedirects: false);
     }
 
     static Dictionary<string, string> OrderForm(int delivery) => new()
@@ -41,16 +32,7 @@ public class CartOrderPayTests(ShopFixture shop)
         ["addr"] = "上海市南京路1号", ["BZ"] = "请尽快", ["1_rid"] = "支付宝", ["2_rid"] = delivery.ToString(),
     };
 
-    object[] Read(string sql)
-    {
-        using var con = new System.Data.SqlClient.SqlConnection(shop.ConnectionString);
-        con.Open();
-        using var r = new System.Data.SqlClient.SqlCommand(sql, con).ExecuteReader();
-        Assert.True(r.Read());
-        var values = new object[r.FieldCount];
-        r.GetValues(values);
-        return values;
-    }
+    object[] Read(string sql) => Assert.Single(shop.Rows(sql));
 
     static string Row(string label, string value) => $"<td>{label}：</td><td>{value}</td>";
 
@@ -94,7 +76,7 @@ public class CartOrderPayTests(ShopFixture shop)
     public async Task PaymentGoesToTheGatewaySignedAndOnlyACorrectlySignedReturnMarksItPaid()
     {
         shop.Exec("insert into YX_Onlinepayment (YX_HankName,YX_HankXX,YX_HankUser,YX_HankOk,YX_UserID,YX_AdiUser) values (N'支付宝','K-SECRET','2088-P',1,9001,'seller@shop.localhost')");
-        int order = Insert("YX_OrderForm", "YX_OrderFormID,YX_ProName,YX_SumPrice,YX_SumCount,YX_DGoodsType,YX_DGoodsPrice,YX_RGoodsUser,YX_RGoodsTel,YX_UserProMoble,YX_RGoodsAddr,YX_RGoodsCode,YX_UserID,YX_OrderStart",
+        int order = shop.Insert("YX_OrderForm", "YX_OrderFormID,YX_ProName,YX_SumPrice,YX_SumCount,YX_DGoodsType,YX_DGoodsPrice,YX_RGoodsUser,YX_RGoodsTel,YX_UserProMoble,YX_RGoodsAddr,YX_RGoodsCode,YX_UserID,YX_OrderStart",
             "'PAY1',N'付款商品',99.5,2,'2',12,N'李四','010-888','13800000000',N'北京市长安街2号','100000',9001,1");
         var b = await Member("李四");
         await b.Get($"StandardPay.aspx?yx_id={order}&YX_proID=3");

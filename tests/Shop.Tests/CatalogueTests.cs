@@ -8,13 +8,6 @@ public class CatalogueTests(ShopFixture shop)
 {
     const string P = "Admin/YX_Product/";
 
-    async Task<int> AddClass(Browser b, int parent, string name)
-    {
-        await b.Get(P + "YX_AddClass.aspx");
-        await b.PostBack(new Dictionary<string, string> { ["classroot"] = parent.ToString(), ["ClassName"] = name, ["Keys_Words"] = "k", ["content1"] = "t", ["YX_Cs"] = "", ["Button1"] = "添加" });
-        return Id(name);
-    }
-
     int Id(string name) => Convert.ToInt32(shop.Scalar($"select YX_ID from YX_ProductClass where YX_ClassName=N'{name}'"));
 
     /// <summary>parent|path|depth|root|child|prev|next of a class.</summary>
@@ -25,13 +18,8 @@ public class CatalogueTests(ShopFixture shop)
     /// <summary>The whole tree keeps its rules: orders 1..n in pre-order, paths, depths, roots, child counts and sibling links.</summary>
     void AssertTreeConsistent()
     {
-        var rows = new List<(int id, int parent, string path, int depth, int root, int child, int order, int prev, int next)>();
-        using (var con = new System.Data.SqlClient.SqlConnection(shop.ConnectionString))
-        {
-            con.Open();
-            using var r = new System.Data.SqlClient.SqlCommand("select YX_ID,YX_ParentID,YX_ParentPath,YX_DePath,YX_RootID,YX_Child,YX_OrderID,YX_PrevID,YX_NextID from YX_ProductClass order by YX_OrderID", con).ExecuteReader();
-            while (r.Read()) rows.Add((r.GetInt32(0), r.GetInt32(1), r.GetString(2), r.GetInt32(3), r.GetInt32(4), r.GetInt32(5), r.GetInt32(6), r.GetInt32(7), r.GetInt32(8)));
-        }
+        var rows = shop.Rows("select YX_ID,YX_ParentID,YX_ParentPath,YX_DePath,YX_RootID,YX_Child,YX_OrderID,YX_PrevID,YX_NextID from YX_ProductClass order by YX_OrderID")
+            .Select(r => (id: (int)r[0], parent: (int)r[1], path: (string)r[2], depth: (int)r[3], root: (int)r[4], child: (int)r[5], order: (int)r[6], prev: (int)r[7], next: (int)r[8])).ToList();
         Assert.Equal(Enumerable.Range(1, rows.Count), rows.Select(x => x.order));
         var byId = rows.ToDictionary(x => x.id);
         var expected = new List<int>();
@@ -64,8 +52,8 @@ public class CatalogueTests(ShopFixture shop)
     public async Task AddedClassesGoAfterTheirParentsWholeSubtree()
     {
         var b = shop.NewBrowser();
-        int a = await AddClass(b, 0, "数码"), c = await AddClass(b, 0, "服装"), a1 = await AddClass(b, a, "相机");
-        int a11 = await AddClass(b, a1, "单反"), a2 = await AddClass(b, a, "镜头");
+        int a = await shop.AddClass(0, "数码"), c = await shop.AddClass(0, "服装"), a1 = await shop.AddClass(a, "相机");
+        int a11 = await shop.AddClass(a1, "单反"), a2 = await shop.AddClass(a, "镜头");
         Assert.Equal($"0|0|0|{a}|2|{Convert.ToInt32(shop.Scalar($"select YX_PrevID from YX_ProductClass where YX_ID={a}"))}|{c}", Row(a));
         Assert.Equal($"{a}|0,{a}|1|{a}|1|0|{a2}", Row(a1));
         Assert.Equal($"{a1}|0,{a},{a1}|2|{a}|0|0|0", Row(a11));
@@ -80,7 +68,7 @@ public class CatalogueTests(ShopFixture shop)
     public async Task TakenClassNameIsRefused()
     {
         var b = shop.NewBrowser();
-        await AddClass(b, 0, "图书");
+        await shop.AddClass(0, "图书");
         await b.Get(P + "YX_AddClass.aspx");
         var html = await b.PostBack(new Dictionary<string, string> { ["classroot"] = "0", ["ClassName"] = "图书", ["Button1"] = "添加" });
         Assert.Contains("alert('该分类名称已经存在！返回请从新填写！')", html);
@@ -91,7 +79,7 @@ public class CatalogueTests(ShopFixture shop)
     public async Task ClassIsEditedAndANonNumericIdGoesToTheErrorPage()
     {
         var b = shop.NewBrowser();
-        int id = await AddClass(b, 0, "玩具");
+        int id = await shop.AddClass(0, "玩具");
         await b.Follow(P + $"YX_EditClaas.aspx?YX_MID={id}");
         Assert.Contains("value=\"玩具\"", b.Html);
         var html = await b.PostBack(new Dictionary<string, string> { ["ClassName"] = "童玩", ["Keys_Words"] = "积木", ["content1"] = "儿童玩具", ["Button1"] = "修改" });
@@ -104,7 +92,7 @@ public class CatalogueTests(ShopFixture shop)
     public async Task MovingUpAndDownSwapsSiblingsWithTheirSubtrees()
     {
         var b = shop.NewBrowser();
-        int a = await AddClass(b, 0, "家电"), a1 = await AddClass(b, a, "冰箱"), c = await AddClass(b, 0, "厨具"), c1 = await AddClass(b, c, "锅"), c2 = await AddClass(b, c, "碗");
+        int a = await shop.AddClass(0, "家电"), a1 = await shop.AddClass(a, "冰箱"), c = await shop.AddClass(0, "厨具"), c1 = await shop.AddClass(c, "锅"), c2 = await shop.AddClass(c, "碗");
         int start = Order(a);
         await b.Get(P + "YX_AddClass.aspx?YX_SF=Manage");
         Assert.Contains("location.href=\"" + b.Current, await b.Follow(P + $"YX_UDClass.aspx?Dic=Up&YX_MID={c}"));
@@ -126,8 +114,8 @@ public class CatalogueTests(ShopFixture shop)
     public async Task MovingUnderAnotherParentCarriesTheSubtreeAndKeepsPathsAndDepths()
     {
         var b = shop.NewBrowser();
-        int a = await AddClass(b, 0, "运动"), a1 = await AddClass(b, a, "球类"), a11 = await AddClass(b, a1, "足球"), a2 = await AddClass(b, a, "跑步");
-        int c = await AddClass(b, 0, "户外"), c1 = await AddClass(b, c, "露营"), c11 = await AddClass(b, c1, "帐篷");
+        int a = await shop.AddClass(0, "运动"), a1 = await shop.AddClass(a, "球类"), a11 = await shop.AddClass(a1, "足球"), a2 = await shop.AddClass(a, "跑步");
+        int c = await shop.AddClass(0, "户外"), c1 = await shop.AddClass(c, "露营"), c11 = await shop.AddClass(c1, "帐篷");
         // A child class goes last under a deeper parent of another tree, its children with it.
         Assert.Contains("操作成功", await Move(b, a1, c1.ToString()));
         Assert.Equal($"{c1}|0,{c},{c1}|2|{c}|1|{c11}|0", Row(a1));
@@ -151,7 +139,7 @@ public class CatalogueTests(ShopFixture shop)
     public async Task MovesThatBreakTheTreeAreRefused()
     {
         var b = shop.NewBrowser();
-        int a = await AddClass(b, 0, "食品"), a1 = await AddClass(b, a, "零食"), a11 = await AddClass(b, a1, "饼干");
+        int a = await shop.AddClass(0, "食品"), a1 = await shop.AddClass(a, "零食"), a11 = await shop.AddClass(a1, "饼干");
         Assert.Contains("alert('请选择移动到的分类')", await Move(b, a1, null));
         Assert.Contains("alert('不能把栏目移动到本身')", await Move(b, a1, a1.ToString()));
         Assert.Contains("alert('您不能指定该分类的下属分类作为所属分类')", await Move(b, a1, a11.ToString()));
@@ -164,7 +152,7 @@ public class CatalogueTests(ShopFixture shop)
     public async Task LeafIsDeletedWithItsProductsButAParentIsNot()
     {
         var b = shop.NewBrowser();
-        int a = await AddClass(b, 0, "家具"), a1 = await AddClass(b, a, "桌子"), a2 = await AddClass(b, a, "椅子");
+        int a = await shop.AddClass(0, "家具"), a1 = await shop.AddClass(a, "桌子"), a2 = await shop.AddClass(a, "椅子");
         shop.Exec($"insert into YX_Product (YX_ProductName, YX_Class) values (N'方桌', {a1})");
         Assert.Contains("不能删除该栏目", await b.Get(P + $"YX_AddClass.aspx?YX_SF=Del&YX_MID={a}"));
         await b.Get(P + $"YX_AddClass.aspx?YX_SF=Del&YX_MID={a1}");
@@ -178,7 +166,7 @@ public class CatalogueTests(ShopFixture shop)
     public async Task ClassProductsArePagedByLinkAndDropdownAndActedOn()
     {
         var b = shop.NewBrowser();
-        int a = await AddClass(b, 0, "箱包"), other = await AddClass(b, 0, "钟表");
+        int a = await shop.AddClass(0, "箱包"), other = await shop.AddClass(0, "钟表");
         // The other class's product is the oldest, so a list of every product would show it on page 2.
         shop.Exec($"insert into YX_Product (YX_ProductName, YX_Class) values (N'手表', {other})");
         for (int i = 1; i <= 23; i++) shop.Exec($"insert into YX_Product (YX_ProductName, YX_Class) values (N'包{i:00}', {a})");
@@ -206,7 +194,7 @@ public class CatalogueTests(ShopFixture shop)
     public async Task BrandIsListedByClassAndEdited()
     {
         var b = shop.NewBrowser();
-        int a = await AddClass(b, 0, "乐器"), c = await AddClass(b, 0, "音响");
+        int a = await shop.AddClass(0, "乐器"), c = await shop.AddClass(0, "音响");
         shop.Exec($"insert into YX_PinPai (YX_PinPaiName, YX_ClassID, YX_pinpaipic, YX_panpaitj, YX_panpaicontent) values (N'雅马哈', '{a}', '', 1, N'')");
         int id = Convert.ToInt32(shop.Scalar("select YX_ID from YX_PinPai where YX_PinPaiName=N'雅马哈'"));
         Assert.Contains("<YX_PinPaiName>雅马哈</YX_PinPaiName>", await b.Get(P + $"RetPinpai.aspx?state={a}"));
@@ -265,7 +253,7 @@ public class CatalogueTests(ShopFixture shop)
     public async Task AttributeIsEditedUnderItsClassParameters()
     {
         var b = shop.NewBrowser();
-        int a = await AddClass(b, 0, "鞋子");
+        int a = await shop.AddClass(0, "鞋子");
         shop.Exec($"insert into YX_prosx (YX_ClassID, YX_ParentID, YX_Name, YX_Check) values ({a}, 0, N'尺码', 0)");
         shop.Exec($"insert into YX_prosx (YX_ClassID, YX_ParentID, YX_Name, YX_Check) values ({a}, 0, N'颜色', 0)");
         int size = Convert.ToInt32(shop.Scalar("select YX_ID from YX_prosx where YX_Name=N'尺码'")), color = Convert.ToInt32(shop.Scalar("select YX_ID from YX_prosx where YX_Name=N'颜色'"));

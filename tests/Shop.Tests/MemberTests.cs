@@ -1,6 +1,4 @@
 using System.Net;
-using System.Security.Cryptography;
-using System.Text;
 using Xunit;
 
 namespace Shop.Tests;
@@ -11,7 +9,7 @@ public class MemberTests(ShopFixture shop)
 {
     static int seq;
     static string Unique(string prefix) => prefix + DateTime.Now.ToString("mmss") + Interlocked.Increment(ref seq);
-    static string Md5(string s) => Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(s)));
+    static string Md5(string s) => ShopFixture.Md5(s);
 
     async Task<Browser> Register(string name, string email, string password = "pw123")
     {

@@ -28,11 +28,7 @@ public class NewsTests(ShopFixture shop)
     /// <summary>The tree in order: "order name path depth children prev&lt;&gt;next", ids shown as names.</summary>
     List<string> Tree()
     {
-        using var con = new SqlConnection(shop.ConnectionString);
-        con.Open();
-        var rows = new List<object[]>();
-        using (var r = new SqlCommand("select YX_ID,YX_ClassName,YX_OrderID,YX_ParentPath,YX_DePath,YX_Child,YX_PrevID,YX_NextID from YX_NewsClass order by YX_OrderID", con).ExecuteReader())
-            while (r.Read()) { var a = new object[8]; r.GetValues(a); rows.Add(a); }
+        var rows = shop.Rows("select YX_ID,YX_ClassName,YX_OrderID,YX_ParentPath,YX_DePath,YX_Child,YX_PrevID,YX_NextID from YX_NewsClass order by YX_OrderID");
         string N(object id) => rows.FirstOrDefault(x => x[0].Equals(Convert.ToInt32(id)))?[1] as string ?? "-";
         return rows.Select(x => $"{x[2]} {x[1]} {string.Join(",", x[3].ToString().Split(',').Select(p => p == "0" ? "0" : N(p)))} d{x[4]} c{x[5]} {N(x[6])}<>{N(x[7])}").ToList();
     }

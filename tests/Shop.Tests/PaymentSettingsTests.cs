@@ -108,10 +108,7 @@ public class PaymentSettingsTests(ShopFixture shop)
 
     string Row(int id)
     {
-        using var con = new System.Data.SqlClient.SqlConnection(shop.ConnectionString);
-        con.Open();
-        using var r = new System.Data.SqlClient.SqlCommand($"select * from YX_Onlinepayment where YX_ID={id}", con).ExecuteReader();
-        r.Read();
+        var r = shop.Rows($"select * from YX_Onlinepayment where YX_ID={id}")[0];
         return $"{r[2]}|{r[3]}|{r[6]}";
     }
 }

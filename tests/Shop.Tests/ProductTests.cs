@@ -16,22 +16,7 @@ public class ProductTests(ShopFixture shop)
     int Pid(string name) => Int($"select YX_ID from YX_Product where YX_ProductName=N'{name}'");
     static int Rows(string html) => Regex.Matches(html, @"name=""YX_CH""").Count;
 
-    List<int> Ids(string sql)
-    {
-        using var con = new System.Data.SqlClient.SqlConnection(shop.ConnectionString);
-        con.Open();
-        using var r = new System.Data.SqlClient.SqlCommand(sql, con).ExecuteReader();
-        var ids = new List<int>();
-        while (r.Read()) ids.Add(r.GetInt32(0));
-        return ids;
-    }
-
-    async Task<int> AddClass(Browser b, int parent, string name)
-    {
-        await b.Get(P + "YX_AddClass.aspx");
-        await b.PostBack(new Dictionary<string, string> { ["classroot"] = parent.ToString(), ["ClassName"] = name, ["Keys_Words"] = "k", ["content1"] = "t", ["YX_Cs"] = "", ["Button1"] = "添加" });
-        return Int($"select YX_ID from YX_ProductClass where YX_ClassName=N'{name}'");
-    }
+    List<int> Ids(string sql) => shop.Rows(sql).Select(r => Convert.ToInt32(r[0])).ToList();
 
     /// <summary>Fills the add form (opened with query) as a browser posts it; more sets or removes fields.</summary>
     async Task<string> AddProduct(Browser b, int cls, string name, int stock, Dictionary<string, string> more = null, string query = "")
@@ -52,7 +37,7 @@ public class ProductTests(ShopFixture shop)
     public async Task AddedProductKeepsRankPricesFieldSetNamesAndValues()
     {
         var b = shop.NewBrowser();
-        int cls = await AddClass(b, 0, "相机类");
+        int cls = await shop.AddClass(0, "相机类");
         shop.Exec("insert into YX_UserRank (YX_Rankname, YX_Zk) values (N'金牌会员', 85)");
         shop.Exec("insert into YX_Product_ziduan (zdname, zd1, zd2) values (N'相机参数', N'像素', N'颜色')");
         int set = Int("select YX_ID from YX_Product_ziduan where zdname=N'相机参数'"), gold = Int("select YX_ID from YX_UserRank where YX_Rankname=N'金牌会员'");
@@ -73,7 +58,7 @@ public class ProductTests(ShopFixture shop)
     public async Task NonNumericRankPriceIsRefusedAndNothingAdded()
     {
         var b = shop.NewBrowser();
-        int cls = await AddClass(b, 0, "价格类");
+        int cls = await shop.AddClass(0, "价格类");
         Assert.Contains("alert('不是数字，返回请认真填写')", await AddProduct(b, cls, "错价商品", 1, new() { ["CH_X1"] = "九十" }));
         Assert.Equal(0, Int("select count(*) from YX_Product where YX_ProductName=N'错价商品'"));
     }
@@ -82,8 +67,8 @@ public class ProductTests(ShopFixture shop)
     public async Task ProductGoesOnlyIntoALowestClass()
     {
         var b = shop.NewBrowser();
-        int parent = await AddClass(b, 0, "家电类");
-        await AddClass(b, parent, "冰箱类");
+        int parent = await shop.AddClass(0, "家电类");
+        await shop.AddClass(parent, "冰箱类");
         Assert.Contains("alert('请重新选择分类！')", await AddProduct(b, 0, "无类商品", 1));
         Assert.Contains("alert('不能在该根分类，它不是最底层的分类！请重新选择！')", await AddProduct(b, parent, "根类商品", 1));
         Assert.Equal(0, Int("select count(*) from YX_Product where YX_ProductName in (N'无类商品', N'根类商品')"));
@@ -93,7 +78,7 @@ public class ProductTests(ShopFixture shop)
     public async Task ListFiltersByClassSubtreeBrandAndShelfAndPutsCheckedOnShelf()
     {
         var b = shop.NewBrowser();
-        int parent = await AddClass(b, 0, "乐器类"), child = await AddClass(b, parent, "钢琴类");
+        int parent = await shop.AddClass(0, "乐器类"), child = await shop.AddClass(parent, "钢琴类");
         shop.Exec($"insert into YX_PinPai (YX_PinPaiName, YX_ClassID) values (N'星海', '{child}')");
         int brand = Int("select YX_ID from YX_PinPai where YX_PinPaiName=N'星海'");
         Assert.Contains($@"value=""{brand}"">星海</option>", await b.Get(P + $"AddProduct.aspx?YX_ID={child}"));
@@ -116,7 +101,7 @@ public class ProductTests(ShopFixture shop)
     public async Task ListPagesTwentyAtATimeByLinkAndByDropDown()
     {
         var b = shop.NewBrowser();
-        int cls = await AddClass(b, 0, "分页类");
+        int cls = await shop.AddClass(0, "分页类");
         for (int i = 1; i <= 21; i++) shop.Exec($"insert into YX_Product (YX_ProductName, YX_Class) values (N'分页{i:00}', {cls})");
         var html = await b.Get(P + $"AddProduct.aspx?YX_FS=Admin&classroot={cls}");
         Assert.Equal(20, Rows(html));
@@ -138,7 +123,7 @@ public class ProductTests(ShopFixture shop)
     public async Task LowStockListShowsProductsUnderFive()
     {
         var b = shop.NewBrowser();
-        int cls = await AddClass(b, 0, "库存类");
+        int cls = await shop.AddClass(0, "库存类");
         await AddProduct(b, cls, "少货商品", 4);
         await AddProduct(b, cls, "多货商品", 5);
         var html = await b.Get(P + "BJ_Product.aspx");
@@ -151,7 +136,7 @@ public class ProductTests(ShopFixture shop)
     public async Task EditShowsAndSavesTheFlags()
     {
         var b = shop.NewBrowser();
-        await AddProduct(b, await AddClass(b, 0, "修改类"), "修改商品", 1, new() { ["CH14"] = "on", ["CH16"] = "on" });
+        await AddProduct(b, await shop.AddClass(0, "修改类"), "修改商品", 1, new() { ["CH14"] = "on", ["CH16"] = "on" });
         int id = Pid("修改商品");
         var html = await b.Get(P + $"YX_Edit_Pro.aspx?YX_MID={id}");
         Assert.Contains(@"id=""CH16"" type=""checkbox"" name=""CH16"" checked=""checked""", html);
@@ -164,7 +149,7 @@ public class ProductTests(ShopFixture shop)
     public async Task StockIsShownChangedAndABadIdRefused()
     {
         var b = shop.NewBrowser();
-        await AddProduct(b, await AddClass(b, 0, "补货类"), "补货商品", 2);
+        await AddProduct(b, await shop.AddClass(0, "补货类"), "补货商品", 2);
         int id = Pid("补货商品");
         Assert.Contains(@"value=""2"" name=""Edit_Num""", await b.Get(P + $"Edit_Num.aspx?YX_FS=Admin_KC&YX_MID={id}"));
         Assert.Contains("alert('操作成功！')", await b.PostBack(new Dictionary<string, string> { ["Edit_Num"] = "30", ["Button3"] = "修改" }));
@@ -179,7 +164,7 @@ public class ProductTests(ShopFixture shop)
         var pic = Regex.Match(await Upload(b, "YX_Upfile.aspx", "small.gif", Gif, "image/gif"), @"parent\.document\.form1\.imgUrl\.value='(YX_UpFile/Small/\d+\.gif)'").Groups[1].Value;
         string file = Path.Combine(shop.Root, "web", pic);
         Assert.True(File.Exists(file));
-        await AddProduct(b, await AddClass(b, 0, "删除类"), "删除商品", 1, new() { ["imgUrl"] = pic });
+        await AddProduct(b, await shop.AddClass(0, "删除类"), "删除商品", 1, new() { ["imgUrl"] = pic });
         await b.Get(P + $"Edit_Num.aspx?YX_FS=Del&YX_MID={Pid("删除商品")}");
         Assert.EndsWith("AddProduct.aspx?YX_FS=Admin", b.Current.ToString());
         Assert.Equal(0, Int("select count(*) from YX_Product where YX_ProductName=N'删除商品'"));

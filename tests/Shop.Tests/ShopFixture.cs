@@ -64,6 +64,44 @@ public sealed class ShopFixture : IDisposable
         return new SqlCommand(sql, con).ExecuteNonQuery();
     }
 
+    /// <summary>All rows of a query, each as its column values.</summary>
+    public List<object[]> Rows(string sql)
+    {
+        using var con = new SqlConnection(ConnectionString);
+        con.Open();
+        using var r = new SqlCommand(sql, con).ExecuteReader();
+        var rows = new List<object[]>();
+        while (r.Read()) { var values = new object[r.FieldCount]; r.GetValues(values); rows.Add(values); }
+        return rows;
+    }
+
+    /// <summary>Inserts a row and returns the table's largest key.</summary>
+    public int Insert(string table, string columns, string values, string key = "YX_ID")
+    {
+        Exec($"insert into {table} ({columns}) values ({values})");
+        return Convert.ToInt32(Scalar($"select max({key}) from {table}"));
+    }
+
+    /// <summary>A member's password as the site stores it (MD5, upper-case hex).</summary>
+    public static string Md5(string s) => Convert.ToHexString(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(s)));
+
+    /// <summary>A browser that has logged in through the member log-in page.</summary>
+    public async Task<Browser> LogIn(string name, string password = "pw", bool followRedirects = true)
+    {
+        var b = new Browser(BaseUrl, followRedirects);
+        await b.Post("yx_viplogin.aspx?Action=Login", new Dictionary<string, string> { ["Yx_vipName"] = name, ["Yx_vipPwd"] = password });
+        return b;
+    }
+
+    /// <summary>Adds a product class through the admin page, which keeps the class tree right; returns its id.</summary>
+    public async Task<int> AddClass(int parent, string name)
+    {
+        var b = NewBrowser();
+        await b.Get("Admin/YX_Product/YX_AddClass.aspx");
+        await b.PostBack(new Dictionary<string, string> { ["classroot"] = parent.ToString(), ["ClassName"] = name, ["Keys_Words"] = "", ["content1"] = "", ["YX_Cs"] = "", ["Button1"] = "添加" });
+        return Convert.ToInt32(Scalar($"select YX_ID from YX_ProductClass where YX_ClassName=N'{name}'"));
+    }
+
     public void Dispose()
     {
         Process.Start("kill", $"-TERM {process.Id}")!.WaitForExit();

@@ -1,5 +1,3 @@
-using System.Security.Cryptography;
-using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -15,12 +13,6 @@ public class ShopPagesTests(ShopFixture shop)
     static Ids ids;
     static readonly SemaphoreSlim seedLock = new(1);
 
-    int Insert(string table, string columns, string values, string key = "YX_ID")
-    {
-        shop.Exec($"insert into {table} ({columns}) values ({values})");
-        return Convert.ToInt32(shop.Scalar($"select max({key}) from {table}"));
-    }
-
     /// <summary>A seller with a shop (a shop class, a link to the buyer's shop), a fixed-price camera with brand, attribute,
     /// skin and a sale, an auction vase with a bid; a buyer with a shop of its own.</summary>
     async Task<Ids> Seed()
@@ -30,34 +22,27 @@ public class ShopPagesTests(ShopFixture shop)
         {
             if (ids != null) return ids;
             const string user = "YX_User,YX_UserPassWd,YX_UserEmail,YX_UserQQ,YX_Area,YX_UserTname,YX_LoginNum,YX_LoginIP";
-            string pw = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes("pw")));
-            int seller = Insert("YX_UserInfo", user, $"N'{Seller}','{pw}','w@shop.localhost','12345','1,4',N'王掌柜',7,'10.0.0.9'", "YX_UserID");
-            int buyer = Insert("YX_UserInfo", user, $"N'{Buyer}','{pw}','l@shop.localhost','54321','3,6',N'李顾客',1,''", "YX_UserID");
-            int shopId = Insert("YX_Shop", "YX_ShopUserID,YX_ShopName,YX_Notice,YX_ShopContent,YX_ADdisplay,YX_ADtitle",
+            string pw = ShopFixture.Md5("pw");
+            int seller = shop.Insert("YX_UserInfo", user, $"N'{Seller}','{pw}','w@shop.localhost','12345','1,4',N'王掌柜',7,'10.0.0.9'", "YX_UserID");
+            int buyer = shop.Insert("YX_UserInfo", user, $"N'{Buyer}','{pw}','l@shop.localhost','54321','3,6',N'李顾客',1,''", "YX_UserID");
+            int shopId = shop.Insert("YX_Shop", "YX_ShopUserID,YX_ShopName,YX_Notice,YX_ShopContent,YX_ADdisplay,YX_ADtitle",
                 $"{seller},N'老王数码店',N'新店开张八折',N'专营相机',1,N'老王广告'", "YX_ShopID");
-            Insert("YX_Shop", "YX_ShopUserID,YX_ShopName", $"{buyer},N'小李杂货铺'", "YX_ShopID");
-            Insert("YX_ShopLink", "YX_UserID,YX_SetUsername", $"{seller},N'{Buyer}'");
-            int cls = Insert("YX_ShopClass", "YX_ClassName,YX_UserID", $"N'店内相机',{seller}");
-            int brand = Insert("YX_PinPai", "YX_PinPaiName", "N'留言牌'");
-            int color = Insert("YX_prosx", "YX_ParentID,YX_Name", "0,N'机身颜色'");
-            int black = Insert("YX_prosx", "YX_ParentID,YX_Name", $"{color},N'磨砂黑'");
-            int skin = Insert("yx_proskin", "yx_skinname,yx_skincontent", "N'蓝','skinblue'", "YX_id");
-            int camera = Insert("YX_Product", "YX_ProductName,YX_PinPai,YX_UserId,YX_shopclassid,YX_ProPrice,YX_KcNum,YX_XSNum,YX_Proyxq,YX_sptj,YX_Prosxid,YX_proskin,YX_ProCon",
+            shop.Insert("YX_Shop", "YX_ShopUserID,YX_ShopName", $"{buyer},N'小李杂货铺'", "YX_ShopID");
+            shop.Insert("YX_ShopLink", "YX_UserID,YX_SetUsername", $"{seller},N'{Buyer}'");
+            int cls = shop.Insert("YX_ShopClass", "YX_ClassName,YX_UserID", $"N'店内相机',{seller}");
+            int brand = shop.Insert("YX_PinPai", "YX_PinPaiName", "N'留言牌'");
+            int color = shop.Insert("YX_prosx", "YX_ParentID,YX_Name", "0,N'机身颜色'");
+            int black = shop.Insert("YX_prosx", "YX_ParentID,YX_Name", $"{color},N'磨砂黑'");
+            int skin = shop.Insert("yx_proskin", "yx_skinname,yx_skincontent", "N'蓝','skinblue'", "YX_id");
+            int camera = shop.Insert("YX_Product", "YX_ProductName,YX_PinPai,YX_UserId,YX_shopclassid,YX_ProPrice,YX_KcNum,YX_XSNum,YX_Proyxq,YX_sptj,YX_Prosxid,YX_proskin,YX_ProCon",
                 $"N'铺中相机',{brand},{seller},{cls},99.5,8,2,30,1,'{black}',{skin},N'相机简介'");
-            int vase = Insert("YX_Product", "YX_ProductName,YX_UserId,YX_ProPrice,YX_KcNum,YX_Proyxq,YX_Progmfs,YX_Projjpd",
+            int vase = shop.Insert("YX_Product", "YX_ProductName,YX_UserId,YX_ProPrice,YX_KcNum,YX_Proyxq,YX_Progmfs,YX_Projjpd",
                 $"N'竞拍瓷瓶',{seller},100,1,7,1,5");
-            Insert("YX_OrderForm", "YX_ProID,YX_ReUserID,YX_UserID,YX_SumPrice,YX_SumCount,YX_OrderDis", $"{camera},{buyer},{seller},199,2,0");
-            Insert("YX_PaiPai", "YX_ProID,YX_ReUserID,YX_ReUserCj", $"{vase},{buyer},120");
+            shop.Insert("YX_OrderForm", "YX_ProID,YX_ReUserID,YX_UserID,YX_SumPrice,YX_SumCount,YX_OrderDis", $"{camera},{buyer},{seller},199,2,0");
+            shop.Insert("YX_PaiPai", "YX_ProID,YX_ReUserID,YX_ReUserCj", $"{vase},{buyer},120");
             return ids = new Ids(seller, buyer, shopId, camera, vase);
         }
         finally { seedLock.Release(); }
-    }
-
-    async Task<Browser> Login(string name)
-    {
-        var b = shop.NewBrowser();
-        await b.Post("yx_viplogin.aspx?Action=Login", new Dictionary<string, string> { ["Yx_vipName"] = name, ["Yx_vipPwd"] = "pw" });
-        return b;
     }
 
     static void Shown(string html)
@@ -151,13 +136,13 @@ public class ShopPagesTests(ShopFixture shop)
     public async Task MemberAsksAboutAProductAndTheSellerRepliesFromTheProductPage()
     {
         var s = await Seed();
-        var buyer = await Login(Buyer);
+        var buyer = await shop.LogIn(Buyer);
         var page = await buyer.Get($"ShowProduct.aspx?YX_MID={s.Camera}");
         Assert.Contains($"<input type=hidden name=yx_user value={s.SellerId}>", page);
         Assert.Contains("alert('留言评论成功！')", await Message(buyer, s.Camera, s.SellerId, "相机有现货吗"));
         Assert.DoesNotContain("相机有现货吗", await shop.NewBrowser().Get($"ShowProduct.aspx?YX_MID={s.Camera}"));   // not answered yet
 
-        var seller = await Login(Seller);
+        var seller = await shop.LogIn(Seller);
         int vote = Convert.ToInt32(shop.Scalar("select YX_ID from YX_Vote where YX_VoteContent=N'相机有现货吗'"));
         var reply = $"yx_provotere.aspx?proid={s.Camera}&voteid={vote}";
         Assert.Contains($"<a href={reply} ><img border=0 src=images/comm_btn_reply.gif>", await seller.Get($"ShowProduct.aspx?YX_MID={s.Camera}"));
@@ -172,8 +157,8 @@ public class ShopPagesTests(ShopFixture shop)
     public async Task ProductMessageNeedsTextAnotherMemberAndALogIn()
     {
         var s = await Seed();
-        Assert.Contains("alert('请填写留言评论内容！')", await Message(await Login(Buyer), s.Camera, s.SellerId, ""));
-        Assert.Contains("alert('你不能给自已留言！')", await Message(await Login(Seller), s.Camera, s.SellerId, "自己问自己"));
+        Assert.Contains("alert('请填写留言评论内容！')", await Message(await shop.LogIn(Buyer), s.Camera, s.SellerId, ""));
+        Assert.Contains("alert('你不能给自已留言！')", await Message(await shop.LogIn(Seller), s.Camera, s.SellerId, "自己问自己"));
         var html = await Message(shop.NewBrowser(), s.Camera, s.SellerId, "游客提问");
         Assert.Contains("alert('你还没有登陆，请登陆！');location.href='yx_viplogin.aspx'", html);
         Assert.Equal(0, Votes("自己问自己") + Votes("游客提问"));
@@ -183,8 +168,8 @@ public class ShopPagesTests(ShopFixture shop)
     public async Task SellerRepliesToAShopMessageAndTheShopShowsIt()
     {
         var s = await Seed();
-        int vote = Insert("YX_Vote", "YX_SellUser,YX_maiuser,YX_ProID,YX_VoteContent", $"{s.SellerId},{s.BuyerId},{s.ShopId},N'店里还进货吗'");
-        var seller = await Login(Seller);
+        int vote = shop.Insert("YX_Vote", "YX_SellUser,YX_maiuser,YX_ProID,YX_VoteContent", $"{s.SellerId},{s.BuyerId},{s.ShopId},N'店里还进货吗'");
+        var seller = await shop.LogIn(Seller);
         Assert.Contains("<TD class=line_dashed2>店里还进货吗</TD>", await seller.Get($"YX_ShopVotere.aspx?proid={s.ShopId}&voteid={vote}"));
         Assert.Contains("alert('回复成功')", await seller.Post("YX_ShopVotere.aspx?Action=OK", Reply(s.ShopId, vote, "下月进货")));
         Assert.Contains("<td>下月进货</td>", await shop.NewBrowser().Get(ShopOf(Seller)));
@@ -194,15 +179,15 @@ public class ShopPagesTests(ShopFixture shop)
     public async Task ReplyPagesSendAVisitorToLogInAndLeaveOtherSellersMessagesAlone()
     {
         var s = await Seed();
-        int vote = Insert("YX_Vote", "YX_voidType,YX_SellUser,YX_maiuser,YX_ProID,YX_VoteContent", $"1,{s.SellerId},{s.BuyerId},{s.Camera},N'别人的留言'");
+        int vote = shop.Insert("YX_Vote", "YX_voidType,YX_SellUser,YX_maiuser,YX_ProID,YX_VoteContent", $"1,{s.SellerId},{s.BuyerId},{s.Camera},N'别人的留言'");
         foreach (var page in new[] { "YX_ProVotere", "YX_ShopVotere" })
             Assert.Contains("alert('请先登录');location.href='yx_viplogin.aspx'", await shop.NewBrowser().Get($"{page}.aspx?proid={s.Camera}&voteid={vote}"));
-        var buyer = await Login(Buyer);
+        var buyer = await shop.LogIn(Buyer);
         Assert.Contains("alert('参数错误3')", await buyer.Get($"yx_provotere.aspx?proid={s.Camera}&voteid={vote}"));
         await buyer.Post("yx_provotere.aspx?Action=OK", Reply(s.Camera, vote, "冒充回复"));
         await buyer.Get($"yx_provotere.aspx?Action=del&proid={s.Camera}&voteid={vote}");
         Assert.Equal(DBNull.Value, shop.Scalar($"select YX_hfContent from YX_Vote where YX_ID={vote}"));
-        await (await Login(Seller)).Get($"yx_provotere.aspx?Action=del&proid={s.Camera}&voteid={vote}");
+        await (await shop.LogIn(Seller)).Get($"yx_provotere.aspx?Action=del&proid={s.Camera}&voteid={vote}");
         Assert.Equal(0, Votes("别人的留言"));
     }
 
@@ -210,7 +195,7 @@ public class ShopPagesTests(ShopFixture shop)
     public async Task ShopMessageFormNeedsALogInTheCheckCodeAndAnotherMember()
     {
         var s = await Seed();
-        var buyer = await Login(Buyer);
+        var buyer = await shop.LogIn(Buyer);
         var html = await buyer.Get(ShopOf(Seller));
         Assert.Contains($"<input name='sellid' type='hidden' value='{s.SellerId}' />", html);
         Assert.Contains($"<input name='shopid' type='hidden' value='{s.ShopId}' />", html);
@@ -223,7 +208,7 @@ public class ShopPagesTests(ShopFixture shop)
         var png = await buyer.GetBytes("include/Image.aspx");
         Assert.Equal((byte)'P', png[1]);
         Assert.Contains("alert('验证码不正确！')", await buyer.Post(save, Form(s.BuyerId, "0000")));   // codes start at 1000
-        Assert.Contains("alert('自己不能给自己留言')", await (await Login(Seller)).Post(save, Form(s.SellerId, "0000")));
+        Assert.Contains("alert('自己不能给自己留言')", await (await shop.LogIn(Seller)).Post(save, Form(s.SellerId, "0000")));
         Assert.Equal(0, Votes("店铺新留言"));
     }
 
@@ -237,7 +222,7 @@ public class ShopPagesTests(ShopFixture shop)
         Assert.Contains("alert('你还没有登陆，请登陆！');location.href='Default.aspx'", await visitor.Get(Fav(visitor)));
         Assert.Equal(0, Convert.ToInt32(shop.Scalar($"select count(*) from YX_Collection where YX_CollID={s.Camera} and YX_TypeClass=0")));
 
-        var buyer = await Login(Buyer);
+        var buyer = await shop.LogIn(Buyer);
         await buyer.Get($"ShowProduct.aspx?YX_MID={s.Camera}");
         Assert.Contains("alert('成功收藏！')", await buyer.Get(Fav(buyer)));
         Assert.Equal(Buyer + "|铺中相机", shop.Scalar($"select YX_CollUser+'|'+YX_CollName from YX_Collection where YX_CollID={s.Camera} and YX_TypeClass=0"));

@@ -1,6 +1,4 @@
 using System.Net;
-using System.Security.Cryptography;
-using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -18,12 +16,6 @@ public class TradeTests(ShopFixture shop)
 
     int Int(string sql) => Convert.ToInt32(shop.Scalar(sql));
 
-    int Insert(string table, string columns, string values, string key = "YX_ID")
-    {
-        shop.Exec($"insert into {table} ({columns}) values ({values})");
-        return Int($"select max({key}) from {table}");
-    }
-
     /// <summary>The members (with QQ, which the product page's bid list reads), a product class and the seller's shop class.</summary>
     async Task<Dictionary<string, int>> Seed()
     {
@@ -31,28 +23,18 @@ public class TradeTests(ShopFixture shop)
         try
         {
             if (ids != null) return ids;
-            string pw = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes("pw")));
+            string pw = ShopFixture.Md5("pw");
             var d = new[] { Seller, Buyer, Bidder, Pages, Checked }.ToDictionary(n => n, n =>
-                Insert("YX_UserInfo", "YX_User,YX_UserPassWd,YX_UserEmail,YX_UserQQ", $"N'{n}','{pw}','t@shop.localhost','10000'", "YX_UserID"));
-            var admin = shop.NewBrowser();   // the admin page keeps the class tree right
-            await admin.Get("Admin/YX_Product/YX_AddClass.aspx");
-            await admin.PostBack(new Dictionary<string, string> { ["classroot"] = "0", ["ClassName"] = "会员类目", ["Keys_Words"] = "", ["content1"] = "", ["YX_Cs"] = "", ["Button1"] = "添加" });
-            d["Class"] = Int("select YX_ID from YX_ProductClass where YX_ClassName=N'会员类目'");
-            d["ShopClass"] = Insert("YX_ShopClass", "YX_ClassName,YX_UserID", $"N'店内杂项',{d[Seller]}");
+                shop.Insert("YX_UserInfo", "YX_User,YX_UserPassWd,YX_UserEmail,YX_UserQQ", $"N'{n}','{pw}','t@shop.localhost','10000'", "YX_UserID"));
+            d["Class"] = await shop.AddClass(0, "会员类目");
+            d["ShopClass"] = shop.Insert("YX_ShopClass", "YX_ClassName,YX_UserID", $"N'店内杂项',{d[Seller]}");
             return ids = d;
         }
         finally { seedLock.Release(); }
     }
 
-    async Task<Browser> Login(string name)
-    {
-        var b = shop.NewBrowser();
-        await b.Post("yx_viplogin.aspx?Action=Login", new Dictionary<string, string> { ["Yx_vipName"] = name, ["Yx_vipPwd"] = "pw" });
-        return b;
-    }
-
     int Product(string name, int user, string more = "", string values = "") =>
-        Insert("YX_Product", "YX_ProductName,YX_UserId,YX_ProPrice,YX_KcNum,YX_Proyxq" + more, $"N'{name}',{user},10,2,30" + values);
+        shop.Insert("YX_Product", "YX_ProductName,YX_UserId,YX_ProPrice,YX_KcNum,YX_Proyxq" + more, $"N'{name}',{user},10,2,30" + values);
 
     /// <summary>Puts up a product on YX_sell_type (1 fixed price, 2 auction): picks the class, then fills the form.</summary>
     async Task<string> Sell(Browser b, int type, int cls, Dictionary<string, string> fields, byte[] photo = null)
@@ -68,7 +50,7 @@ public class TradeTests(ShopFixture shop)
     public async Task MemberPutsUpAFixedPriceProductAndAnAuctionAndSeesThemOnSale()
     {
         var s = await Seed();
-        var b = await Login(Seller);
+        var b = await shop.LogIn(Seller);
         Assert.Contains("YX_sell_type.aspx?cSellType=2", await b.Get("VipUser/YX_Sell.aspx"));
 
         var html = await Sell(b, 1, s["Class"], new() { ["stitle"] = "会员相机", ["dwNum"] = "4", ["dwPrice_bin"] = "88.5", ["sShopClassid"] = s["ShopClass"].ToString() }, Gif);
@@ -107,7 +89,7 @@ public class TradeTests(ShopFixture shop)
     public async Task MissingPriceOrNonNumericCountIsRefused()
     {
         var s = await Seed();
-        var b = await Login(Seller);
+        var b = await shop.LogIn(Seller);
         Assert.Contains("alert('商品数量必须为数字')", await Sell(b, 1, s["Class"], new() { ["stitle"] = "数量不对", ["dwNum"] = "三", ["dwPrice_bin"] = "9" }));
         await Sell(b, 1, s["Class"], new() { ["stitle"] = "没有价格", ["dwPrice_bin"] = "" });
         Assert.Equal(HttpStatusCode.InternalServerError, b.Status);   // the code has no message for it: Convert.ToDouble("") fails
@@ -119,7 +101,7 @@ public class TradeTests(ShopFixture shop)
     {
         var s = await Seed();
         int lamp = Product("下架台灯", s[Seller]), other = Product("别人的货", s[Buyer]);
-        var b = await Login(Seller);
+        var b = await shop.LogIn(Seller);
         Assert.Contains("下架台灯", await b.Get("VipUser/selling_commodity.aspx"));
         Assert.Contains("alert('设置成功')", await b.PostBack(new Dictionary<string, string> { ["YX_CH"] = lamp.ToString(), ["Button2"] = "下架" }));
         Assert.DoesNotContain("下架台灯", await b.Get("VipUser/selling_commodity.aspx"));
@@ -139,7 +121,7 @@ public class TradeTests(ShopFixture shop)
         var s = await Seed();
         for (int i = 1; i <= 12; i++)   // oldest first: 分页01 .. 分页12
             Product($"分页{i:00}", s[Pages], ",YX_Addtime", $",getdate()-0.{13 - i:00}");
-        var b = await Login(Pages);
+        var b = await shop.LogIn(Pages);
         string[] Names(string html) => Regex.Matches(html, @"分页\d\d").Select(m => m.Value).ToArray();
         var html = await b.Get("VipUser/selling_commodity.aspx");
         Assert.Equal(Enumerable.Range(1, 10).Select(i => $"分页{i:00}"), Names(html));
@@ -157,18 +139,18 @@ public class TradeTests(ShopFixture shop)
     {
         var s = await Seed();
         const string cols = "YX_OrderFormID,YX_ProName,YX_UserID,YX_ReUserID,YX_SumPrice,YX_OrderStart,YX_OrderDate,YX_Ok";
-        Insert("YX_OrderForm", cols, $"'T1',N'早卖的壶',{s[Seller]},{s[Buyer]},30,2,'2024-03-10 10:00:00',1");
-        Insert("YX_OrderForm", cols, $"'T2',N'晚卖的碗',{s[Seller]},{s[Buyer]},40,5,'2025-11-20 10:00:00',1");
+        shop.Insert("YX_OrderForm", cols, $"'T1',N'早卖的壶',{s[Seller]},{s[Buyer]},30,2,'2024-03-10 10:00:00',1");
+        shop.Insert("YX_OrderForm", cols, $"'T2',N'晚卖的碗',{s[Seller]},{s[Buyer]},40,5,'2025-11-20 10:00:00',1");
         bool[] Shown(string html) => new[] { html.Contains("早卖的壶"), html.Contains("晚卖的碗") };
 
-        var seller = await Login(Seller);
+        var seller = await shop.LogIn(Seller);
         Assert.Equal(new[] { true, true }, Shown(await seller.Get("VipUser/sold_commodity.aspx")));
         Assert.Equal(new[] { false, true }, Shown(await seller.Get("VipUser/sold_commodity.aspx?fr_year=2025&fr_month=11")));
         Assert.Equal(new[] { true, true }, Shown(await seller.Get("VipUser/sold_commodity.aspx?fr_year=2025")));   // the year counts only with a month
         Assert.Equal(new[] { true, false }, Shown(await seller.Get("VipUser/sold_commodity.aspx?to_year=2024&to_month=6")));
         Assert.Equal(new[] { false, true }, Shown(await seller.Get("VipUser/sold_commodity.aspx?start=5")));
 
-        var buyer = await Login(Buyer);
+        var buyer = await shop.LogIn(Buyer);
         Assert.Equal(new[] { true, true }, Shown(await buyer.Get("VipUser/bought_commodity.aspx")));
         Assert.Equal(new[] { false, true }, Shown(await buyer.Get("VipUser/bought_commodity.aspx?fr_year=2025")));   // here the year counts alone
         Assert.Equal(new[] { true, false }, Shown(await buyer.Get("VipUser/bought_commodity.aspx?to_day=15")));
@@ -181,10 +163,10 @@ public class TradeTests(ShopFixture shop)
     public async Task FinishedAuctionIsListedForItsBiddersOnceMarkedEnded()
     {
         var s = await Seed();
-        int vase = Insert("YX_Product", "YX_ProductName,YX_UserId,YX_ProPrice,YX_KcNum,YX_Proyxq,YX_Progmfs,YX_Addtime", $"N'结束的拍卖',{s[Seller]},100,1,7,1,getdate()-10");
-        Insert("YX_PaiPai", "YX_ProID,YX_ReUserID,YX_ReUserCj", $"{vase},{s[Buyer]},110");
-        Insert("YX_PaiPai", "YX_ProID,YX_ReUserID,YX_ReUserCj", $"{vase},{s[Bidder]},120");
-        var buyer = await Login(Buyer);
+        int vase = shop.Insert("YX_Product", "YX_ProductName,YX_UserId,YX_ProPrice,YX_KcNum,YX_Proyxq,YX_Progmfs,YX_Addtime", $"N'结束的拍卖',{s[Seller]},100,1,7,1,getdate()-10");
+        shop.Insert("YX_PaiPai", "YX_ProID,YX_ReUserID,YX_ReUserCj", $"{vase},{s[Buyer]},110");
+        shop.Insert("YX_PaiPai", "YX_ProID,YX_ReUserID,YX_ReUserCj", $"{vase},{s[Bidder]},120");
+        var buyer = await shop.LogIn(Buyer);
         Assert.DoesNotContain("结束的拍卖", await buyer.Get("VipUser/buyover_commodity.aspx"));
         await shop.NewBrowser().Get($"ShowProduct.aspx?YX_MID={vase}");   // the product page marks ended auctions
         Assert.Equal(1, Int($"select YX_paimaizt from YX_Product where YX_ID={vase}"));
@@ -192,14 +174,14 @@ public class TradeTests(ShopFixture shop)
         Assert.Contains("结束的拍卖", html);
         Assert.Contains("<td>110</td>", html);
         Assert.Contains("<td>出局</td>", html);
-        Assert.Contains("<td>领先</td>", await (await Login(Bidder)).Get("VipUser/buyover_commodity.aspx"));
+        Assert.Contains("<td>领先</td>", await (await shop.LogIn(Bidder)).Get("VipUser/buyover_commodity.aspx"));
     }
 
     [Fact]
     public async Task ComplaintListsArePagedSwitchedAndDeletable()
     {
         await Seed();
-        for (int i = 1; i <= 12; i++) Insert("YX_ts", "YX_TsContent", $"N'投诉{i:00}'");
+        for (int i = 1; i <= 12; i++) shop.Insert("YX_ts", "YX_TsContent", $"N'投诉{i:00}'");
         var b = shop.NewBrowser();
         string[] Names(string html) => Regex.Matches(html, @"投诉\d\d").Select(m => m.Value).ToArray();
         var html = await b.Get("VipUser/law_list.aspx");
@@ -219,7 +201,7 @@ public class TradeTests(ShopFixture shop)
     {
         var s = await Seed();
         Assert.Contains("alert('请先登录')", await shop.NewBrowser().Get("VipUser/Vipuser_Tuihuo.aspx"));
-        var b = await Login(Checked);
+        var b = await shop.LogIn(Checked);
         await b.Get("VipUser/Vipuser_Tuihuo.aspx");
         var html = await b.SubmitFile(new Dictionary<string, string> { ["sName"] = "孙实名", ["cIdentitycardType"] = "110101199001011234", ["Button1"] = "提交认证" }, "photo", "id.gif", Gif);
         Assert.Contains("认证资料已提交", html);
