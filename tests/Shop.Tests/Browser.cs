@@ -108,12 +108,12 @@ public sealed class Browser
     /// <summary>Sends this browser name with every request (the pages give a known browser their client-side checks).</summary>
     public void UserAgent(string name) => client.DefaultRequestHeaders.UserAgent.ParseAdd(name);
 
-    (string Field, string Name, byte[] Data)? file;
+    (string Field, string Name, byte[] Data, string Type)? file;
 
     /// <summary>Submit for a form with a file box: posts multipart/form-data as a browser does, the file in the given field.</summary>
-    public async Task<string> SubmitFile(IDictionary<string, string> fields, string field, string fileName, byte[] data)
+    public async Task<string> SubmitFile(IDictionary<string, string> fields, string field, string fileName, byte[] data, string contentType = "image/gif")
     {
-        file = (field, fileName, data);
+        file = (field, fileName, data, contentType);
         try { return await Submit(fields); } finally { file = null; }
     }
 
@@ -128,26 +128,8 @@ public sealed class Browser
         }
         foreach (var v in values.Where(v => v.Key != f.Field)) body.Add(Part(new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes(v.Value)), v.Key));
         var content = Part(new ByteArrayContent(f.Data), f.Field, f.Name);
-        content.Headers.ContentType = new("image/gif");
+        content.Headers.ContentType = new(f.Type);
         body.Add(content);
         return body;
-    }
-
-    /// <summary>Posts the page's first form back as multipart/form-data (a form with a file box): its hidden fields,
-    /// the given fields and one file.</summary>
-    public async Task<string> PostFile(IDictionary<string, string> fields, string fileField, string fileName, byte[] content, string contentType)
-    {
-        var form = Regex.Match(Html, @"<form[^>]*action=""([^""]*)""", RegexOptions.IgnoreCase);
-        var body = new MultipartFormDataContent();
-        foreach (Match m in Regex.Matches(Html, @"<input[^>]*type=""hidden""[^>]*>", RegexOptions.IgnoreCase))
-            body.Add(new StringContent(WebUtility.HtmlDecode(Attr(m.Value, "value"))), Attr(m.Value, "name"));
-        foreach (var f in fields) body.Add(new StringContent(f.Value), f.Key);
-        var file = new ByteArrayContent(content);
-        file.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(contentType);
-        body.Add(file, fileField, fileName);
-        var action = form.Success ? WebUtility.HtmlDecode(form.Groups[1].Value) : Current.ToString();
-        var request = new HttpRequestMessage(HttpMethod.Post, new Uri(Current, action)) { Content = body };
-        request.Headers.Referrer = Current;
-        return await Send(request);
     }
 }

@@ -30,7 +30,7 @@ public class ProductTests(ShopFixture shop)
     async Task<string> Upload(Browser b, string page, string name, byte[] content, string type)
     {
         await b.Get(P + page);
-        return await b.PostFile(new Dictionary<string, string> { ["Button1"] = "上传" }, "FileUpload1", name, content, type);
+        return await b.SubmitFile(new Dictionary<string, string> { ["Button1"] = "上传" }, "FileUpload1", name, content, type);
     }
 
     [Fact]
