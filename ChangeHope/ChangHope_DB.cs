@@ -39,23 +39,7 @@ namespace ChangeHope
         /// <summary>按主键 YX_ID 删除一行或多行，ids 为编号或以逗号分隔的编号</summary>
         public void YX_Del(string table, object ids)
         {
-            SqlCommand cmd = new SqlCommand("", con);
-            string list = "";
-            foreach (string id in ids.ToString().Split(','))
-            {
-                list += (list == "" ? "@id" : ",@id") + cmd.Parameters.Count;
-                cmd.Parameters.AddWithValue("@id" + cmd.Parameters.Count, Convert.ToInt32(id));
-            }
-            cmd.CommandText = "delete from " + table + " where YX_ID in (" + list + ")";
-            Open();
-            try
-            {
-                cmd.ExecuteNonQuery();
-            }
-            finally
-            {
-                Close();
-            }
+            DeleteIds("delete from " + table, ids, "", 0);
         }
 
         /// <summary>
@@ -126,15 +110,22 @@ namespace ChangeHope
         /// <summary>删除会员 userid 发布的商品，ids 为以逗号分隔的商品编号（不是该会员的商品不删）</summary>
         public void Deleteproduct(string ids, int userid)
         {
+            DeleteIds("delete from YX_Product", ids, " and YX_UserId=@userid", userid);
+        }
+
+        /// <summary>执行 delete + " where YX_ID in (编号…)" + more；编号与 @userid 都作参数</summary>
+        private void DeleteIds(string delete, object ids, string more, int userid)
+        {
             SqlCommand cmd = new SqlCommand("", con);
             string list = "";
-            foreach (string id in (ids ?? "").Split(','))
+            foreach (string id in (ids ?? "").ToString().Split(','))
             {
                 list += (list == "" ? "@id" : ",@id") + cmd.Parameters.Count;
                 cmd.Parameters.AddWithValue("@id" + cmd.Parameters.Count, Convert.ToInt32(id));
             }
-            cmd.CommandText = "delete from YX_Product where YX_ID in (" + list + ") and YX_UserId=@userid";
-            cmd.Parameters.AddWithValue("@userid", userid);
+            cmd.CommandText = delete + " where YX_ID in (" + list + ")" + more;
+            if (more != "")
+                cmd.Parameters.AddWithValue("@userid", userid);
             Open();
             try
             {

@@ -30,22 +30,9 @@ namespace ChangeHope
         /// </summary>
         public string GetMob(string pageName, int tempID)
         {
-            YX_sql db = new YX_sql();
-            System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(
-                "select top 1 YX_ModelContent from YX_SitModel where YX_ModelName=@Name and YX_TempID=@TempID"
-                + " and YX_ChannelID in (select YX_ID from YX_Channel where yx_Channelmode=0) order by YX_ID", db.con);
-            cmd.Parameters.AddWithValue("@Name", pageName);
-            cmd.Parameters.AddWithValue("@TempID", tempID);
-            db.Open();
-            try
-            {
-                object o = cmd.ExecuteScalar();
-                return o == null || o == DBNull.Value ? "" : o.ToString();
-            }
-            finally
-            {
-                db.Close();
-            }
+            return Text("select top 1 YX_ModelContent from YX_SitModel where YX_ModelName=@Name and YX_TempID=@TempID"
+                + " and YX_ChannelID in (select YX_ID from YX_Channel where yx_Channelmode=0) order by YX_ID",
+                new SqlParameter("@Name", pageName), new SqlParameter("@TempID", tempID));
         }
 
         /// <summary>当前模板的页 pageName，依次替换自定义标签、函数标签、系统标签和 {$Hope_Skin$}</summary>
@@ -73,23 +60,31 @@ namespace ChangeHope
         /// </summary>
         public string ReplaceHtmlTag(string temp)
         {
+            return ReplaceFunctionTags(temp, delegate (string name, string[] p)
+            {
+                switch (name)
+                {
+                    case "Hope_ShowPro": return Hope_ShowPro(Convert.ToInt32(p[0]), Convert.ToInt32(p[1]), Convert.ToInt32(p[2]));
+                    case "Hope_ProList": return Hope_ProList(Convert.ToInt32(p[0]), Convert.ToInt32(p[1]), Convert.ToInt32(p[2]), Convert.ToInt32(p[3]));
+                    case "Hope_SearchPro": return Hope_SearchPro(Convert.ToInt32(p[0]), Convert.ToInt32(p[1]), Convert.ToInt32(p[2]));
+                    case "Hope_ClassList": return Hope_ClassList(Convert.ToInt32(p[0]));
+                    case "Hope_NewsList": return Hope_NewsList(Convert.ToInt32(p[0]), Convert.ToInt32(p[1]), Convert.ToInt32(p[2]));
+                    case "Hope_LiPin": return Hope_LiPin(Convert.ToInt32(p[0]), Convert.ToInt32(p[1]));
+                    case "Hope_Inves": return Hope_Inves(Convert.ToInt32(p[0]));
+                    default: return null;
+                }
+            });
+        }
+
+        /// <summary>把每个函数标签 {#函数名*参数#} 换成 tag(函数名, 参数) 的结果；结果为 null（不认识的函数名）时原样留下；参数不对时换成提示</summary>
+        protected string ReplaceFunctionTags(string temp, Func<string, string[], string> tag)
+        {
             return System.Text.RegularExpressions.Regex.Replace(temp ?? "", "{#(.*?)#}", delegate (System.Text.RegularExpressions.Match m)
             {
-                string[] tag = m.Groups[1].Value.Split('*');
-                string[] p = tag.Length > 1 ? GetTagID(tag[1]) : new string[0];
+                string[] t = m.Groups[1].Value.Split('*');
                 try
                 {
-                    switch (tag[0])
-                    {
-                        case "Hope_ShowPro": return Hope_ShowPro(Convert.ToInt32(p[0]), Convert.ToInt32(p[1]), Convert.ToInt32(p[2]));
-                        case "Hope_ProList": return Hope_ProList(Convert.ToInt32(p[0]), Convert.ToInt32(p[1]), Convert.ToInt32(p[2]), Convert.ToInt32(p[3]));
-                        case "Hope_SearchPro": return Hope_SearchPro(Convert.ToInt32(p[0]), Convert.ToInt32(p[1]), Convert.ToInt32(p[2]));
-                        case "Hope_ClassList": return Hope_ClassList(Convert.ToInt32(p[0]));
-                        case "Hope_NewsList": return Hope_NewsList(Convert.ToInt32(p[0]), Convert.ToInt32(p[1]), Convert.ToInt32(p[2]));
-                        case "Hope_LiPin": return Hope_LiPin(Convert.ToInt32(p[0]), Convert.ToInt32(p[1]));
-                        case "Hope_Inves": return Hope_Inves(Convert.ToInt32(p[0]));
-                        default: return m.Value;
-                    }
+                    return tag(t[0], t.Length > 1 ? GetTagID(t[1]) : new string[0]) ?? m.Value;
                 }
                 catch (Exception e)
                 {
@@ -265,6 +260,13 @@ namespace ChangeHope
             return dt;
         }
 
+        /// <summary>第一行第一列的文本，没有时为空串</summary>
+        protected static string Text(string sql, params SqlParameter[] ps)
+        {
+            System.Data.DataTable dt = Table(sql, ps);
+            return dt.Rows.Count == 0 ? "" : dt.Rows[0][0].ToString();
+        }
+
         protected static string Cut(string s, int len)
         {
             return System.Web.HttpUtility.HtmlEncode(s.Length > len ? s.Substring(0, len) : s);
@@ -289,7 +291,7 @@ namespace ChangeHope
         /// <summary>网站地址（以 / 结尾），取自网站设置</summary>
         public string Hope_SitUrl
         {
-            get { return ChangHope_DB.Retint("select YX_WebUrl from YX_WebInfo"); }
+            get { return new ChangHope_DB().System_Http(); }
         }
 
         /// <summary>静态页的文件名：name 的 MD5，32 位小写十六进制</summary>

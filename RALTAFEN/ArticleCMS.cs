@@ -10,15 +10,8 @@ namespace RALTAFEN.Pages
         /// <summary>频道 channelId 在模板 tempId 中名为 name 的页面模板，没有时为空串</summary>
         public string GetArticleMob(string name, int channelId, int tempId)
         {
-            YX_sql db = new YX_sql();
-            SqlCommand cmd = new SqlCommand("select YX_ModelContent from YX_SitModel where YX_ModelName=@name and YX_ChannelID=@channel and YX_TempID=@temp", db.con);
-            cmd.Parameters.AddWithValue("@name", name);
-            cmd.Parameters.AddWithValue("@channel", channelId);
-            cmd.Parameters.AddWithValue("@temp", tempId);
-            db.Open();
-            object o = cmd.ExecuteScalar();
-            db.Close();
-            return o == null ? "" : o.ToString();
+            return Text("select YX_ModelContent from YX_SitModel where YX_ModelName=@name and YX_ChannelID=@channel and YX_TempID=@temp",
+                new SqlParameter("@name", name), new SqlParameter("@channel", channelId), new SqlParameter("@temp", tempId));
         }
 
         /// <summary>
@@ -29,13 +22,7 @@ namespace RALTAFEN.Pages
         {
             string path = System.Web.HttpContext.Current.Request.AppRelativeCurrentExecutionFilePath;
             string dir = path.Substring(0, path.LastIndexOf('/') + 1).TrimStart('~').Trim('/');
-            YX_sql db = new YX_sql();
-            SqlCommand cmd = new SqlCommand("select YX_ID from YX_Channel where YX_ChannelDir=@dir", db.con);
-            cmd.Parameters.AddWithValue("@dir", dir);
-            db.Open();
-            object o = cmd.ExecuteScalar();
-            db.Close();
-            return o == null || o == DBNull.Value ? 0 : Convert.ToInt32(o);
+            return ChangeHope_fc.Checknumber(Text("select YX_ID from YX_Channel where YX_ChannelDir=@dir", new SqlParameter("@dir", dir)));
         }
 
         /// <summary>
@@ -53,24 +40,15 @@ namespace RALTAFEN.Pages
         /// </summary>
         public new string ReplaceHtmlTag(string temp)
         {
-            return System.Text.RegularExpressions.Regex.Replace(temp ?? "", "{#(.*?)#}", delegate (System.Text.RegularExpressions.Match m)
+            return ReplaceFunctionTags(temp, delegate (string name, string[] p)
             {
-                string[] tag = m.Groups[1].Value.Split('*');
-                string[] p = tag.Length > 1 ? GetTagID(tag[1]) : new string[0];
-                try
+                switch (name)
                 {
-                    switch (tag[0])
-                    {
-                        case "Hope_ArticleClass": return Hope_ArticleClass(Convert.ToInt32(p[0]));
-                        case "Hope_ArticleList": return Hope_ArticleList(Convert.ToInt32(p[0]), Convert.ToInt32(p[1]), Convert.ToInt32(p[2]));
-                        case "Hope_ArticleTj": return Hope_ArticleTj(Convert.ToInt32(p[0]), Convert.ToInt32(p[1]));
-                        case "Hope_ArticleSearch": return Hope_ArticleSearch(Convert.ToInt32(p[0]), Convert.ToInt32(p[1]));
-                        default: return m.Value;
-                    }
-                }
-                catch (Exception e)
-                {
-                    return "可能是你" + m.Groups[1].Value + "标签的参数个数不对，请仔细检查" + e.Message;
+                    case "Hope_ArticleClass": return Hope_ArticleClass(Convert.ToInt32(p[0]));
+                    case "Hope_ArticleList": return Hope_ArticleList(Convert.ToInt32(p[0]), Convert.ToInt32(p[1]), Convert.ToInt32(p[2]));
+                    case "Hope_ArticleTj": return Hope_ArticleTj(Convert.ToInt32(p[0]), Convert.ToInt32(p[1]));
+                    case "Hope_ArticleSearch": return Hope_ArticleSearch(Convert.ToInt32(p[0]), Convert.ToInt32(p[1]));
+                    default: return null;
                 }
             });
         }
