@@ -93,18 +93,7 @@ namespace ChangeHope
 
         private static int UserCount(string sql, string name)
         {
-            YX_sql db = new YX_sql();
-            SqlCommand cmd = new SqlCommand(sql, db.con);
-            cmd.Parameters.AddWithValue("@name", (object)name ?? DBNull.Value);
-            db.Open();
-            try
-            {
-                return Convert.ToInt32(cmd.ExecuteScalar());
-            }
-            finally
-            {
-                db.Close();
-            }
+            return Convert.ToInt32(new YX_sql().YX_GetObj(sql, new SqlParameter("@name", (object)name ?? DBNull.Value)));
         }
 
         /// <summary>删除会员 userid 发布的商品，ids 为以逗号分隔的商品编号（不是该会员的商品不删）</summary>

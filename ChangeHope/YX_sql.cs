@@ -73,14 +73,16 @@ namespace ChangeHope
             YX_ExecSql(sql);
         }
 
-        /// <summary>返回第一行第一列</summary>
-        public object YX_GetObj(string sql)
+        /// <summary>返回第一行第一列；ps 为语句的参数</summary>
+        public object YX_GetObj(string sql, params SqlParameter[] ps)
         {
             bool opened = con.State == ConnectionState.Closed;
             Open();
             try
             {
-                return new SqlCommand(sql, con).ExecuteScalar();
+                SqlCommand cmd = new SqlCommand(sql, con);
+                cmd.Parameters.AddRange(ps);
+                return cmd.ExecuteScalar();
             }
             finally
             {
