@@ -115,15 +115,7 @@ namespace ChangeHope
             cmd.CommandText = delete + " where YX_ID in (" + list + ")" + more;
             if (more != "")
                 cmd.Parameters.AddWithValue("@userid", userid);
-            Open();
-            try
-            {
-                cmd.ExecuteNonQuery();
-            }
-            finally
-            {
-                Close();
-            }
+            Exec(cmd);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace ChangeHope
     /// 商品：各属性对应 YX_Product 表的一列（见各属性说明）。
     /// Add_Praduct 按属性添加一件商品，SelectPro 按编号把一件商品读入属性。
     /// </summary>
-    public class ChangHope_Product : YX_sql
+    public class ChangHope_Product : ChangHope_DB
     {
         #region 属性
         /// <summary>商品名称 YX_ProductName</summary>
@@ -150,16 +150,7 @@ namespace ChangeHope
             SqlCommand cmd = new SqlCommand("insert into YX_Product (" + string.Join(",", cols) + ") values (@" + string.Join(",@", cols) + ")", con);
             for (int i = 0; i < cols.Length; i++)
                 cmd.Parameters.AddWithValue("@" + cols[i], vals[i]);
-            bool opened = con.State == ConnectionState.Closed;
-            Open();
-            try
-            {
-                cmd.ExecuteNonQuery();
-            }
-            finally
-            {
-                if (opened) Close();
-            }
+            Exec(cmd);
         }
 
         /// <summary>按编号把一件商品读入各属性；没有该商品时属性不变</summary>
@@ -258,12 +249,6 @@ namespace ChangeHope
         public void updatepaipai()
         {
             YX_ExecSql("update YX_Product set YX_paimaizt=1 where YX_Progmfs=1 and YX_paimaizt=0 and getdate()-YX_Addtime>YX_Proyxq");
-        }
-
-        /// <summary>按主键 YX_ID 删除表中的一行</summary>
-        public void YX_Del(string table, string YX_ID)
-        {
-            YX_ExecSql("delete from " + table + " where YX_ID=" + Convert.ToInt32(YX_ID));
         }
     }
 }

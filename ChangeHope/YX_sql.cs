@@ -56,11 +56,18 @@ namespace ChangeHope
         /// <summary>执行语句，返回受影响的行数</summary>
         public int YX_ExecSql(string sql)
         {
+            return Exec(new SqlCommand(sql));
+        }
+
+        /// <summary>在本连接上执行命令，返回受影响的行数</summary>
+        protected int Exec(SqlCommand cmd)
+        {
             bool opened = con.State == ConnectionState.Closed;
             Open();
             try
             {
-                return new SqlCommand(sql, con).ExecuteNonQuery();
+                cmd.Connection = con;
+                return cmd.ExecuteNonQuery();
             }
             finally
             {
