@@ -75,6 +75,21 @@ public sealed class ShopFixture : IDisposable
         return rows;
     }
 
+    readonly Dictionary<string, object> seeded = new();
+    readonly SemaphoreSlim seedLock = new(1);
+
+    /// <summary>Runs seed the first time a test asks for key and gives its result to every later caller (rows that a class's tests share).</summary>
+    public async Task<T> Once<T>(string key, Func<Task<T>> seed)
+    {
+        await seedLock.WaitAsync();
+        try
+        {
+            if (!seeded.TryGetValue(key, out var value)) seeded[key] = value = await seed();
+            return (T)value;
+        }
+        finally { seedLock.Release(); }
+    }
+
     /// <summary>Inserts a row and returns the table's largest key.</summary>
     public int Insert(string table, string columns, string values, string key = "YX_ID")
     {

@@ -9,38 +9,27 @@ namespace Shop.Tests;
 public class ShopFrontTests(ShopFixture shop)
 {
     sealed record Ids(int Digital, int Phone, int Clothes, int Camera, int Mobile, int Shirt, int Hidden, int Notice, int Trade, int Vote);
-    static Ids ids;
-    static readonly SemaphoreSlim seedLock = new(1);
 
     /// <summary>Two top classes and a child class, products (one off the shelf), two news classes with news, gifts and a vote.</summary>
-    async Task<Ids> Seed()
+    Task<Ids> Seed() => shop.Once("ShopFront", async () =>
     {
-        await seedLock.WaitAsync();
-        try
-        {
-            if (ids != null) return ids;
-            const string pro = "YX_ProductName,YX_Class,YX_ProPrice,YX_Veri";
-            int digital = await shop.AddClass(0, "前台数码");
-            int phone = await shop.AddClass(digital, "前台手机");
-            int clothes = await shop.AddClass(0, "前台服装");
-            int camera = shop.Insert("YX_Product", pro, $"N'前台相机 红色',{digital},1999,1");
-            int mobile = shop.Insert("YX_Product", pro, $"N'前台手机 蓝色',{phone},2999,1");
-            int shirt = shop.Insert("YX_Product", pro, $"N'前台衬衫 白色',{clothes},89,1");
-            int hidden = shop.Insert("YX_Product", pro, $"N'前台下架 黑色',{phone},10,0");
-            int notice = shop.Insert("YX_NewsClass", "YX_ClassName", "N'前台公告'");
-            int trade = shop.Insert("YX_NewsClass", "YX_ClassName", "N'前台行业'");
-            shop.Insert("YX_News", "YX_NewsTitle,YX_NewsClass,YX_NewsSH", $"N'前台开业公告',{notice},1");
-            shop.Insert("YX_News", "YX_NewsTitle,YX_NewsClass,YX_NewsSH", $"N'前台行业动态',{trade},1");
-            shop.Insert("YX_News", "YX_NewsTitle,YX_NewsClass,YX_NewsSH", $"N'前台未审新闻',{notice},0");
-            shop.Insert("YX_Lp", "YX_LpName,YX_LpPic,YX_LpPrie,YX_LpJF,YX_LpNum", "N'前台水杯','images/cup.gif',20,150,7");
-            int vote = shop.Insert("YX_Inves", "YX_InvesName", "N'前台调查选项'");
-            return ids = new Ids(digital, phone, clothes, camera, mobile, shirt, hidden, notice, trade, vote);
-        }
-        finally
-        {
-            seedLock.Release();
-        }
-    }
+        const string pro = "YX_ProductName,YX_Class,YX_ProPrice,YX_Veri";
+        int digital = await shop.AddClass(0, "前台数码");
+        int phone = await shop.AddClass(digital, "前台手机");
+        int clothes = await shop.AddClass(0, "前台服装");
+        int camera = shop.Insert("YX_Product", pro, $"N'前台相机 红色',{digital},1999,1");
+        int mobile = shop.Insert("YX_Product", pro, $"N'前台手机 蓝色',{phone},2999,1");
+        int shirt = shop.Insert("YX_Product", pro, $"N'前台衬衫 白色',{clothes},89,1");
+        int hidden = shop.Insert("YX_Product", pro, $"N'前台下架 黑色',{phone},10,0");
+        int notice = shop.Insert("YX_NewsClass", "YX_ClassName", "N'前台公告'");
+        int trade = shop.Insert("YX_NewsClass", "YX_ClassName", "N'前台行业'");
+        shop.Insert("YX_News", "YX_NewsTitle,YX_NewsClass,YX_NewsSH", $"N'前台开业公告',{notice},1");
+        shop.Insert("YX_News", "YX_NewsTitle,YX_NewsClass,YX_NewsSH", $"N'前台行业动态',{trade},1");
+        shop.Insert("YX_News", "YX_NewsTitle,YX_NewsClass,YX_NewsSH", $"N'前台未审新闻',{notice},0");
+        shop.Insert("YX_Lp", "YX_LpName,YX_LpPic,YX_LpPrie,YX_LpJF,YX_LpNum", "N'前台水杯','images/cup.gif',20,150,7");
+        int vote = shop.Insert("YX_Inves", "YX_InvesName", "N'前台调查选项'");
+        return new Ids(digital, phone, clothes, camera, mobile, shirt, hidden, notice, trade, vote);
+    });
 
     static void NoTagLeft(string html)
     {

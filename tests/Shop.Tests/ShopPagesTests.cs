@@ -10,40 +10,32 @@ public class ShopPagesTests(ShopFixture shop)
 {
     const string Seller = "店主老王", Buyer = "顾客小李";
     sealed record Ids(int SellerId, int BuyerId, int ShopId, int Camera, int Vase);
-    static Ids ids;
-    static readonly SemaphoreSlim seedLock = new(1);
 
     /// <summary>A seller with a shop (a shop class, a link to the buyer's shop), a fixed-price camera with brand, attribute,
     /// skin and a sale, an auction vase with a bid; a buyer with a shop of its own.</summary>
-    async Task<Ids> Seed()
+    Task<Ids> Seed() => shop.Once("ShopPages", async () =>
     {
-        await seedLock.WaitAsync();
-        try
-        {
-            if (ids != null) return ids;
-            const string user = "YX_User,YX_UserPassWd,YX_UserEmail,YX_UserQQ,YX_Area,YX_UserTname,YX_LoginNum,YX_LoginIP";
-            string pw = ShopFixture.Md5("pw");
-            int seller = shop.Insert("YX_UserInfo", user, $"N'{Seller}','{pw}','w@shop.localhost','12345','1,4',N'王掌柜',7,'10.0.0.9'", "YX_UserID");
-            int buyer = shop.Insert("YX_UserInfo", user, $"N'{Buyer}','{pw}','l@shop.localhost','54321','3,6',N'李顾客',1,''", "YX_UserID");
-            int shopId = shop.Insert("YX_Shop", "YX_ShopUserID,YX_ShopName,YX_Notice,YX_ShopContent,YX_ADdisplay,YX_ADtitle",
-                $"{seller},N'老王数码店',N'新店开张八折',N'专营相机',1,N'老王广告'", "YX_ShopID");
-            shop.Insert("YX_Shop", "YX_ShopUserID,YX_ShopName", $"{buyer},N'小李杂货铺'", "YX_ShopID");
-            shop.Insert("YX_ShopLink", "YX_UserID,YX_SetUsername", $"{seller},N'{Buyer}'");
-            int cls = shop.Insert("YX_ShopClass", "YX_ClassName,YX_UserID", $"N'店内相机',{seller}");
-            int brand = shop.Insert("YX_PinPai", "YX_PinPaiName", "N'留言牌'");
-            int color = shop.Insert("YX_prosx", "YX_ParentID,YX_Name", "0,N'机身颜色'");
-            int black = shop.Insert("YX_prosx", "YX_ParentID,YX_Name", $"{color},N'磨砂黑'");
-            int skin = shop.Insert("yx_proskin", "yx_skinname,yx_skincontent", "N'蓝','skinblue'", "YX_id");
-            int camera = shop.Insert("YX_Product", "YX_ProductName,YX_PinPai,YX_UserId,YX_shopclassid,YX_ProPrice,YX_KcNum,YX_XSNum,YX_Proyxq,YX_sptj,YX_Prosxid,YX_proskin,YX_ProCon",
-                $"N'铺中相机',{brand},{seller},{cls},99.5,8,2,30,1,'{black}',{skin},N'相机简介'");
-            int vase = shop.Insert("YX_Product", "YX_ProductName,YX_UserId,YX_ProPrice,YX_KcNum,YX_Proyxq,YX_Progmfs,YX_Projjpd",
-                $"N'竞拍瓷瓶',{seller},100,1,7,1,5");
-            shop.Insert("YX_OrderForm", "YX_ProID,YX_ReUserID,YX_UserID,YX_SumPrice,YX_SumCount,YX_OrderDis", $"{camera},{buyer},{seller},199,2,0");
-            shop.Insert("YX_PaiPai", "YX_ProID,YX_ReUserID,YX_ReUserCj", $"{vase},{buyer},120");
-            return ids = new Ids(seller, buyer, shopId, camera, vase);
-        }
-        finally { seedLock.Release(); }
-    }
+        const string user = "YX_User,YX_UserPassWd,YX_UserEmail,YX_UserQQ,YX_Area,YX_UserTname,YX_LoginNum,YX_LoginIP";
+        string pw = ShopFixture.Md5("pw");
+        int seller = shop.Insert("YX_UserInfo", user, $"N'{Seller}','{pw}','w@shop.localhost','12345','1,4',N'王掌柜',7,'10.0.0.9'", "YX_UserID");
+        int buyer = shop.Insert("YX_UserInfo", user, $"N'{Buyer}','{pw}','l@shop.localhost','54321','3,6',N'李顾客',1,''", "YX_UserID");
+        int shopId = shop.Insert("YX_Shop", "YX_ShopUserID,YX_ShopName,YX_Notice,YX_ShopContent,YX_ADdisplay,YX_ADtitle",
+            $"{seller},N'老王数码店',N'新店开张八折',N'专营相机',1,N'老王广告'", "YX_ShopID");
+        shop.Insert("YX_Shop", "YX_ShopUserID,YX_ShopName", $"{buyer},N'小李杂货铺'", "YX_ShopID");
+        shop.Insert("YX_ShopLink", "YX_UserID,YX_SetUsername", $"{seller},N'{Buyer}'");
+        int cls = shop.Insert("YX_ShopClass", "YX_ClassName,YX_UserID", $"N'店内相机',{seller}");
+        int brand = shop.Insert("YX_PinPai", "YX_PinPaiName", "N'留言牌'");
+        int color = shop.Insert("YX_prosx", "YX_ParentID,YX_Name", "0,N'机身颜色'");
+        int black = shop.Insert("YX_prosx", "YX_ParentID,YX_Name", $"{color},N'磨砂黑'");
+        int skin = shop.Insert("yx_proskin", "yx_skinname,yx_skincontent", "N'蓝','skinblue'", "YX_id");
+        int camera = shop.Insert("YX_Product", "YX_ProductName,YX_PinPai,YX_UserId,YX_shopclassid,YX_ProPrice,YX_KcNum,YX_XSNum,YX_Proyxq,YX_sptj,YX_Prosxid,YX_proskin,YX_ProCon",
+            $"N'铺中相机',{brand},{seller},{cls},99.5,8,2,30,1,'{black}',{skin},N'相机简介'");
+        int vase = shop.Insert("YX_Product", "YX_ProductName,YX_UserId,YX_ProPrice,YX_KcNum,YX_Proyxq,YX_Progmfs,YX_Projjpd",
+            $"N'竞拍瓷瓶',{seller},100,1,7,1,5");
+        shop.Insert("YX_OrderForm", "YX_ProID,YX_ReUserID,YX_UserID,YX_SumPrice,YX_SumCount,YX_OrderDis", $"{camera},{buyer},{seller},199,2,0");
+        shop.Insert("YX_PaiPai", "YX_ProID,YX_ReUserID,YX_ReUserCj", $"{vase},{buyer},120");
+        return new Ids(seller, buyer, shopId, camera, vase);
+    });
 
     static void Shown(string html)
     {

@@ -11,27 +11,19 @@ public class TradeTests(ShopFixture shop)
 {
     const string Seller = "卖家赵", Buyer = "买家钱", Bidder = "买家孙", Pages = "卖家分页", Checked = "认证会员";
     static readonly byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAAAAAP///yH5BAEAAAAALAAAAAABAAEAAAIBRAA7");
-    static readonly SemaphoreSlim seedLock = new(1);
-    static Dictionary<string, int> ids;
 
     int Int(string sql) => Convert.ToInt32(shop.Scalar(sql));
 
     /// <summary>The members (with QQ, which the product page's bid list reads), a product class and the seller's shop class.</summary>
-    async Task<Dictionary<string, int>> Seed()
+    Task<Dictionary<string, int>> Seed() => shop.Once("Trade", async () =>
     {
-        await seedLock.WaitAsync();
-        try
-        {
-            if (ids != null) return ids;
-            string pw = ShopFixture.Md5("pw");
-            var d = new[] { Seller, Buyer, Bidder, Pages, Checked }.ToDictionary(n => n, n =>
-                shop.Insert("YX_UserInfo", "YX_User,YX_UserPassWd,YX_UserEmail,YX_UserQQ", $"N'{n}','{pw}','t@shop.localhost','10000'", "YX_UserID"));
-            d["Class"] = await shop.AddClass(0, "会员类目");
-            d["ShopClass"] = shop.Insert("YX_ShopClass", "YX_ClassName,YX_UserID", $"N'店内杂项',{d[Seller]}");
-            return ids = d;
-        }
-        finally { seedLock.Release(); }
-    }
+        string pw = ShopFixture.Md5("pw");
+        var d = new[] { Seller, Buyer, Bidder, Pages, Checked }.ToDictionary(n => n, n =>
+            shop.Insert("YX_UserInfo", "YX_User,YX_UserPassWd,YX_UserEmail,YX_UserQQ", $"N'{n}','{pw}','t@shop.localhost','10000'", "YX_UserID"));
+        d["Class"] = await shop.AddClass(0, "会员类目");
+        d["ShopClass"] = shop.Insert("YX_ShopClass", "YX_ClassName,YX_UserID", $"N'店内杂项',{d[Seller]}");
+        return d;
+    });
 
     int Product(string name, int user, string more = "", string values = "") =>
         shop.Insert("YX_Product", "YX_ProductName,YX_UserId,YX_ProPrice,YX_KcNum,YX_Proyxq" + more, $"N'{name}',{user},10,2,30" + values);
