@@ -8,11 +8,13 @@ namespace ChangeHope
     /// <summary>常用数据操作</summary>
     public class ChangHope_DB : YX_sql
     {
-        /// <summary>填充数据集，表名为 table</summary>
-        public DataSet Db_ds(string sql, string table)
+        /// <summary>填充数据集，表名为 table；ps 为语句的参数</summary>
+        public DataSet Db_ds(string sql, string table, params SqlParameter[] ps)
         {
             DataSet ds = new DataSet();
-            new SqlDataAdapter(sql, con).Fill(ds, table);
+            SqlDataAdapter da = new SqlDataAdapter(sql, con);
+            da.SelectCommand.Parameters.AddRange(ps);
+            da.Fill(ds, table);
             return ds;
         }
 

@@ -53,10 +53,12 @@ namespace ChangeHope
             return cmd.ExecuteReader();
         }
 
-        /// <summary>执行语句，返回受影响的行数</summary>
-        public int YX_ExecSql(string sql)
+        /// <summary>执行语句，返回受影响的行数；ps 为语句的参数</summary>
+        public int YX_ExecSql(string sql, params SqlParameter[] ps)
         {
-            return Exec(new SqlCommand(sql));
+            SqlCommand cmd = new SqlCommand(sql);
+            cmd.Parameters.AddRange(ps);
+            return Exec(cmd);
         }
 
         /// <summary>在本连接上执行命令，返回受影响的行数</summary>
