@@ -466,6 +466,9 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
                 }
             }
         }
+        catch (System.Threading.ThreadAbortException) {
+            return;
+        }
         catch (System.Exception eee) {
             this.Response.Write(eee.Message);
         }
@@ -618,6 +621,7 @@ public class Alipay_Return : System.Web.UI.Page, System.Web.SessionState.IRequir
                 strBuilder.Append(sr.ReadLine());
             }
             strResult = strBuilder.ToString();
+            HttpWResp.Close();
         }
         catch (System.Exception exp) {
             strResult = ("错误：" + exp.Message);
@@ -634,7 +638,7 @@ public class Alipay_Return : System.Web.UI.Page, System.Web.SessionState.IRequir
         int orderID = System.Convert.ToInt32(this.Session["zf_orderid"]);
         if (((sPartner == "") 
                     || (Security_Code == ""))) {
-            ChangeHope.ChangeHope_fc.Show_Msg("操作超时!", "vipuser/default_vip.aspx");
+            ChangeHope.ChangeHope_fc.Show_Msg("操作超时!", "VipUser/Managevip_index.aspx");
             this.Response.End();
         }
         Alipay_Notify_Url = (Alipay_Notify_Url + ("notify_id=" 

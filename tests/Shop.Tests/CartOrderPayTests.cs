@@ -70,6 +70,42 @@ public class CartOrderPayTests(ShopFixture shop)
         Assert.Equal(new object[] { camera, 3, 12.34, "张三" }, Read($"select YX_ProID,YX_OrderProNum,YX_Price,YX_User from YX_Shoping where YX_OrderID='{order}'"));
         Assert.Equal(new object[] { 7, 3 }, Read($"select YX_KcNum,YX_XSNum from YX_Product where YX_ID={camera}"));
         Assert.Contains("购物车是空的", await b.Get("temp.aspx"));
+        // A second press, the confirmed data still in the session: refused, and no order without items.
+        var orders = shop.Scalar("select count(*) from YX_OrderForm");
+        Assert.EndsWith("alert('请选择商品');location.href='Default.aspx';</script>", await b.Post("OrderOk.aspx?flag=SaveOrder", new Dictionary<string, string>()));
+        Assert.Equal(orders, shop.Scalar("select count(*) from YX_OrderForm"));
+    }
+
+    [Fact]
+    public async Task ASavedCartOrderShowsItselfAndLeadsToThePaymentOrToTheRemittanceAccount()
+    {
+        shop.Exec("update YX_Onlinepayment set YX_HankXX='K-SITE',YX_HankUser='2088-S',YX_HankOk=1 where YX_ID=1");
+        shop.Exec("insert into YX_Remittance (YX_HKFution,YX_HKContent,YX_Username,YX_ZHao) values (N'邮局汇款',N'汇款后请留言',N'网上商城','6222-0009')");
+        int pro = Product("保存商品", 20, 1), post = Delivery("保存平邮", 6, 1, 2);
+        var b = await Member("孙七");
+        async Task<string> Order(string payment)
+        {
+            await b.Get($"temp.aspx?Action=add&YX_ProID={pro}");
+            var form = OrderForm(post);
+            form["1_rid"] = payment;
+            await b.Post("OrderOk.aspx?flag=Add", form);
+            await b.Post("OrderOk.aspx?flag=SaveOrder", new Dictionary<string, string>());
+            return await b.Get(b.Location.OriginalString);
+        }
+        var html = await Order("支付宝");
+        var saved = Read("select YX_ID,YX_OrderFormID from YX_OrderForm where YX_ID=(select max(YX_ID) from YX_OrderForm)");
+        Assert.Contains(Row("订单编号", $"{saved[1]}"), html);
+        Assert.Contains(Row("总金额", "26元") + "</tr>\n<tr>" + Row("运费", "6元") + "</tr>\n<tr>" + Row("付款方式", "支付宝"), html);
+        Assert.Contains($"<a href=\"VipUser/Yx_OrderSearch.aspx?type=1&id={saved[1]}\">", html);
+        Assert.Contains($"<a href=\"StandardPay.aspx?yx_id={saved[0]}&YX_proID=0\">", html);
+        await b.Get($"StandardPay.aspx?yx_id={saved[0]}&YX_proID=0");
+        Assert.StartsWith("https://www.alipay.com/cooperate/gateway.do?", b.Location.AbsoluteUri);
+        var q = HttpUtility.ParseQueryString(b.Location.Query);
+        Assert.Equal(("26.00", "2088-S"), (q["total_fee"], q["partner"]));
+
+        html = await Order("邮局汇款");
+        Assert.Contains(Row("汇款帐户", "收款人：网上商城，帐号：6222-0009，汇款后请留言"), html);
+        Assert.DoesNotContain("StandardPay.aspx", html);
     }
 
     [Fact]
@@ -91,12 +127,15 @@ public class CartOrderPayTests(ShopFixture shop)
         Assert.Equal(Md5(Signed(fields) + "K-SECRET"), fields["sign"]);
 
         var answer = new Dictionary<string, string> { ["notify_id"] = "n-1", ["out_trade_no"] = fields["out_trade_no"], ["total_fee"] = "99.50", ["trade_status"] = "TRADE_FINISHED" };
+        // Each return asks the gateway over HTTP; three in a row must each answer at once.
+        Task<string> Return(string sign) => b.Get(Url(sign)).WaitAsync(TimeSpan.FromSeconds(20));
         string Url(string sign) => "Alipay_Return.aspx?" + string.Join("&", answer.Select(f => f.Key + "=" + HttpUtility.UrlEncode(f.Value))) + "&sign=" + sign + "&sign_type=MD5";
-        Assert.Contains("alert('支付出现异常,请检测字付串')", await b.Get(Url(Md5(Signed(answer) + "2088-P"))));
+        Assert.Contains("alert('支付出现异常,请检测字付串')", await Return(Md5(Signed(answer) + "2088-P")));
         Assert.Equal(1, Convert.ToInt32(shop.Scalar($"select YX_OrderStart from YX_OrderForm where YX_ID={order}")));
         // The gateway confirms the notice it sent; the stand-in confirms only what a test says it sent.
         File.WriteAllText(Path.Combine(shop.RunDir, "paygateway", "n-1"), "true");
-        Assert.Contains($"alert('支付成功');location.href='vipuser/Pay_state_info.aspx?YX_ID={order}&YX_proID=3'", await b.Get(Url(Md5(Signed(answer) + "K-SECRET"))));
+        for (int i = 0; i < 2; i++)
+            Assert.Contains($"alert('支付成功');location.href='vipuser/Pay_state_info.aspx?YX_ID={order}&YX_proID=3'", await Return(Md5(Signed(answer) + "K-SECRET")));
         Assert.Equal(2, Convert.ToInt32(shop.Scalar($"select YX_OrderStart from YX_OrderForm where YX_ID={order}")));
     }
 
@@ -135,6 +174,6 @@ public class CartOrderPayTests(ShopFixture shop)
         form.Remove("1_rid");
         Assert.Contains("alert('请选择支付方式！')", await b.Post("OrderOk.aspx?flag=Add", form));
         Assert.Contains("alert('参数错误')", await b.Get("StandardPay.aspx"));
-        Assert.Contains("alert('操作超时!')", await b.Get("Alipay_Return.aspx?notify_id=n-2&sign=x"));
+        Assert.Contains("alert('操作超时!');location.href='VipUser/Managevip_index.aspx'", await b.Get("Alipay_Return.aspx?notify_id=n-2&sign=x"));
     }
 }
