@@ -223,4 +223,15 @@ public class ShopPagesTests(ShopFixture shop)
         Assert.Contains("alert('恭喜收藏成功')", await buyer.Get(shopFav));
         Assert.Equal("老王数码店", shop.Scalar($"select YX_CollName from YX_Collection where YX_CollID={s.ShopId} and YX_TypeClass=1"));
     }
+
+    [Fact]
+    public async Task TheImagesStylesheetsAndCountdownScriptThatThePagesNameAreServed()
+    {
+        var b = shop.NewBrowser();
+        var files = "nopic comm_btn_reply comm_btn_delete comm_btn_question comm_btn_answer idcard info_btn_shop_big logo_question zfb nozfb okhank pay_btn_show upload_btn_drift upload_btn_fixup"
+            .Split(' ').Select(f => $"images/{f}.gif").Concat(["images/warning_mini.jpg", "userface/1.gif", "Skin/Default/images/shop_class.gif",
+                "Skin/Default/images/logo_question.gif", "procss/skin1.css", "procss/skin2.css", "Include/showtime.js"]);
+        foreach (var f in files)
+            Assert.NotEmpty(await b.GetBytes(f));
+    }
 }
