@@ -12,6 +12,7 @@ function collapse(id) { var e = document.getElementById(id); e.style.display = e
 <tr><td onmouseover="over(this)" onmouseout="out(this)" onclick="collapse('g_10')"><b>系统管理</b></td></tr>
 <tr><td id="g_10"><div>
 <p><img src="images/dot.gif" /> <a href="YX_readme.aspx" target="mainFrame">管理首页</a></p>
+<p><img src="images/dot.gif" /> <a href="YX_SystemMaster.aspx" target="mainFrame">管理员</a></p>
 <p><img src="images/dot.gif" /> <a href="YX_Logout.aspx" target="_top">退出登录</a></p>
 </div></td></tr>
 <tr><td onmouseover="over(this)" onmouseout="out(this)" onclick="collapse('g_11')"><b>商品分类</b></td></tr>
@@ -24,6 +25,9 @@ function collapse(id) { var e = document.getElementById(id); e.style.display = e
 <tr><td id="g_product"><div>
 <p><img src="images/dot.gif" /> 商品 <a href="YX_Product/AddProduct.aspx" target="mainFrame">添加</a> <a href="YX_Product/AddProduct.aspx?YX_FS=Admin" target="mainFrame">管理</a></p>
 <p><img src="images/dot.gif" /> <a href="YX_Product/BJ_Product.aspx" target="mainFrame">库存报警</a></p>
+<p><img src="images/dot.gif" /> 品牌 <a href="YX_Product/AdminPPai.aspx" target="mainFrame">添加</a> <a href="YX_Product/AdminPPai.aspx?YX_FS=admin" target="mainFrame">管理</a></p>
+<p><img src="images/dot.gif" /> <a href="YX_Product/YX_prosx.aspx" target="mainFrame">商品参数</a></p>
+<p><img src="images/dot.gif" /> <a href="Yx_Pinglun.aspx" target="mainFrame">商品评论</a></p>
 <p><img src="images/dot.gif" /> 礼品 <a href="YX_Product/AdminLp.aspx?Flag=Add" target="mainFrame">添加</a> <a href="YX_Product/AdminLp.aspx" target="mainFrame">管理</a></p>
 <p><img src="images/dot.gif" /> <a href="YX_Product/AdminQueHuo.aspx" target="mainFrame">缺货登记</a></p>
 <p><img src="images/dot.gif" /> 商品页风格 <a href="YX_Product/YX_AdminTemp.aspx?YX_FS=Add" target="mainFrame">添加</a> <a href="YX_Product/YX_AdminTemp.aspx" target="mainFrame">管理</a></p>

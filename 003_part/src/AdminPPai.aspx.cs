@@ -1,0 +1,96 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using ChangeHope;
+
+/// <summary>
+/// 品牌（YX_PinPai）：YX_FS=admin 列出品牌（名称、所属分类、推荐），各有修改（YX_EditPinPai.aspx）和删除；
+/// 其余为添加表单，字段与 YX_EditPinPai 保存的相同。
+/// </summary>
+public partial class Admin_YX_Product_AdminPPai : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            string YX_FS = Request.QueryString["YX_FS"];
+            string Stat = Request.QueryString["Stat"];
+            this.Page.Title = Application["http"].ToString();
+            if (Stat == "Ok")
+            {
+                ChangHope_DB Raltafen = new ChangHope_DB();
+                Raltafen.YX_Del("YX_PinPai", Convert.ToInt16(Request.QueryString["YX_MID"]));
+                ChangeHope_fc.Show_Msg("操作成功！", "AdminPPai.aspx?YX_FS=admin");
+            }
+            else if (YX_FS == "admin")
+            {
+                Panel1.Visible = false;
+                ChangHope_DB raltafen = new ChangHope_DB();
+                dg1.DataSource = raltafen.Db_ds("select * from YX_PinPai order by YX_ID desc", "YX_PinPai");
+                dg1.DataBind();
+            }
+            else
+            {
+                Panel2.Visible = false;
+            }
+        }
+        // 分类可多选，与修改页相同
+        this.pinpaiClass1.selectmore = 0;
+    }
+
+    protected void Button1_Click(object sender, EventArgs e)
+    {
+        YX_sql Exsql = new YX_sql();
+        Exsql.Open();
+        int IsTj = 0;
+        if (RadioButton1.Checked == true)
+        {
+            IsTj = 1;
+        }
+        string sqlstr = "insert into YX_PinPai (YX_PinPaiName,YX_ClassID,YX_pinpaipic,YX_panpaitj,YX_panpaicontent) values (@name,@classid,@pic,@tj,@content)";
+        SqlCommand cmd = new SqlCommand(sqlstr, Exsql.con);
+        cmd.Parameters.AddWithValue("@name", ChangeHope_fc.newstr(TextBox1.Text));
+        cmd.Parameters.AddWithValue("@classid", Request.Form["classroot"] ?? "");
+        cmd.Parameters.AddWithValue("@pic", imgUrl.Text);
+        cmd.Parameters.AddWithValue("@tj", IsTj);
+        cmd.Parameters.AddWithValue("@content", TextBox2.Text);
+        cmd.ExecuteNonQuery();
+        Exsql.Close();
+        ChangeHope_fc.Show_Msg("操作成功！", "AdminPPai.aspx?YX_FS=admin");
+    }
+
+    //所属分类的名称，ids 为以逗号分隔的分类编号
+    public string Ret_Class(string ids)
+    {
+        string names = "";
+        YX_sql Exsql = new YX_sql();
+        foreach (string s in ids.Split(','))
+        {
+            int id;
+            if (int.TryParse(s, out id))
+            {
+                object name = Exsql.YX_GetObj("select YX_ClassName from YX_ProductClass where YX_ID=@id", new SqlParameter("@id", id));
+                if (name != null)
+                {
+                    names = names + (names == "" ? "" : "，") + name.ToString();
+                }
+            }
+        }
+        return names;
+    }
+
+    public string Ret_Tj(int i)
+    {
+        if (i == 1)
+        {
+            return "√";
+        }
+        else
+        {
+            return "×";
+        }
+    }
+}
