@@ -77,21 +77,22 @@ public partial class Admin_YX_Product_Move_Class : System.Web.UI.Page
                 ChangeHope.ChangeHope_fc.Show_Msg("不能把栏目移动到自身分类");
                 Response.End();
             }
+            if (Next_Rootid == 0 && ParentIDR1 == 0)
+            {
+                ChangeHope.ChangeHope_fc.Show_Msg("不允许一级分类移动到一级分类"); Response.End();
+            }
             // The result of this query is thrown away.
             ut = "select Max(YX_RootID) from YX_ProductClass";
             Exsql.YX_Execint(ut);
             // These two updates take the moved class out of its sibling chain by linking its
-            // previous and next siblings to each other. This happens before either branch runs.
+            // previous and next siblings to each other. This happens before either branch runs,
+            // after every refusal above.
             ut = "update YX_ProductClass set YX_NextID=" + NextIDR1 + " where YX_ID=" + PrevID1R1;
             Exsql.Executesql(ut);
             ut = "update YX_ProductClass set YX_PrevID=" + PrevID1R1 + " where YX_ID=" + NextIDR1;
             Exsql.Executesql(ut);
             if (Next_Rootid == 0)
             {
-                if (ParentIDR1 == 0)
-                {
-                    ChangeHope.ChangeHope_fc.Show_Msg("不允许一级分类移动到一级分类" ); Response.End();
-                }
                 // x counts every descendant of the moved class, so the block that shifts is x+1
                 // rows long.
                 x = 0;

@@ -27,6 +27,8 @@ public partial class Admin_YX_Product_YX_EditClaas : System.Web.UI.Page
             DataSet mydt = Raltafen.Db_ds("select * from YX_ProductClass where YX_ID=" + Convert.ToInt16(YX_id), "temclass");
             YX_ParentID = Convert.ToInt16(mydt.Tables["temclass"].Rows[0]["YX_ParentID"]);
             ClassName.Text = mydt.Tables["temclass"].Rows[0]["YX_ClassName"].ToString();
+            Keys_Words.Text = mydt.Tables["temclass"].Rows[0]["YX_KeysWord"].ToString();
+            content1.Value = mydt.Tables["temclass"].Rows[0]["YX_ClassTxt"].ToString();
             this.Page.DataBind();
         }
 
@@ -57,7 +59,7 @@ public partial class Admin_YX_Product_YX_EditClaas : System.Web.UI.Page
 
         Comm.ExecuteNonQuery();
         Sql.Close();
-        Response.Write("<script>alert('操作成功！');location.href='add.aspx'</script>");
+        Response.Write("<script>alert('操作成功！');location.href='YX_AddClass.aspx?YX_SF=Manage'</script>");
     }
     public string ss()
     {

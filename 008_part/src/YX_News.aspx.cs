@@ -412,10 +412,9 @@ public partial class Admin_news_YX_News : System.Web.UI.Page
         // becomes "3,7".
         string ids = Safe_IDs(ch);
         string str = "";
-        // When no box is ticked, only options 8 and 9 act, and they act on the whole table. Note
-        // that ch is null, not "", when nothing is posted, so in that case this branch is taken
-        // with an empty id list.
-        if (ch != "")
+        // When no box is ticked (ch is null then), only options 8 and 9 act, and they act on the
+        // whole table.
+        if (!string.IsNullOrEmpty(ch))
         {
             // Each option value stands for one column and state: 0 and 10 set YX_NewsSH, 2 and 3
             // set Stat2, 4 and 5 set Stat1, 6 and 7 set Stat3, and 1 deletes.

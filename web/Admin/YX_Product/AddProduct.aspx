@@ -2,7 +2,7 @@
 <html>
 <head><title>商品管理</title>
 <script type="text/javascript">
-function load(id) { location.href = "AddProduct.aspx?YX_ID=" + id + "&TypeId=<%= Request["TypeId"] %>"; }
+function load(id) { location.href = "AddProduct.aspx?YX_ID=" + id + "<%= Request["TypeId"] == null ? "" : "&TypeId=" + Request["TypeId"] %>"; }
 function search(fla) {
   location.href = "AddProduct.aspx?YX_FS=Admin&YX_fla=" + fla + "&classroot=" + document.getElementById("classroot").value + "&pinpai=" + document.getElementById("pinpai").value;
 }
