@@ -79,4 +79,20 @@ public class AdminLoginTests(ShopFixture shop)
         Assert.Contains("超级管理员不能冻结", html);
         Assert.Equal(0, Convert.ToInt32(shop.Scalar("select YX_Stat from YX_Manage where YX_ID=1")));
     }
+
+    [Fact]
+    public async Task AdminIsAddedAndFrozenFromTheAdminList()
+    {
+        var browser = shop.NewBrowser();
+        await browser.Get("Admin/YX_SystemMaster.aspx");
+        Assert.Contains("操作成功", await browser.Submit(new Dictionary<string, string> { ["YX_AdminUser"] = "clerk", ["YX_Pwd"] = "s3cret", ["Button1"] = "添加管理员" }));
+        var row = shop.Rows("select YX_ID, YX_Pwd, YX_Diction from YX_Manage where YX_AdminUser='clerk'").Single();
+        Assert.Equal(ShopFixture.Md5("s3cret"), row[1]);
+        Assert.Equal(shop.Scalar("select YX_Diction from YX_Manage where YX_ID=1"), row[2]);
+        await browser.Get("Admin/YX_SystemMaster.aspx");
+        var html = await browser.Follow($"Admin/YX_Setstat.aspx?YX_MID={row[0]}&YX_Stat=0");
+        Assert.Equal(1, Convert.ToInt32(shop.Scalar($"select YX_Stat from YX_Manage where YX_ID={row[0]}")));
+        Assert.Contains($"<td>clerk</td><td><span style='color:red'>冻结</span></td>", html);
+        Assert.Contains($"YX_Setstat.aspx?YX_MID={row[0]}&YX_Stat=1", html);
+    }
 }

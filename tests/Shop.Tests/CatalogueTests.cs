@@ -89,6 +89,18 @@ public class CatalogueTests(ShopFixture shop)
     }
 
     [Fact]
+    public async Task ClassEditKeepsItsKeywordsAndReturnsToTheClassList()
+    {
+        var b = shop.NewBrowser();
+        int id = await shop.AddClass(0, "灯具");
+        shop.Exec($"update YX_ProductClass set YX_KeysWord=N'台灯', YX_ClassTxt=N'照明' where YX_ID={id}");
+        await b.Follow(P + $"YX_EditClaas.aspx?YX_MID={id}");
+        var html = await b.Submit(new Dictionary<string, string> { ["ClassName"] = "灯饰", ["Button1"] = "修改" });
+        Assert.Contains("location.href='YX_AddClass.aspx?YX_SF=Manage'", html);
+        Assert.Equal("灯饰|台灯|照明", shop.Scalar($"select YX_ClassName+'|'+YX_KeysWord+'|'+YX_ClassTxt from YX_ProductClass where YX_ID={id}"));
+    }
+
+    [Fact]
     public async Task MovingUpAndDownSwapsSiblingsWithTheirSubtrees()
     {
         var b = shop.NewBrowser();
@@ -145,6 +157,16 @@ public class CatalogueTests(ShopFixture shop)
         Assert.Contains("alert('您不能指定该分类的下属分类作为所属分类')", await Move(b, a1, a11.ToString()));
         Assert.Contains("alert('不能把栏目移动到自身分类')", await Move(b, a11, a.ToString()));
         Assert.Equal($"{a}|0,{a}|1|{a}|1|0|0", Row(a1));
+        AssertTreeConsistent();
+    }
+
+    [Fact]
+    public async Task MovingATopLevelClassToTheTopIsRefusedAndLeavesItsSiblingsLinked()
+    {
+        var b = shop.NewBrowser();
+        int a = await shop.AddClass(0, "园艺");
+        await shop.AddClass(0, "宠物");
+        Assert.Contains("alert('不允许一级分类移动到一级分类')", await Move(b, a, "0"));
         AssertTreeConsistent();
     }
 
@@ -206,6 +228,22 @@ public class CatalogueTests(ShopFixture shop)
     }
 
     [Fact]
+    public async Task BrandIsAddedWithItsClassesListedAndDeleted()
+    {
+        var b = shop.NewBrowser();
+        int a = await shop.AddClass(0, "腕表"), c = await shop.AddClass(0, "首饰");
+        await b.Get(P + "AdminPPai.aspx");
+        Assert.Contains("操作成功", await b.Submit(new Dictionary<string, string> { ["TextBox1"] = "天梭", ["classroot"] = $"{a},{c}", ["imgUrl"] = "/UpFile/t.jpg", ["tj"] = "RadioButton1", ["TextBox2"] = "瑞士", ["Button1"] = "添加" }));
+        int id = Convert.ToInt32(shop.Scalar("select YX_ID from YX_PinPai where YX_PinPaiName=N'天梭'"));
+        Assert.Equal($"{a},{c}|/UpFile/t.jpg|1|瑞士", shop.Scalar($"select YX_ClassID+'|'+YX_pinpaipic+'|'+cast(YX_panpaitj as nvarchar)+'|'+YX_panpaicontent from YX_PinPai where YX_ID={id}"));
+        var html = await b.Get(P + "AdminPPai.aspx?YX_FS=admin");
+        Assert.Contains("<td>天梭</td><td>腕表，首饰</td><td>√</td>", html);
+        Assert.Contains($"YX_EditPinPai.aspx?YX_MID={id}", html);
+        await b.Follow(P + $"AdminPPai.aspx?Stat=Ok&YX_MID={id}");
+        Assert.Equal(0, Convert.ToInt32(shop.Scalar($"select count(*) from YX_PinPai where YX_ID={id}")));
+    }
+
+    [Fact]
     public async Task ManufacturerIsAddedListedEditedAndDeleted()
     {
         var b = shop.NewBrowser();
@@ -264,5 +302,27 @@ public class CatalogueTests(ShopFixture shop)
         Assert.Contains("value=\"红\"", html);
         Assert.Contains("操作成功", await b.PostBack(new Dictionary<string, string> { ["TextBox1"] = "红色", ["classroot"] = color.ToString(), ["Button3"] = "修改" }));
         Assert.Equal($"红色|{color}", shop.Scalar($"select YX_Name+'|'+cast(YX_ParentID as nvarchar) from YX_prosx where YX_ID={red}"));
+    }
+
+    [Fact]
+    public async Task AttributeNamesAndValuesAreAddedForAPickedClassListedAndDeleted()
+    {
+        var b = shop.NewBrowser();
+        int a = await shop.AddClass(0, "背包");
+        string list = P + $"YX_prosx.aspx?YX_FS=admin&YX_MID={a}";
+        await b.Get(P + "YX_prosx.aspx");
+        await b.PostBack(new Dictionary<string, string> { ["classroot"] = a.ToString(), ["Button1"] = "管理参数" });
+        Assert.EndsWith(list, b.Current.PathAndQuery);
+        Assert.Contains("操作成功", await b.PostBack(new Dictionary<string, string> { ["classroot"] = "0", ["TextBox1"] = "材质", ["Button2"] = "添加" }));
+        int name = Convert.ToInt32(shop.Scalar("select YX_ID from YX_prosx where YX_Name=N'材质'"));
+        await b.Get(list);
+        await b.PostBack(new Dictionary<string, string> { ["classroot"] = name.ToString(), ["TextBox1"] = "真皮", ["Button2"] = "添加" });
+        int value = Convert.ToInt32(shop.Scalar("select YX_ID from YX_prosx where YX_Name=N'真皮'"));
+        Assert.Equal($"{a}|{name}", shop.Scalar($"select cast(YX_ClassID as nvarchar)+'|'+cast(YX_ParentID as nvarchar) from YX_prosx where YX_ID={value}"));
+        var html = await b.Get(list);
+        Assert.True(html.IndexOf("<b>材质</b>") < html.IndexOf("├真皮"));
+        Assert.Contains($"YX_editprosx.aspx?YX_id={value}&YX_Mid={a}", html);
+        await b.Follow(P + $"YX_prosx.aspx?Stat=Del&YX_MID={a}&YX_id={name}");
+        Assert.Equal(0, Convert.ToInt32(shop.Scalar($"select count(*) from YX_prosx where YX_ClassID={a}")));
     }
 }

@@ -148,6 +148,20 @@ public class NewsTests(ShopFixture shop)
     }
 
     [Fact]
+    public async Task BulkOptionsWithNoBoxTickedMarkAllNewsThenDeleteAll()
+    {
+        Reset();
+        await AddClass("A");
+        shop.Exec($"insert into YX_News (YX_NewsTitle, YX_NewsClass, YX_SH) values (N'甲', {Id("A")}, 0); insert into YX_News (YX_NewsTitle, YX_NewsClass, YX_SH) values (N'乙', {Id("A")}, 0)");
+        var b = shop.NewBrowser();
+        await b.Get("Admin/news/YX_News.aspx?YX_FS=Admin");
+        await b.PostBack(new Dictionary<string, string> { ["DropDownList1"] = "9", ["Button2"] = "执行" });
+        Assert.Equal(2, Convert.ToInt32(shop.Scalar("select count(*) from YX_News where YX_SH=1")));
+        await b.PostBack(new Dictionary<string, string> { ["DropDownList1"] = "8", ["Button2"] = "执行" });
+        Assert.Equal(0, Convert.ToInt32(shop.Scalar("select count(*) from YX_News")));
+    }
+
+    [Fact]
     public async Task NewsListShowsTwentyAPageWithLinksAndThePageList()
     {
         Reset();
@@ -232,6 +246,22 @@ public class NewsTests(ShopFixture shop)
         var index = await b.Get("index.html");
         Assert.Contains("<title>网上商城</title>", index);
         Assert.DoesNotContain("{$", index);
+    }
+
+    [Fact]
+    public async Task CommentsAreListedNineAPageNewestFirstWithReplyLinks()
+    {
+        for (int i = 1; i <= 10; i++) shop.Exec($"insert into Yx_PingLun (Yx_ProName, Yx_Content) values (N'评{i}', N'好')");
+        int last = Convert.ToInt32(shop.Scalar("select max(YX_ID) from Yx_PingLun"));
+        var b = shop.NewBrowser();
+        var html = await b.Get("Admin/Yx_Reply.aspx");
+        Assert.True(html.IndexOf("<td height=25>评10</td>") < html.IndexOf("<td height=25>评2</td>"));
+        Assert.Contains($"Yx_Reply.aspx?id={last - 8}&b=9", html);
+        Assert.DoesNotContain("评1</td>", html);
+        Assert.Contains("Yx_Pinglun.aspx?a=9&b=18", html);
+        html = await b.Get("Admin/Yx_Pinglun.aspx?a=9&b=18");
+        Assert.Contains($"Yx_Reply.aspx?id={last - 9}&b=18", html);
+        Assert.Contains("Yx_Pinglun.aspx?a=0&b=9", html);
     }
 
     [Fact]

@@ -75,6 +75,17 @@ public class ProductTests(ShopFixture shop)
     }
 
     [Fact]
+    public async Task ChoosingAClassOnTheAddFormOpensTheFormForIt()
+    {
+        var b = shop.NewBrowser();
+        int cls = await shop.AddClass(0, "文具");
+        var js = Regex.Match(await b.Get(P + "AddProduct.aspx"), @"function load\(id\) \{ location.href = (.*?); \}").Groups[1].Value;
+        await b.Follow(P + Regex.Replace(js, @"""\s*\+\s*id\s*\+\s*""", cls.ToString()).Trim('"'));
+        Assert.Equal(System.Net.HttpStatusCode.OK, b.Status);
+        Assert.Contains($"<option value={cls} selected", b.Html);
+    }
+
+    [Fact]
     public async Task ListFiltersByClassSubtreeBrandAndShelfAndPutsCheckedOnShelf()
     {
         var b = shop.NewBrowser();
