@@ -37,8 +37,6 @@ public partial class Admin_YX_Product_AdminPPai : System.Web.UI.Page
                 Panel2.Visible = false;
             }
         }
-        // 分类可多选，与修改页相同
-        this.pinpaiClass1.selectmore = 0;
     }
 
     protected void Button1_Click(object sender, EventArgs e)
