@@ -696,7 +696,7 @@ public partial class ShowProduct : System.Web.UI.Page
             strTags = ASK.GetStaticTag(strTags);
 
             strBuilder.Append(strTags);
-            strBuilder.Replace("{$Hope_ShopUser$}", exsql.YX_GetObj("select yx_user from yx_userinfo where yx_userid=(select yx_userid from yx_product where yx_id=" + Convert.ToInt32(HttpContext.Current.Request["YX_MID"]) + ")").ToString());
+            strBuilder.Replace("{$Hope_ShopUser$}", Convert.ToString(exsql.YX_GetObj("select yx_user from yx_userinfo where yx_userid=(select yx_userid from yx_product where yx_id=" + Convert.ToInt32(HttpContext.Current.Request["YX_MID"]) + ")")));
 
             strBuilder.Replace("{$Hope_yx_zffs$}", yx_zffs.ToString());
 

@@ -85,6 +85,15 @@ public class ShopFrontTests(ShopFixture shop)
     }
 
     [Fact]
+    public async Task ProductAddedInTheAdminShowsWithoutASeller()
+    {
+        var s = await Seed();
+        var html = await shop.NewBrowser().Get($"ShowProduct.aspx?YX_MID={s.Camera}");
+        NoTagLeft(html);
+        Assert.Contains("<h2>前台相机 红色</h2>", html);
+    }
+
+    [Fact]
     public async Task ClassPageShowsProductsOfTheClassAndItsChildClasses()
     {
         var s = await Seed();
