@@ -132,6 +132,7 @@ public partial class VipUser_VipReg : System.Web.UI.Page
         vipver = Convert.ToInt32(ChangHope_DB.Retint("Select YX_UserVer from YX_UserParameter where YX_ID=1"));
         string pwd = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(ChangeHope_fc.newstr(ClearInputString(Request["vippassword"], Request["vippassword"].Length)), "md5");
         string sql = "insert into YX_UserInfo([YX_User],YX_UserPassWd,YX_UserEmail,YX_Area,YX_UserQQ,YX_SHE)values(@user,@password,@email,@area,@qq,@ver)";
+        sql += ";insert into YX_Shop(YX_ShopUserID,YX_ShopName)values(scope_identity(),@user)";
         SqlCommand myCommand = new SqlCommand(sql, Exsql.con);
         myCommand.Parameters.AddWithValue("@user", username);
         myCommand.Parameters.AddWithValue("@password", pwd ?? "");

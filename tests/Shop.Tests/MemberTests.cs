@@ -55,6 +55,18 @@ public class MemberTests(ShopFixture shop)
     }
 
     [Fact]
+    public async Task RegisteredMemberHasAShopAndAnInfoPage()
+    {
+        string name = Unique("店");
+        await Register(name, name + "@shop.localhost");
+        Assert.Equal(name, shop.Scalar($"select YX_ShopName from YX_Shop where YX_ShopUserID={Col("YX_UserID", name)}"));
+        Assert.Contains("开店时间：", await shop.NewBrowser().Get("showShop.aspx?uin=" + Uri.EscapeDataString(name)));
+        var info = shop.NewBrowser();
+        await info.Get("infouser.aspx?uin=" + Uri.EscapeDataString(name));
+        Assert.Equal(HttpStatusCode.OK, info.Status);
+    }
+
+    [Fact]
     public async Task TakenNameOrEmailIsRefusedWithTheCodesMessage()
     {
         string name = Unique("丙"), email = name + "@shop.localhost";
