@@ -199,6 +199,12 @@ create table YX_Inves (
     YX_OkNum int default 0
 )
 GO
+insert into YX_Inves (YX_InvesName) values (N'很满意')
+GO
+insert into YX_Inves (YX_InvesName) values (N'满意')
+GO
+insert into YX_Inves (YX_InvesName) values (N'一般')
+GO
 -- 礼品：YX_LpPrie 价格，YX_LpJF 所需积分，YX_LpNum 数量
 create table YX_Lp (
     YX_ID int identity(1,1) primary key,

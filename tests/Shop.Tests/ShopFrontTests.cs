@@ -57,6 +57,7 @@ public class ShopFrontTests(ShopFixture shop)
         Assert.Contains("前台行业动态", html);
         Assert.DoesNotContain("前台未审新闻", html);
         Assert.Contains($"name=\"rad\" value=\"{s.Vote}\">前台调查选项", html);
+        Assert.Contains(">很满意 (", html);   // the poll's first rows
     }
 
     [Fact]
