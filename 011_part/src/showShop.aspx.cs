@@ -474,6 +474,7 @@ public class showShop : System.Web.UI.Page
         DataSet ds = Exsql.YX_PROCEDURE_DataSet("ShowVote", para);
         DataTable dt = ds.Tables[0];
         string usern = "";
+        bool owner = HttpContext.Current.Request.Cookies[ProductCMS.GetCookieName()] != null && Convert.ToInt32(HttpContext.Current.Request.Cookies[ProductCMS.GetCookieName()]["CH_userid"]) == YX_shopuserid;
         for (int i = 0; i < dt.Rows.Count; i++)
         {
             DataRow dr = dt.Rows[i];
@@ -489,6 +490,10 @@ public class showShop : System.Web.UI.Page
                 strb.Append("<tr class='shopvote1' height='25'><td width='15%' align=center>" + usern + "</td><td>" + dr["YX_votecontent"].ToString() + "</td><td width='25%' class=fontvotedate>[" + dr["YX_votetiem"].ToString() + "]</td></tr>");
                 strb.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>店长回复：</td><td>" + dr["YX_hfcontent"].ToString() + "</td><td width='25%' class=fontvotedate>[" + dr["YX_voidhftime"].ToString() + "]</td></tr>");
 
+            }
+            if (owner && dr["YX_hfcontent"].ToString() == "")
+            {
+                strb.Append("<tr><td colspan=3 align=right><a href=YX_ShopVotere.aspx?proid=" + dr["YX_ProID"] + "&voteid=" + dr["YX_ID"] + ">回复</a></td></tr>");
             }
         }
         int startnum = 0;

@@ -162,7 +162,10 @@ public class ShopPagesTests(ShopFixture shop)
         var s = await Seed();
         int vote = shop.Insert("YX_Vote", "YX_SellUser,YX_maiuser,YX_ProID,YX_VoteContent", $"{s.SellerId},{s.BuyerId},{s.ShopId},N'店里还进货吗'");
         var seller = await shop.LogIn(Seller);
-        Assert.Contains("<TD class=line_dashed2>店里还进货吗</TD>", await seller.Get($"YX_ShopVotere.aspx?proid={s.ShopId}&voteid={vote}"));
+        var reply = $"YX_ShopVotere.aspx?proid={s.ShopId}&voteid={vote}";
+        Assert.Contains($"<a href={reply}>回复</a>", await seller.Get(ShopOf(Seller)));
+        Assert.DoesNotContain(reply, await shop.NewBrowser().Get(ShopOf(Seller)));   // only the shop's owner
+        Assert.Contains("<TD class=line_dashed2>店里还进货吗</TD>", await seller.Get(reply));
         Assert.Contains("alert('回复成功')", await seller.Post("YX_ShopVotere.aspx?Action=OK", Reply(s.ShopId, vote, "下月进货")));
         Assert.Contains("<td>下月进货</td>", await shop.NewBrowser().Get(ShopOf(Seller)));
     }
