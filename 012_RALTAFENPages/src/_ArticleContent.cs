@@ -67,6 +67,10 @@ namespace RALTAFEN.Pages
           Outdata = Outdata.Replace("{$News_Addtime$}", YX_Addtime);
           Outdata = Outdata.Replace("{$News_ReadNums$}", ViewNum.ToString());
           Outdata = Outdata.Replace("{$News_Content$}", content);
+          // The class link and the previous/next links are filled only in the static pages (Admin/YX_GetNewsHtml).
+          Outdata = Outdata.Replace("{$News_newtitle$}", "");
+          Outdata = Outdata.Replace("{$Show_PrvTitle$}", "");
+          Outdata = Outdata.Replace("{$Show_NextTitle$}", "");
           Outdata = RALTAFEN.GetUserTag(Outdata);
           Outdata = RALTAFEN.ReplaceHtmlTag(Outdata);
           Outdata = RALTAFEN.GetStaticTag(Outdata);        

@@ -69,6 +69,7 @@ public class ArticleChannelTests(ShopFixture shop)
         var html = await b.Get($"Article/ArticleContent.aspx?Id={s.Pc}");
         Assert.Contains($"<h2>电脑{s.Tag}</h2>", html);
         Assert.Contains("<div><p>选电脑</p></div>", html);
+        Assert.DoesNotContain("{$", html);   // the static pages' class and previous/next tags
         Assert.Contains("阅读：0次", html);
         Assert.Contains("阅读：1次", await b.Get($"Article/ArticleContent.aspx?Id={s.Pc}"));
         Assert.Equal(2, Convert.ToInt32(shop.Scalar($"select YX_ViewNum from YX_CMSArticle where YX_ID={s.Pc}")));
