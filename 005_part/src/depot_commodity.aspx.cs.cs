@@ -38,7 +38,10 @@ public partial class VipUser_depot_commodity : System.Web.UI.Page
             ChangHope_DB test = new ChangHope_DB();
             test.Deleteproduct(num, userid);
         }
-        manage_band();
+        if (!IsPostBack || b == "删除")
+        {
+            manage_band();
+        }
     }
 
     private void manage_band()

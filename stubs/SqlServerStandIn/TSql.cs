@@ -3,7 +3,7 @@
 // Token based (strings, N'..', [names], "names", comments and @variables are kept intact).
 // Rewritten constructs (only what the shop's SQL and schema use):
 //   select [distinct] top n | top (n) | top @p ...   -> ... LIMIT n at the end of that select (also in subqueries)
-//   getdate()                                       -> datetime('now','localtime')
+//   getdate()                                       -> strftime('%Y-%m-%d %H:%M:%f','now','localtime')  (milliseconds kept)
 //   getdate()-col  (datetime minus datetime)        -> (julianday('now','localtime')-julianday(col))  (days)
 //   getdate()-n / getdate()+n  (n a number)         -> datetime(julianday('now','localtime')-(n))
 //   year(x) / month(x) / day(x)                     -> cast(strftime('%Y'|'%m'|'%d', x) as integer)
@@ -223,7 +223,7 @@ static class TSql
             switch (f)
             {
                 case "getdate": case "getutcdate":
-                    rep = "datetime('now','localtime')";
+                    rep = "strftime('%Y-%m-%d %H:%M:%f','now','localtime')";
                     int o = Next(l, j), x = o < 0 ? -1 : Next(l, o);
                     if (f == "getdate" && x >= 0 && (l[o].IsOp("-") || l[o].IsOp("+")))
                     {
@@ -235,7 +235,7 @@ static class TSql
                                 : l[o].IsOp("-") ? $"(julianday('now','localtime')-julianday({opnd}))" : null;
                             if (rep != null) { l.RemoveRange(i, e - i + 1); l.Insert(i, Raw(rep)); continue; }
                         }
-                        rep = "datetime('now','localtime')";
+                        rep = "strftime('%Y-%m-%d %H:%M:%f','now','localtime')";
                     }
                     break;
                 case "year": case "month": case "day" when args.Count == 1:

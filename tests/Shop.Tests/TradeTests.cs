@@ -9,7 +9,7 @@ namespace Shop.Tests;
 [Collection("shop")]
 public class TradeTests(ShopFixture shop)
 {
-    const string Seller = "卖家赵", Buyer = "买家钱", Bidder = "买家孙", Pages = "卖家分页", Checked = "认证会员";
+    const string Seller = "卖家赵", Buyer = "买家钱", Bidder = "买家孙", Pages = "卖家分页", Checked = "认证会员", Store = "仓库会员", Fast = "同秒卖家";
     static readonly byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAAAAAP///yH5BAEAAAAALAAAAAABAAEAAAIBRAA7");
 
     int Int(string sql) => Convert.ToInt32(shop.Scalar(sql));
@@ -18,7 +18,7 @@ public class TradeTests(ShopFixture shop)
     Task<Dictionary<string, int>> Seed() => shop.Once("Trade", async () =>
     {
         string pw = ShopFixture.Md5("pw");
-        var d = new[] { Seller, Buyer, Bidder, Pages, Checked }.ToDictionary(n => n, n =>
+        var d = new[] { Seller, Buyer, Bidder, Pages, Checked, Store, Fast }.ToDictionary(n => n, n =>
             shop.Insert("YX_UserInfo", "YX_User,YX_UserPassWd,YX_UserEmail,YX_UserQQ", $"N'{n}','{pw}','t@shop.localhost','10000'", "YX_UserID"));
         d["Class"] = await shop.AddClass(0, "会员类目");
         d["ShopClass"] = shop.Insert("YX_ShopClass", "YX_ClassName,YX_UserID", $"N'店内杂项',{d[Seller]}");
@@ -124,6 +124,33 @@ public class TradeTests(ShopFixture shop)
         Assert.Equal(new[] { "分页12", "分页11", "分页10" }, Names(await b.Get("VipUser/selling_commodity.aspx?iorder=2")).Take(3));
         html = await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = "WebPager1", ["__EVENTARGUMENT"] = "2" });
         Assert.Equal(new[] { "分页02", "分页01" }, Names(html));   // newest first keeps its order on page 2
+    }
+
+    [Fact]
+    public async Task ProductsPutUpWithinOneSecondAreAllPaged()
+    {
+        var s = await Seed();
+        for (int i = 1; i <= 11; i++) { Product($"同秒{i:00}", s[Fast]); await Task.Delay(2); }   // posting time: getdate()
+        var b = await shop.LogIn(Fast);
+        await b.Get("VipUser/selling_commodity.aspx");
+        var html = await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = "WebPager1", ["__EVENTARGUMENT"] = "2" });
+        Assert.Equal(new[] { "同秒11" }, Regex.Matches(html, @"同秒\d\d").Select(m => m.Value));
+    }
+
+    [Fact]
+    public async Task MemberChangesAStoredQuantityAndZeroIsRefused()
+    {
+        var s = await Seed();
+        int lamp = Product("仓库台灯", s[Store]);
+        var b = await shop.LogIn(Store);
+        string Link(string text) => Regex.Match(b.Html, @"__doPostBack\(&#39;([^&]+)&#39;,&#39;&#39;\)"">" + text).Groups[1].Value;
+        await b.Get("VipUser/depot_commodity.aspx");
+        await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = Link("修改数量") });
+        var box = Regex.Match(b.Html, @"name=""([^""]*TextBox1)""").Groups[1].Value;
+        await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = Link("保存"), [box] = "7" });
+        Assert.Equal(7, Int($"select YX_KcNum from YX_Product where YX_ID={lamp}"));
+        Assert.Contains("alert('数量不能为0,请填写正确')", await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = Link("保存"), [box] = "0" }));
+        Assert.Equal(7, Int($"select YX_KcNum from YX_Product where YX_ID={lamp}"));
     }
 
     [Fact]
