@@ -524,7 +524,7 @@ insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent)
 <tr><td>电话：</td><td>{$Hope_SiteProShrTel$}</td></tr>
 <tr><td>地址：</td><td>{$Hope_SiteProAddr$}</td></tr>
 <tr><td>邮编：</td><td>{$Hope_SiteProCode$}</td></tr>
-<tr><td>付款方式：</td><td>{$Hope_SiteProVoit$}</td></tr>
+<tr><td>附言：</td><td>{$Hope_SiteProVoit$}</td></tr>
 <tr><td>金额：</td><td>{$Hope_SiteProMany$}</td></tr>
 </table>
 {$Hope_SiteOrderPro$}

@@ -203,8 +203,8 @@ public class MemberTests(ShopFixture shop)
         no = Unique("M");
         shop.Exec("insert into YX_Product (YX_ProductName,YX_jyfs) values (N'茶杯',4)");
         var pro = shop.Scalar("select max(YX_ID) from YX_Product");
-        shop.Exec("insert into YX_OrderForm (YX_OrderFormID,YX_OrderUser,YX_SumPrice,YX_SumCount,YX_RGoodsUser,YX_RGoodsAddr,YX_RGoodsCode,YX_DGoodsType," +
-            $"YX_DGoodsPrice,YX_ProID,YX_ProName,YX_UserID,YX_ReUserID,YX_OrderStart) values ('{no}',N'{user}',100,2,N'李四',N'北京','100000','2',10,{pro},N'茶杯',{buyer},{buyer},{start})");
+        shop.Exec("insert into YX_OrderForm (YX_OrderFormID,YX_OrderUser,YX_SumPrice,YX_SumCount,YX_RGoodsUser,YX_RGoodsAddr,YX_RGoodsCode,YX_RGoodsFY,YX_DGoodsType," +
+            $"YX_DGoodsPrice,YX_ProID,YX_ProName,YX_UserID,YX_ReUserID,YX_OrderStart) values ('{no}',N'{user}',100,2,N'李四',N'北京','100000',N'请周末送','2',10,{pro},N'茶杯',{buyer},{buyer},{start})");
         shop.Exec($"insert into YX_Shoping (YX_OrderID,YX_ProBianMa,YX_ProName,YX_OrderProNum,YX_Price,YX_ShopPrice) values ('{no}','B01',N'茶杯',2,60,50)");
         return Convert.ToInt32(shop.Scalar($"select YX_ID from YX_OrderForm where YX_OrderFormID='{no}'"));
     }
@@ -220,6 +220,7 @@ public class MemberTests(ShopFixture shop)
         Assert.Contains($"<td>{mine}</td>", html);
         Assert.Contains("<td>100.00</td>", html);
         Assert.Contains(">B01</td>", html);
+        Assert.Contains("<td>附言：</td><td>请周末送</td>", html);
         Assert.Contains("alert('无此订单号，可能以被删除')", await browser.Get($"VipUser/Yx_OrderSearch.aspx?type=1&id={other}"));
     }
 
