@@ -199,6 +199,12 @@ create table YX_Inves (
     YX_OkNum int default 0
 )
 GO
+insert into YX_Inves (YX_InvesName) values (N'很满意')
+GO
+insert into YX_Inves (YX_InvesName) values (N'满意')
+GO
+insert into YX_Inves (YX_InvesName) values (N'一般')
+GO
 -- 礼品：YX_LpPrie 价格，YX_LpJF 所需积分，YX_LpNum 数量
 create table YX_Lp (
     YX_ID int identity(1,1) primary key,
@@ -518,7 +524,7 @@ insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent)
 <tr><td>电话：</td><td>{$Hope_SiteProShrTel$}</td></tr>
 <tr><td>地址：</td><td>{$Hope_SiteProAddr$}</td></tr>
 <tr><td>邮编：</td><td>{$Hope_SiteProCode$}</td></tr>
-<tr><td>付款方式：</td><td>{$Hope_SiteProVoit$}</td></tr>
+<tr><td>附言：</td><td>{$Hope_SiteProVoit$}</td></tr>
 <tr><td>金额：</td><td>{$Hope_SiteProMany$}</td></tr>
 </table>
 {$Hope_SiteOrderPro$}

@@ -57,6 +57,7 @@ public class ShopFrontTests(ShopFixture shop)
         Assert.Contains("前台行业动态", html);
         Assert.DoesNotContain("前台未审新闻", html);
         Assert.Contains($"name=\"rad\" value=\"{s.Vote}\">前台调查选项", html);
+        Assert.Contains(">很满意 (", html);   // the poll's first rows
     }
 
     [Fact]
@@ -82,6 +83,15 @@ public class ShopFrontTests(ShopFixture shop)
         Assert.NotNull(browser.Cookies.GetCookies(site)["CH_User"]);
         await browser.Get("Default.aspx?Flag=LoginOut");
         Assert.Null(browser.Cookies.GetCookies(site)["CH_User"]);
+    }
+
+    [Fact]
+    public async Task ProductAddedInTheAdminShowsWithoutASeller()
+    {
+        var s = await Seed();
+        var html = await shop.NewBrowser().Get($"ShowProduct.aspx?YX_MID={s.Camera}");
+        NoTagLeft(html);
+        Assert.Contains("<h2>前台相机 红色</h2>", html);
     }
 
     [Fact]
