@@ -55,7 +55,7 @@ public partial class YX_ShopVotere : System.Web.UI.Page
                 Exsql.YX_ExecSql(sql);
                 ChangeHope_fc.Show_Msg("回复成功", "showShop.aspx?uin=" + Yx_selluser + "");
             }
-            catch
+            catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
             {
                 ChangeHope_fc.Show_Msg("参数错误3");
             }
@@ -72,7 +72,7 @@ public partial class YX_ShopVotere : System.Web.UI.Page
                 Exsql.YX_ExecSql(sql);
                 ChangeHope_fc.Show_Msg("删除成功", "showproduct.aspx?yx_mid=" + proid + "");
             }
-            catch
+            catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
             {
                 ChangeHope_fc.Show_Msg("参数错误3");
             }

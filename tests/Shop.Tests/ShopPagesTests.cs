@@ -139,7 +139,9 @@ public class ShopPagesTests(ShopFixture shop)
         var reply = $"yx_provotere.aspx?proid={s.Camera}&voteid={vote}";
         Assert.Contains($"<a href={reply} ><img border=0 src=images/comm_btn_reply.gif>", await seller.Get($"ShowProduct.aspx?YX_MID={s.Camera}"));
         Assert.Contains("<TD class=line_dashed2>相机有现货吗</TD>", await seller.Get(reply));
-        Assert.Contains("alert('回复成功')", await seller.Post("yx_provotere.aspx?Action=OK", Reply(s.Camera, vote, "现货充足")));
+        var done = await seller.Post("yx_provotere.aspx?Action=OK", Reply(s.Camera, vote, "现货充足"));
+        Assert.Contains("alert('回复成功')", done);
+        Assert.DoesNotContain("参数错误", done);   // the stop of Show_Msg is no error
         var html = await shop.NewBrowser().Get($"ShowProduct.aspx?YX_MID={s.Camera}");
         Assert.Contains("相机有现货吗", html);
         Assert.Contains("&nbsp;&nbsp;现货充足</td>", html);
@@ -166,7 +168,9 @@ public class ShopPagesTests(ShopFixture shop)
         Assert.Contains($"<a href={reply}>回复</a>", await seller.Get(ShopOf(Seller)));
         Assert.DoesNotContain(reply, await shop.NewBrowser().Get(ShopOf(Seller)));   // only the shop's owner
         Assert.Contains("<TD class=line_dashed2>店里还进货吗</TD>", await seller.Get(reply));
-        Assert.Contains("alert('回复成功')", await seller.Post("YX_ShopVotere.aspx?Action=OK", Reply(s.ShopId, vote, "下月进货")));
+        var done = await seller.Post("YX_ShopVotere.aspx?Action=OK", Reply(s.ShopId, vote, "下月进货"));
+        Assert.Contains("alert('回复成功')", done);
+        Assert.DoesNotContain("参数错误", done);   // the stop of Show_Msg is no error
         Assert.Contains("<td>下月进货</td>", await shop.NewBrowser().Get(ShopOf(Seller)));
     }
 
