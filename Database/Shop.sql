@@ -785,7 +785,7 @@ create table YX_NewsClass (
     YX_NextID int default 0
 )
 GO
--- 新闻；YX_NewsSH=1 为已审核，YX_SH 为批量审核所设的标记，YX_Stat1/2/3 为推荐、热点、头条，YX_ShowPic=1 为图片新闻
+-- 新闻；YX_NewsSH=1 为已审核，YX_Stat1/2/3 为推荐、热点、头条，YX_ShowPic=1 为图片新闻
 create table YX_News (
     YX_ID int identity(1,1) primary key,
     YX_NewsTitle nvarchar(200),
@@ -797,7 +797,6 @@ create table YX_News (
     YX_Stat2 int default 0,
     YX_Stat3 int default 0,
     YX_NewsSH int default 0,
-    YX_SH int default 0,
     YX_ViewNum int default 0,
     YX_Addtime datetime default getdate()
 )

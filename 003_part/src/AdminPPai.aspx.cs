@@ -35,6 +35,7 @@ public partial class Admin_YX_Product_AdminPPai : System.Web.UI.Page
             else
             {
                 Panel2.Visible = false;
+                pinpaiClass1.selectmore = 1;
             }
         }
     }

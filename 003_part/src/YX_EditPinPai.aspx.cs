@@ -43,7 +43,7 @@ public partial class Admin_YX_Product_YX_EditPinPai : System.Web.UI.Page
                     }
                     // Sets the class picker to single select and preselects the brand's stored
                     // class.
-                    this.pinpaiClass1.selectmore = 0;
+                    this.pinpaiClass1.selectmore = 1;
                     this.pinpaiClass1.SelectID = dr["YX_ClassID"].ToString();
                    
                     HiddenField1.Value = dr[0].ToString();

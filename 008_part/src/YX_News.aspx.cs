@@ -182,7 +182,7 @@ public partial class Admin_news_YX_News : System.Web.UI.Page
     }
 
     /// <summary>
-    /// The flag maps to a filter: 0 lists all articles, 1 lists YX_SH=0, and 2 lists YX_SH=1. In
+    /// The flag maps to a filter: 0 lists all articles, 1 lists YX_NewsSH=0, and 2 lists YX_NewsSH=1. In
     /// every case the newest id comes first.
     /// </summary>
     void bind(int flag)
@@ -200,10 +200,10 @@ public partial class Admin_news_YX_News : System.Web.UI.Page
                     sqlstr = "select * from YX_News order by YX_ID desc";
                     break;
                 case 1:
-                    sqlstr = "select * from YX_News where YX_SH=0 order by YX_ID desc";
+                    sqlstr = "select * from YX_News where YX_NewsSH=0 order by YX_ID desc";
                     break;
                 case 2:
-                    sqlstr = "select * from YX_News where YX_SH=1 order by YX_ID desc";
+                    sqlstr = "select * from YX_News where YX_NewsSH=1 order by YX_ID desc";
                     break;
             }
             ChDb = new ChangHope_DB();
@@ -296,10 +296,10 @@ public partial class Admin_news_YX_News : System.Web.UI.Page
                 sqlstr = "select * from YX_News order by YX_ID desc";
                 break;
             case 1:
-                sqlstr = "select * from YX_News where YX_SH=0 order by YX_ID desc";
+                sqlstr = "select * from YX_News where YX_NewsSH=0 order by YX_ID desc";
                 break;
             case 2:
-                sqlstr = "select * from YX_News where YX_SH=1 order by YX_ID desc";
+                sqlstr = "select * from YX_News where YX_NewsSH=1 order by YX_ID desc";
                 break;
         }
         ChangHope_DB ChDb = new ChangHope_DB();
@@ -431,7 +431,7 @@ public partial class Admin_news_YX_News : System.Web.UI.Page
         else
         {
             if (Mysel == "8") { str = "delete from YX_News"; }
-            else if (Mysel == "9") { str = "update YX_News set YX_SH=1"; }
+            else if (Mysel == "9") { str = "update YX_News set YX_NewsSH=1"; }
         }
 
         con.YX_ExecSql(str);

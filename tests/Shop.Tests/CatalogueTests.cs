@@ -222,22 +222,24 @@ public class CatalogueTests(ShopFixture shop)
         Assert.Contains("<YX_PinPaiName>雅马哈</YX_PinPaiName>", await b.Get(P + $"RetPinpai.aspx?state={a}"));
         var html = await b.Get(P + $"YX_EditPinPai.aspx?YX_MID={id}");
         Assert.Contains($"<option value={a}  selected=selected  >", html);
-        html = await b.PostBack(new Dictionary<string, string> { ["TextBox1"] = "雅马哈乐器", ["classroot"] = $"{a},{c}", ["imgUrl"] = "/UpFile/yamaha.jpg", ["tj"] = "RadioButton2", ["TextBox2"] = "日本品牌", ["Button3"] = "修改" });
+        Assert.DoesNotContain("multiple", html);   // one class, as the product form reads it
+        html = await b.PostBack(new Dictionary<string, string> { ["TextBox1"] = "雅马哈乐器", ["classroot"] = $"{c}", ["imgUrl"] = "/UpFile/yamaha.jpg", ["tj"] = "RadioButton2", ["TextBox2"] = "日本品牌", ["Button3"] = "修改" });
         Assert.Contains("alert('操作成功！')", html);
-        Assert.Equal($"雅马哈乐器|{a},{c}|/UpFile/yamaha.jpg|0|日本品牌", shop.Scalar($"select YX_PinPaiName+'|'+YX_ClassID+'|'+YX_pinpaipic+'|'+cast(YX_panpaitj as nvarchar)+'|'+YX_panpaicontent from YX_PinPai where YX_ID={id}"));
+        Assert.Equal($"雅马哈乐器|{c}|/UpFile/yamaha.jpg|0|日本品牌", shop.Scalar($"select YX_PinPaiName+'|'+YX_ClassID+'|'+YX_pinpaipic+'|'+cast(YX_panpaitj as nvarchar)+'|'+YX_panpaicontent from YX_PinPai where YX_ID={id}"));
     }
 
     [Fact]
-    public async Task BrandIsAddedWithItsClassesListedAndDeleted()
+    public async Task BrandIsAddedWithItsClassListedAndDeleted()
     {
         var b = shop.NewBrowser();
-        int a = await shop.AddClass(0, "腕表"), c = await shop.AddClass(0, "首饰");
-        await b.Get(P + "AdminPPai.aspx");
-        Assert.Contains("操作成功", await b.Submit(new Dictionary<string, string> { ["TextBox1"] = "天梭", ["classroot"] = $"{a},{c}", ["imgUrl"] = "/UpFile/t.jpg", ["tj"] = "RadioButton1", ["TextBox2"] = "瑞士", ["Button1"] = "添加" }));
+        int a = await shop.AddClass(0, "腕表");
+        Assert.DoesNotContain("multiple", await b.Get(P + "AdminPPai.aspx"));   // one class: the product form reads a brand by its class
+        Assert.Contains("操作成功", await b.Submit(new Dictionary<string, string> { ["TextBox1"] = "天梭", ["classroot"] = $"{a}", ["imgUrl"] = "/UpFile/t.jpg", ["tj"] = "RadioButton1", ["TextBox2"] = "瑞士", ["Button1"] = "添加" }));
         int id = Convert.ToInt32(shop.Scalar("select YX_ID from YX_PinPai where YX_PinPaiName=N'天梭'"));
-        Assert.Equal($"{a},{c}|/UpFile/t.jpg|1|瑞士", shop.Scalar($"select YX_ClassID+'|'+YX_pinpaipic+'|'+cast(YX_panpaitj as nvarchar)+'|'+YX_panpaicontent from YX_PinPai where YX_ID={id}"));
+        Assert.Equal($"{a}|/UpFile/t.jpg|1|瑞士", shop.Scalar($"select YX_ClassID+'|'+YX_pinpaipic+'|'+cast(YX_panpaitj as nvarchar)+'|'+YX_panpaicontent from YX_PinPai where YX_ID={id}"));
         var html = await b.Get(P + "AdminPPai.aspx?YX_FS=admin");
-        Assert.Contains("<td>天梭</td><td>腕表，首饰</td><td>√</td>", html);
+        Assert.Contains("<td>天梭</td><td>腕表</td><td>√</td>", html);
+        Assert.Contains("<YX_PinPaiName>天梭</YX_PinPaiName>", await b.Get(P + $"RetPinpai.aspx?state={a}"));
         Assert.Contains($"YX_EditPinPai.aspx?YX_MID={id}", html);
         await b.Follow(P + $"AdminPPai.aspx?Stat=Ok&YX_MID={id}");
         Assert.Equal(0, Convert.ToInt32(shop.Scalar($"select count(*) from YX_PinPai where YX_ID={id}")));

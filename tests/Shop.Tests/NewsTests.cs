@@ -134,7 +134,7 @@ public class NewsTests(ShopFixture shop)
     {
         Reset();
         await AddClass("A"); await AddClass("B");
-        shop.Exec($"insert into YX_News (YX_NewsTitle, YX_NewsClass, YX_SH) values (N'甲', {Id("A")}, 0); insert into YX_News (YX_NewsTitle, YX_NewsClass, YX_SH) values (N'乙', {Id("B")}, 1)");
+        shop.Exec($"insert into YX_News (YX_NewsTitle, YX_NewsClass, YX_NewsSH) values (N'甲', {Id("A")}, 0); insert into YX_News (YX_NewsTitle, YX_NewsClass, YX_NewsSH) values (N'乙', {Id("B")}, 1)");
         var b = shop.NewBrowser();
         Assert.Equal(new[] { "甲" }, Titles(await b.Get("Admin/news/YX_News.aspx?YX_FS=Admin&YX_fla=1")));
         Assert.Equal(new[] { "乙" }, Titles(await b.Get("Admin/news/YX_News.aspx?YX_FS=Admin&YX_fla=2")));
@@ -152,11 +152,11 @@ public class NewsTests(ShopFixture shop)
     {
         Reset();
         await AddClass("A");
-        shop.Exec($"insert into YX_News (YX_NewsTitle, YX_NewsClass, YX_SH) values (N'甲', {Id("A")}, 0); insert into YX_News (YX_NewsTitle, YX_NewsClass, YX_SH) values (N'乙', {Id("A")}, 0)");
+        shop.Exec($"insert into YX_News (YX_NewsTitle, YX_NewsClass, YX_NewsSH) values (N'甲', {Id("A")}, 0); insert into YX_News (YX_NewsTitle, YX_NewsClass, YX_NewsSH) values (N'乙', {Id("A")}, 0)");
         var b = shop.NewBrowser();
         await b.Get("Admin/news/YX_News.aspx?YX_FS=Admin");
         await b.PostBack(new Dictionary<string, string> { ["DropDownList1"] = "9", ["Button2"] = "执行" });
-        Assert.Equal(2, Convert.ToInt32(shop.Scalar("select count(*) from YX_News where YX_SH=1")));
+        Assert.Equal(2, Convert.ToInt32(shop.Scalar("select count(*) from YX_News where YX_NewsSH=1")));
         await b.PostBack(new Dictionary<string, string> { ["DropDownList1"] = "8", ["Button2"] = "执行" });
         Assert.Equal(0, Convert.ToInt32(shop.Scalar("select count(*) from YX_News")));
     }
