@@ -42,43 +42,21 @@ public partial class Admin_YX_Product_AdminPPai : System.Web.UI.Page
 
     protected void Button1_Click(object sender, EventArgs e)
     {
-        YX_sql Exsql = new YX_sql();
-        Exsql.Open();
         int IsTj = 0;
         if (RadioButton1.Checked == true)
         {
             IsTj = 1;
         }
-        string sqlstr = "insert into YX_PinPai (YX_PinPaiName,YX_ClassID,YX_pinpaipic,YX_panpaitj,YX_panpaicontent) values (@name,@classid,@pic,@tj,@content)";
-        SqlCommand cmd = new SqlCommand(sqlstr, Exsql.con);
-        cmd.Parameters.AddWithValue("@name", ChangeHope_fc.newstr(TextBox1.Text));
-        cmd.Parameters.AddWithValue("@classid", Request.Form["classroot"] ?? "");
-        cmd.Parameters.AddWithValue("@pic", imgUrl.Text);
-        cmd.Parameters.AddWithValue("@tj", IsTj);
-        cmd.Parameters.AddWithValue("@content", TextBox2.Text);
-        cmd.ExecuteNonQuery();
-        Exsql.Close();
+        new YX_sql().YX_ExecSql("insert into YX_PinPai (YX_PinPaiName,YX_ClassID,YX_pinpaipic,YX_panpaitj,YX_panpaicontent) values (@name,@classid,@pic,@tj,@content)",
+            new SqlParameter("@name", ChangeHope_fc.newstr(TextBox1.Text)), new SqlParameter("@classid", Request.Form["classroot"] ?? ""),
+            new SqlParameter("@pic", imgUrl.Text), new SqlParameter("@tj", IsTj), new SqlParameter("@content", TextBox2.Text));
         ChangeHope_fc.Show_Msg("操作成功！", "AdminPPai.aspx?YX_FS=admin");
     }
 
-    //所属分类的名称，ids 为以逗号分隔的分类编号
-    public string Ret_Class(string ids)
+    //所属分类的名称
+    public string Ret_Class(string id)
     {
-        string names = "";
-        YX_sql Exsql = new YX_sql();
-        foreach (string s in ids.Split(','))
-        {
-            int id;
-            if (int.TryParse(s, out id))
-            {
-                object name = Exsql.YX_GetObj("select YX_ClassName from YX_ProductClass where YX_ID=@id", new SqlParameter("@id", id));
-                if (name != null)
-                {
-                    names = names + (names == "" ? "" : "，") + name.ToString();
-                }
-            }
-        }
-        return names;
+        return Convert.ToString(new YX_sql().YX_GetObj("select YX_ClassName from YX_ProductClass where YX_ID=@id", new SqlParameter("@id", ChangeHope_fc.Checknumber(id))));
     }
 
     public string Ret_Tj(int i)

@@ -22,12 +22,7 @@ public partial class Admin_YX_Product_YX_prosx : System.Web.UI.Page
             if (Request.QueryString["Stat"] == "Del")
             {
                 //删除参数名称时连同其下的参数值
-                YX_sql Exsql = new YX_sql();
-                Exsql.Open();
-                SqlCommand cmd = new SqlCommand("delete from YX_prosx where YX_ID=@id or YX_ParentID=@id", Exsql.con);
-                cmd.Parameters.AddWithValue("@id", Convert.ToInt16(Request.QueryString["YX_id"]));
-                cmd.ExecuteNonQuery();
-                Exsql.Close();
+                new YX_sql().YX_ExecSql("delete from YX_prosx where YX_ID=@id or YX_ParentID=@id", new SqlParameter("@id", Convert.ToInt16(Request.QueryString["YX_id"])));
                 ChangeHope_fc.Show_Msg("操作成功！", "YX_prosx.aspx?YX_FS=admin&YX_MID=" + YX_MID);
             }
             Panel1.Visible = YX_MID == 0;
@@ -44,26 +39,15 @@ public partial class Admin_YX_Product_YX_prosx : System.Web.UI.Page
 
     protected void Button2_Click(object sender, EventArgs e)
     {
-        YX_sql Exsql = new YX_sql();
-        Exsql.Open();
-        SqlCommand cmd = new SqlCommand("insert into YX_prosx (YX_ClassID,YX_ParentID,YX_Name) values (@classid,@parentid,@name)", Exsql.con);
-        cmd.Parameters.AddWithValue("@classid", YX_MID);
-        cmd.Parameters.AddWithValue("@parentid", Convert.ToInt16(Request.Form["classroot"]));
-        cmd.Parameters.AddWithValue("@name", ChangeHope_fc.newstr(TextBox1.Text));
-        cmd.ExecuteNonQuery();
-        Exsql.Close();
+        new YX_sql().YX_ExecSql("insert into YX_prosx (YX_ClassID,YX_ParentID,YX_Name) values (@classid,@parentid,@name)",
+            new SqlParameter("@classid", YX_MID), new SqlParameter("@parentid", Convert.ToInt16(Request.Form["classroot"])), new SqlParameter("@name", ChangeHope_fc.newstr(TextBox1.Text)));
         ChangeHope_fc.Show_Msg("操作成功！", "YX_prosx.aspx?YX_FS=admin&YX_MID=" + YX_MID);
     }
 
     //参数名称及其下的参数值
     public string Show_List()
     {
-        YX_sql Exsql = new YX_sql();
-        SqlDataAdapter da = new SqlDataAdapter("select * from YX_prosx where YX_ClassID=@classid order by YX_ID", Exsql.con);
-        da.SelectCommand.Parameters.AddWithValue("@classid", YX_MID);
-        DataSet ds = new DataSet();
-        da.Fill(ds, "YX_prosx");
-        DataTable dt = ds.Tables["YX_prosx"];
+        DataTable dt = new ChangHope_DB().Db_ds("select * from YX_prosx where YX_ClassID=@classid order by YX_ID", "YX_prosx", new SqlParameter("@classid", YX_MID)).Tables[0];
         StringBuilder str = new StringBuilder("<table>");
         foreach (DataRow name in dt.Select("YX_ParentID=0"))
         {

@@ -27,15 +27,11 @@ public partial class Admin_YX_SystemMaster : System.Web.UI.Page
     protected void Button1_Click(object sender, EventArgs e)
     {
         YX_sql Exsql = new YX_sql();
-        Exsql.Open();
         object diction = Exsql.YX_GetObj("select YX_Diction from YX_Manage where YX_ID=(select min(YX_ID) from YX_Manage)");
-        string sqlstr = "insert into YX_Manage (YX_AdminUser,YX_Pwd,YX_Stat,YX_Diction,YX_Num) values (@name,@pwd,0,@diction,0)";
-        SqlCommand cmd = new SqlCommand(sqlstr, Exsql.con);
-        cmd.Parameters.AddWithValue("@name", ChangeHope_fc.newstr(YX_AdminUser.Text));
-        cmd.Parameters.AddWithValue("@pwd", FormsAuthentication.HashPasswordForStoringInConfigFile(ChangeHope_fc.newstr(YX_Pwd.Text), "md5"));
-        cmd.Parameters.AddWithValue("@diction", diction ?? "");
-        cmd.ExecuteNonQuery();
-        Exsql.Close();
+        Exsql.YX_ExecSql("insert into YX_Manage (YX_AdminUser,YX_Pwd,YX_Stat,YX_Diction,YX_Num) values (@name,@pwd,0,@diction,0)",
+            new SqlParameter("@name", ChangeHope_fc.newstr(YX_AdminUser.Text)),
+            new SqlParameter("@pwd", FormsAuthentication.HashPasswordForStoringInConfigFile(ChangeHope_fc.newstr(YX_Pwd.Text), "md5")),
+            new SqlParameter("@diction", diction ?? ""));
         ChangeHope_fc.Show_Msg("操作成功！", "YX_SystemMaster.aspx");
     }
 

@@ -231,11 +231,10 @@ static class TSql
                         if (e >= 0)
                         {
                             string opnd = Render(l.GetRange(x, e - x + 1));
-                            rep = l[x].Kind == K.Num ? $"datetime(julianday('now','localtime'){l[o].Text}({opnd}))"
+                            string sum = l[x].Kind == K.Num ? $"datetime(julianday('now','localtime'){l[o].Text}({opnd}))"
                                 : l[o].IsOp("-") ? $"(julianday('now','localtime')-julianday({opnd}))" : null;
-                            if (rep != null) { l.RemoveRange(i, e - i + 1); l.Insert(i, Raw(rep)); continue; }
+                            if (sum != null) { l.RemoveRange(i, e - i + 1); l.Insert(i, Raw(sum)); continue; }
                         }
-                        rep = "strftime('%Y-%m-%d %H:%M:%f','now','localtime')";
                     }
                     break;
                 case "year": case "month": case "day" when args.Count == 1:
