@@ -239,9 +239,10 @@ namespace ChangeHope
             return o == DBNull.Value ? 0 : Convert.ToDouble(o);
         }
 
-        /// <summary>距结束还有多少秒：结束时间为添加时间 YX_sj 加有效期 YX_Proyxq 天，已结束时为负数</summary>
+        /// <summary>距结束还有多少秒：结束时间为添加时间 YX_sj 加有效期 YX_Proyxq 天，已结束时为负数；有效期为 0（后台添加的本店商品）时不结束</summary>
         public int Getprosj(string YX_sj, int YX_Proyxq)
         {
+            if (YX_Proyxq == 0) return int.MaxValue;
             return (int)Convert.ToDateTime(YX_sj).AddDays(YX_Proyxq).Subtract(DateTime.Now).TotalSeconds;
         }
 

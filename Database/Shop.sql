@@ -339,6 +339,8 @@ insert into YX_SitModel (YX_TempID, YX_ChannelID, YX_ModelName, YX_ModelContent)
 <ul>{$yx_strsx$}</ul>
 <div>剩余时间：{$yx_sysj$}</div>
 {$yx_tgsl$}
+<script>function showBuyType(t,s){document.write(s==1?(t==3?"拍卖中":"<a href=\"temp.aspx?Action=add&YX_ProID={$Hope_Show_ProID$}\">放入购物车</a>"):s==2||t==3?"已结束":"已售完");}
+function showBuyType2(t,s){showBuyType(t,s);}</script>
 {$YX_strgmfspic$}
 {$Hope_gmfs$}
 {$Hope_yx_zffs$}

@@ -58,7 +58,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
                 ChangeHope.ChangeHope_fc.Show_Msg("修改成功");
                 Response.End();
             }
-            catch
+            catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
             {
                 ChangeHope.ChangeHope_fc.Show_Msg("修改矢败");
                 Response.End();
@@ -72,7 +72,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
                 ChangeHope.ChangeHope_fc.Show_Msg("修改成功");
                 Response.End();
             }
-            catch
+            catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
             {
                 ChangeHope.ChangeHope_fc.Show_Msg("修改矢败");
                 Response.End();

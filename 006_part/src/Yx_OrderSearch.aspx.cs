@@ -103,7 +103,7 @@ public partial class VipUser_Yx_OderSearch : System.Web.UI.Page
                 ChangeHope_fc.Show_Msg("无此订单号，可能以被删除");
             }
         }
-        catch (Exception err)
+        catch (Exception err) when (!(err is System.Threading.ThreadAbortException))
         {
 
             Response.Write("查询具体的订单信息(按照订单号)数据读取时出错！" + err.Message);

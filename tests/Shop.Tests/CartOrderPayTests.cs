@@ -42,6 +42,43 @@ public class CartOrderPayTests(ShopFixture shop)
     static string Signed(IEnumerable<KeyValuePair<string, string>> fields) =>
         string.Join("&", fields.Where(f => f.Value != "" && f.Key is not "sign" and not "sign_type").OrderBy(f => f.Key, StringComparer.Ordinal).Select(f => f.Key + "=" + f.Value));
 
+    /// <summary>What the product page's buy control writes: the page's scripts that name showBuyType, run with document.write.</summary>
+    static string BuyControl(string html)
+    {
+        var written = new StringBuilder();
+        var engine = new Jint.Engine().SetValue("write", new Action<string>(s => written.Append(s)));
+        engine.Execute("var document = { write: write };");
+        foreach (Match m in Regex.Matches(html, "<script[^>]*>(.*?)</script>", RegexOptions.Singleline))
+            if (m.Groups[1].Value.Contains("showBuyType")) engine.Execute(m.Groups[1].Value);
+        return written.ToString();
+    }
+
+    [Fact]
+    public async Task ProductsOnSaleShowTheBuyLinkThatPutsThemInTheCart()
+    {
+        int own = Product("本店茶壶", 8, 1), member = Product("会员茶盘", 9, 1), post = Delivery("茶具平邮", 5, 1, 1);
+        shop.Exec($"update YX_Product set YX_Proyxq=7,YX_UserId=1 where YX_ID={member}");   // a member's product runs 7 days; the shop's own has no period
+        var b = await Member("钱八");
+        foreach (var pro in new[] { member, own })
+            Assert.Contains($"<a href=\"temp.aspx?Action=add&YX_ProID={pro}\">", BuyControl(await b.Get($"ShowProduct.aspx?YX_MID={pro}")));
+        await b.Get(Regex.Match(BuyControl(b.Html), "href=\"([^\"]+)").Groups[1].Value);
+        Assert.Contains("本店茶壶", b.Html);
+        await b.Post("OrderOk.aspx?flag=Add", OrderForm(post));
+        await b.Post("OrderOk.aspx?flag=SaveOrder", new Dictionary<string, string>());
+        Assert.Contains("OkOrderSave.aspx?order=", b.Location.OriginalString);
+    }
+
+    [Fact]
+    public async Task ProductsNotOnSaleShowOnlyTheirState()
+    {
+        foreach (var (change, state) in new[] { ("YX_KcNum=0", "已售完"), ("YX_Proyxq=1,YX_Addtime=dateadd(day,-2,getdate())", "已结束"), ("YX_Progmfs=1,YX_Proyxq=3", "拍卖中") })
+        {
+            int pro = Product("停售茶杯", 3, 1);
+            shop.Exec($"update YX_Product set {change} where YX_ID={pro}");
+            Assert.Equal(state + state, BuyControl(await shop.NewBrowser().Get($"ShowProduct.aspx?YX_MID={pro}")));
+        }
+    }
+
     [Fact]
     public async Task MemberCartsTwoProductsChangesCountRemovesOneAndOrders()
     {

@@ -221,7 +221,7 @@ public class MemberTests(ShopFixture shop)
         Assert.Contains("<td>100.00</td>", html);
         Assert.Contains(">B01</td>", html);
         Assert.Contains("<td>附言：</td><td>请周末送</td>", html);
-        Assert.Contains("alert('无此订单号，可能以被删除')", await browser.Get($"VipUser/Yx_OrderSearch.aspx?type=1&id={other}"));
+        Assert.EndsWith("alert('无此订单号，可能以被删除');history.back();</script>", await browser.Get($"VipUser/Yx_OrderSearch.aspx?type=1&id={other}"));
     }
 
     [Fact]
@@ -242,9 +242,9 @@ public class MemberTests(ShopFixture shop)
         shop.Exec($"update YX_OrderForm set YX_OrderStart=3 where YX_ID={order}");
         Assert.Contains("<input type=checkbox name=start value=4>", await browser.Get($"VipUser/Pay_state_info.aspx?YX_ID={order}"));
         html = await browser.Post("VipUser/Pay_state_info.aspx", new Dictionary<string, string> { ["YX_ID"] = $"{order}", ["usertype"] = "0", ["action"] = "savestart", ["start"] = "4" });
-        Assert.Contains("alert('修改成功')", html);
+        Assert.EndsWith("alert('修改成功');history.back();</script>", html);
         Assert.Equal(4, State());
-        await browser.Get($"VipUser/Pay_state_info.aspx?YX_ID={order}&action=close");
+        Assert.EndsWith("alert('修改成功');history.back();</script>", await browser.Get($"VipUser/Pay_state_info.aspx?YX_ID={order}&action=close"));
         Assert.Equal(6, State());
     }
 }
