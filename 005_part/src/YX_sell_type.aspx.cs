@@ -246,7 +246,7 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
         string sql = "";
         if (Request["classroot"] != null)
         {
-            root = Convert.ToInt32(Request["classroot"]);
+            root = Convert.ToInt32(yx_classid.Value);
         }
         Exc_sql.Open();
         sql = "select yx_paientcsid from YX_ProductClass where yx_id=" + root + "";
@@ -315,7 +315,7 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
 
         if (Request["classroot"] != null)
         {
-            classroot = Convert.ToInt32(Request["classroot"]);
+            classroot = Convert.ToInt32(yx_classid.Value);
         }
 
         string sql = "select yx_id,yx_pinpainame from yx_pinpai where ','+yx_classid+',' like '%," + classroot + ",%'";

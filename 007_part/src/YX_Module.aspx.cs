@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Data.SqlClient;
 using ChangeHope;
 
-/// <summary>模板（YX_Template：名称、皮肤目录）：列表、添加，YX_FS=Use 把模板 YX_MID 设为网站所用的模板（YX_WebInfo.YX_TempID）</summary>
+/// <summary>模板（YX_Template：名称、皮肤目录）：列表、添加（复制当前模板的页面），YX_FS=Use 把模板 YX_MID 设为网站所用的模板（YX_WebInfo.YX_TempID）</summary>
 public partial class Admin_YX_SitModel_YX_Module : System.Web.UI.Page
 {
     protected int ChannelID = ChangeHope_fc.Checknumber(HttpContext.Current.Request.QueryString["ChannelID"]);
@@ -30,6 +30,8 @@ public partial class Admin_YX_SitModel_YX_Module : System.Web.UI.Page
     {
         new YX_sql().YX_ExecSql("insert into YX_Template (YX_TempName,YX_SkinDir) values (@name,@skin)",
             new SqlParameter("@name", YX_TempName.Text), new SqlParameter("@skin", YX_SkinDir.Text));
+        // 新模板带上当前模板各频道页面的副本，才能设为使用后再修改
+        new YX_sql().YX_ExecSql("insert into YX_SitModel (YX_TempID,YX_ChannelID,YX_ModelName,YX_ModelContent) select (select max(YX_ID) from YX_Template),YX_ChannelID,YX_ModelName,YX_ModelContent from YX_SitModel where YX_TempID=(select YX_TempID from YX_WebInfo)");
         ChangeHope_fc.Show_Msg("操作成功！", "YX_Module.aspx?ChannelID=" + ChannelID);
     }
 

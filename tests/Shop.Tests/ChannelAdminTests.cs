@@ -112,6 +112,8 @@ public class ChannelAdminTests(ShopFixture shop)
             await Click(b, $@"<td>套{T}</td><td>Skin/Default/</td><td><a href=""([^""]*)""");
             Assert.Equal(id, Convert.ToInt32(shop.Scalar("select YX_TempID from YX_WebInfo")));
             Assert.Matches($"<td>套{T}</td><td>Skin/Default/</td><td><b>当前使用</b>", await b.Get("Admin/YX_SitModel/YX_Module.aspx?ChannelID=2"));
+            Assert.Contains("<td>ShowProduct</td>", await b.Get("Admin/product/YX_Admin_SitModel.aspx?ChannelID=1"));   // a copy of the set in use
+            Assert.Contains("<title>网上商城</title>", await b.Get("Default.aspx"));
         }
         finally { shop.Exec("update YX_WebInfo set YX_TempID=1"); }
     }

@@ -29,10 +29,11 @@ public class TradeTests(ShopFixture shop)
         shop.Insert("YX_Product", "YX_ProductName,YX_UserId,YX_ProPrice,YX_KcNum,YX_Proyxq" + more, $"N'{name}',{user},10,2,30" + values);
 
     /// <summary>Puts up a product on YX_sell_type (1 fixed price, 2 auction): picks the class, then fills the form.</summary>
-    async Task<string> Sell(Browser b, int type, int cls, Dictionary<string, string> fields, byte[] photo = null)
+    async Task<string> Sell(Browser b, int type, int cls, Dictionary<string, string> fields, byte[] photo = null, Dictionary<string, string> subClasses = null)
     {
         await b.Get($"VipUser/YX_sell_type.aspx?cSellType={type}");
-        await b.Submit(new Dictionary<string, string> { ["classroot"] = cls.ToString(), ["nextID"] = "下一步，填写商品信息" });
+        var step1 = new Dictionary<string, string>(subClasses ?? new()) { ["classroot"] = cls.ToString(), ["nextID"] = "下一步，填写商品信息" };
+        await b.Submit(step1);
         var all = new Dictionary<string, string> { ["content"] = "九成新", ["cSendType"] = "1", ["Button1"] = "发布商品" };
         foreach (var f in fields) all[f.Key] = f.Value;
         return photo == null ? await b.Submit(all) : await b.SubmitFile(all, "photo", "p.gif", photo);
@@ -64,6 +65,53 @@ public class TradeTests(ShopFixture shop)
         Assert.Contains(">请选择商品分类</span>", await b.Submit(new Dictionary<string, string> { ["nextID"] = "下一步" }));
         await b.Get("VipUser/YX_sell_type.aspx?cSellType=1");   // the refusal leaves the used classes as they were
         Assert.Equal(HttpStatusCode.OK, b.Status);
+    }
+
+    /// <summary>A top class with a child and a grandchild, and a top class without children (through the admin page).</summary>
+    Task<int[]> Tree() => shop.Once("SellTree", async () =>
+    {
+        int top = await shop.AddClass(0, "卖场家电"), mid = await shop.AddClass(top, "卖场厨电");
+        return new[] { top, mid, await shop.AddClass(mid, "卖场电饭煲"), await shop.AddClass(0, "卖场图书") };
+    });
+
+    /// <summary>Runs the calls on step 1's class script with lists that only hold options; the values in its three sub-class lists.</summary>
+    static string SubClassLists(string html, string calls)
+    {
+        var engine = new Jint.Engine();
+        engine.Execute("var lists = {}, document = { getElementById: function (id) { return lists[id] || (lists[id] = { options: [] }); } }; function Option(text, value) { this.value = value; }");
+        engine.Execute(Regex.Match(html, "<script type=\"text/javascript\">(.*?)</script>", RegexOptions.Singleline).Groups[1].Value + calls);
+        return engine.Evaluate("['DropDownList2', 'select1', 'select2'].map(function (n) { return document.getElementById(n).options.map(function (o) { return o.value; }).join(); }).join('|')").ToString();
+    }
+
+    [Fact]
+    public async Task MemberSellsInASubClassPickedInStepOne()
+    {
+        await Seed();
+        var t = await Tree();
+        var b = await shop.LogIn(Seller);
+        var html = await b.Get("VipUser/YX_sell_type.aspx?cSellType=1");
+        Assert.Equal($"{t[1]}|{t[2]}|", SubClassLists(html, $"load({t[0]},'DropDownList2',1); load({t[1]},'select1',2); load({t[2]},'select2',3);"));
+        Assert.Equal("||", SubClassLists(html, $"load({t[0]},'DropDownList2',1); load({t[1]},'select1',2); load({t[3]},'DropDownList2',1);"));
+        var lists = new Dictionary<string, string> { ["DropDownList2"] = t[1].ToString(), ["select1"] = t[2].ToString() };
+        Assert.Contains("商品发布成功", await Sell(b, 1, t[0], new() { ["stitle"] = "卖场饭煲", ["dwPrice_bin"] = "199" }, subClasses: lists));
+        int pro = Int("select YX_ID from YX_Product where YX_ProductName=N'卖场饭煲'");
+        Assert.Equal(t[2], Int($"select YX_Class from YX_Product where YX_ID={pro}"));
+        shop.Exec($"update YX_Product set YX_Veri=1 where YX_ID={pro}");   // approved in the admin
+        Assert.Contains($"ShowProduct.aspx?YX_MID={pro}\"", await shop.NewBrowser().Get($"ProClass.aspx?ClassID={t[2]}"));
+    }
+
+    [Fact]
+    public async Task StepTwoOffersTheBrandsAndAttributesOfTheChosenSubClass()
+    {
+        await Seed();
+        var t = await Tree();
+        int brand = shop.Insert("YX_PinPai", "YX_PinPaiName,YX_ClassID", $"N'卖场美的','{t[2]}'");
+        int size = shop.Insert("YX_prosx", "YX_ClassID,YX_ParentID,YX_Name", $"{t[2]},0,N'卖场容量'"), litres = shop.Insert("YX_prosx", "YX_ClassID,YX_ParentID,YX_Name", $"{t[2]},{size},N'3升'");
+        var b = await shop.LogIn(Seller);
+        await b.Get("VipUser/YX_sell_type.aspx?cSellType=1");
+        var html = await b.Submit(new Dictionary<string, string> { ["classroot"] = t[0].ToString(), ["DropDownList2"] = t[1].ToString(), ["select1"] = t[2].ToString(), ["nextID"] = "下一步" });
+        Assert.Contains($"<option value={brand}>卖场美的</option>", html);
+        Assert.Contains($"卖场容量:<select name=prosx><option value='0'>请选择</option><option value={litres}>3升</option>", html);
     }
 
     object[] Row(string sql)

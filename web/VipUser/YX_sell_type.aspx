@@ -10,7 +10,33 @@
 <asp:Panel ID="selectype" runat="server" Visible="false">
 <h3>第一步：选择商品分类</h3>
 <%= ss() %>
-<p><asp:DropDownList ID="ddl" runat="server" onchange="document.getElementById('classroot').value=this.value" /></p>
+<select style="width:180px;" size="14" id="DropDownList2" name="DropDownList2" onchange="load(this.value,'select1',2)"></select>
+<select style="width:180px;" size="14" id="select1" name="select1" onchange="load(this.value,'select2',3)"></select>
+<select style="width:180px;" size="14" id="select2" name="select2"></select>
+<asp:SqlDataSource ID="subclasses" runat="server" ConnectionString="<%$ ConnectionStrings:ConnectionString %>"
+    SelectCommand="select YX_ID,YX_ParentID,YX_ClassName from YX_ProductClass where YX_ParentID<>0 order by YX_RootID,YX_OrderID" />
+<script type="text/javascript">
+// 子分类 [编号, 上级编号, 名称]：选中第 level 级的分类 id 后，把它的子分类填入列表 name，并清空其后各级列表
+var subclasses = [<asp:Repeater runat="server" DataSourceID="subclasses"><ItemTemplate>[<%# Eval("YX_ID") %>,<%# Eval("YX_ParentID") %>,"<%# HttpUtility.JavaScriptStringEncode(Eval("YX_ClassName").ToString()) %>"],</ItemTemplate></asp:Repeater>];
+function load(id, name, level) {
+    var lists = ["DropDownList2", "select1", "select2"];
+    for (var i = level - 1; i < lists.length; i++) document.getElementById(lists[i]).options.length = 0;
+    var list = document.getElementById(name);
+    for (var i = 0; i < subclasses.length; i++)
+        if (subclasses[i][1] == id) list.options[list.options.length] = new Option(subclasses[i][2], subclasses[i][0]);
+}
+// 曾经用过的类别：按上级链选中各级列表
+function pick(id) {
+    var chain = [id], lists = ["classroot", "DropDownList2", "select1", "select2"];
+    for (var i = 0; i < subclasses.length; i++)
+        if (subclasses[i][0] == chain[0]) { chain.unshift(subclasses[i][1]); i = -1; }
+    for (var i = 0; i < chain.length && i < lists.length; i++) {
+        document.getElementById(lists[i]).value = chain[i];
+        if (i < 3) load(chain[i], lists[i + 1], i + 1);
+    }
+}
+</script>
+<p><asp:DropDownList ID="ddl" runat="server" onchange="pick(this.value)" /></p>
 <p><asp:Label ID="Error" runat="server" ForeColor="Red" /></p>
 <asp:Button ID="nextID" runat="server" Text="下一步，填写商品信息" OnClick="nextID_Click" />
 </asp:Panel>
