@@ -31,12 +31,17 @@ public class TradeTests(ShopFixture shop)
     /// <summary>Puts up a product on YX_sell_type (1 fixed price, 2 auction): picks the class, then fills the form.</summary>
     async Task<string> Sell(Browser b, int type, int cls, Dictionary<string, string> fields, byte[] photo = null, Dictionary<string, string> subClasses = null)
     {
-        await b.Get($"VipUser/YX_sell_type.aspx?cSellType={type}");
-        var step1 = new Dictionary<string, string>(subClasses ?? new()) { ["classroot"] = cls.ToString(), ["nextID"] = "下一步，填写商品信息" };
-        await b.Submit(step1);
+        await PickClass(b, type, cls, subClasses);
         var all = new Dictionary<string, string> { ["content"] = "九成新", ["cSendType"] = "1", ["Button1"] = "发布商品" };
         foreach (var f in fields) all[f.Key] = f.Value;
         return photo == null ? await b.Submit(all) : await b.SubmitFile(all, "photo", "p.gif", photo);
+    }
+
+    /// <summary>Step 1 of YX_sell_type: the top class and the sub-classes chosen in the lists after it; step 2's page.</summary>
+    async Task<string> PickClass(Browser b, int type, int cls, Dictionary<string, string> subClasses = null)
+    {
+        await b.Get($"VipUser/YX_sell_type.aspx?cSellType={type}");
+        return await b.Submit(new Dictionary<string, string>(subClasses ?? new()) { ["classroot"] = cls.ToString(), ["nextID"] = "下一步，填写商品信息" });
     }
 
     [Fact]
@@ -83,6 +88,9 @@ public class TradeTests(ShopFixture shop)
         return engine.Evaluate("['DropDownList2', 'select1', 'select2'].map(function (n) { return document.getElementById(n).options.map(function (o) { return o.value; }).join(); }).join('|')").ToString();
     }
 
+    /// <summary>The tree's child and grandchild, chosen in step 1's first two sub-class lists.</summary>
+    static Dictionary<string, string> SubClasses(int[] t) => new() { ["DropDownList2"] = t[1].ToString(), ["select1"] = t[2].ToString() };
+
     [Fact]
     public async Task MemberSellsInASubClassPickedInStepOne()
     {
@@ -92,8 +100,7 @@ public class TradeTests(ShopFixture shop)
         var html = await b.Get("VipUser/YX_sell_type.aspx?cSellType=1");
         Assert.Equal($"{t[1]}|{t[2]}|", SubClassLists(html, $"load({t[0]},'DropDownList2',1); load({t[1]},'select1',2); load({t[2]},'select2',3);"));
         Assert.Equal("||", SubClassLists(html, $"load({t[0]},'DropDownList2',1); load({t[1]},'select1',2); load({t[3]},'DropDownList2',1);"));
-        var lists = new Dictionary<string, string> { ["DropDownList2"] = t[1].ToString(), ["select1"] = t[2].ToString() };
-        Assert.Contains("商品发布成功", await Sell(b, 1, t[0], new() { ["stitle"] = "卖场饭煲", ["dwPrice_bin"] = "199" }, subClasses: lists));
+        Assert.Contains("商品发布成功", await Sell(b, 1, t[0], new() { ["stitle"] = "卖场饭煲", ["dwPrice_bin"] = "199" }, subClasses: SubClasses(t)));
         int pro = Int("select YX_ID from YX_Product where YX_ProductName=N'卖场饭煲'");
         Assert.Equal(t[2], Int($"select YX_Class from YX_Product where YX_ID={pro}"));
         shop.Exec($"update YX_Product set YX_Veri=1 where YX_ID={pro}");   // approved in the admin
@@ -108,8 +115,7 @@ public class TradeTests(ShopFixture shop)
         int brand = shop.Insert("YX_PinPai", "YX_PinPaiName,YX_ClassID", $"N'卖场美的','{t[2]}'");
         int size = shop.Insert("YX_prosx", "YX_ClassID,YX_ParentID,YX_Name", $"{t[2]},0,N'卖场容量'"), litres = shop.Insert("YX_prosx", "YX_ClassID,YX_ParentID,YX_Name", $"{t[2]},{size},N'3升'");
         var b = await shop.LogIn(Seller);
-        await b.Get("VipUser/YX_sell_type.aspx?cSellType=1");
-        var html = await b.Submit(new Dictionary<string, string> { ["classroot"] = t[0].ToString(), ["DropDownList2"] = t[1].ToString(), ["select1"] = t[2].ToString(), ["nextID"] = "下一步" });
+        var html = await PickClass(b, 1, t[0], SubClasses(t));
         Assert.Contains($"<option value={brand}>卖场美的</option>", html);
         Assert.Contains($"卖场容量:<select name=prosx><option value='0'>请选择</option><option value={litres}>3升</option>", html);
     }

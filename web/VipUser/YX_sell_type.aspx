@@ -18,21 +18,21 @@
 <script type="text/javascript">
 // 子分类 [编号, 上级编号, 名称]：选中第 level 级的分类 id 后，把它的子分类填入列表 name，并清空其后各级列表
 var subclasses = [<asp:Repeater runat="server" DataSourceID="subclasses"><ItemTemplate>[<%# Eval("YX_ID") %>,<%# Eval("YX_ParentID") %>,"<%# HttpUtility.JavaScriptStringEncode(Eval("YX_ClassName").ToString()) %>"],</ItemTemplate></asp:Repeater>];
+var lists = ["classroot", "DropDownList2", "select1", "select2"];
 function load(id, name, level) {
-    var lists = ["DropDownList2", "select1", "select2"];
-    for (var i = level - 1; i < lists.length; i++) document.getElementById(lists[i]).options.length = 0;
+    for (var i = level; i < lists.length; i++) document.getElementById(lists[i]).options.length = 0;
     var list = document.getElementById(name);
     for (var i = 0; i < subclasses.length; i++)
         if (subclasses[i][1] == id) list.options[list.options.length] = new Option(subclasses[i][2], subclasses[i][0]);
 }
 // 曾经用过的类别：按上级链选中各级列表
 function pick(id) {
-    var chain = [id], lists = ["classroot", "DropDownList2", "select1", "select2"];
+    var chain = [id];
     for (var i = 0; i < subclasses.length; i++)
         if (subclasses[i][0] == chain[0]) { chain.unshift(subclasses[i][1]); i = -1; }
     for (var i = 0; i < chain.length && i < lists.length; i++) {
         document.getElementById(lists[i]).value = chain[i];
-        if (i < 3) load(chain[i], lists[i + 1], i + 1);
+        if (i + 1 < lists.length) load(chain[i], lists[i + 1], i + 1);
     }
 }
 </script>
