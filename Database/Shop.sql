@@ -48,11 +48,11 @@ create table YX_Channel (
     YX_TempID int default 1
 )
 GO
--- 后台左侧菜单：模板的频道
+-- 后台左侧菜单：频道（各模板共用，@TempID 不限定）
 create procedure GetMentList
     @TempID int
 as
-    select * from YX_Channel where YX_TempID=@TempID order by YX_ID
+    select * from YX_Channel order by YX_ID
 GO
 insert into YX_WebInfo (YX_WebName, YX_WebUrl, YX_TempID, YX_Email, YX_Email_Server, YX_Email_User, YX_Email_Pwd, YX_Send, YX_regmail)
 values (N'网上商城', N'http://127.0.0.1:8080/', 1, N'admin@shop.localhost', N'127.0.0.1', N'admin@shop.localhost', N'', 0, N'欢迎注册成为本站会员！')

@@ -36,7 +36,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         }
         else
             userid = Convert.ToInt32(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
-        if (Request["usertype"] != null && Request["usertype"] != "")
+        if (Request["usertype"] == "1")
             usertype = 1;
         else
             usertype = 0;

@@ -53,12 +53,12 @@ public class AdminLoginTests(ShopFixture shop)
     }
 
     [Fact]
-    public void MenuProcedureGivesTheTemplatesChannelsInOrder()
+    public void MenuProcedureGivesEveryChannelInOrderWhicheverSetIsInUse()
     {
         using var con = new System.Data.SqlClient.SqlConnection(shop.ConnectionString);
         con.Open();
         var cmd = new System.Data.SqlClient.SqlCommand("GetMentList", con) { CommandType = System.Data.CommandType.StoredProcedure };
-        cmd.Parameters.AddWithValue("@TempID", 1);
+        cmd.Parameters.AddWithValue("@TempID", 2);
         using var reader = cmd.ExecuteReader();
         var channels = new List<(string, int)>();
         while (reader.Read()) channels.Add((reader["YX_ChannelName"].ToString(), Convert.ToInt32(reader["yx_Channelmode"])));

@@ -247,4 +247,15 @@ public class MemberTests(ShopFixture shop)
         Assert.EndsWith("alert('修改成功');history.back();</script>", await browser.Get($"VipUser/Pay_state_info.aspx?YX_ID={order}&action=close"));
         Assert.Equal(6, State());
     }
+
+    [Fact]
+    public async Task AnEmptyChangeByTheBuyerKeepsTheBuyersView()
+    {
+        var name = Unique("辰");
+        var (browser, id) = await Member(name);
+        var order = Order(name, id, 0, out _);
+        var html = await browser.Post("VipUser/Pay_state_info.aspx", new Dictionary<string, string> { ["YX_ID"] = $"{order}", ["usertype"] = "0", ["action"] = "savestart" });
+        Assert.Contains("卖家信息：", html);
+        Assert.DoesNotContain("买家信息：", html);
+    }
 }
