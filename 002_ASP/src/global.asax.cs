@@ -29,6 +29,14 @@ namespace ASP
             Application["Exc"] = "";
         }
 
+        /// <summary>
+        /// Drops a member cookie whose signature does not match, so no page trusts a forged member id.
+        /// </summary>
+        private void Application_BeginRequest(object sender, EventArgs e)
+        {
+            RALTAFEN.ProductPages.ProductCMS.CheckCookie(Request);
+        }
+
         private void Application_End(object sender, System.EventArgs e)
         {
 

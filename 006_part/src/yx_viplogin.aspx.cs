@@ -7,7 +7,7 @@ using ChangeHope;
 using RALTAFEN.ProductPages;
 
 // 会员登录页（yx_viplogin.aspx）：各页把未登录的会员转到这里。用户名和密码按 VipReg 注册时的存法核对
-// （清除非法字符后密码取 MD5），写入 ProductCMS 读取的会员 Cookie（CH_username、CH_userid），
+// （清除非法字符后密码取 MD5），写入 ProductCMS 读取的会员 Cookie（CH_username、CH_userid 及其签名 CH_sign），
 // 并把会员名放入 Session["username"]（会员订单页与下单时读取）。
 public partial class yx_viplogin : System.Web.UI.Page
 {
@@ -43,6 +43,7 @@ public partial class yx_viplogin : System.Web.UI.Page
         HttpCookie cookie = new HttpCookie(ProductCMS.GetCookieName());
         cookie.Values["CH_username"] = HttpUtility.UrlEncode(username);
         cookie.Values["CH_userid"] = userid.ToString();
+        cookie.Values["CH_sign"] = ProductCMS.Sign(cookie);
         Response.AppendCookie(cookie);
         Session["username"] = username;
         Response.Redirect("VipUser/Managevip_index.aspx");

@@ -134,7 +134,11 @@ public class MemberTests(ShopFixture shop)
         Assert.Contains($"CH_userid={id}", cookie);
         Assert.Contains("CH_username=" + System.Web.HttpUtility.UrlEncode(name), cookie, StringComparison.OrdinalIgnoreCase);
         Assert.Equal(1, Convert.ToInt32(Col("YX_LoginNum", name)));
+        // The cookie is signed: the same cookie naming another member's id counts as no log-in.
+        var forged = "CH_User=" + cookie.Replace($"CH_userid={id}", $"CH_userid={id + 1}");
+        Assert.Contains("alert('请重新登陆！')", await shop.NewBrowser().Get("VipUser/Managevip_index.aspx", forged));
         await browser.Get("Default.aspx?Flag=LoginOut");
+        Assert.Null(browser.Cookies.GetCookies(new Uri(shop.BaseUrl))["CH_User"]);
         Assert.Contains("alert('请重新登陆！')", await browser.Get("VipUser/Managevip_index.aspx"));
     }
 

@@ -74,18 +74,6 @@ public class ShopFrontTests(ShopFixture shop)
     }
 
     [Fact]
-    public async Task LoginOutClearsTheMemberCookie()
-    {
-        var browser = shop.NewBrowser();
-        var site = new Uri(shop.BaseUrl);
-        browser.Cookies.Add(site, new Cookie("CH_User", "CH_userid=1&CH_username=abc"));
-        await browser.Get("Default.aspx");
-        Assert.NotNull(browser.Cookies.GetCookies(site)["CH_User"]);
-        await browser.Get("Default.aspx?Flag=LoginOut");
-        Assert.Null(browser.Cookies.GetCookies(site)["CH_User"]);
-    }
-
-    [Fact]
     public async Task ProductAddedInTheAdminShowsWithoutASeller()
     {
         var s = await Seed();
