@@ -46,6 +46,9 @@ public class StandardPay : System.Web.UI.Page, System.Web.SessionState.IRequires
             ChangeHope.ChangeHope_fc.Show_Msg("参数错误");
         }
         int userID = 0;
+        bool mine = false;
+        string buyer = ((this.Session["username"] != null) ? this.Session["username"].ToString() : "游客");
+        System.Web.HttpCookie member = this.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()];
         string _subject = "不详";
         decimal _total_fee = new decimal(1, 0, 0, false, 2);
         int _logistics_fee_int = 1;
@@ -61,6 +64,8 @@ public class StandardPay : System.Web.UI.Page, System.Web.SessionState.IRequires
         string address = ((string)(((("select * from yx_orderform where yx_id=" + orderID) + "") + "")));
         System.Data.SqlClient.SqlDataReader dr = this.Exsql.Re_dr(address);
         if (dr.Read()) {
+            mine = ((dr["yx_orderuser"].ToString() == buyer) 
+                        || ((member != null) && (dr["yx_reuserid"].ToString() == member.Values["CH_userid"])));
             _subject = (dr["yx_proname"].ToString() + dr["yx_orderformid"].ToString());
             _total_fee = System.Convert.ToDecimal(dr["yx_sumprice"]);
             _logistics_fee_int = System.Convert.ToInt32(dr["yx_sumcount"]);
@@ -87,6 +92,9 @@ public class StandardPay : System.Web.UI.Page, System.Web.SessionState.IRequires
         dr.Close();
         dr.Dispose();
         this.Exsql.Close();
+        if ((mine == false)) {
+            ChangeHope.ChangeHope_fc.Show_Msg("参数错误");
+        }
         this.Exsql.Open();
         string sql = ("SELECT * FROM YX_Onlinepayment where yx_userid=" + userID + "");
         System.Data.SqlClient.SqlDataReader reader = null;
@@ -229,6 +237,9 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
                     ChangeHope.ChangeHope_fc.Show_Msg("请选择货运方式！");
                     this.Response.End();
                 }
+                if ((this.Session["myCartTable"] == null)) {
+                    ChangeHope.ChangeHope_fc.Show_Msg("请选择商品", "Default.aspx");
+                }
                 this.d1 = this.Request["shr"];
                 this.d2 = this.Request["Post"];
                 this.d3 = this.Request["Email"];
@@ -309,6 +320,7 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
             this.exsql.Open();
             my_sql = ("select sum(YX_ProWeight) from YX_Product where YX_ID in (" + aa + ") ");
             sum1 = System.Convert.ToDouble(this.exsql.YX_Execint(my_sql));
+            this.exsql.Close();
         }
         return sum1;
     }
@@ -422,18 +434,14 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
             userID = "游客";
         }
         this.exsql.Open();
-        string dateTime = (System.DateTime.Now.Year.ToString() 
-                        + System.DateTime.Now.Month.ToString() 
-                        + System.DateTime.Now.Day.ToString() 
-                        + System.DateTime.Now.TimeOfDay.Hours.ToString() 
-                        + System.DateTime.Now.TimeOfDay.Minutes.ToString() 
-                        + System.DateTime.Now.TimeOfDay.Milliseconds.ToString());
+        string dateTime = System.DateTime.Now.ToString("yyyyMMddHHmmssfff");
         string mySql = " insert into YX_Shoping (YX_OrderID,YX_User,YX_ProBianMa,YX_ProName,YX_ProID,YX_OrderProNum,YX_Price,YX_ShopPrice,YX_OrderAddtime) values (@YX_OrderID,@YX_User,@YX_ProBianMa,@YX_ProName,@YX_ProID,@YX_OrderProNum,@YX_Price,@YX_ShopPrice,@YX_OrderAddtime)";
         System.Data.SqlClient.SqlCommand myCommand = new System.Data.SqlClient.SqlCommand(mySql, this.exsql.con);
         System.Data.DataTable newTable = ((System.Data.DataTable)(this.Session["myCartTable"]));
         try {
             if (((this.Session["myCartTable"] == null) 
                         || (this.Session["myCartTable"].ToString() == ""))) {
+                this.exsql.Close();
                 ChangeHope.ChangeHope_fc.Show_Msg("请选择商品", "Default.aspx");
                 this.Response.End();
             }
@@ -471,6 +479,8 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
         }
         catch (System.Exception eee) {
             this.Response.Write(eee.Message);
+            this.exsql.Close();
+            return;
         }
         if ((this.Session["TempArr"] != null)) {
             try {
@@ -544,8 +554,12 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
             catch (System.Exception eee) {
                 this.Response.Write(eee.Message);
             }
+            finally {
+                this.exsql.Close();
+            }
         }
         else {
+            this.exsql.Close();
             ChangeHope.ChangeHope_fc.Show_Msg("请从新购买，谢谢！", "default.aspx");
         }
     }

@@ -100,7 +100,8 @@ public class CartOrderPayTests(ShopFixture shop)
         await b.Post("OrderOk.aspx?flag=SaveOrder", new Dictionary<string, string>());
         Assert.Equal(HttpStatusCode.Found, b.Status);
         var order = Regex.Match(b.Location.OriginalString, @"OkOrderSave\.aspx\?order=(\d+)&SumPri=47&").Groups[1].Value;
-        Assert.NotEqual("", order);
+        // The order number is the time to the millisecond, each part at its full width: no two times give one number.
+        Assert.InRange(DateTime.ParseExact(order, "yyyyMMddHHmmssfff", null), DateTime.Now.AddMinutes(-2), DateTime.Now);
         Assert.Equal(new object[] { "张三", 47m, 10.0, post.ToString(), "支付宝", "张三", "200000", 1 },
             Read($"select YX_OrderUser,YX_SumPrice,YX_DGoodsPrice,YX_DGoodsType,YX_PaymentType,YX_RGoodsUser,YX_RGoodsCode,YX_Ok from YX_OrderForm where YX_OrderFormID='{order}'"));
         Assert.Equal(1, Convert.ToInt32(shop.Scalar($"select count(*) from YX_Shoping where YX_OrderID='{order}'")));
@@ -111,6 +112,23 @@ public class CartOrderPayTests(ShopFixture shop)
         var orders = shop.Scalar("select count(*) from YX_OrderForm");
         Assert.EndsWith("alert('请选择商品');location.href='Default.aspx';</script>", await b.Post("OrderOk.aspx?flag=SaveOrder", new Dictionary<string, string>()));
         Assert.Equal(orders, shop.Scalar("select count(*) from YX_OrderForm"));
+    }
+
+    [Fact]
+    public async Task AnOrderWhoseProductIsGoneIsNotSavedAndTheCartStays()
+    {
+        int kept = Product("留下的商品", 6, 1), gone = Product("下架的商品", 4, 1);
+        var b = await Member("周九");
+        await b.Get($"temp.aspx?Action=add&YX_ProID={kept}");
+        await b.Get($"temp.aspx?Action=add&YX_ProID={gone}");
+        await b.Post("OrderOk.aspx?flag=Add", OrderForm(Delivery("下架平邮", 5, 1, 1)));
+        shop.Exec($"delete from YX_Product where YX_ID={gone}");
+        var orders = shop.Scalar("select count(*) from YX_OrderForm");
+        await b.Post("OrderOk.aspx?flag=SaveOrder", new Dictionary<string, string>());
+        Assert.NotEqual(HttpStatusCode.Found, b.Status);
+        Assert.Equal(orders, shop.Scalar("select count(*) from YX_OrderForm"));
+        Assert.Equal(new object[] { 10, 0 }, Read($"select YX_KcNum,YX_XSNum from YX_Product where YX_ID={kept}"));
+        Assert.Contains("留下的商品", await b.Get("temp.aspx"));
     }
 
     [Fact]
@@ -149,9 +167,14 @@ public class CartOrderPayTests(ShopFixture shop)
     public async Task PaymentGoesToTheGatewaySignedAndOnlyACorrectlySignedReturnMarksItPaid()
     {
         shop.Exec("insert into YX_Onlinepayment (YX_HankName,YX_HankXX,YX_HankUser,YX_HankOk,YX_UserID,YX_AdiUser) values (N'支付宝','K-SECRET','2088-P',1,9001,'seller@shop.localhost')");
-        int order = shop.Insert("YX_OrderForm", "YX_OrderFormID,YX_ProName,YX_SumPrice,YX_SumCount,YX_DGoodsType,YX_DGoodsPrice,YX_RGoodsUser,YX_RGoodsTel,YX_UserProMoble,YX_RGoodsAddr,YX_RGoodsCode,YX_UserID,YX_OrderStart",
-            "'PAY1',N'付款商品',99.5,2,'2',12,N'李四','010-888','13800000000',N'北京市长安街2号','100000',9001,1");
         var b = await Member("李四");
+        int order = shop.Insert("YX_OrderForm", "YX_OrderFormID,YX_ProName,YX_SumPrice,YX_SumCount,YX_DGoodsType,YX_DGoodsPrice,YX_RGoodsUser,YX_RGoodsTel,YX_UserProMoble,YX_RGoodsAddr,YX_RGoodsCode,YX_UserID,YX_ReUserID,YX_OrderStart",
+            "'PAY1',N'付款商品',99.5,2,'2',12,N'李四','010-888','13800000000',N'北京市长安街2号','100000',9001,(select YX_UserID from YX_UserInfo where YX_User=N'李四'),1");
+        // Another member is refused the buyer's order, and gets nothing of it into the payment or the session.
+        var other = await Member("吴十");
+        Assert.Contains("alert('参数错误')", await other.Get($"StandardPay.aspx?yx_id={order}&YX_proID=3"));
+        Assert.Equal(HttpStatusCode.OK, other.Status);
+        Assert.Contains("alert('操作超时!')", await other.Get("Alipay_Return.aspx?notify_id=n-1&sign=x"));
         await b.Get($"StandardPay.aspx?yx_id={order}&YX_proID=3");
         Assert.Equal(HttpStatusCode.Found, b.Status);
         Assert.StartsWith("https://www.alipay.com/cooperate/gateway.do?", b.Location.AbsoluteUri);
@@ -169,8 +192,8 @@ public class CartOrderPayTests(ShopFixture shop)
         string Url(string sign) => "Alipay_Return.aspx?" + string.Join("&", answer.Select(f => f.Key + "=" + HttpUtility.UrlEncode(f.Value))) + "&sign=" + sign + "&sign_type=MD5";
         Assert.Contains("alert('支付出现异常,请检测字付串')", await Return(Md5(Signed(answer) + "2088-P")));
         Assert.Equal(1, Convert.ToInt32(shop.Scalar($"select YX_OrderStart from YX_OrderForm where YX_ID={order}")));
-        // The gateway confirms the notice it sent; the stand-in confirms only what a test says it sent.
-        File.WriteAllText(Path.Combine(shop.RunDir, "paygateway", "n-1"), "true");
+        // The gateway confirms the notice it sent; the stand-in confirms only what a test says it sent to this partner.
+        File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(shop.RunDir, "paygateway", "2088-P")).FullName, "n-1"), "true");
         for (int i = 0; i < 2; i++)
             Assert.Contains($"alert('支付成功');location.href='vipuser/Pay_state_info.aspx?YX_ID={order}&YX_proID=3'", await Return(Md5(Signed(answer) + "K-SECRET")));
         Assert.Equal(2, Convert.ToInt32(shop.Scalar($"select YX_OrderStart from YX_OrderForm where YX_ID={order}")));
@@ -204,6 +227,7 @@ public class CartOrderPayTests(ShopFixture shop)
         var b = await Member("赵六");
         var form = OrderForm(Delivery("拒绝平邮", 5, 1, 1));
         Assert.Contains("alert('请选择商品')", await b.Post("OrderOk.aspx?flag=SaveOrder", new Dictionary<string, string>()));
+        Assert.Contains("alert('请选择商品')", await b.Post("OrderOk.aspx?flag=Add", form));
         await b.Get($"temp.aspx?Action=add&YX_ProID={pro}");
         Assert.Contains("alert('请从新购买，谢谢！')", await b.Post("OrderOk.aspx?flag=SaveOrder", new Dictionary<string, string>()));
         form.Remove("2_rid");
@@ -211,6 +235,7 @@ public class CartOrderPayTests(ShopFixture shop)
         form.Remove("1_rid");
         Assert.Contains("alert('请选择支付方式！')", await b.Post("OrderOk.aspx?flag=Add", form));
         Assert.Contains("alert('参数错误')", await b.Get("StandardPay.aspx"));
+        Assert.Contains("alert('参数错误')", await b.Get("StandardPay.aspx?yx_id=99999&YX_proID=0"));
         Assert.Contains("alert('操作超时!');location.href='VipUser/Managevip_index.aspx'", await b.Get("Alipay_Return.aspx?notify_id=n-2&sign=x"));
     }
 }
