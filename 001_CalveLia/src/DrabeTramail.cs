@@ -17,7 +17,7 @@ namespace CalveLia
             
             // The user name doubles as the sender address, so it must be a valid email address.
             MailMessage message = new MailMessage(username, toaddr, titel, body);
-            message.BodyEncoding = Encoding.UTF32;
+            message.BodyEncoding = Encoding.UTF8;
             message.IsBodyHtml = true;
         
             client.Send(message);

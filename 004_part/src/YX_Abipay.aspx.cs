@@ -85,7 +85,7 @@ public partial class Admin_Orderform_YX_Abipay : System.Web.UI.Page
             try
             {  cmd.ExecuteNonQuery(); }
             catch (Exception Ex)
-            {  Response.Write("更新支付宝接口信息时出错！" + Ex.Message);  }
+            {  Response.Write("更新支付宝接口信息时出错！" + Ex.Message); Exsql.Close(); return; }
             Exsql.Close();
             BindPayInfo();
             // Response.End stops the page here. The script then reloads it as a GET, which rebinds

@@ -73,10 +73,11 @@ public partial class Admin_Orderform_Yx_OrderSearch : System.Web.UI.Page
     }
 
     /// <summary>
-    /// Lists every order whose date falls from datestart through the whole of the day dateend.
+    /// Lists every order whose date falls from datestart through the whole of the day dateend
+    /// (today when the end box was left empty).
     /// </summary>
     protected void OderBinddate(string datestart,string dateend)
-    {   DateTime d= Convert.ToDateTime(dateend);
+    {   DateTime d= dateend == "" ? DateTime.Today : Convert.ToDateTime(dateend);
 
         // BETWEEN is inclusive and a bare date means midnight. Moving the end bound to the next
         // midnight keeps orders from later in the end day. For end day D the bound is D+1 00:00,

@@ -75,8 +75,11 @@ public partial class Admin_Orderform_YX_Abipay : System.Web.UI.Page
             {
                 CM.ExecuteNonQuery();
             }
-            catch (Exception)
+            catch (Exception ee)
             {
+                Response.Write("更新支付宝接口信息时出错！" + ee.Message);
+                Exsql.Close();
+                return;
             }
             Exsql.Close();
             BindPayInfo();

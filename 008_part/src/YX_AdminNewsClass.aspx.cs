@@ -93,6 +93,7 @@ public class Admin_news_YX_AdminNewsClass : System.Web.UI.Page
 		if (YX_child != 0)
 		{
 			Response.Write("<script>alert(\"不能删除该栏目,要删除改栏目请删除该栏目下的子栏目！\");history.back();</script>");
+			Exsql.Close();
 			Response.End();
 		}
 		else
@@ -117,6 +118,7 @@ public class Admin_news_YX_AdminNewsClass : System.Web.UI.Page
 			myComm4.ExecuteNonQuery();
 			selectString = "delete from YX_News where YX_NewsClass=" + YX_ID;
 			Exsql.YX_ExecSql(selectString);
+			Exsql.Close();
 			Response.Redirect("YX_AdminNewsClass.aspx");
 		}
 		Exsql.Close();

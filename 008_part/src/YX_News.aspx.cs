@@ -68,6 +68,7 @@ public partial class Admin_news_YX_News : System.Web.UI.Page
                 if (!IsPostBack) CheckBox1.Checked = true;
                 Panel2.Visible = false;
                 Panel1.Visible = true;
+                Exc_sql.Close();
             }
 
         }
@@ -183,7 +184,8 @@ public partial class Admin_news_YX_News : System.Web.UI.Page
 
     /// <summary>
     /// The flag maps to a filter: 0 lists all articles, 1 lists YX_NewsSH=0, and 2 lists YX_NewsSH=1. In
-    /// every case the newest id comes first.
+    /// every case the newest id comes first. A class in classroot (the pager links carry the one chosen
+    /// with 按分类查看) lists that class's articles instead, as Button3_Click does.
     /// </summary>
     void bind(int flag)
     {
@@ -206,8 +208,12 @@ public partial class Admin_news_YX_News : System.Web.UI.Page
                     sqlstr = "select * from YX_News where YX_NewsSH=1 order by YX_ID desc";
                     break;
             }
+            if (classid != 0)
+            {
+                sqlstr = "select * from YX_News where YX_NewsClass=@classid order by YX_ID desc";
+            }
             ChDb = new ChangHope_DB();
-            MyDs = ChDb.Db_ds(sqlstr, "YX_News");
+            MyDs = ChDb.Db_ds(sqlstr, "YX_News", new SqlParameter("@classid", classid));
             dg1.DataSource = datalistbind(MyDs);
             dg1.DataBind();
 
@@ -434,10 +440,10 @@ public partial class Admin_news_YX_News : System.Web.UI.Page
             else if (Mysel == "9") { str = "update YX_News set YX_NewsSH=1"; }
         }
 
-        con.YX_ExecSql(str);
-        // Response.Redirect ends the request by default, so the Close call after it does not run.
-        Response.Redirect("YX_News.aspx?YX_FS=Admin");
+        // Options 8 and 9 with boxes ticked, and the others with none, leave nothing to run.
+        if (str != "") con.YX_ExecSql(str);
         con.Close();
+        Response.Redirect("YX_News.aspx?YX_FS=Admin");
     }
     /// <summary>
     /// Returns "" for null input or when no part is numeric.

@@ -46,7 +46,7 @@ public partial class Admin_news_YX_NewsClass : System.Web.UI.Page
     }
     /// <summary>
     /// Renders one category name with the same indent rule as the dropdowns. An unknown id gives
-    /// "". The reader and connection are left open when it returns.
+    /// "". The reader and connection are closed before it returns.
     /// </summary>
     public string Str_Class(int YX_ID)
     {
@@ -71,8 +71,12 @@ public partial class Admin_news_YX_NewsClass : System.Web.UI.Page
                 }
                 list = list + tem + "├" + sqlread["YX_ClassName"].ToString();
             }
+            sqlread.Close();
+            sqlcon.Close();
             return list;
         }
+        sqlread.Close();
+        sqlcon.Close();
         return list;
     }
     public bool check_name(string classname)

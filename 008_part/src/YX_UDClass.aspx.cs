@@ -43,8 +43,8 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
             // Rows[0] assumes the category exists. An unknown id throws here.
             YXInt_Up = Convert.ToInt16(YXDs_Use.Tables["temp1"].Rows[0]["YX_PrevID"]);
             YXInt_Down = Convert.ToInt16(YXDs_Use.Tables["temp1"].Rows[0]["YX_NextID"]);
-            // Path prefix of this category's descendants. Each descendant's ParentPath begins with
-            // the category's own ParentPath plus ",id".
+            // Path of this category's descendants. Each descendant's ParentPath is the category's own
+            // ParentPath plus ",id", or begins with that plus "," (so id 5 takes in no child of 51).
             YXStr_Path = YXDs_Use.Tables["temp1"].Rows[0]["YX_ParentPath"].ToString() + "," + id.ToString();
             YXInt_Order = Convert.ToInt16(YXDs_Use.Tables["temp1"].Rows[0]["YX_OrderID"]);
             YXInt_Child = Convert.ToInt16(YXDs_Use.Tables["temp1"].Rows[0]["YX_Child"]);
@@ -53,7 +53,7 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
             if (YXInt_Child > 0)
             {
                 //判断有无子孙级节点存在
-                YXStr_sql = "select count(*) from YX_NewsClass where YX_ParentPath like '" + YXStr_Path + "%'";
+                YXStr_sql = "select count(*) from YX_NewsClass where YX_ParentPath='" + YXStr_Path + "' or YX_ParentPath like '" + YXStr_Path + ",%'";
                 DataSet YXDs_End = YXDB_Use.Db_ds(YXStr_sql, "temp4");
                 // This count (YXInt_End) is the number of order slots the subtree fills behind the
                 // category, and it sets how far the swapped neighbour must shift.
@@ -85,7 +85,7 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
                     if (YXInt_up_child > 0)
                     {
                         //判断有无子孙级节点存在
-                        YXStr_sql = "select count(*) from YX_NewsClass where YX_ParentPath like '" + YXStr_up_needpath + "%'";
+                        YXStr_sql = "select count(*) from YX_NewsClass where YX_ParentPath='" + YXStr_up_needpath + "' or YX_ParentPath like '" + YXStr_up_needpath + ",%'";
                         DataSet YXDs_up_child = YXDB_Use.Db_ds(YXStr_sql, "temp3");
                         YXInt_up_nochild = Convert.ToInt16(YXDs_up_child.Tables["temp3"].Rows[0][0]);
                     }
@@ -104,7 +104,7 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
                     {
                         // Descendants shift by the same amount as their ancestor, so the subtree
                         // stays directly behind it in the order and keeps its inner order.
-                        YXStr_sql = "update YX_NewsClass set YX_OrderID=YX_OrderID-1-" + YXInt_up_nochild + " where YX_ParentPath like '" + YXStr_Path + "%'";
+                        YXStr_sql = "update YX_NewsClass set YX_OrderID=YX_OrderID-1-" + YXInt_up_nochild + " where YX_ParentPath='" + YXStr_Path + "' or YX_ParentPath like '" + YXStr_Path + ",%'";
                         YXCmd_Move.CommandText = YXStr_sql;
                         YXCmd_Move.Connection = Exsql.con;
                         YXCmd_Move.ExecuteNonQuery();
@@ -119,7 +119,7 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
                     {
                         // The upper neighbour's descendants follow it by the same amount, 1 plus
                         // this category's descendant count.
-                        YXStr_sql = "update YX_NewsClass set YX_OrderID=YX_OrderID+ 1+" + YXInt_End + " where YX_ParentPath like '" + YXStr_up_needpath + "%'";
+                        YXStr_sql = "update YX_NewsClass set YX_OrderID=YX_OrderID+ 1+" + YXInt_End + " where YX_ParentPath='" + YXStr_up_needpath + "' or YX_ParentPath like '" + YXStr_up_needpath + ",%'";
                         YXCmd_Move.CommandText = YXStr_sql;
                         YXCmd_Move.Connection = Exsql.con;
                         YXCmd_Move.ExecuteNonQuery();
@@ -152,7 +152,7 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
                     if (YXInt_up_child > 0)
                     {
                         //判断有无子孙级节点存在
-                        YXStr_sql = "select count(*) from YX_NewsClass where YX_ParentPath like '" + YXStr_up_needpath + "%'";
+                        YXStr_sql = "select count(*) from YX_NewsClass where YX_ParentPath='" + YXStr_up_needpath + "' or YX_ParentPath like '" + YXStr_up_needpath + ",%'";
                         DataSet YXDs_up_child = YXDB_Use.Db_ds(YXStr_sql, "temp3");
                         YXInt_up_nochild = Convert.ToInt16(YXDs_up_child.Tables["temp3"].Rows[0][0]);
                         YXDs_up_child.Clear();
@@ -168,7 +168,7 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
                     YXCmd_Move.ExecuteNonQuery();
                     if (YXInt_Child > 0)
                     {
-                        YXStr_sql = "update YX_NewsClass set YX_OrderID=YX_OrderID-1-" + YXInt_up_nochild + " where YX_ParentPath like '" + YXStr_Path + "%'";
+                        YXStr_sql = "update YX_NewsClass set YX_OrderID=YX_OrderID-1-" + YXInt_up_nochild + " where YX_ParentPath='" + YXStr_Path + "' or YX_ParentPath like '" + YXStr_Path + ",%'";
                         YXCmd_Move.CommandText = YXStr_sql;
                         YXCmd_Move.Connection = Exsql.con;
                         YXCmd_Move.ExecuteNonQuery();
@@ -181,7 +181,7 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
                     YXCmd_Move.ExecuteNonQuery();
                     if (YXInt_up_child > 0)
                     {
-                        YXStr_sql = "update YX_NewsClass set YX_OrderID=YX_OrderID+ 1+" + YXInt_End + " where YX_ParentPath like '" + YXStr_up_needpath + "%'";
+                        YXStr_sql = "update YX_NewsClass set YX_OrderID=YX_OrderID+ 1+" + YXInt_End + " where YX_ParentPath='" + YXStr_up_needpath + "' or YX_ParentPath like '" + YXStr_up_needpath + ",%'";
                         YXCmd_Move.CommandText = YXStr_sql;
                         YXCmd_Move.Connection = Exsql.con;
                         YXCmd_Move.ExecuteNonQuery();
@@ -232,7 +232,7 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
                     if (YXInt_down_child > 0)
                     {
                         //判断有无子孙级节点存在
-                        YXStr_sql = "select count(*) from YX_NewsClass where YX_ParentPath like '" + YXStr_down_needpath + "%'";
+                        YXStr_sql = "select count(*) from YX_NewsClass where YX_ParentPath='" + YXStr_down_needpath + "' or YX_ParentPath like '" + YXStr_down_needpath + ",%'";
                         DataSet YXDs_down_child = YXDB_Use.Db_ds(YXStr_sql, "temp3");
                         YXInt_down_nochild = Convert.ToInt16(YXDs_down_child.Tables["temp3"].Rows[0][0]);
                     }
@@ -250,7 +250,7 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
                     {
                         // This category's descendants shift by the same amount so they stay
                         // contiguous behind it.
-                        YXStr_sql = "update YX_NewsClass set YX_OrderID=YX_OrderID+1+" + YXInt_down_nochild + " where YX_ParentPath like '" + YXStr_Path + "%'";
+                        YXStr_sql = "update YX_NewsClass set YX_OrderID=YX_OrderID+1+" + YXInt_down_nochild + " where YX_ParentPath='" + YXStr_Path + "' or YX_ParentPath like '" + YXStr_Path + ",%'";
                         YXCmd_Move.CommandText = YXStr_sql;
                         YXCmd_Move.Connection = Exsql.con;
                         YXCmd_Move.ExecuteNonQuery();
@@ -265,7 +265,7 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
                     {
                         // The lower neighbour's descendants move by the same amount and stay
                         // directly behind it.
-                        YXStr_sql = "update YX_NewsClass set YX_OrderID=YX_OrderID- 1-" + YXInt_End + " where YX_ParentPath like '" + YXStr_down_needpath + "%'";
+                        YXStr_sql = "update YX_NewsClass set YX_OrderID=YX_OrderID- 1-" + YXInt_End + " where YX_ParentPath='" + YXStr_down_needpath + "' or YX_ParentPath like '" + YXStr_down_needpath + ",%'";
                         YXCmd_Move.CommandText = YXStr_sql;
                         YXCmd_Move.Connection = Exsql.con;
                         YXCmd_Move.ExecuteNonQuery();
@@ -299,7 +299,7 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
                     if (YXInt_down_child > 0)
                     {
                         //判断有无子孙级节点存在
-                        YXStr_sql = "select count(*) from YX_NewsClass where YX_ParentPath like '" + YXStr_down_needpath + "%'";
+                        YXStr_sql = "select count(*) from YX_NewsClass where YX_ParentPath='" + YXStr_down_needpath + "' or YX_ParentPath like '" + YXStr_down_needpath + ",%'";
                         DataSet YXDs_down_child = YXDB_Use.Db_ds(YXStr_sql, "temp3");
                         YXInt_down_nochild = Convert.ToInt16(YXDs_down_child.Tables["temp3"].Rows[0][0]);
                         YXDs_down_child.Clear();
@@ -312,7 +312,7 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
                     YXCmd_Move.ExecuteNonQuery();
                     if (YXInt_Child > 0)
                     {
-                        YXStr_sql = "update YX_NewsClass set YX_OrderID=YX_OrderID+1+" + YXInt_down_nochild + " where YX_ParentPath like '" + YXStr_Path + "%'";
+                        YXStr_sql = "update YX_NewsClass set YX_OrderID=YX_OrderID+1+" + YXInt_down_nochild + " where YX_ParentPath='" + YXStr_Path + "' or YX_ParentPath like '" + YXStr_Path + ",%'";
                         YXCmd_Move.CommandText = YXStr_sql;
                         YXCmd_Move.Connection = Exsql.con;
                         YXCmd_Move.ExecuteNonQuery();
@@ -325,7 +325,7 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
                     YXCmd_Move.ExecuteNonQuery();
                     if (YXInt_down_child > 0)
                     {
-                        YXStr_sql = "update YX_NewsClass set YX_OrderID=YX_OrderID- 1-" + YXInt_End + " where YX_ParentPath like '" + YXStr_down_needpath + "%'";
+                        YXStr_sql = "update YX_NewsClass set YX_OrderID=YX_OrderID- 1-" + YXInt_End + " where YX_ParentPath='" + YXStr_down_needpath + "' or YX_ParentPath like '" + YXStr_down_needpath + ",%'";
                         YXCmd_Move.CommandText = YXStr_sql;
                         YXCmd_Move.Connection = Exsql.con;
                         YXCmd_Move.ExecuteNonQuery();

@@ -67,7 +67,7 @@ public partial class Admin_Orderform_YX_Abipay : System.Web.UI.Page
 				, this.paykey.Text.ToString().Length));
             cmd.Parameters.AddWithValue("@Yx_Partner", ClearInputString(this.paypartner.Text.ToString()
                 , this.paypartner.Text.ToString().Length));
-            try { cmd.ExecuteNonQuery(); } catch (Exception ex) { }
+            try { cmd.ExecuteNonQuery(); } catch (Exception ex) { Response.Write("更新支付宝接口信息时出错！" + ex.Message); Exsql.Close(); return; }
             Exsql.Close();
 			this.BindPayInfo();
             Response.Write("<script>alert('数据更成功！');location.href='YX_Abipay.aspx'</script>");

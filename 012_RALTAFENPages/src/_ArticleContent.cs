@@ -29,15 +29,15 @@ namespace RALTAFEN.Pages
         exsql.Open();
         if (id != null)
         {
-          // Convert.ToInt16 throws on a non-numeric value or anything outside -32768..32767, so
+          // Convert.ToInt32 throws on a non-numeric value or anything outside the int range, so
           // such an Id fails the request.
-          SelectSql = "Select YX_NewsTitle,YX_Content,YX_Addtime,YX_ViewNum from YX_CMSArticle where  YX_ChannelID=" + Article.Dir_ID() + " and YX_ID=" + Convert.ToInt16(id) + "";
+          SelectSql = "Select YX_NewsTitle,YX_Content,YX_Addtime,YX_ViewNum from YX_CMSArticle where  YX_ChannelID=" + Article.Dir_ID() + " and YX_ID=" + Convert.ToInt32(id) + "";
         }
         // When both Id and ClassId are given, this later assignment wins and the category query is
         // used.
         if (classid != null)
         {
-            SelectSql = "Select YX_NewsTitle,YX_Content,YX_Addtime,YX_ViewNum from YX_CMSArticle where  YX_ChannelID=" + Article.Dir_ID() + " and YX_NewsClass=" + Convert.ToInt16(classid) + "";
+            SelectSql = "Select YX_NewsTitle,YX_Content,YX_Addtime,YX_ViewNum from YX_CMSArticle where  YX_ChannelID=" + Article.Dir_ID() + " and YX_NewsClass=" + Convert.ToInt32(classid) + "";
         }    
         SqlDataReader NewsReader = exsql.Re_dr(SelectSql);
         // Only the first row is read; with no row the fields keep their empty defaults and ViewNum
@@ -54,7 +54,7 @@ namespace RALTAFEN.Pages
         NewsReader.Close();
         // The counter is keyed on Id only; when the page is reached by ClassId alone, Id is null
         // and converts to 0.
-        viewnews(Convert.ToInt16(id));
+        viewnews(Convert.ToInt32(id));
       
 
           string Outdata = "";

@@ -84,9 +84,9 @@ public class UploadFilePic
 
         }
         //允许上传大小限制
-        if (contentlength > fileLength)
+        if (contentlength > FileLength)
         {
-            HttpContext.Current.Response.Write("<script>alert('图片大小超出范围,只允许上传的大小为" + fileLength + "kb');history.back();</script>");
+            HttpContext.Current.Response.Write("<script>alert('图片大小超出范围,只允许上传的大小为" + FileLength + "kb');history.back();</script>");
             HttpContext.Current.Response.End();
         }
         //类型过滤

@@ -76,6 +76,20 @@ public class ArticleChannelTests(ShopFixture shop)
     }
 
     [Fact]
+    public async Task ArticlePageShowsAnArticleWhoseIdIsPast32767()
+    {
+        var s = Seed();
+        int big = 40000 + s.Pc;
+        shop.Exec($"update YX_CMSArticle set YX_ID={big} where YX_ID={s.Pc}");
+        try
+        {
+            Assert.Contains($"<h2>电脑{s.Tag}</h2>", await shop.NewBrowser().Get($"Article/ArticleContent.aspx?Id={big}"));
+            Assert.Equal(1, Convert.ToInt32(shop.Scalar($"select YX_ViewNum from YX_CMSArticle where YX_ID={big}")));
+        }
+        finally { shop.Exec($"update YX_CMSArticle set YX_ID={s.Pc} where YX_ID={big}"); }
+    }
+
+    [Fact]
     public async Task ArticlePageByClassShowsTheClassFirstArticleAndCountsNothing()
     {
         var s = Seed();

@@ -109,6 +109,7 @@ public class MemberTests(ShopFixture shop)
             shop.Exec("update YX_UserParameter set YX_SenderEmail=0");
         }
         Assert.True(MailReceiver.Got(email));
+        Assert.True(MailReceiver.Got(Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("欢迎注册成为本站会员！"))));   // the body in UTF-8
     }
 
     [Fact]

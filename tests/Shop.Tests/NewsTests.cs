@@ -67,6 +67,19 @@ public class NewsTests(ShopFixture shop)
     }
 
     [Fact]
+    public async Task MovingAClassCarriesItsOwnSubtreeOnlyNotThatOfASiblingWhoseIdStartsWithItsId()
+    {
+        Reset();
+        foreach (var (id, name, parent, order, depth, path, child, prev, next) in new[] { (5, "A", 0, 1, 0, "0", 1, 0, 51), (6, "A1", 5, 2, 1, "0,5", 0, 0, 0), (51, "B", 0, 3, 0, "0", 1, 5, 0), (52, "B1", 51, 4, 1, "0,51", 0, 0, 0) })
+            shop.Exec($"insert into YX_NewsClass (YX_ID,YX_ClassName,YX_ParentID,YX_RootID,YX_OrderID,YX_DePath,YX_ParentPath,YX_Child,YX_PrevID,YX_NextID) values ({id},N'{name}',{parent},{(parent == 0 ? id : parent)},{order},{depth},'{path}',{child},{prev},{next})");
+        var start = Tree();
+        await Move("Down", "A");
+        Assert.Equal(new[] { "1 B 0 d0 c1 -<>A", "2 B1 0,B d1 c0 -<>-", "3 A 0 d0 c1 B<>-", "4 A1 0,A d1 c0 -<>-" }, Tree());
+        await Move("Up", "A");
+        Assert.Equal(start, Tree());
+    }
+
+    [Fact]
     public async Task DeletingAClassWithChildrenIsRefusedAndALeafIsUnlinkedWithItsNews()
     {
         Reset();
@@ -162,6 +175,22 @@ public class NewsTests(ShopFixture shop)
     }
 
     [Fact]
+    public async Task WholeTableOptionsWithABoxTickedAndTheOthersWithNoneChangeNothing()
+    {
+        Reset();
+        var jia = shop.Insert("YX_News", "YX_NewsTitle, YX_NewsSH", "N'甲', 0").ToString();
+        var b = shop.NewBrowser();
+        foreach (var (tick, option) in new[] { (jia, "8"), (null, "0") })
+        {
+            await b.Get("Admin/news/YX_News.aspx?YX_FS=Admin");
+            var fields = new Dictionary<string, string> { ["DropDownList1"] = option, ["Button2"] = "执行" };
+            if (tick != null) fields["YX_CH"] = tick;
+            Assert.Equal(new[] { "甲" }, Titles(await b.PostBack(fields)));
+        }
+        Assert.Equal(0, Convert.ToInt32(shop.Scalar("select YX_NewsSH from YX_News")));
+    }
+
+    [Fact]
     public async Task NewsListShowsTwentyAPageWithLinksAndThePageList()
     {
         Reset();
@@ -176,6 +205,21 @@ public class NewsTests(ShopFixture shop)
         html = await b.PostBack(new Dictionary<string, string> { ["iPage"] = "2", ["__EVENTTARGET"] = "iPage" });
         Assert.Equal(5, Titles(html).Count);
         Assert.Contains("当前页：第2/2页", html);
+    }
+
+    [Fact]
+    public async Task PagerLinksOfAClassListKeepTheClass()
+    {
+        Reset();
+        await AddClass("A"); await AddClass("B");
+        shop.Exec($"insert into YX_News (YX_NewsTitle, YX_NewsClass) values (N'b', {Id("B")})");
+        for (int i = 1; i <= 21; i++) shop.Exec($"insert into YX_News (YX_NewsTitle, YX_NewsClass) values (N'a{i}', {Id("A")})");
+        var b = shop.NewBrowser();
+        await b.Get("Admin/news/YX_News.aspx?YX_FS=Admin");
+        var html = await b.PostBack(new Dictionary<string, string> { ["classroot"] = Id("A").ToString(), ["Button3"] = "按分类查看" });
+        Assert.Contains("当前页：第1/2页", html);
+        var next = WebUtilityDecode(Regex.Match(html, "id=\"next\" href=\"([^\"]*)\"").Groups[1].Value);
+        Assert.Equal(new[] { "a1" }, Titles(await b.Get(next.TrimStart('/'))));
     }
 
     static string WebUtilityDecode(string s) => System.Net.WebUtility.HtmlDecode(s);

@@ -173,4 +173,14 @@ public class OrderTests(ShopFixture shop)
         Assert.DoesNotContain(dayAfter, html);
         Assert.DoesNotContain(dayBefore, html);
     }
+
+    [Fact]
+    public async Task DateSearchWithTheEndBoxLeftEmptyRunsThroughToday()
+    {
+        Order(out var today, date: DateTime.Today.ToString("yyyy-MM-dd 09:00:00"));
+        Order(out var yesterday, date: DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd 09:00:00"));
+        var html = await shop.NewBrowser().Get($"Admin/Orderform/Yx_OrderSearch.aspx?didend=&did={DateTime.Today:yyyy-MM-dd}");
+        Assert.Contains(today, html);
+        Assert.DoesNotContain(yesterday, html);
+    }
 }

@@ -23,6 +23,19 @@ public class PaymentSettingsTests(ShopFixture shop)
     }
 
     [Fact]
+    public async Task AFailedSaveOfTheGatewayKeyShowsTheErrorNotSuccess()
+    {
+        var browser = shop.NewBrowser();
+        await browser.Get("Admin/Orderform/YX_Abipay.aspx");
+        shop.Exec("alter table Yx_Abipay rename to Yx_Abipay_away");   // the update then fails
+        string html;
+        try { html = await browser.Submit(new Dictionary<string, string> { ["paykey"] = "k1", ["paypartner"] = "p1", ["Button1"] = "保存" }); }
+        finally { shop.Exec("alter table Yx_Abipay_away rename to Yx_Abipay"); }
+        Assert.Contains("更新支付宝接口信息时出错！", html);
+        Assert.DoesNotContain("数据更成功", html);
+    }
+
+    [Fact]
     public async Task RemittanceAccountIsAddedEditedAndDeleted()
     {
         var browser = shop.NewBrowser();
