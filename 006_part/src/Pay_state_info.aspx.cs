@@ -22,13 +22,6 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
 
-        SqlDataAdapter sda = new SqlDataAdapter("select yx_orderstart from yx_orderForm where yx_id=" + pro_id + "", Exsql.con);
-        DataSet ds = new DataSet();
-        sda.Fill(ds);
-        if (ds.Tables[0].Rows[0]["yx_orderstart"].ToString() == "0")
-        {
-            Exsql.Executesql("update yx_orderForm set yx_orderstart=1 where yx_id=" + pro_id + "");
-        }
         if (Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] == null)
         {
             ChangeHope.ChangeHope_fc.Show_Msg("请先登录", "../index.html");
@@ -36,6 +29,20 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         }
         else
             userid = Convert.ToInt32(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
+        SqlDataAdapter sda = new SqlDataAdapter("select yx_orderstart from yx_orderForm where yx_id=" + pro_id + " and (yx_userid=@userid or yx_reuserid=@userid or yx_orderuser=@username)", Exsql.con);
+        sda.SelectCommand.Parameters.AddWithValue("@userid", userid);
+        sda.SelectCommand.Parameters.AddWithValue("@username", RALTAFEN.ProductPages.ProductCMS.Decrypt(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_username"]) ?? "");
+        DataSet ds = new DataSet();
+        sda.Fill(ds);
+        if (ds.Tables[0].Rows.Count == 0)
+        {
+            ChangeHope.ChangeHope_fc.Show_Msg("参数错误");
+            Response.End();
+        }
+        if (ds.Tables[0].Rows[0]["yx_orderstart"].ToString() == "0")
+        {
+            Exsql.Executesql("update yx_orderForm set yx_orderstart=1 where yx_id=" + pro_id + "");
+        }
         if (Request["usertype"] == "1")
             usertype = 1;
         else
@@ -120,7 +127,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
             }
             Exsql.Close();
             Exsql.Open();
-            sbConetnt.Append("<TR id=trRecvAddr style=DISPLAY: block><TD align=right class=tdhead>收货信息：</TD><TD class=tdhead><SPAN class=fontOrange \r\n            style=FONT-SIZE: 12px>【提醒：收货信息为买家自己填写】<BR></SPAN>" + dimgrow["yx_rgoodsuser"] + "&nbsp;&nbsp;" + dimgrow["yx_rgoodsaddr"] + "(" + dimgrow["yx_rgoodscode"] + ")<BR>" + dimgrow["yx_userpromoble"] + "&nbsp;&nbsp;" + dimgrow["yx_userpromoble"] + "&nbsp;&nbsp;</TD></TR>");
+            sbConetnt.Append("<TR id=trRecvAddr style=DISPLAY: block><TD align=right class=tdhead>收货信息：</TD><TD class=tdhead><SPAN class=fontOrange \r\n            style=FONT-SIZE: 12px>【提醒：收货信息为买家自己填写】<BR></SPAN>" + HttpUtility.HtmlEncode(dimgrow["yx_rgoodsuser"].ToString()) + "&nbsp;&nbsp;" + HttpUtility.HtmlEncode(dimgrow["yx_rgoodsaddr"].ToString()) + "(" + HttpUtility.HtmlEncode(dimgrow["yx_rgoodscode"].ToString()) + ")<BR>" + HttpUtility.HtmlEncode(dimgrow["yx_userpromoble"].ToString()) + "&nbsp;&nbsp;" + HttpUtility.HtmlEncode(dimgrow["yx_userpromoble"].ToString()) + "&nbsp;&nbsp;</TD></TR>");
             sbConetnt.Append(" </TBODY></TABLE>");
             if (usertype == 0)
             {
@@ -236,12 +243,12 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         strUserInfo = strUserInfo.Replace("{$YX_czts$}", state.ToString());
         builder.Append(strUserInfo);
         builder.Replace("{$Hope_Skin$}", hopeCMS.SitSkinName());
-
+        Exsql.Close();
         Response.Write(builder.ToString());
     }
     public string jyfs()
     {
-        int ptype = Exsql.YX_Execint("select yx_jyfs from yx_product where yx_id=" + pro_id + "");
+        int ptype = Exsql.YX_Execint("select yx_jyfs from yx_product where yx_id=(select yx_proid from yx_orderform where yx_id=" + pro_id + ")");
         String select = "";
         if (ptype == 1)
         { select += "款到发货"; }

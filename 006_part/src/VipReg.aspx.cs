@@ -147,6 +147,8 @@ public partial class VipUser_VipReg : System.Web.UI.Page
         catch (Exception e)
         {
             Response.Write("用户注册时出错！<br>" + e.Message);
+            Exsql.Close();
+            Response.End();
         }
         Exsql.Close();
     }

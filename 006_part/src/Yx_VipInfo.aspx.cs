@@ -158,6 +158,8 @@ public partial class VipUser_Yx_VipInfo : System.Web.UI.Page
         catch (Exception msg)
         {
             Response.Write("修改用户信息时出错！<br>" + msg.Message);
+            Exsql.Close();
+            return;
         }
         Exsql.Close();
         ChangeHope.ChangeHope_fc.Show_Msg("操作成功", "Yx_VipInfo.aspx");

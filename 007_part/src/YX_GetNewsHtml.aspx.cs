@@ -23,11 +23,11 @@ public partial class Admin_YX_GetNewsHtml : System.Web.UI.Page
     string id = HttpContext.Current.Request["Id"];
     protected void Page_Load(object sender, EventArgs e)
     {
+        Server.ScriptTimeout = 9999999;
         if (!IsPostBack && Request["actionstring"] != null)
         {
             getall();
         }
-        Server.ScriptTimeout = 9999999;
     }
 
     protected void processBar(int c, int t, int seconds)

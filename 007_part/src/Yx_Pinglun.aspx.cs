@@ -33,8 +33,8 @@ public partial class Admin_Yx_Pinglun : System.Web.UI.Page
             i++;
             if (i > ano && i <= bno)
             {
-                str = str + "<tr><td height=25>" + dr["Yx_ProName"].ToString() + "</td>"
-                          + "<td style='word-break:break-all'>" + dr["Yx_Content"].ToString() + "</td>"
+                str = str + "<tr><td height=25>" + HttpUtility.HtmlEncode(dr["Yx_ProName"].ToString()) + "</td>"
+                          + "<td style='word-break:break-all'>" + HttpUtility.HtmlEncode(dr["Yx_Content"].ToString()) + "</td>"
                           + "<td style='word-break:break-all'>" + dr["Yx_Reply"].ToString() + "</td>"
                           + "<td><a href='Yx_Reply.aspx?id=" + dr["YX_ID"] + "&b=" + bno + "'>回复</a></td></tr>";
             }

@@ -77,6 +77,7 @@ public partial class Admin_index : System.Web.UI.Page
                     logCmd.Parameters.AddWithValue("@YX_LoginTime", System.DateTime.Now.ToString());
                     logCmd.Parameters.AddWithValue("@YX_LoginIP", (object)Request.UserHostAddress ?? string.Empty);
                     logCmd.ExecuteNonQuery();
+                    Session["CheckCode"] = null;
                     Server.Transfer("index.aspx", false);
                     Response.End();
                 }

@@ -39,6 +39,15 @@ public class MemberTests(ShopFixture shop)
 
     object Col(string col, string name) => shop.Scalar($"select {col} from YX_UserInfo where YX_User=N'{name}'");
 
+    /// <summary>A QQ number that one member holds and the database refuses to store again (a filtered unique index): saving it fails.</summary>
+    string TakenQQ()
+    {
+        var qq = Unique("q");
+        shop.Exec($"create unique index ux_{qq} on YX_UserInfo (YX_UserQQ) where YX_UserQQ='{qq}'");
+        shop.Exec($"insert into YX_UserInfo (YX_User, YX_UserQQ) values (N'{Unique("占")}', '{qq}')");
+        return qq;
+    }
+
     [Fact]
     public async Task VisitorRegistersTwoMembersAfterWhichTheFormShowsTheMemberLimit()
     {
@@ -52,6 +61,18 @@ public class MemberTests(ShopFixture shop)
             Assert.Equal(0, Convert.ToInt32(shop.Scalar($"select count(*) from dnt_users where username=N'{name}'")));   // forum closed
         }
         Assert.Contains("alert('你使用的是下载版，限制会员为500个", await shop.NewBrowser().Get("VipUser/VipReg.aspx"));
+    }
+
+    [Fact]
+    public async Task AFailedInsertShowsTheErrorAndNotTheSuccessPage()
+    {
+        string name = Unique("午");
+        var fields = RegFields(name, name + "@shop.localhost");
+        fields["vipqq"] = TakenQQ();
+        var browser = shop.NewBrowser();
+        Assert.StartsWith("用户注册时出错！", await browser.Post("VipUser/VipReg.aspx?Action=Add", fields));
+        Assert.Equal("/VipUser/VipReg.aspx", browser.Current.AbsolutePath);
+        Assert.Null(Col("YX_UserID", name));
     }
 
     [Fact]
@@ -169,6 +190,18 @@ public class MemberTests(ShopFixture shop)
     }
 
     [Fact]
+    public async Task AFailedSaveOfTheInfoShowsTheErrorAndNotSuccess()
+    {
+        var (browser, _) = await Member(Unique("未"));
+        var fields = new[] { "viprealname", "vipborn", "vipemail", "vipmsn", "vippost", "vipquestion" }.ToDictionary(f => f, f => "");
+        fields["vipsex"] = "1";
+        fields["vipqq"] = TakenQQ();
+        var html = await browser.Post("VipUser/Yx_VipInfo.aspx?Action=Update", fields);
+        Assert.StartsWith("修改用户信息时出错！", html);
+        Assert.DoesNotContain("操作成功", html);
+    }
+
+    [Fact]
     public async Task MemberEditsDetailsAndPhotoAndChangesThePassword()
     {
         var name = Unique("丑");
@@ -232,6 +265,7 @@ public class MemberTests(ShopFixture shop)
         var order = Order(name, id, 0, out var no);
         int State() => Convert.ToInt32(shop.Scalar($"select YX_OrderStart from YX_OrderForm where YX_ID={order}"));
         Assert.Contains("alert('请先登录')", await shop.NewBrowser().Get($"VipUser/Pay_state_info.aspx?YX_ID={order}"));
+        Assert.Equal(0, State());
         var html = await browser.Get($"VipUser/Pay_state_info.aspx?YX_ID={order}");
         Assert.Contains(no, html);
         Assert.Contains("应付金额：</TD><TD class=tdhead>110", html);
@@ -246,6 +280,38 @@ public class MemberTests(ShopFixture shop)
         Assert.Equal(4, State());
         Assert.EndsWith("alert('修改成功');history.back();</script>", await browser.Get($"VipUser/Pay_state_info.aspx?YX_ID={order}&action=close"));
         Assert.Equal(6, State());
+    }
+
+    [Fact]
+    public async Task PaymentStatePageShowsTheProductsTradeTypeAndTheBuyersAddressAsText()
+    {
+        var name = Unique("申");
+        var (browser, id) = await Member(name);
+        var order = Order(name, id, 1, out _);
+        var pro = shop.Insert("YX_Product", "YX_ProductName,YX_jyfs", "N'茶壶',2");
+        shop.Exec($"update YX_OrderForm set YX_ProID={pro},YX_RGoodsUser='<b>x</b>' where YX_ID={order}");
+        var html = await browser.Get($"VipUser/Pay_state_info.aspx?YX_ID={order}");
+        Assert.Contains("</SPAN>&lt;b&gt;x&lt;/b&gt;&nbsp;&nbsp;北京", html);
+        Assert.Contains("交易类型：</TD><TD class=tdhead>货到付款</TD>", html);
+    }
+
+    [Fact]
+    public async Task OnlyTheOrdersSellerOrBuyerSeesOrChangesItsState()
+    {
+        var (_, buyerId) = await Member(Unique("巳"));
+        var otherName = Unique("酉");
+        var (other, otherId) = await Member(otherName);
+        var order = Order("someone", buyerId, 0, out _);
+        int State() => Convert.ToInt32(shop.Scalar($"select YX_OrderStart from YX_OrderForm where YX_ID={order}"));
+        Dictionary<string, string> Save(string start) => new() { ["YX_ID"] = $"{order}", ["usertype"] = "1", ["action"] = "savestart", ["start"] = start };
+        Assert.EndsWith("alert('参数错误');history.back();</script>", await other.Get($"VipUser/Pay_state_info.aspx?YX_ID={order}"));
+        Assert.EndsWith("alert('参数错误');history.back();</script>", await other.Post("VipUser/Pay_state_info.aspx", Save("5")));
+        Assert.Equal(0, State());
+        shop.Exec($"update YX_OrderForm set YX_UserID={otherId} where YX_ID={order}");   // the other member sells it
+        Assert.EndsWith("alert('修改成功');history.back();</script>", await other.Post("VipUser/Pay_state_info.aspx", Save("3")));
+        Assert.Equal(3, State());
+        var cart = Order(otherName, 0, 2, out _);   // a cart order is the ordering member's
+        Assert.Contains("卖家信息：", await other.Get($"VipUser/Pay_state_info.aspx?YX_ID={cart}"));
     }
 
     [Fact]

@@ -265,6 +265,20 @@ public class NewsTests(ShopFixture shop)
     }
 
     [Fact]
+    public async Task CommentAndProductNameAreShownAsTextOnTheCommentListAndReplyPage()
+    {
+        shop.Exec("insert into Yx_PingLun (Yx_ProName, Yx_Content) values (N'<i>杯</i>', N'<b>x</b>')");
+        var id = shop.Scalar("select max(YX_ID) from Yx_PingLun");
+        var b = shop.NewBrowser();
+        foreach (var page in new[] { "Admin/Yx_Pinglun.aspx", $"Admin/Yx_Reply.aspx?id={id}" })
+        {
+            var html = await b.Get(page);
+            Assert.Contains("&lt;i&gt;杯&lt;/i&gt;</", html);
+            Assert.Contains(">&lt;b&gt;x&lt;/b&gt;</td>", html);
+        }
+    }
+
+    [Fact]
     public async Task AdminRepliesToACommentWithoutSpacesQuotesOrAngleBrackets()
     {
         shop.Exec("insert into Yx_PingLun (Yx_ProName, Yx_Content) values (N'手机', N'很好用')");
