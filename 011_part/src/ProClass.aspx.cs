@@ -45,7 +45,7 @@ public partial class ProClass2 : System.Web.UI.Page
         sdr.Close();
         if (YX_Child != 0)
         {
-            SqlDataReader sdr2 = Exsql.Re_dr("select YX_ID from YX_ProductClass where YX_ParentPath like '" + YX_ParentPath + "%'");
+            SqlDataReader sdr2 = Exsql.Re_dr("select YX_ID from YX_ProductClass where YX_ParentPath='" + YX_ParentPath + "' or YX_ParentPath like '" + YX_ParentPath + ",%'");
             while (sdr2.Read())
             {
                 YX_ClassList = YX_ClassList + sdr2["YX_ID"] + ",";
@@ -61,6 +61,7 @@ public partial class ProClass2 : System.Web.UI.Page
         else
         {
             YX_ClassList = YX_ID.ToString();
+            Exsql.Close();
         }
         return YX_ClassList;
     }

@@ -101,7 +101,7 @@ public partial class YX_ShopVotere : System.Web.UI.Page
             }
             else
             {
-            string replycontent = vote_dr["yx_hfcontent"].ToString();
+            string replycontent = Server.HtmlEncode(vote_dr["yx_hfcontent"].ToString());
             sb.Append("<FORM name=formddd method=post action='?Action=OK' target=_top onsubmit=\"return Validator.Validate(document.getElementById('formddd'),2)\"><TABLE cellSpacing=0 cellPadding=5 width=100% border=0>");
             sb.Append("<input type=hidden value=" + proid + " name=proid>");
             sb.Append("<input type=hidden value=" + voteid + " name=voteid>");
@@ -109,7 +109,7 @@ public partial class YX_ShopVotere : System.Web.UI.Page
   <TBODY>
   <TR>
     <TD class=line_dashed2 align=right width=80 height=30><B>提问者：</B></TD>
-    <TD class=line_dashed2>" + vote_dr["yx_user"] + "</TD></TR>");
+    <TD class=line_dashed2>" + Server.HtmlEncode(vote_dr["yx_user"].ToString()) + "</TD></TR>");
             sb.Append(@"
   <TR>
     <TD class=line_dashed2 align=right height=25><B>日　期</B>：</TD>
@@ -117,7 +117,7 @@ public partial class YX_ShopVotere : System.Web.UI.Page
             sb.Append(@"
   <TR>
     <TD class=line_dashed2 align=right height=25><B>问　题：</B></TD>
-    <TD class=line_dashed2>" + vote_dr["yx_votecontent"] + "</TD></TR>");
+    <TD class=line_dashed2>" + Server.HtmlEncode(vote_dr["yx_votecontent"].ToString()) + "</TD></TR>");
             sb.Append(@"
   <TR>
     <TD vAlign=top align=right><B>回　复：</B></TD>
@@ -136,7 +136,7 @@ public partial class YX_ShopVotere : System.Web.UI.Page
         temp = cms.ReplaceHtmlTag(temp);
         temp = cms.GetStaticTag(temp);
         temp = temp.Replace("{$Hope_ShowWriteVote$}", sb.ToString());
-        temp = temp.Replace("{$Hope_SiteUser$}", Request["vipstr"]);
+        temp = temp.Replace("{$Hope_SiteUser$}", Server.HtmlEncode(Request["vipstr"]));
         temp = temp.Replace("{$Hope_Skin$}", cms.SitSkinName());
         Response.Write(temp);
 

@@ -28,9 +28,9 @@ public partial class infouser : System.Web.UI.Page
             sb.Append(temp);
             sb.Replace("{$Hope_ShopQQ$}", cms.dis_userQQ(Exsql.YX_GetObj("select YX_UserQQ from YX_Userinfo where YX_User='" + (Request["uin"] + "").Replace("'", "''") + "'").ToString()));
             sb.Replace("{$Hope_Skin$}", cms.SitSkinName());
-            sb.Replace("{$Hope_Tname$}", ChangHope_ExcUser.User_column("YX_Userinfo", username, "YX_UserTname", "YX_User").ToString());
+            sb.Replace("{$Hope_Tname$}", Server.HtmlEncode(ChangHope_ExcUser.User_column("YX_Userinfo", username, "YX_UserTname", "YX_User").ToString()));
             temp = cms.GetStaticTag(temp);
-            sb.Replace("{$Hope_ShopUser$}", Request["uin"]);
+            sb.Replace("{$Hope_ShopUser$}", Server.HtmlEncode(Request["uin"]));
             sb.Replace("{$Hope_ShopArea$}", Hope_ShopArea());
             sb.Replace("{$Hope_ShopDate$}", Convert.ToDateTime(Hope_ShopInfo("YX_CreateShopTime")).ToString("yyyy-MM-dd"));
             sb.Replace("{$Hope_userLoginNum$}", Hope_UserInformation("yx_loginnum"));

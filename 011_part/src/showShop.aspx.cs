@@ -26,18 +26,24 @@ public class showShop : System.Web.UI.Page
             
             if (Request["Action"] == "CollOk")
             {
+                string YX_COLLUSER = Request.Cookies[ProductCMS.GetCookieName()] == null ? "" : ProductCMS.Decrypt(Request.Cookies[ProductCMS.GetCookieName()]["CH_username"]) + "";
+                if (YX_COLLUSER == "")
+                {
+                    ChangeHope_fc.Show_Msg("你还没有登陆，请登陆！", "yx_viplogin.aspx");
+                }
                 int YX_SHOPID = 0;
                 string YX_SHOPNAME = "";
                 YX_SHOPID = ChangeHope.ChangeHope_fc.Checknumber(Request["ShopId"]);
                 YX_SHOPNAME = ChangeHope.ChangeHope_fc.newstr(Request["Shopname"]);
-                string Sqlcoll = "insert into YX_Collection (YX_CollUser,YX_CollName,YX_CollID,YX_TypeClass) values ('" + SqlText(uin) + "','"+YX_SHOPNAME+"'," + YX_SHOPID + ",1)";
+                string Sqlcoll = "insert into YX_Collection (YX_CollUser,YX_CollName,YX_CollID,YX_TypeClass) values (@YX_CollUser,'"+YX_SHOPNAME+"'," + YX_SHOPID + ",1)";
                 try
                 {
-                    Exsql.YX_ExecSql(Sqlcoll);
+                    Exsql.YX_ExecSql(Sqlcoll, new SqlParameter("@YX_CollUser", YX_COLLUSER));
                 }
                 catch
                 {
                     Exsql.Close();
+                    ChangeHope_fc.Show_Msg("收藏失败", "showShop.aspx?uin=" + uin);
                 }
                 finally
                 {
@@ -48,8 +54,12 @@ public class showShop : System.Web.UI.Page
             #region \\添加留言
             if (Request["Action"] == "Save")
             {
-
-                if (Request.Form["sellid"].CompareTo(Request.Form["maiid"]) == 0)
+                string maiid = Request.Cookies[ProductCMS.GetCookieName()] == null ? "" : Request.Cookies[ProductCMS.GetCookieName()]["CH_userid"] + "";
+                if (maiid == "")
+                {
+                    ChangeHope_fc.Show_Msg("你还没有登陆，请登陆！", "yx_viplogin.aspx");
+                }
+                if (Request.Form["sellid"].CompareTo(maiid) == 0)
                 {
                     ChangeHope_fc.Show_Msg("自己不能给自己留言", "showshop.aspx?uin=" + uin + "");
                     Response.End();
@@ -78,7 +88,7 @@ public class showShop : System.Web.UI.Page
                     m_Sqlmdcommand.Parameters.Add(new SqlParameter("@YX_VoteContent", SqlDbType.VarChar, 200));
                     m_Sqlmdcommand.Parameters.Add(new SqlParameter("@YX_ProID", SqlDbType.BigInt, 8));
                     m_Sqlmdcommand.Parameters[0].Value = Convert.ToInt32(Request.Form["sellid"]);
-                    m_Sqlmdcommand.Parameters[1].Value = Convert.ToInt32(Request.Form["maiid"]);
+                    m_Sqlmdcommand.Parameters[1].Value = Convert.ToInt32(maiid);
                     m_Sqlmdcommand.Parameters[2].Value = Request.Form["leavemsgarea"];
                     m_Sqlmdcommand.Parameters[3].Value = Request.Form["shopid"];
                     try
@@ -89,7 +99,7 @@ public class showShop : System.Web.UI.Page
                     }
                     catch
                     {
-
+                        ChangeHope_fc.Show_Msg("留言失败");
                     }
                     finally
                     {
@@ -126,7 +136,7 @@ public class showShop : System.Web.UI.Page
 
              
                 builder.Replace("{$Hope_AD$}", Hope_AD());
-                builder.Replace("{$Hope_Tname$}", ChangeHope.ChangHope_ExcUser.User_column("YX_Userinfo", uin, "YX_UserTname", "YX_User").ToString());
+                builder.Replace("{$Hope_Tname$}", Server.HtmlEncode(ChangeHope.ChangHope_ExcUser.User_column("YX_Userinfo", uin, "YX_UserTname", "YX_User").ToString()));
                 builder.Replace("{$Hope_Notice$}", Hope_ShopInfo("YX_Notice"));
                 builder.Replace("{$Hope_ShopLogo$}", Hope_ShopInfo("YX_SHOPLogo"));
                 builder.Replace("{$Hope_ShopUser$}", Server.UrlEncode(Request["uin"]));
@@ -475,31 +485,31 @@ public class showShop : System.Web.UI.Page
         DataTable dt = ds.Tables[0];
         string usern = "";
         bool owner = HttpContext.Current.Request.Cookies[ProductCMS.GetCookieName()] != null && Convert.ToInt32(HttpContext.Current.Request.Cookies[ProductCMS.GetCookieName()]["CH_userid"]) == YX_shopuserid;
-        for (int i = 0; i < dt.Rows.Count; i++)
+        int startnum = 0;
+        if (HttpContext.Current.Request.QueryString["startnum"] != null)
+        {
+            startnum = Convert.ToInt32(HttpContext.Current.Request.QueryString["startnum"].ToString());
+        }
+        for (int i = startnum; i < dt.Rows.Count && i < startnum + 6; i++)
         {
             DataRow dr = dt.Rows[i];
             usern = Exsql.YX_GetObj("select YX_User from YX_Userinfo where YX_Userid=" + Convert.ToInt32(dr["YX_maiuser"])).ToString();
             if (((i + 1) % 2) == 0)
             {
-                strb.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>" + usern + ":</td><td>" + dr["YX_votecontent"].ToString() + "</td><td width='25%' class=fontvotedate>[" + dr["YX_votetiem"].ToString() + "]</td></tr>");
-                strb.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>店长回复：</td><td>" + dr["YX_hfcontent"].ToString() + "</td><td width='25%' class=fontvotedate>[" + dr["YX_voidhftime"].ToString() + "]</td></tr>");
+                strb.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>" + Server.HtmlEncode(usern) + ":</td><td>" + Server.HtmlEncode(dr["YX_votecontent"].ToString()) + "</td><td width='25%' class=fontvotedate>[" + dr["YX_votetiem"].ToString() + "]</td></tr>");
+                strb.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>店长回复：</td><td>" + Server.HtmlEncode(dr["YX_hfcontent"].ToString()) + "</td><td width='25%' class=fontvotedate>[" + dr["YX_voidhftime"].ToString() + "]</td></tr>");
 
             }
             else
             {
-                strb.Append("<tr class='shopvote1' height='25'><td width='15%' align=center>" + usern + "</td><td>" + dr["YX_votecontent"].ToString() + "</td><td width='25%' class=fontvotedate>[" + dr["YX_votetiem"].ToString() + "]</td></tr>");
-                strb.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>店长回复：</td><td>" + dr["YX_hfcontent"].ToString() + "</td><td width='25%' class=fontvotedate>[" + dr["YX_voidhftime"].ToString() + "]</td></tr>");
+                strb.Append("<tr class='shopvote1' height='25'><td width='15%' align=center>" + Server.HtmlEncode(usern) + "</td><td>" + Server.HtmlEncode(dr["YX_votecontent"].ToString()) + "</td><td width='25%' class=fontvotedate>[" + dr["YX_votetiem"].ToString() + "]</td></tr>");
+                strb.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>店长回复：</td><td>" + Server.HtmlEncode(dr["YX_hfcontent"].ToString()) + "</td><td width='25%' class=fontvotedate>[" + dr["YX_voidhftime"].ToString() + "]</td></tr>");
 
             }
             if (owner && dr["YX_hfcontent"].ToString() == "")
             {
                 strb.Append("<tr><td colspan=3 align=right><a href=YX_ShopVotere.aspx?proid=" + dr["YX_ProID"] + "&voteid=" + dr["YX_ID"] + ">回复</a></td></tr>");
             }
-        }
-        int startnum = 0;
-        if (HttpContext.Current.Request.QueryString["startnum"] != null)
-        {
-            startnum = Convert.ToInt32(HttpContext.Current.Request.QueryString["startnum"].ToString());
         }
         int yx_userid = Exsql.YX_Execint("select YX_UserID  from YX_userinfo where YX_user='" + SqlText(Request["uin"]) + "'");
         int maxnum = Exsql.YX_Execint("select count(*) from YX_Vote where YX_SellUser=" + yx_userid + "");

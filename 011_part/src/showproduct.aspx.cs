@@ -113,8 +113,8 @@ public partial class ShowProduct : System.Web.UI.Page
                     com.Parameters["@YX_CollUser"].Value = UserName.ToString();
                     com.Parameters.Add(new SqlParameter("@YX_CollName", SqlDbType.VarChar, 50));
                     com.Parameters["@YX_CollName"].Value = name;
-                    com.Parameters.Add(new SqlParameter("@YX_CollID", SqlDbType.SmallInt));
-                    com.Parameters["@YX_CollID"].Value = Convert.ToInt16(id);
+                    com.Parameters.Add(new SqlParameter("@YX_CollID", SqlDbType.Int));
+                    com.Parameters["@YX_CollID"].Value = Convert.ToInt32(id);
                     com.Parameters.Add(new SqlParameter("@YX_CollTime", SqlDbType.DateTime));
                     com.Parameters["@YX_CollTime"].Value = DateTime.Now;
                     //执行
@@ -182,7 +182,7 @@ public partial class ShowProduct : System.Web.UI.Page
             Response.Cookies["showpro"].Value += "," + id;
             Cooki.Expires = DateTime.Now.Add(TimeSpan.FromMinutes(10));
             //取出产品编号
-            int p_id = Convert.ToInt16(Request["YX_MID"]);
+            int p_id = Convert.ToInt32(Request["YX_MID"]);
             ChangHope_Product showpro = new ChangHope_Product();
             //更新定时时间
             showpro.updatepaipai();
@@ -293,7 +293,7 @@ public partial class ShowProduct : System.Web.UI.Page
                     {
                         if (Convert.ToInt32(read["yx_orderdis"]) != 0)
                         {
-                            qq = sqlpage.dis_userQQ(Convert.ToInt32(read["yx_userqq"]));
+                            qq = sqlpage.dis_userQQ(read["yx_userqq"].ToString());
                         }
                         else
                         {
@@ -301,7 +301,7 @@ public partial class ShowProduct : System.Web.UI.Page
                         }
 
                         joy.Append("<tr align=center class=LineBg0> ");
-                        joy.Append(" <td height=30 class=price_list_main width='20%'>" + read["yx_user"] + "</td><td align=left class=price_list_main style=color:#808080>" + qq + "</td> ");
+                        joy.Append(" <td height=30 class=price_list_main width='20%'>" + Server.HtmlEncode(read["yx_user"].ToString()) + "</td><td align=left class=price_list_main style=color:#808080>" + qq + "</td> ");
                         joy.Append(" <td class=price_list_main>" + read["yx_sumprice"] + " </td>");
                         joy.Append("<td class=price_list_main>" + read["yx_sumcount"] + "件 </td> ");
                         joy.Append(" <td class=price_list_main>" + read["yx_orderdate"] + "</td> ");
@@ -350,7 +350,7 @@ public partial class ShowProduct : System.Web.UI.Page
                     int mm = 1;
                     while (read.Read())
                     {
-                        qq = sqlpage.dis_userQQ(Convert.ToInt32(read["yx_userqq"]));
+                        qq = sqlpage.dis_userQQ(read["yx_userqq"].ToString());
                         if (mm == 1 && miao < 0)
                         {
                             strcgcj = "成功购卖<img src=images/okhank.gif>";
@@ -366,7 +366,7 @@ public partial class ShowProduct : System.Web.UI.Page
                         }
 
                         joy.Append("<tr align=center class=LineBg0> ");
-                        joy.Append(" <td height=30 class=price_list_main width='20%'>" + read["yx_user"] + "</td><td align=left class=price_list_main style=color:#808080>" + qq + "</td> ");
+                        joy.Append(" <td height=30 class=price_list_main width='20%'>" + Server.HtmlEncode(read["yx_user"].ToString()) + "</td><td align=left class=price_list_main style=color:#808080>" + qq + "</td> ");
                         joy.Append(" <td class=price_list_main>" + read["yx_reusercj"] + " </td>");
                         joy.Append("<td class=price_list_main>1件 </td>");
                         joy.Append("<td class=price_list_main>" + read["yx_adddate"] + "</td>  <td class=price_list_main> " + strcgcj + "</td> ");
@@ -454,7 +454,7 @@ public partial class ShowProduct : System.Web.UI.Page
                 {
                     strxx += "<LI><B>保　　修：</B> 无保修 </LI>";
                 }
-                if (YX_Probx == 1) //保修
+                if (YX_Prohp == 1) //发票
                 {
                     strxx += " <LI><B>发　　票：</B> 有发票 </LI>";
                 }
@@ -503,8 +503,9 @@ public partial class ShowProduct : System.Web.UI.Page
                 skinid = showpro.YXproskin;
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                throw new Exception(ex.Message, ex);
             }
 
 
@@ -530,13 +531,13 @@ public partial class ShowProduct : System.Web.UI.Page
 
                     if (drforsel["yx_userqq"].ToString() != null && drforsel["yx_userqq"].ToString() != "")
                     {
-                        psw = sqlpage.dis_userQQ(Convert.ToInt32(drforsel["yx_userqq"]));
+                        psw = sqlpage.dis_userQQ(drforsel["yx_userqq"].ToString());
 
                     }
                     user = drforsel["yx_user"].ToString();
 
                     comment = "<DIV id=CommInfo><DIV id=UserInfoHead><B>卖家信息 </B></DIV><DIV id=UserInfo><DIV id=sellerShow>卖家昵称：<SPAN id=sellerName>&nbsp;";
-                    comment = comment + "<A title=" + drforsel["yx_usertname"].ToString() + " href=infouser.aspx?uin=" + drforsel["yx_user"].ToString() + " target=_blank>" + drforsel["yx_usertname"].ToString() + " </A></SPAN></DIV><DIV>咨询卖家： <SPAN align=left>" + psw + "</SPAN> </DIV><DIV>卖家信用： <SPAN align=left>" + drforsel["yx_credit"] + "&nbsp;" + sqlpage.credit(Convert.ToInt32(drforsel["yx_credit"])) + "</SPAN> </DIV><DIV>买家信用： <SPAN align=left>" + drforsel["yx_bcredit"] + "&nbsp;" + sqlpage.credit(Convert.ToInt32(drforsel["yx_bcredit"])) + "</SPAN> </DIV>";
+                    comment = comment + "<A title=\"" + Server.HtmlEncode(drforsel["yx_usertname"].ToString()) + "\" href=infouser.aspx?uin=" + Server.UrlEncode(drforsel["yx_user"].ToString()) + " target=_blank>" + Server.HtmlEncode(drforsel["yx_usertname"].ToString()) + " </A></SPAN></DIV><DIV>咨询卖家： <SPAN align=left>" + psw + "</SPAN> </DIV><DIV>卖家信用： <SPAN align=left>" + drforsel["yx_credit"] + "&nbsp;" + sqlpage.credit(Convert.ToInt32(drforsel["yx_credit"])) + "</SPAN> </DIV><DIV>买家信用： <SPAN align=left>" + drforsel["yx_bcredit"] + "&nbsp;" + sqlpage.credit(Convert.ToInt32(drforsel["yx_bcredit"])) + "</SPAN> </DIV>";
                     comment = comment + "<DIV>最近登录： " + drforsel["yx_logintime"].ToString() + " </DIV><DIV>注册时间： " + drforsel["YX_Regtime"].ToString() + " </DIV>";
                     if (drforsel["yx_sfzpic"] != null && Convert.ToInt32(drforsel["YX_Authentication"]) == 1)
                     {
@@ -613,7 +614,7 @@ public partial class ShowProduct : System.Web.UI.Page
                         bcolor = "#F8F8F8";
                     }
 
-                    strsb.Append("<table width='100%' border=0 bgcolor=" + bcolor + "><tr><td align=left><a href=infouser.aspx?uin=" + drvote["yx_user"] + ">" + drvote["yx_user"] + "</a></td><td width=130>");
+                    strsb.Append("<table width='100%' border=0 bgcolor=" + bcolor + "><tr><td align=left><a href=infouser.aspx?uin=" + Server.UrlEncode(drvote["yx_user"].ToString()) + ">" + Server.HtmlEncode(drvote["yx_user"].ToString()) + "</a></td><td width=130>");
                     if (UserID == userid)
                     {
                         if (drvote["yx_hfContent"].ToString() == "")
@@ -676,7 +677,7 @@ public partial class ShowProduct : System.Web.UI.Page
 
 
             //更新浏览次数
-            strsql = "update YX_Product set YX_ViewNum=YX_ViewNum+1 where YX_ID=" + Convert.ToInt16(id);
+            strsql = "update YX_Product set YX_ViewNum=YX_ViewNum+1 where YX_ID=" + Convert.ToInt32(id);
             exsql.YX_ExecSql(strsql);
 
 
@@ -696,7 +697,7 @@ public partial class ShowProduct : System.Web.UI.Page
             strTags = ASK.GetStaticTag(strTags);
 
             strBuilder.Append(strTags);
-            strBuilder.Replace("{$Hope_ShopUser$}", Convert.ToString(exsql.YX_GetObj("select yx_user from yx_userinfo where yx_userid=(select yx_userid from yx_product where yx_id=" + Convert.ToInt32(HttpContext.Current.Request["YX_MID"]) + ")")));
+            strBuilder.Replace("{$Hope_ShopUser$}", Server.HtmlEncode(Convert.ToString(exsql.YX_GetObj("select yx_user from yx_userinfo where yx_userid=(select yx_userid from yx_product where yx_id=" + Convert.ToInt32(HttpContext.Current.Request["YX_MID"]) + ")"))));
 
             strBuilder.Replace("{$Hope_yx_zffs$}", yx_zffs.ToString());
 

@@ -37,6 +37,24 @@ public class ShopPagesTests(ShopFixture shop)
         return new Ids(seller, buyer, shopId, camera, vase);
     });
 
+    const string Marked = "<b>标记</b>";
+    sealed record MarkedIds(int Member, int Product);
+
+    /// <summary>A member named in markup, without QQ, selling a product with warranty but no invoice that it bought itself
+    /// (contact shown) and asked about (answered); its shop holds six plain messages and then one in markup.</summary>
+    Task<MarkedIds> SeedMarked() => shop.Once("ShopPagesMarked", () =>
+    {
+        int m = shop.Insert("YX_UserInfo", "YX_User,YX_UserPassWd,YX_Area,YX_UserTname", $"N'{Marked}','x','1,4',N'<i>标名</i>'", "YX_UserID");
+        int shopId = shop.Insert("YX_Shop", "YX_ShopUserID,YX_ShopName", $"{m},N'标记小店'", "YX_ShopID");
+        int p = shop.Insert("YX_Product", "YX_ProductName,YX_UserId,YX_ProPrice,YX_KcNum,YX_Proyxq,YX_Probx,YX_Prohp", $"N'标记商品',{m},10,5,30,1,0");
+        shop.Insert("YX_OrderForm", "YX_ProID,YX_ReUserID,YX_UserID,YX_SumPrice,YX_SumCount,YX_OrderDis", $"{p},{m},{m},10,1,1");
+        shop.Insert("YX_Vote", "YX_voidType,YX_SellUser,YX_maiuser,YX_ProID,YX_VoteContent,YX_hfContent", $"1,{m},{m},{p},N'有货吗',N'有'");
+        for (int i = 1; i <= 6; i++)
+            shop.Insert("YX_Vote", "YX_SellUser,YX_maiuser,YX_ProID,YX_VoteContent", $"{m},{m},{shopId},N'旧言{i}'");
+        shop.Insert("YX_Vote", "YX_SellUser,YX_maiuser,YX_ProID,YX_VoteContent,YX_hfContent", $"{m},{m},{shopId},N'<b>店言</b>',N'<i>店复</i>'");
+        return Task.FromResult(new MarkedIds(m, p));
+    });
+
     static void Shown(string html)
     {
         Assert.DoesNotContain("{$", html);
@@ -67,12 +85,48 @@ public class ShopPagesTests(ShopFixture shop)
         Assert.Contains("procss/skinblue.css", html);
         Assert.Contains($">{Buyer}</td><td align=left class=price_list_main style=color:#808080>(已隐藏)</td>", html);   // the buyer hid the sale's contact
         Assert.Contains("<td class=price_list_main>2件 </td>", html);
-        Assert.Contains($"href=infouser.aspx?uin={Seller} target=_blank>王掌柜 </A>", html);
+        Assert.Contains($"href=infouser.aspx?uin={Uri.EscapeDataString(Seller).ToLower()} target=_blank>王掌柜 </A>", html);
         Assert.Contains("showshop.aspx?uin=" + Uri.EscapeDataString(Seller).ToLower(), html);
         Assert.Contains("您要先<a href=yx_viplogin.aspx>登录</a>才能给店主留言", html);
         int views = Convert.ToInt32(shop.Scalar($"select YX_ViewNum from YX_Product where YX_ID={s.Camera}"));
         await b.Get($"ShowProduct.aspx?YX_MID={s.Camera}");
         Assert.Equal(views + 1, Convert.ToInt32(shop.Scalar($"select YX_ViewNum from YX_Product where YX_ID={s.Camera}")));
+    }
+
+    [Fact]
+    public async Task ProductPageShowsNamesAsTextAndTheInvoiceLineReadsTheInvoiceFlag()
+    {
+        var m = await SeedMarked();
+        var html = await shop.NewBrowser().Get($"ShowProduct.aspx?YX_MID={m.Product}");
+        Shown(html);
+        Assert.DoesNotContain(Marked, html);
+        Assert.DoesNotContain("<i>标名", html);
+        Assert.Contains("width='20%'>&lt;b&gt;标记&lt;/b&gt;</td>", html);   // the sale, by a buyer without QQ
+        Assert.Contains("title=\"&lt;i&gt;标名&lt;/i&gt;\" href=infouser.aspx?uin=%3cb%3e", html);
+        Assert.Contains(">&lt;b&gt;标记&lt;/b&gt;</a></td><td width=130>", html);   // the question's asker
+        Assert.Contains("有保修", html);
+        Assert.Contains("无发票", html);
+    }
+
+    [Fact]
+    public async Task ProductAboveId32767IsShownCountedAndCollected()
+    {
+        await Seed();
+        shop.Exec($"insert into YX_Product (YX_ID,YX_ProductName,YX_ProPrice,YX_Proyxq) values (40000,N'大号商品',5,30)");
+        try
+        {
+            var buyer = await shop.LogIn(Buyer);
+            Assert.Contains("<h2>大号商品</h2>", await buyer.Get("ShowProduct.aspx?YX_MID=40000"));
+            Assert.Equal(1, Convert.ToInt32(shop.Scalar("select YX_ViewNum from YX_Product where YX_ID=40000")));
+            Assert.Contains("alert('成功收藏！')", await buyer.Get("ShowProduct.aspx?YX_MID=40000&Flag=1&Proname=" + Uri.EscapeDataString("大号商品")));
+            Assert.Equal(1, Convert.ToInt32(shop.Scalar("select count(*) from YX_Collection where YX_CollID=40000")));
+        }
+        finally
+        {
+            shop.Exec("delete from YX_Collection where YX_CollID=40000");
+            shop.Exec("delete from YX_Product where YX_ID=40000");
+            shop.Exec("update sqlite_sequence set seq=(select max(YX_ID) from YX_Product) where name='YX_Product'");   // other pages take ids as Int16
+        }
     }
 
     [Fact]
@@ -112,6 +166,24 @@ public class ShopPagesTests(ShopFixture shop)
     }
 
     [Fact]
+    public async Task ShopPageShowsSixMessagesAPageWithTheirTextAsText()
+    {
+        await SeedMarked();
+        var html = await shop.NewBrowser().Get(ShopOf(Marked));
+        Shown(html);
+        Assert.DoesNotContain(Marked, html);
+        Assert.Contains("掌柜：&lt;i&gt;标名&lt;/i&gt;", html);
+        Assert.Contains("<td width='15%' align=center>&lt;b&gt;标记&lt;/b&gt;</td><td>&lt;b&gt;店言&lt;/b&gt;</td>", html);
+        Assert.Contains("<td>&lt;i&gt;店复&lt;/i&gt;</td>", html);
+        Assert.Contains("<td>旧言2</td>", html);
+        Assert.DoesNotContain("<td>旧言1</td>", html);
+        html = await shop.NewBrowser().Get(ShopOf(Marked) + "&startnum=6");
+        Assert.Contains("<td>旧言1</td>", html);
+        Assert.DoesNotContain("旧言2", html);
+        Assert.DoesNotContain("店言", html);
+    }
+
+    [Fact]
     public async Task MemberInfoPageShowsTheSellersPublicInfo()
     {
         await Seed();
@@ -122,6 +194,17 @@ public class ShopPagesTests(ShopFixture shop)
         Assert.Contains("<td>登录次数：</td><td>", html);
         Assert.Contains("<img src=\"images/nopic.gif\">", html);
         Assert.Contains("专营相机", html);
+    }
+
+    [Fact]
+    public async Task MemberInfoPageShowsTheNameAsText()
+    {
+        await SeedMarked();
+        var html = await shop.NewBrowser().Get("infouser.aspx?uin=" + Uri.EscapeDataString(Marked));
+        Shown(html);
+        Assert.DoesNotContain(Marked, html);
+        Assert.Contains("<td>&lt;b&gt;标记&lt;/b&gt;</td>", html);
+        Assert.Contains("<td>&lt;i&gt;标名&lt;/i&gt;</td>", html);
     }
 
     [Fact]
@@ -172,6 +255,23 @@ public class ShopPagesTests(ShopFixture shop)
         Assert.Contains("alert('回复成功')", done);
         Assert.DoesNotContain("参数错误", done);   // the stop of Show_Msg is no error
         Assert.Contains("<td>下月进货</td>", await shop.NewBrowser().Get(ShopOf(Seller)));
+    }
+
+    [Fact]
+    public async Task ReplyPagesShowTheQuestionTheReplyAndTheNamesAsText()
+    {
+        var s = await Seed();
+        var m = await SeedMarked();
+        int vote = shop.Insert("YX_Vote", "YX_voidType,YX_SellUser,YX_maiuser,YX_ProID,YX_VoteContent,YX_hfContent", $"1,{s.SellerId},{m.Member},{s.Vase},N'<b>问</b>',N'<b>答</b>'");
+        var seller = await shop.LogIn(Seller);
+        foreach (var page in new[] { "YX_ProVotere", "YX_ShopVotere" })
+        {
+            var html = await seller.Get($"{page}.aspx?proid={s.Vase}&voteid={vote}&vipstr=" + Uri.EscapeDataString("<b>店主</b>"));
+            Assert.Contains("<h3>&lt;b&gt;店主&lt;/b&gt; 的", html);
+            Assert.Contains("<TD class=line_dashed2>&lt;b&gt;标记&lt;/b&gt;</TD>", html);
+            Assert.Contains("<TD class=line_dashed2>&lt;b&gt;问&lt;/b&gt;</TD>", html);
+            Assert.Contains(">&lt;b&gt;答&lt;/b&gt;</TEXTAREA>", html);
+        }
     }
 
     [Fact]
@@ -227,8 +327,9 @@ public class ShopPagesTests(ShopFixture shop)
         Assert.Equal(Buyer + "|铺中相机", shop.Scalar($"select YX_CollUser+'|'+YX_CollName from YX_Collection where YX_CollID={s.Camera} and YX_TypeClass=0"));
 
         var shopFav = Regex.Match(await buyer.Get(ShopOf(Seller)), "href=\"[^\"]*/(showShop\\.aspx\\?[^\"]*Action=CollOk[^\"]*)\"").Groups[1].Value;
+        Assert.Contains("alert('你还没有登陆，请登陆！')", await visitor.Get(shopFav));
         Assert.Contains("alert('恭喜收藏成功')", await buyer.Get(shopFav));
-        Assert.Equal("老王数码店", shop.Scalar($"select YX_CollName from YX_Collection where YX_CollID={s.ShopId} and YX_TypeClass=1"));
+        Assert.Equal(Buyer + "|老王数码店", shop.Scalar($"select YX_CollUser+'|'+YX_CollName from YX_Collection where YX_CollID={s.ShopId} and YX_TypeClass=1"));
     }
 
     [Fact]
