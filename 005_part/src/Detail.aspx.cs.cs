@@ -61,7 +61,7 @@ public partial class UserDetail : System.Web.UI.Page
                 {
                     sPhoneNum3.Value = TrueNumber[2];
                 }
-                if (a.Length > 2)
+                if (a.Length > 1)
                 {
                     sFaxNum1.Value = a[0];
                     sFaxNum2.Value = a[1];
@@ -91,7 +91,7 @@ public partial class UserDetail : System.Web.UI.Page
         Exsql.Open();
         SqlCommand pcmd = new SqlCommand();
         pcmd.Parameters.Add(new SqlParameter("@UserSex", SqlDbType.NVarChar, 50));
-        pcmd.Parameters.Add(new SqlParameter("@Live", SqlDbType.NVarChar, 50));
+        pcmd.Parameters.Add(new SqlParameter("@Live", SqlDbType.NVarChar, 200));
         pcmd.Parameters.Add(new SqlParameter("@Email", SqlDbType.NVarChar, 40));
         pcmd.Parameters.Add(new SqlParameter("@Mobile", SqlDbType.NVarChar, 11));
         pcmd.Parameters.Add(new SqlParameter("@RealName", SqlDbType.NVarChar, 20));
@@ -99,7 +99,7 @@ public partial class UserDetail : System.Web.UI.Page
         pcmd.Parameters.Add(new SqlParameter("@DetailAddress", SqlDbType.NVarChar, 50));
         pcmd.Parameters.Add(new SqlParameter("@PostCode", SqlDbType.NVarChar, 6));
         pcmd.Parameters.Add(new SqlParameter("@TouchPhone", SqlDbType.NVarChar, 20));
-        pcmd.Parameters.Add(new SqlParameter("@FaxNumber", SqlDbType.NVarChar, 10));
+        pcmd.Parameters.Add(new SqlParameter("@FaxNumber", SqlDbType.NVarChar, 50));
         pcmd.Parameters.Add(new SqlParameter("@TradeMethod", SqlDbType.NVarChar, 4));
         pcmd.Parameters.Add(new SqlParameter("@Province", SqlDbType.NVarChar, 50));
         pcmd.Parameters.Add(new SqlParameter("@City", SqlDbType.NVarChar, 40));

@@ -33,6 +33,7 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
                     sda.SelectCommand.Parameters.AddWithValue("@id", s);
                     DataSet ds = new DataSet();
                     sda.Fill(ds, "tbl");
+                    if (ds.Tables[0].Rows.Count == 0) continue;
                     ListItem li = new ListItem();
                     li.Text = ds.Tables[0].Rows[0]["YX_ClassName"].ToString();
                     li.Value = s.ToString();
@@ -418,14 +419,14 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
         }
         if (CheckBox1.Checked)
         {
-            if (this.Request["num"] == null || this.Request["num"] == "")
+            if (!ChangeHope.ChangeHope_fc.RteNum(this.Request["num"]))
             {
                 ChangeHope.ChangeHope_fc.Show_Msg("请输入团购数量");
             }
             else
             {
                 n_num = Convert.ToInt32(this.Request["num"]);
-                if (n_num > Convert.ToInt32(Request.Form["dwNum"]))
+                if (ChangeHope.ChangeHope_fc.RteNum(Request.Form["dwNum"]) && n_num > Convert.ToInt32(Request.Form["dwNum"]))
                 {
                     ChangeHope.ChangeHope_fc.Show_Msg("团购数量超出商品数量");
                 }
@@ -508,7 +509,7 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
         {
             purchasePrice = Convert.ToDouble(Request.Form["dwPrice_bin"]);
         }
-        if (Request.Form[""] != null)
+        if (Request.Form["dwOpNum"] != null)
         {
             opNum = Convert.ToInt32(Request.Form["dwOpNum"]);
         }

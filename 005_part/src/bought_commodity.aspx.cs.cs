@@ -64,7 +64,7 @@ public partial class VipUser_bought_commodity : System.Web.UI.Page
             {
                 sTitle = Server.UrlDecode(Request["sTitle"].ToString());
             }
-            Response.Write(sTitle);
+            Response.Write(Server.HtmlEncode(sTitle));
             string key = "";
             string table = "YX_OrderForm";
             string Fields = "YX_ID,YX_Proid,YX_ProName,YX_userid,YX_reuserid,YX_SumPrice,YX_OrderStart,YX_OrderDate";
@@ -77,25 +77,25 @@ public partial class VipUser_bought_commodity : System.Web.UI.Page
             }
             if (fr_year != 0)
             {
-                strWhere += " and year(yx_orderdate)>=" + fr_year;
+                strWhere += " and year(yx_orderdate)*10000+month(yx_orderdate)*100+day(yx_orderdate)>=" + (fr_year * 10000 + fr_month * 100 + fr_day);
             }
-            if (fr_month != 0)
+            else if (fr_month != 0)
             {
-                strWhere += " and month(yx_orderdate)>=" + fr_month;
+                strWhere += " and month(yx_orderdate)*100+day(yx_orderdate)>=" + (fr_month * 100 + fr_day);
             }
-            if (fr_day != 0)
+            else if (fr_day != 0)
             {
                 strWhere += " and day(yx_orderdate)>=" + fr_day;
             }
             if (to_year != 0)
             {
-                strWhere += " and year(yx_orderdate)<=" + to_year;
+                strWhere += " and year(yx_orderdate)*10000+month(yx_orderdate)*100+day(yx_orderdate)<=" + (to_year * 10000 + (to_month == 0 ? 12 : to_month) * 100 + (to_day == 0 ? 31 : to_day));
             }
-            if (to_month != 0)
+            else if (to_month != 0)
             {
-                strWhere += " and month(yx_orderdate)<=" + to_month;
+                strWhere += " and month(yx_orderdate)*100+day(yx_orderdate)<=" + (to_month * 100 + (to_day == 0 ? 31 : to_day));
             }
-            if (to_day != 0)
+            else if (to_day != 0)
             {
                 strWhere += " and day(yx_orderdate)<=" + to_day;
             }

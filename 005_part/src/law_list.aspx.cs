@@ -28,6 +28,7 @@ public partial class VipUser_law_list : System.Web.UI.Page
             T_dr.Close();
             DataGrid4.DataSource = T_dr.Re_dr("select * from yx_ts");
             DataGrid4.DataBind();
+            T_dr.Close();
 
             string field = "yx_id,yx_userid,yx_proid,yx_tsuserid,yx_tscontent,yx_tszt,yx_tstype,yx_tsjg,yx_tsdate";
             Pager.Paging(DataGrid1, WebPager1, "YX_ts", "yx_id", 0, "yx_id", "", WebPager1.PageSize, WebPager1.CurrentPageIndex, field);
@@ -80,6 +81,7 @@ public partial class VipUser_law_list : System.Web.UI.Page
         WebPager1.CurrentPageIndex = e.NewPageIndex;
         DataGrid1.DataSource = T_dr.Re_dr("select * from yx_ts");
         DataGrid1.DataBind();
+        T_dr.Close();
         string field = "yx_id,yx_userid,yx_proid,yx_tsuserid,yx_tscontent,yx_tszt,yx_tstype,yx_tsjg,yx_tsdate";
         Pager.Paging(DataGrid1, WebPager1, "YX_ts", "yx_id", 0, "yx_id", "", WebPager1.PageSize, WebPager1.CurrentPageIndex, field);
     }
@@ -108,7 +110,8 @@ public partial class VipUser_law_list : System.Web.UI.Page
     protected void DataGrid1_DeleteCommand(object source, DataGridCommandEventArgs e)
     {
         ChangeHope.YX_sql T_dr = new ChangeHope.YX_sql();
-        T_dr.YX_ExecSql("delete from yx_ts where yx_id=" + DataGrid1.DataKeys[e.Item.ItemIndex].ToString());
+        HttpCookie member = Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()];
+        T_dr.YX_ExecSql("delete from yx_ts where yx_id=" + DataGrid1.DataKeys[e.Item.ItemIndex].ToString() + " and yx_userid=" + (member == null ? 0 : Convert.ToInt32(member.Values["CH_userid"])));
 
         string field = "yx_id,yx_userid,yx_proid,yx_tsuserid,yx_tscontent,yx_tszt,yx_tstype,yx_tsjg,yx_tsdate";
         Pager.Paging(DataGrid1, WebPager1, "YX_ts", "yx_id", 0, "yx_id", "", WebPager1.PageSize, WebPager1.CurrentPageIndex, field);

@@ -48,7 +48,7 @@ public partial class VipUser_selling_commodity : System.Web.UI.Page
 
             string pic;
             string picpath;
-            pic = "select YX_Spic from YX_Product where YX_ID in (" + checkid + ")";
+            pic = "select YX_Spic from YX_Product where YX_ID in (" + checkid + ") and YX_UserId=" + userid;
             SqlDataAdapter da1 = new SqlDataAdapter(pic, Exc_sql.con);
             SqlCommand da2 = new SqlCommand(pic);
             DataSet ds1 = new DataSet();
@@ -243,7 +243,7 @@ public partial class VipUser_selling_commodity : System.Web.UI.Page
         string checkid;
         string strexesql;
         checkid = SafeIdList(Request["YX_CH"]);
-        strexesql = "update yx_product set YX_sptj=1 where yx_id in (" + checkid + ")";
+        strexesql = "update yx_product set YX_sptj=1 where yx_id in (" + checkid + ") and yx_userid=" + top_vip1.user_id;
        
 
         try
@@ -270,7 +270,7 @@ public partial class VipUser_selling_commodity : System.Web.UI.Page
         string checkid;
         string strexesql;
         checkid = SafeIdList(Request["YX_CH"]);
-        strexesql = "update yx_product set YX_zt=1 where yx_id in (" + checkid + ")";
+        strexesql = "update yx_product set YX_zt=1 where yx_id in (" + checkid + ") and yx_userid=" + top_vip1.user_id;
        
         try
         {
@@ -330,7 +330,7 @@ public partial class VipUser_selling_commodity : System.Web.UI.Page
         string checkid;
         string strexesql;
         checkid = SafeIdList(Request["YX_CH"]);
-        strexesql = "update yx_product set YX_sptj=0 where yx_id in (" + checkid + ")";
+        strexesql = "update yx_product set YX_sptj=0 where yx_id in (" + checkid + ") and yx_userid=" + top_vip1.user_id;
 
 
         try

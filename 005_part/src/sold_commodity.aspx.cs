@@ -87,7 +87,7 @@ public partial class VipUser_sold_commodity : System.Web.UI.Page
                 sTitle = Server.UrlDecode(Request["sTitle"].ToString());
 
             }
-            Response.Write(sTitle);
+            Response.Write(Server.HtmlEncode(sTitle));
             string orderfield = "";
             string viewTable;
             string showField;
@@ -104,11 +104,10 @@ public partial class VipUser_sold_commodity : System.Web.UI.Page
 
             if (fr_month != 0)
             {
-                CH = CH + " and year(yx_orderdate)>=" + fr_year;
-                CH = CH + " and month(yx_orderdate)>=" + fr_month;
+                CH = CH + " and year(yx_orderdate)*10000+month(yx_orderdate)*100+day(yx_orderdate)>=" + (fr_year * 10000 + fr_month * 100 + fr_day);
             }
 
-            if (fr_day != 0)
+            else if (fr_day != 0)
             {
                 CH = CH + " and day(yx_orderdate)>=" + fr_day;
             }
@@ -116,11 +115,10 @@ public partial class VipUser_sold_commodity : System.Web.UI.Page
 
             if (to_month != 0)
             {
-                CH = CH + " and year(yx_orderdate)<=" + to_year;
-                CH = CH + " and month(yx_orderdate)<=" + to_month;
+                CH = CH + " and year(yx_orderdate)*10000+month(yx_orderdate)*100+day(yx_orderdate)<=" + (to_year * 10000 + to_month * 100 + (to_day == 0 ? 31 : to_day));
             }
 
-            if (to_day != 0)
+            else if (to_day != 0)
             {
                 CH = CH + " and day(yx_orderdate)<=" + to_day;
             }

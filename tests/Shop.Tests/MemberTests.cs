@@ -198,6 +198,21 @@ public class MemberTests(ShopFixture shop)
         Assert.Equal("/VipUser/Managevip_index.aspx", (await Login(name, "newpw")).Current.AbsolutePath);
     }
 
+    [Fact]
+    public async Task DetailsKeepATwoPartFaxAndSaveALongFaxAndAddressWhole()
+    {
+        var name = Unique("传");
+        var (browser, _) = await Member(name);
+        shop.Exec($"update YX_UserInfo set YX_Fax='010-87654321' where YX_User=N'{name}'");
+        await browser.Get("userDetail.aspx");
+        Assert.Contains("alert('操作成功！')", await browser.Submit(new Dictionary<string, string> { ["buuton1"] = "保存" }));
+        Assert.Equal("010-87654321-", Col("YX_Fax", name));
+        string addr = string.Concat(Enumerable.Repeat("长安街", 20));
+        await browser.Get("userDetail.aspx");
+        await browser.Submit(new Dictionary<string, string> { ["sFaxNum1"] = "0755", ["sFaxNum3"] = "12", ["userAddr"] = addr, ["buuton1"] = "保存" });
+        Assert.Equal("0755-87654321-12|" + addr, $"{Col("YX_Fax", name)}|{Col("YX_UserAddr", name)}");
+    }
+
     int Order(string user, int buyer, int start, out string no)
     {
         no = Unique("M");

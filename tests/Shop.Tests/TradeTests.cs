@@ -51,14 +51,14 @@ public class TradeTests(ShopFixture shop)
         var b = await shop.LogIn(Seller);
         Assert.Contains("YX_sell_type.aspx?cSellType=2", await b.Get("VipUser/YX_Sell.aspx"));
 
-        var html = await Sell(b, 1, s["Class"], new() { ["stitle"] = "会员相机", ["dwNum"] = "4", ["dwPrice_bin"] = "88.5", ["sShopClassid"] = s["ShopClass"].ToString() }, Gif);
+        var html = await Sell(b, 1, s["Class"], new() { ["stitle"] = "会员相机", ["dwNum"] = "4", ["dwPrice_bin"] = "88.5", ["dwOpNum"] = "3", ["sShopClassid"] = s["ShopClass"].ToString(), [""] = null }, Gif);   // no nameless field, as a browser (Submit reads the unquoted name=sShopClassid as "")
         int camera = Int($"select YX_ID from YX_Product where YX_ProductName=N'会员相机'");
         Assert.Contains($"href=\"../showproduct.aspx?yx_mid={camera}\"", html);
         var pic = shop.Scalar($"select YX_Spic from YX_Product where YX_ID={camera}").ToString();
         try { Assert.Equal(Gif, File.ReadAllBytes(Path.Combine(shop.Root, "web", pic))); }
         finally { File.Delete(Path.Combine(shop.Root, "web", pic)); }
         Assert.StartsWith("YX_UpFile/Small/", pic);
-        Assert.Equal($"{s[Seller]}|{s["Class"]}|{s["ShopClass"]}|88.5|4|0|0", string.Join("|", Row($"select YX_UserId,YX_Class,YX_shopclassid,YX_ProPrice,YX_KcNum,YX_Progmfs,YX_zt from YX_Product where YX_ID={camera}")));
+        Assert.Equal($"{s[Seller]}|{s["Class"]}|{s["ShopClass"]}|88.5|4|0|0|3", string.Join("|", Row($"select YX_UserId,YX_Class,YX_shopclassid,YX_ProPrice,YX_KcNum,YX_Progmfs,YX_zt,YX_Progmcount from YX_Product where YX_ID={camera}")));
 
         Assert.Contains("商品发布成功", await Sell(b, 2, s["Class"], new() { ["stitle"] = "会员拍品", ["dwPrice_auc"] = "100", ["dwPriceToAdd"] = "5" }));
         Assert.Equal("100|5|1|1", string.Join("|", Row("select YX_ProPrice,YX_Projjpd,YX_KcNum,YX_Progmfs from YX_Product where YX_ProductName=N'会员拍品'")));
@@ -70,6 +70,8 @@ public class TradeTests(ShopFixture shop)
         Assert.Contains(">请选择商品分类</span>", await b.Submit(new Dictionary<string, string> { ["nextID"] = "下一步" }));
         await b.Get("VipUser/YX_sell_type.aspx?cSellType=1");   // the refusal leaves the used classes as they were
         Assert.Equal(HttpStatusCode.OK, b.Status);
+        var again = await shop.LogIn(Seller);
+        Assert.Contains(">曾经用过的类别</option>", await again.Get("VipUser/YX_sell_type.aspx?cSellType=1", "use=classid=0"));   // a used class that is no more
     }
 
     /// <summary>A top class with a child and a grandchild, and a top class without children (through the admin page).</summary>
@@ -137,6 +139,8 @@ public class TradeTests(ShopFixture shop)
         var s = await Seed();
         var b = await shop.LogIn(Seller);
         Assert.Contains("alert('商品数量必须为数字')", await Sell(b, 1, s["Class"], new() { ["stitle"] = "数量不对", ["dwNum"] = "三", ["dwPrice_bin"] = "9" }));
+        Assert.Contains("alert('商品数量必须为数字')", await Sell(b, 1, s["Class"], new() { ["stitle"] = "数量不对", ["dwNum"] = "三", ["CheckBox1"] = "on", ["num"] = "2", ["dwPrice_bin"] = "9" }));
+        Assert.Contains("alert('请输入团购数量')", await Sell(b, 1, s["Class"], new() { ["stitle"] = "数量不对", ["dwNum"] = "3", ["CheckBox1"] = "on", ["num"] = "两", ["dwPrice_bin"] = "9" }));
         await Sell(b, 1, s["Class"], new() { ["stitle"] = "没有价格", ["dwPrice_bin"] = "" });
         Assert.Equal(HttpStatusCode.InternalServerError, b.Status);   // the code has no message for it: Convert.ToDouble("") fails
         Assert.Equal(0, Int("select count(*) from YX_Product where YX_ProductName in (N'数量不对', N'没有价格')"));
@@ -159,6 +163,33 @@ public class TradeTests(ShopFixture shop)
         await b.PostBack(new Dictionary<string, string> { ["YX_CH"] = $"{lamp},{other}", ["submitdel"] = "删除" });
         Assert.Equal(0, Int($"select count(*) from YX_Product where YX_ID={lamp}"));
         Assert.Equal(1, Int($"select count(*) from YX_Product where YX_ID={other}"));
+    }
+
+    [Fact]
+    public async Task OnSaleButtonsAndDeleteLeaveAnotherMembersProductAndPictureAlone()
+    {
+        var s = await Seed();
+        int other = Product("别人的推荐", s[Buyer]);
+        string pic = $"YX_UpFile/Small/other{other}.gif", file = Path.Combine(shop.Root, "web", pic);
+        shop.Exec($"update YX_Product set YX_Spic='{pic}' where YX_ID={other}");
+        File.WriteAllBytes(file, Gif);
+        var b = await shop.LogIn(Seller);
+        async Task<string> Press(string button, string text)
+        {
+            await b.Get("VipUser/selling_commodity.aspx");
+            await b.PostBack(new Dictionary<string, string> { ["YX_CH"] = other.ToString(), [button] = text });
+            return string.Join("|", Row($"select YX_sptj,YX_zt from YX_Product where YX_ID={other}"));
+        }
+        try
+        {
+            Assert.Equal("0|0", await Press("Button1", "推荐"));
+            Assert.Equal("0|0", await Press("Button2", "下架"));
+            shop.Exec($"update YX_Product set YX_sptj=1 where YX_ID={other}");
+            Assert.Equal("1|0", await Press("Button5", "取消推荐"));
+            await Press("submit22", "删除");
+            Assert.True(File.Exists(file));
+        }
+        finally { File.Delete(file); }
     }
 
     [Fact]
@@ -233,6 +264,22 @@ public class TradeTests(ShopFixture shop)
     }
 
     [Fact]
+    public async Task DateRangeOverAMonthAndYearEndFindsItsOrderAndTheTitleIsShownAsText()
+    {
+        var s = await Seed();
+        shop.Insert("YX_OrderForm", "YX_OrderFormID,YX_ProName,YX_UserID,YX_ReUserID,YX_SumPrice,YX_OrderStart,YX_OrderDate,YX_Ok", $"'T3',N'跨年的灯',{s[Pages]},{s[Fast]},50,2,'2025-12-30 10:00:00',1");
+        const string range = "fr_year=2025&fr_month=11&fr_day=25&to_year=2026&to_month=1&to_day=5";
+        foreach (var (name, page) in new[] { (Pages, "sold_commodity"), (Fast, "bought_commodity") })
+        {
+            var b = await shop.LogIn(name);
+            Assert.Contains("跨年的灯", await b.Get($"VipUser/{page}.aspx?{range}"));
+            var html = await b.Get($"VipUser/{page}.aspx?sTitle=" + Uri.EscapeDataString("<b>x</b>"));
+            Assert.Contains("&lt;b&gt;x&lt;/b&gt;", html);
+            Assert.DoesNotContain("<b>x</b>", html);
+        }
+    }
+
+    [Fact]
     public async Task FinishedAuctionIsListedForItsBiddersOnceMarkedEnded()
     {
         var s = await Seed();
@@ -253,9 +300,9 @@ public class TradeTests(ShopFixture shop)
     [Fact]
     public async Task ComplaintListsArePagedSwitchedAndDeletable()
     {
-        await Seed();
-        for (int i = 1; i <= 12; i++) shop.Insert("YX_ts", "YX_TsContent", $"N'投诉{i:00}'");
-        var b = shop.NewBrowser();
+        var s = await Seed();
+        for (int i = 1; i <= 12; i++) shop.Insert("YX_ts", "YX_TsContent,YX_UserID", $"N'投诉{i:00}',{s[i == 1 ? Buyer : Checked]}");
+        var b = await shop.LogIn(Checked);
         string[] Names(string html) => Regex.Matches(html, @"投诉\d\d").Select(m => m.Value).ToArray();
         var html = await b.Get("VipUser/law_list.aspx");
         Assert.Equal(Enumerable.Range(3, 10).Reverse().Select(i => $"投诉{i:00}"), Names(html));
@@ -267,6 +314,8 @@ public class TradeTests(ShopFixture shop)
         await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = "DataGrid1$ctl01$ctl00" });   // delete the first row of page 2
         Assert.Equal(0, Int("select count(*) from YX_ts where YX_TsContent=N'投诉02'"));
         Assert.Equal(new[] { "投诉01" }, Names(b.Html));
+        await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = "DataGrid1$ctl01$ctl00" });   // another member's complaint
+        Assert.Equal(1, Int("select count(*) from YX_ts where YX_TsContent=N'投诉01'"));
     }
 
     [Fact]

@@ -53,7 +53,7 @@ function pick(id) {
 <p>商品图片：<asp:FileUpload ID="photo" runat="server" />（jpg、gif、bmp，50KB 以内）</p>
 <p>商品说明：<br /><textarea name="content" rows="6" cols="60"></textarea></p>
 <p>商品数量：<asp:TextBox ID="dwNum" runat="server" Text="1" Columns="5" /> 件
-<asp:CheckBox ID="CheckBox1" runat="server" Text="团购" /> 团购数量：<input type="text" name="num" size="5" /></p>
+<asp:CheckBox ID="CheckBox1" runat="server" Text="团购" /> 团购数量：<input type="text" name="num" size="5" />　每次购买数量：<input type="text" name="dwOpNum" size="5" value="0" /></p>
 <asp:Panel ID="aprice" runat="server" Visible="false"><p>一口价：<input type="text" name="dwPrice_bin" size="10" /> 元</p></asp:Panel>
 <asp:Panel ID="Auction" runat="server" Visible="false"><p>起拍价：<input type="text" name="dwPrice_auc" size="10" /> 元　加价幅度：<input type="text" name="dwPriceToAdd" size="10" value="1" /> 元</p></asp:Panel>
 <p>有效期：<select name="dwValidDuration"><option value="7">7 天</option><option value="14">14 天</option><option value="20">20 天</option></select></p>
