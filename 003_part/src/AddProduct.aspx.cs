@@ -129,6 +129,7 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
             BPsl.Append("<td> <a href=?TypeId=" + DrPro_ziduan["YX_ID"].ToString() + ">" + DrPro_ziduan["zdname"].ToString() + "</a></td>");
         }
         DrPro_ziduan.Close();
+        YSS.Close();
         BindStr += BPsl.ToString();
         BindStr += "</tr></table>";
         return BindStr;
@@ -189,6 +190,7 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
 
                 if (ChangeHope_fc.RteNum(CH.Text) == false)
                 {
+                    Exc_sql.Close();
                     ChangeHope_fc.Show_Msg("不是数字，返回请认真填写");
                 }
                 YX_ProDZ = YX_ProDZ + CH.Text + ",";
@@ -744,6 +746,7 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
 
                 }
                 Directory.Delete(phpath);
+                Directory.CreateDirectory(phpath);   //上传的小图仍存入该文件夹
                 Response.Write(phpath + " 文件夹删除成功");
             }
             else
@@ -757,8 +760,8 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
             sql = "update YX_Product set YX_Veri=1";
         }
         sqlUt.YX_ExecSql(sql);
-        Response.Redirect("AddProduct.aspx?YX_FS=Admin");
         sqlUt.Close();
+        Response.Redirect("AddProduct.aspx?YX_FS=Admin");
     }
 
     private static string SafeIdList(string ids)

@@ -48,7 +48,7 @@ public partial class Admin_YX_Product_AdminPPai : System.Web.UI.Page
             IsTj = 1;
         }
         new YX_sql().YX_ExecSql("insert into YX_PinPai (YX_PinPaiName,YX_ClassID,YX_pinpaipic,YX_panpaitj,YX_panpaicontent) values (@name,@classid,@pic,@tj,@content)",
-            new SqlParameter("@name", ChangeHope_fc.newstr(TextBox1.Text)), new SqlParameter("@classid", Request.Form["classroot"] ?? ""),
+            new SqlParameter("@name", TextBox1.Text), new SqlParameter("@classid", Request.Form["classroot"] ?? ""),
             new SqlParameter("@pic", imgUrl.Text), new SqlParameter("@tj", IsTj), new SqlParameter("@content", TextBox2.Text));
         ChangeHope_fc.Show_Msg("操作成功！", "AdminPPai.aspx?YX_FS=admin");
     }

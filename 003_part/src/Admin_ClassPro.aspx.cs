@@ -181,7 +181,7 @@ public partial class Admin_YX_Product_Admin_ClassPro : System.Web.UI.Page
         {
             prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (Convert.ToInt32(iPage) - 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
         }
-        start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&YX_flag=" + YX_flag + "&classroot=" + classid + "";
+        start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&YX_fla=" + YX_flag + "&classroot=" + classid + "";
         if (!pds.IsLastPage)
         {
             next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (Convert.ToInt32(iPage) + 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
@@ -283,9 +283,8 @@ public partial class Admin_YX_Product_Admin_ClassPro : System.Web.UI.Page
         string sort = DropDownList1.SelectedValue;
         string C_id = Request.Form["YX_CH"];
         string sqlstr = "";
-        // A null form value (no box ticked) is not equal to "", so it also enters this branch, and
-        // SafeIds turns it into "0".
-        if (C_id != "")
+        // With no box ticked the form value is null, and only options 8 and 9 act, on every product.
+        if (!string.IsNullOrEmpty(C_id))
         {
             C_id = SafeIds(C_id);
             if (sort == "0")      //审核
@@ -336,9 +335,8 @@ public partial class Admin_YX_Product_Admin_ClassPro : System.Web.UI.Page
 
         // An unknown action leaves sqlstr empty and it is still sent to YX_ExecSql.
         Exsql.YX_ExecSql(sqlstr);
-        // Redirect ends the response by default, so the Close call below does not run on this
-        // path.
-        Response.Redirect("Admin_ClassPro.aspx?flag=0&YX_MID=" + classid + "");
+        // Redirect ends the response by default, so the connection is closed before it.
         Exsql.Close();
+        Response.Redirect("Admin_ClassPro.aspx?flag=0&YX_MID=" + classid + "");
     }
 }

@@ -36,6 +36,7 @@ public partial class Admin_YX_Product_Edit_ziduan : System.Web.UI.Page
                 this.zd10.Value = dr["zd10"].ToString();
             }
             dr.Close();
+            ex.Close();
         }
     }
     protected void Button1_Click(object sender, EventArgs e)

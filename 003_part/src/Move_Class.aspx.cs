@@ -60,12 +60,13 @@ public partial class Admin_YX_Product_Move_Class : System.Web.UI.Page
             string ut;
             SqlDataReader mydr2;
             // A match means the chosen parent sits under the class being moved. For example, with
-            // ParentPathR1 "0,3" and Root_ID 7, this matches paths that start "0,3,7". Since it is
-            // a prefix match, it also catches ids 70–79.
-            ut = "select YX_ID From YX_ProductClass where YX_ParentPath like '" + ParentPathR1 + "," + Root_ID + "%' and YX_ID=" + Next_Rootid;
+            // ParentPathR1 "0,3" and Root_ID 7, this matches the path "0,3,7" and paths that start
+            // "0,3,7,", not those of ids 70–79.
+            ut = "select YX_ID From YX_ProductClass where (YX_ParentPath='" + ParentPathR1 + "," + Root_ID + "' or YX_ParentPath like '" + ParentPathR1 + "," + Root_ID + ",%') and YX_ID=" + Next_Rootid;
             mydr2 = Exsql.Re_dr(ut);
             if (mydr2.Read())
             {
+                Exsql.Close();
                 ChangeHope.ChangeHope_fc.Show_Msg("您不能指定该分类的下属分类作为所属分类");
                 Response.End();
             }
@@ -74,11 +75,13 @@ public partial class Admin_YX_Product_Move_Class : System.Web.UI.Page
             // one tree are refused here.
             if (Rootid1R1 == Rootid1R)
             {
+                Exsql.Close();
                 ChangeHope.ChangeHope_fc.Show_Msg("不能把栏目移动到自身分类");
                 Response.End();
             }
             if (Next_Rootid == 0 && ParentIDR1 == 0)
             {
+                Exsql.Close();
                 ChangeHope.ChangeHope_fc.Show_Msg("不允许一级分类移动到一级分类"); Response.End();
             }
             // The result of this query is thrown away.
@@ -96,7 +99,7 @@ public partial class Admin_YX_Product_Move_Class : System.Web.UI.Page
                 // x counts every descendant of the moved class, so the block that shifts is x+1
                 // rows long.
                 x = 0;
-                ut = "select count(*) From YX_ProductClass where YX_ParentPath like ('" + ParentPathR1 + "," + Root_ID + "%')";
+                ut = "select count(*) From YX_ProductClass where YX_ParentPath='" + ParentPathR1 + "," + Root_ID + "' or YX_ParentPath like '" + ParentPathR1 + "," + Root_ID + ",%'";
                 x = Exsql.YX_Execint(ut);
                 // ChildR is the highest YX_OrderID in the whole table. The promoted class goes to
                 // the end, at ChildR+1, and its descendants follow at ChildR+2 and up.
@@ -121,7 +124,7 @@ public partial class Admin_YX_Product_Move_Class : System.Web.UI.Page
                 Exsql.Executesql(ut);
                 if (Child1R > 0)
                 {
-                    ut = "select * From YX_ProductClass where YX_ParentPath like '" + ParentPathR1 + "," + Root_ID + "%' order by YX_OrderID,YX_RootID";
+                    ut = "select * From YX_ProductClass where YX_ParentPath='" + ParentPathR1 + "," + Root_ID + "' or YX_ParentPath like '" + ParentPathR1 + "," + Root_ID + ",%' order by YX_OrderID,YX_RootID";
                     int j = 1;
                     SqlDataAdapter myda = new SqlDataAdapter(ut, Exsql.con);
                     DataSet myds = new DataSet();
@@ -152,7 +155,7 @@ public partial class Admin_YX_Product_Move_Class : System.Web.UI.Page
                 if (ParentIDR1 > 0)
                 {
                     int ChildNOneR = 0;
-                    ut = "select count(*) From YX_ProductClass where YX_ParentPath like '" + ParentPathR1 + "," + Root_ID + "%'";
+                    ut = "select count(*) From YX_ProductClass where YX_ParentPath='" + ParentPathR1 + "," + Root_ID + "' or YX_ParentPath like '" + ParentPathR1 + "," + Root_ID + ",%'";
                     ChildNOneR = Exsql.YX_Execint(ut);
                     // ChildNumR is the chosen parent's YX_Child. When it is positive, the moved
                     // class goes after that parent's existing children.
@@ -184,7 +187,7 @@ public partial class Admin_YX_Product_Move_Class : System.Web.UI.Page
                         // ChildR is raised to the last order number anywhere in the parent's
                         // subtree, so the moved block lands after all of its descendants rather
                         // than just its direct children.
-                        ut = "select Max(YX_OrderID) From YX_ProductClass where YX_ParentPath like '" + ParentPathR + "," + Next_Rootid + "%'";
+                        ut = "select Max(YX_OrderID) From YX_ProductClass where YX_ParentPath='" + ParentPathR + "," + Next_Rootid + "' or YX_ParentPath like '" + ParentPathR + "," + Next_Rootid + ",%'";
                         childmax = Exsql.YX_Execint(ut);
                         if (childmax > ChildR)
                         {
@@ -223,7 +226,7 @@ public partial class Admin_YX_Product_Move_Class : System.Web.UI.Page
                     ut = "update YX_ProductClass set YX_DePath=" + (DePathR + 1) + ",YX_OrderID=" + (ChildR + 1) + ",YX_RootID=" + Rootid1R + ",YX_ParentID=" + Next_Rootid + ",YX_ParentPath='" + ParentPathR + "," + Next_Rootid + "',YX_PrevID=" + NewPrevIDR + ",YX_NextID=0 where YX_ID=" + Root_ID;
                     Exsql.YX_ExecSql(ut);
 
-                    ut = "select * From YX_ProductClass where YX_ParentPath like '" + ParentPathR1 + "," + Root_ID + "%' order by YX_OrderID,YX_RootID";
+                    ut = "select * From YX_ProductClass where YX_ParentPath='" + ParentPathR1 + "," + Root_ID + "' or YX_ParentPath like '" + ParentPathR1 + "," + Root_ID + ",%' order by YX_OrderID,YX_RootID";
                     SqlDataAdapter myda3 = new SqlDataAdapter(ut, Exsql.con);
                     DataSet myds3 = new DataSet();
                     myda3.Fill(myds3, "tab7"); DataTable mydt3 = myds3.Tables["tab7"];
@@ -233,9 +236,9 @@ public partial class Admin_YX_Product_Move_Class : System.Web.UI.Page
                     {
                         DataRow mydr9 = mydt3.Rows[i];
                         j = j + 1;
-                        // Replace swaps the old parent path for the new parent's path. It replaces
-                        // every occurrence, not only the leading one.
-                        string newparentpath2 = ParentPathR + "," + Next_Rootid + mydr9["YX_ParentPath"].ToString().Replace(newpath, "");
+                        // The old parent path, which every row here starts with, gives way to the
+                        // new parent's path; only that leading part is cut.
+                        string newparentpath2 = ParentPathR + "," + Next_Rootid + mydr9["YX_ParentPath"].ToString().Substring(newpath.Length);
                         // The depth shift is old depth minus (new parent depth + 1). For example,
                         // moving from depth 2 under a depth-0 parent subtracts 1.
                         ut = "update YX_ProductClass set YX_DePath=YX_DePath-(" + (DePathR1 - DePathR - 1) + "),YX_OrderID=" + (ChildR + j) + ",YX_RootID=" + Rootid1R + ",YX_ParentPath='" + newparentpath2 + "' where YX_ID=" + Convert.ToInt16(mydr9["YX_ID"]);
@@ -280,7 +283,7 @@ public partial class Admin_YX_Product_Move_Class : System.Web.UI.Page
                         }
 
                         int childmax = 0;
-                        ut = "select Max(YX_OrderID) From YX_ProductClass where YX_ParentPath like '" + ParentPathR + "," + Next_Rootid + "%'";
+                        ut = "select Max(YX_OrderID) From YX_ProductClass where YX_ParentPath='" + ParentPathR + "," + Next_Rootid + "' or YX_ParentPath like '" + ParentPathR + "," + Next_Rootid + ",%'";
                         childmax = Exsql.YX_Execint(ut);
                         if (childmax > ChildR)
                         {
@@ -333,9 +336,9 @@ public partial class Admin_YX_Product_Move_Class : System.Web.UI.Page
                         }
                         else
                         {
-                            // Replace drops every "0," in the path, including any that appears
-                            // inside an id such as "10,".
-                            newparentpath = ParentPathR + "," + Next_Rootid + "," + mydr20["YX_ParentPath"].ToString().Replace("0,", "");
+                            // Only the leading "0," of the path is dropped, not one inside an id
+                            // such as "10,".
+                            newparentpath = ParentPathR + "," + Next_Rootid + "," + mydr20["YX_ParentPath"].ToString().Substring(2);
                             ut = "update YX_ProductClass set YX_DePath=YX_DePath-(" + (DePathR1 - DePathR - 1) + "),YX_OrderID=" + (ChildR + j) + ",YX_RootID=" + Rootid1R + ",YX_ParentPath='" + newparentpath + "' where YX_ID=" + Convert.ToInt16(mydr20["YX_ID"]);
                             Exsql.YX_ExecSql(ut);
                         }

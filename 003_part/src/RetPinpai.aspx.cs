@@ -30,6 +30,7 @@ public partial class Admin_YX_Product_RetPinpai : System.Web.UI.Page
             //写一个XML文件。
             mydt.WriteXml(xtw);
             xtw.Flush();
+            Exsql.Close();
             Response.End();
             xtw.Close();
 

@@ -141,6 +141,7 @@ public partial class Admin_YX_Product_YX_AddClass : System.Web.UI.Page
         if (YX_Child != 0)
         {
             Response.Write("<script>alert(\"不能删除该栏目,要删除改栏目请删除该栏目下的自栏目！\");history.back();</script>");
+            Exsql.Close();
             Response.End();
         }
         else
@@ -165,9 +166,9 @@ public partial class Admin_YX_Product_YX_AddClass : System.Web.UI.Page
             // The category's products are deleted with it.
             Strsql = "delete from YX_Product where YX_Class=" + YX_ID;
             Exsql.YX_ExecSql(Strsql);
+            Exsql.Close();
             Response.Redirect("YX_AddClass.aspx?YX_SF=Manage");
         }
-        Exsql.Close();
     }
     /// <summary>
     /// 检查名称是否存在

@@ -11,7 +11,7 @@ using System.Data.SqlClient;
 
 public partial class Admin_YX_Product_YX_EditClaas : System.Web.UI.Page
 {
-    private string url = HttpContext.Current.Request.UrlReferrer.ToString();
+    private string url = Convert.ToString(HttpContext.Current.Request.UrlReferrer);
     private int YX_ParentID;
     public void Page_Load(object sender, EventArgs e)
     {

@@ -22,8 +22,8 @@ public partial class Admin_YX_Product_YX_EditLp : System.Web.UI.Page
                 // 32767), so only a small integer reaches the statement.
                 string Sql = "delete from YX_Lp where YX_ID=" + Convert.ToInt16(Request["YX_MID"]);
                 Exsql.Executesql(Sql);
-                ChangeHope_fc.Show_Msg("操作成功！", "AdminLp.aspx");
                 Exsql.Close();
+                ChangeHope_fc.Show_Msg("操作成功！", "AdminLp.aspx");
             }
             // After a delete the same id is read again; the row is gone, so Read returns false and
             // the fields stay empty.

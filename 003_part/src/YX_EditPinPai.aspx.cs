@@ -69,15 +69,15 @@ public partial class Admin_YX_Product_YX_EditPinPai : System.Web.UI.Page
         // fields are passed as parameters.
         string sqlstr = "update YX_PinPai set YX_PinPaiName=@name,YX_ClassID=@classid,YX_pinpaipic=@pic,YX_panpaitj=" + IsTj + ",YX_panpaicontent=@content where YX_ID=" + Convert.ToInt16(HiddenField1.Value) + "";
         SqlCommand cmd = new SqlCommand(sqlstr, Exsql.con);
-        cmd.Parameters.AddWithValue("@name", ChangeHope.ChangeHope_fc.newstr(TextBox1.Text));
+        cmd.Parameters.AddWithValue("@name", TextBox1.Text);
         // The class id comes from the picker's posted "classroot" field; if that field is missing,
         // ToString throws.
         cmd.Parameters.AddWithValue("@classid", this.Request.Form["classroot"].ToString());
         cmd.Parameters.AddWithValue("@pic", this.imgUrl.Text.ToString());
         cmd.Parameters.AddWithValue("@content", this.TextBox2.Text.ToString());
         cmd.ExecuteNonQuery();
-        ChangeHope.ChangeHope_fc.Show_Msg("操作成功！", "AdminPPai.aspx?YX_FS=admin");
         Exsql.Close();
+        ChangeHope.ChangeHope_fc.Show_Msg("操作成功！", "AdminPPai.aspx?YX_FS=admin");
         // Ends the response after the success message so no further page output follows it.
         Response.End();
     }

@@ -55,7 +55,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                     thischild = Convert.ToInt16(ds_ptemp.Tables["temp1"].Rows[0]["YX_Child"]);
                     if (thischild > 0)
                     {
-                        sqlStr = "select count(*) from YX_ProductClass where YX_ParentPath like '" + thisparentpath + "%'";
+                        sqlStr = "select count(*) from YX_ProductClass where YX_ParentPath='" + thisparentpath + "' or YX_ParentPath like '" + thisparentpath + ",%'";
                         DataSet ds_this = db.Db_ds(sqlStr, "temp4");
                         thischild_Count = Convert.ToInt16(ds_this.Tables["temp4"].Rows[0][0]);
                     }
@@ -76,6 +76,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                         //上一个ID=0
                         if (prvID == 0)
                         {
+                            Exsql.Close();
                             Response.Write("<script>alert(\"操作成功！\");location.href=\"" + rPath + "\"</script>");
                             Response.End();
                             return;
@@ -98,7 +99,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                             int prv_thischild_Count = 0;
                             if (prv_thischild > 0)
                             {
-                                sqlStr = "select count(*) from YX_ProductClass where YX_ParentPath like '" + prv_parentpath + "%'";
+                                sqlStr = "select count(*) from YX_ProductClass where YX_ParentPath='" + prv_parentpath + "' or YX_ParentPath like '" + prv_parentpath + ",%'";
                                 DataSet ds_prv = db.Db_ds(sqlStr, "temp3");
                                 prv_thischild_Count = Convert.ToInt16(ds_prv.Tables["temp3"].Rows[0][0]);
                             }
@@ -110,7 +111,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                             
                             if (thischild>0)
                             {
-                                sqlStr = "update YX_ProductClass set YX_OrderID=YX_OrderID-1-" + prv_thischild_Count + " where YX_ParentPath like '" + thisparentpath + "%'";
+                                sqlStr = "update YX_ProductClass set YX_OrderID=YX_OrderID-1-" + prv_thischild_Count + " where YX_ParentPath='" + thisparentpath + "' or YX_ParentPath like '" + thisparentpath + ",%'";
 
                                 Exsql.Executesql(sqlStr);
                             }
@@ -124,7 +125,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
 
                             if (prv_thischild > 0)
                             {
-                                sqlStr = "update YX_ProductClass set YX_OrderID=YX_OrderID+ 1+" + thischild_Count + " where YX_ParentPath like '" + prv_parentpath + "%'";
+                                sqlStr = "update YX_ProductClass set YX_OrderID=YX_OrderID+ 1+" + thischild_Count + " where YX_ParentPath='" + prv_parentpath + "' or YX_ParentPath like '" + prv_parentpath + ",%'";
 
                                 Exsql.Executesql(sqlStr);
                             }
@@ -134,6 +135,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                             Exsql.Executesql(sqlStr);
 
 
+                            Exsql.Close();
                             Response.Write("<script>alert(\"操作成功！\");location.href=\"" + rPath + "\"</script>");
                             Response.End();
                             return;
@@ -161,7 +163,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
 
                             if (prv_thischild > 0)
                             {
-                                sqlStr = "select count(*) from YX_ProductClass where YX_ParentPath like '" + prv_parentpath + "%'";
+                                sqlStr = "select count(*) from YX_ProductClass where YX_ParentPath='" + prv_parentpath + "' or YX_ParentPath like '" + prv_parentpath + ",%'";
                                 DataSet ds_prv = db.Db_ds(sqlStr, "temp_prv");
                                 prv_thischild_Count = Convert.ToInt16(ds_prv.Tables["temp_prv"].Rows[0][0]);
                                 ds_prv.Clear();
@@ -177,7 +179,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
 
                             if (thischild > 0)
                             {
-                                sqlStr = "update YX_ProductClass set YX_OrderID=YX_OrderID-1-" +prv_thischild_Count + " where YX_ParentPath like '" + thisparentpath + "%'";
+                                sqlStr = "update YX_ProductClass set YX_OrderID=YX_OrderID-1-" +prv_thischild_Count + " where YX_ParentPath='" + thisparentpath + "' or YX_ParentPath like '" + thisparentpath + ",%'";
 
                                 Exsql.Executesql(sqlStr);
                             }
@@ -192,7 +194,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                             
                             if (prv_thischild > 0)
                             {
-                                    sqlStr = "update YX_ProductClass set YX_OrderID=YX_OrderID+ 1+" + thischild_Count + " where YX_ParentPath like '" + prv_parentpath + "%'";
+                                    sqlStr = "update YX_ProductClass set YX_OrderID=YX_OrderID+ 1+" + thischild_Count + " where YX_ParentPath='" + prv_parentpath + "' or YX_ParentPath like '" + prv_parentpath + ",%'";
                                     Exsql.Executesql(sqlStr);
                             }
 
@@ -205,6 +207,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                             Exsql.Executesql(sqlStr);
 
 
+                            Exsql.Close();
                             Response.Write("<script>alert(\"操作成功！\");location.href=\"" + rPath + "\"</script>");
                             Response.End();
                             return;
@@ -218,6 +221,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                         //下一个ID=0
                         if (nxtID == 0)
                         {
+                            Exsql.Close();
                             Response.Write("<script>alert(\"操作成功！\");location.href=\"" + rPath + "\"</script>");
                             Response.End();
                             
@@ -241,7 +245,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                             int nxt_thischild_Count = 0;
                             if (nxt_thischild > 0)
                             {
-                                sqlStr = "select count(*) from YX_ProductClass where YX_ParentPath like '" + nxt_parentpath + "%'";
+                                sqlStr = "select count(*) from YX_ProductClass where YX_ParentPath='" + nxt_parentpath + "' or YX_ParentPath like '" + nxt_parentpath + ",%'";
                                 DataSet ds_prv = db.Db_ds(sqlStr, "temp3");
                                 nxt_thischild_Count = Convert.ToInt16(ds_prv.Tables["temp3"].Rows[0][0]);
                             }
@@ -261,7 +265,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                             //更改两个类下的项目的OrderID
                             if (thischild > 0)
                             {
-                                sqlStr = "update YX_ProductClass set YX_OrderID=YX_OrderID+1+" + nxt_thischild_Count + " where YX_ParentPath like '" + thisparentpath + "%'";
+                                sqlStr = "update YX_ProductClass set YX_OrderID=YX_OrderID+1+" + nxt_thischild_Count + " where YX_ParentPath='" + thisparentpath + "' or YX_ParentPath like '" + thisparentpath + ",%'";
 
                                
                                 mycmd.CommandText = sqlStr;
@@ -284,7 +288,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
 
                             if (nxt_thischild > 0)
                             {
-                                sqlStr = "update YX_ProductClass set YX_OrderID=YX_OrderID- 1-" + thischild_Count + " where YX_ParentPath like '" + nxt_parentpath + "%'";
+                                sqlStr = "update YX_ProductClass set YX_OrderID=YX_OrderID- 1-" + thischild_Count + " where YX_ParentPath='" + nxt_parentpath + "' or YX_ParentPath like '" + nxt_parentpath + ",%'";
 
                                
                                 mycmd.CommandText = sqlStr;
@@ -304,6 +308,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                             mycmd.ExecuteNonQuery();
 
 
+                            Exsql.Close();
                             Response.Write("<script>alert(\"操作成功！\");location.href=\"" + rPath + "\"</script>");
                             Response.End();
                             return;
@@ -328,7 +333,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                             int nxt_thischild_Count = 0;
                             if (nxt_thischild > 0)
                             {
-                                sqlStr = "select count(*) from YX_ProductClass where YX_ParentPath like '" + nxt_parentpath + "%'";
+                                sqlStr = "select count(*) from YX_ProductClass where YX_ParentPath='" + nxt_parentpath + "' or YX_ParentPath like '" + nxt_parentpath + ",%'";
                                 DataSet ds_nxt = db.Db_ds(sqlStr, "temp3");
                                 nxt_thischild_Count = Convert.ToInt16(ds_nxt.Tables["temp3"].Rows[0][0]);
                                 ds_nxt.Clear();
@@ -349,7 +354,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                             //更改两个类下的项目的OrderID
                             if (thischild > 0)
                             {
-                                sqlStr = "update YX_ProductClass set YX_OrderID=YX_OrderID+1+" + nxt_thischild_Count + " where YX_ParentPath like '" + thisparentpath + "%'";
+                                sqlStr = "update YX_ProductClass set YX_OrderID=YX_OrderID+1+" + nxt_thischild_Count + " where YX_ParentPath='" + thisparentpath + "' or YX_ParentPath like '" + thisparentpath + ",%'";
 
 
                                 mycmd.CommandText = sqlStr;
@@ -370,7 +375,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
 
                             if (nxt_thischild > 0)
                             {
-                                sqlStr = "update YX_ProductClass set YX_OrderID=YX_OrderID- 1-" + thischild_Count + " where YX_ParentPath like '" + nxt_parentpath + "%'";
+                                sqlStr = "update YX_ProductClass set YX_OrderID=YX_OrderID- 1-" + thischild_Count + " where YX_ParentPath='" + nxt_parentpath + "' or YX_ParentPath like '" + nxt_parentpath + ",%'";
 
                                 mycmd.CommandText = sqlStr;
 

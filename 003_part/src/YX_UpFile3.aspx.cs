@@ -18,9 +18,9 @@ public partial class Admin_YX_Product_YX_UpFile3 : System.Web.UI.Page
         {
             string Path = "YX_UpFile/Small/";
             string filename = FileUpload1.FileName;
-            // The extension is taken after the first dot, so "a.b.jpg" gives "b.jpg" and is
-            // rejected; a name without a dot gives the whole name.
-            int j = filename.IndexOf(".");
+            // The extension is taken after the last dot, so "a.b.jpg" gives "jpg"; a name without
+            // a dot gives the whole name.
+            int j = filename.LastIndexOf(".");
             string k;
             k = filename.Substring(j + 1).ToLower();
             if (k != "gif" && k != "jpg" && k != "jpeg" && k != "bmp")
@@ -55,9 +55,9 @@ public partial class Admin_YX_Product_YX_UpFile3 : System.Web.UI.Page
     public string sjname()
     {
         string str = null;
-        // Fields are not zero-padded, so different times can give the same string, and two uploads
-        // in one moment share a name and the later file overwrites the earlier one.
-        str = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.TimeOfDay.Hours.ToString() + DateTime.Now.TimeOfDay.Minutes.ToString() + DateTime.Now.TimeOfDay.Milliseconds.ToString();
+        // Fields are zero-padded down to the millisecond, so different times give different
+        // strings; only two uploads in one millisecond would share a name.
+        str = DateTime.Now.ToString("yyyyMMddHHmmssfff");
         return str;
     }
     #endregion

@@ -20,8 +20,8 @@ public partial class Admin_YX_Product_YX_Upfile : System.Web.UI.Page
             string fileName = FileUpload1.FileName.ToString();
             int indextemp;
             string houzui;
-            // Takes everything after the first dot, so "a.b.jpg" yields "b.jpg" and is rejected.
-            indextemp = fileName.IndexOf(".");
+            // Takes everything after the last dot, so "a.b.jpg" yields "jpg".
+            indextemp = fileName.LastIndexOf(".");
             houzui = fileName.Substring(indextemp + 1).ToLower();
             if (houzui != "gif" && houzui != "jpg" && houzui != "jpeg" && houzui != "bmp")
             {
@@ -39,13 +39,13 @@ public partial class Admin_YX_Product_YX_Upfile : System.Web.UI.Page
         }
     }
     /// <summary>
-    /// Builds a name from the current time without padding or seconds, so two uploads in the same
-    /// millisecond slot collide and the later one overwrites the earlier.
+    /// Builds a name from the current time, each part zero-padded down to the millisecond, so only two
+    /// uploads in the same millisecond would share a name.
     /// </summary>
     public string sjname()
     {
         string strRnd=null;
-        strRnd =  System.DateTime.Now.Year.ToString() + System.DateTime.Now.Month.ToString() + System.DateTime.Now.Day.ToString() + System.DateTime.Now.TimeOfDay.Hours.ToString() + System.DateTime.Now.TimeOfDay.Minutes.ToString() + System.DateTime.Now.TimeOfDay.Milliseconds.ToString() ;
+        strRnd =  System.DateTime.Now.ToString("yyyyMMddHHmmssfff");
         return strRnd;
     }
 }

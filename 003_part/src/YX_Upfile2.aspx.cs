@@ -37,9 +37,8 @@ public partial class Admin_YX_Product_YX_UpFile2 : System.Web.UI.Page
                 Response.End();
             }
       
-                // The name is built from the timestamp, so two uploads in the same millisecond
-                // overwrite each other. Hour and minute parts are not zero-padded either, so
-                // different times can give the same name.
+                // The name is built from the timestamp, zero-padded down to the millisecond, so
+                // only two uploads in the same millisecond would overwrite each other.
                 oldname = sjname() + "." + fname2;
 
             string savePath = Server.MapPath("~") + "\\YX_UpFile\\Big\\" + oldname;
@@ -54,7 +53,7 @@ public partial class Admin_YX_Product_YX_UpFile2 : System.Web.UI.Page
     public string sjname()
     {
         string dblongname=null;
-        dblongname = (DateTime.Now.Year.ToString()) + (DateTime.Now.Month.ToString()) + (DateTime.Now.Day.ToString()) + (DateTime.Now.TimeOfDay.Hours.ToString()) + (DateTime.Now.TimeOfDay.Minutes.ToString() + (DateTime.Now.TimeOfDay.Milliseconds.ToString()));
+        dblongname = DateTime.Now.ToString("yyyyMMddHHmmssfff");
         return dblongname;
     }
 

@@ -58,11 +58,11 @@ public partial class Admin_YX_Product_YX_editprosx : System.Web.UI.Page
         //保存修改后的内容到数据库
         string myquery = "update YX_prosx set YX_name=@YX_name,YX_parentid=" + Convert.ToInt16(Request.Form["classroot"]) + " where YX_ID=" + Convert.ToInt16(HiddenField1.Value) + "";
         SqlCommand mydqq = new SqlCommand(myquery, Exsql.con);
-        // The name is passed through newstr before it is saved.
-        mydqq.Parameters.AddWithValue("@YX_name", ChangeHope_fc.newstr(TextBox1.Text));
+        // The name goes in as typed; a parameter needs no doubled quotes.
+        mydqq.Parameters.AddWithValue("@YX_name", TextBox1.Text);
         mydqq.ExecuteNonQuery();
+        Exsql.Close();
         // HiddenField2 carries YX_Mid so the list page opens with the same id.
         ChangeHope_fc.Show_Msg("操作成功！", "YX_prosx.aspx?YX_FS=admin&YX_MID=" + Convert.ToInt16(HiddenField2.Value) + "");
-        Exsql.Close();
     }
 }

@@ -40,7 +40,7 @@ public partial class Admin_YX_Product_YX_prosx : System.Web.UI.Page
     protected void Button2_Click(object sender, EventArgs e)
     {
         new YX_sql().YX_ExecSql("insert into YX_prosx (YX_ClassID,YX_ParentID,YX_Name) values (@classid,@parentid,@name)",
-            new SqlParameter("@classid", YX_MID), new SqlParameter("@parentid", Convert.ToInt16(Request.Form["classroot"])), new SqlParameter("@name", ChangeHope_fc.newstr(TextBox1.Text)));
+            new SqlParameter("@classid", YX_MID), new SqlParameter("@parentid", Convert.ToInt16(Request.Form["classroot"])), new SqlParameter("@name", TextBox1.Text));
         ChangeHope_fc.Show_Msg("操作成功！", "YX_prosx.aspx?YX_FS=admin&YX_MID=" + YX_MID);
     }
 

@@ -80,7 +80,7 @@ public class CatalogueTests(ShopFixture shop)
     {
         var b = shop.NewBrowser();
         int id = await shop.AddClass(0, "玩具");
-        await b.Follow(P + $"YX_EditClaas.aspx?YX_MID={id}");
+        await b.Get(P + $"YX_EditClaas.aspx?YX_MID={id}");   // opened without a Referer, as from a bookmark
         Assert.Contains("value=\"玩具\"", b.Html);
         var html = await b.PostBack(new Dictionary<string, string> { ["ClassName"] = "童玩", ["Keys_Words"] = "积木", ["content1"] = "儿童玩具", ["Button1"] = "修改" });
         Assert.Contains("alert('操作成功！')", html);
@@ -120,6 +120,23 @@ public class CatalogueTests(ShopFixture shop)
         await b.Follow(P + $"YX_UDClass.aspx?Dic=Up&YX_MID={c2}");
         await b.Follow(P + $"YX_UDClass.aspx?Dic=Down&YX_MID={c1}");
         Assert.Equal(new[] { 3, 4 }, new[] { c2, c1 }.Select(x => Order(x) - start));
+    }
+
+    [Fact]
+    public async Task ClassesWhoseIdsShareLeadingDigitsKeepApartWhenMoved()
+    {
+        var b = shop.NewBrowser();
+        int a = await shop.AddClass(0, "书法"), a1 = await shop.AddClass(a, "毛笔"), y = await shop.AddClass(0, "绘画"), z = a * 10;
+        // 绘画 takes the id a0: its children's path "0,a0" starts with 书法's "0,a", and has a "0," inside.
+        shop.Exec($"update YX_ProductClass set YX_ID={z}, YX_RootID={z} where YX_ID={y}");
+        shop.Exec($"update YX_ProductClass set YX_NextID={z} where YX_NextID={y}");
+        int z1 = await shop.AddClass(z, "油画");
+        await shop.AddClass(z1, "风景");
+        await b.Get(P + "YX_AddClass.aspx?YX_SF=Manage");
+        await b.Follow(P + $"YX_UDClass.aspx?Dic=Down&YX_MID={a}");
+        AssertTreeConsistent();
+        Assert.Contains("操作成功", await Move(b, z, a1.ToString()));
+        AssertTreeConsistent();
     }
 
     [Fact]
@@ -210,6 +227,10 @@ public class CatalogueTests(ShopFixture shop)
         Assert.Equal(1, Convert.ToInt32(shop.Scalar($"select YX_Veri from YX_Product where YX_ID={p1}")));
         Assert.Contains("包01", await b.Get(P + $"Admin_ClassPro.aspx?flag=2&YX_MID={a}"));
         Assert.DoesNotContain("包02", b.Html);
+        await b.Get(P + $"Admin_ClassPro.aspx?flag=1&YX_MID={a}");
+        Assert.Matches("id=\"start\" href=\"[^\"]*YX_fla=1&amp;", await b.PostBack(new Dictionary<string, string> { ["iPage"] = "2", ["__EVENTTARGET"] = "iPage" }));
+        await b.PostBack(new Dictionary<string, string> { ["DropDownList1"] = "9", ["Button2"] = "执行" });   // 一键审核 with no box ticked
+        Assert.Equal(0, Convert.ToInt32(shop.Scalar($"select count(*) from YX_Product where YX_Veri=0 and YX_Class={a}")));
     }
 
     [Fact]
@@ -223,9 +244,9 @@ public class CatalogueTests(ShopFixture shop)
         var html = await b.Get(P + $"YX_EditPinPai.aspx?YX_MID={id}");
         Assert.Contains($"<option value={a}  selected=selected  >", html);
         Assert.DoesNotContain("multiple", html);   // one class, as the product form reads it
-        html = await b.PostBack(new Dictionary<string, string> { ["TextBox1"] = "雅马哈乐器", ["classroot"] = $"{c}", ["imgUrl"] = "/UpFile/yamaha.jpg", ["tj"] = "RadioButton2", ["TextBox2"] = "日本品牌", ["Button3"] = "修改" });
+        html = await b.PostBack(new Dictionary<string, string> { ["TextBox1"] = "雅马哈's乐器", ["classroot"] = $"{c}", ["imgUrl"] = "/UpFile/yamaha.jpg", ["tj"] = "RadioButton2", ["TextBox2"] = "日本品牌", ["Button3"] = "修改" });
         Assert.Contains("alert('操作成功！')", html);
-        Assert.Equal($"雅马哈乐器|{c}|/UpFile/yamaha.jpg|0|日本品牌", shop.Scalar($"select YX_PinPaiName+'|'+YX_ClassID+'|'+YX_pinpaipic+'|'+cast(YX_panpaitj as nvarchar)+'|'+YX_panpaicontent from YX_PinPai where YX_ID={id}"));
+        Assert.Equal($"雅马哈's乐器|{c}|/UpFile/yamaha.jpg|0|日本品牌", shop.Scalar($"select YX_PinPaiName+'|'+YX_ClassID+'|'+YX_pinpaipic+'|'+cast(YX_panpaitj as nvarchar)+'|'+YX_panpaicontent from YX_PinPai where YX_ID={id}"));
     }
 
     [Fact]
@@ -234,12 +255,12 @@ public class CatalogueTests(ShopFixture shop)
         var b = shop.NewBrowser();
         int a = await shop.AddClass(0, "腕表");
         Assert.DoesNotContain("multiple", await b.Get(P + "AdminPPai.aspx"));   // one class: the product form reads a brand by its class
-        Assert.Contains("操作成功", await b.Submit(new Dictionary<string, string> { ["TextBox1"] = "天梭", ["classroot"] = $"{a}", ["imgUrl"] = "/UpFile/t.jpg", ["tj"] = "RadioButton1", ["TextBox2"] = "瑞士", ["Button1"] = "添加" }));
-        int id = Convert.ToInt32(shop.Scalar("select YX_ID from YX_PinPai where YX_PinPaiName=N'天梭'"));
+        Assert.Contains("操作成功", await b.Submit(new Dictionary<string, string> { ["TextBox1"] = "天梭's", ["classroot"] = $"{a}", ["imgUrl"] = "/UpFile/t.jpg", ["tj"] = "RadioButton1", ["TextBox2"] = "瑞士", ["Button1"] = "添加" }));
+        int id = Convert.ToInt32(shop.Scalar("select YX_ID from YX_PinPai where YX_PinPaiName=N'天梭''s'"));
         Assert.Equal($"{a}|/UpFile/t.jpg|1|瑞士", shop.Scalar($"select YX_ClassID+'|'+YX_pinpaipic+'|'+cast(YX_panpaitj as nvarchar)+'|'+YX_panpaicontent from YX_PinPai where YX_ID={id}"));
         var html = await b.Get(P + "AdminPPai.aspx?YX_FS=admin");
-        Assert.Contains("<td>天梭</td><td>腕表</td><td>√</td>", html);
-        Assert.Contains("<YX_PinPaiName>天梭</YX_PinPaiName>", await b.Get(P + $"RetPinpai.aspx?state={a}"));
+        Assert.Contains("<td>天梭's</td><td>腕表</td><td>√</td>", html);
+        Assert.Contains("<YX_PinPaiName>天梭's</YX_PinPaiName>", await b.Get(P + $"RetPinpai.aspx?state={a}"));
         Assert.Contains($"YX_EditPinPai.aspx?YX_MID={id}", html);
         await b.Follow(P + $"AdminPPai.aspx?Stat=Ok&YX_MID={id}");
         Assert.Equal(0, Convert.ToInt32(shop.Scalar($"select count(*) from YX_PinPai where YX_ID={id}")));
@@ -302,8 +323,8 @@ public class CatalogueTests(ShopFixture shop)
         var html = await b.Get(P + $"YX_editprosx.aspx?YX_id={red}&YX_Mid={a}");
         Assert.Contains($"<option value={size} selected=selected>", html);
         Assert.Contains("value=\"红\"", html);
-        Assert.Contains("操作成功", await b.PostBack(new Dictionary<string, string> { ["TextBox1"] = "红色", ["classroot"] = color.ToString(), ["Button3"] = "修改" }));
-        Assert.Equal($"红色|{color}", shop.Scalar($"select YX_Name+'|'+cast(YX_ParentID as nvarchar) from YX_prosx where YX_ID={red}"));
+        Assert.Contains("操作成功", await b.PostBack(new Dictionary<string, string> { ["TextBox1"] = "红's", ["classroot"] = color.ToString(), ["Button3"] = "修改" }));
+        Assert.Equal($"红's|{color}", shop.Scalar($"select YX_Name+'|'+cast(YX_ParentID as nvarchar) from YX_prosx where YX_ID={red}"));
     }
 
     [Fact]
@@ -318,11 +339,11 @@ public class CatalogueTests(ShopFixture shop)
         Assert.Contains("操作成功", await b.PostBack(new Dictionary<string, string> { ["classroot"] = "0", ["TextBox1"] = "材质", ["Button2"] = "添加" }));
         int name = Convert.ToInt32(shop.Scalar("select YX_ID from YX_prosx where YX_Name=N'材质'"));
         await b.Get(list);
-        await b.PostBack(new Dictionary<string, string> { ["classroot"] = name.ToString(), ["TextBox1"] = "真皮", ["Button2"] = "添加" });
-        int value = Convert.ToInt32(shop.Scalar("select YX_ID from YX_prosx where YX_Name=N'真皮'"));
+        await b.PostBack(new Dictionary<string, string> { ["classroot"] = name.ToString(), ["TextBox1"] = "真皮's", ["Button2"] = "添加" });
+        int value = Convert.ToInt32(shop.Scalar("select YX_ID from YX_prosx where YX_Name=N'真皮''s'"));
         Assert.Equal($"{a}|{name}", shop.Scalar($"select cast(YX_ClassID as nvarchar)+'|'+cast(YX_ParentID as nvarchar) from YX_prosx where YX_ID={value}"));
         var html = await b.Get(list);
-        Assert.True(html.IndexOf("<b>材质</b>") < html.IndexOf("├真皮"));
+        Assert.True(html.IndexOf("<b>材质</b>") < html.IndexOf("├真皮&#39;s"));
         Assert.Contains($"YX_editprosx.aspx?YX_id={value}&YX_Mid={a}", html);
         await b.Follow(P + $"YX_prosx.aspx?Stat=Del&YX_MID={a}&YX_id={name}");
         Assert.Equal(0, Convert.ToInt32(shop.Scalar($"select count(*) from YX_prosx where YX_ClassID={a}")));

@@ -172,7 +172,7 @@ public class ProductTests(ShopFixture shop)
     public async Task DeletingAProductRemovesItAndItsUploadedPicture()
     {
         var b = shop.NewBrowser();
-        var pic = Regex.Match(await Upload(b, "YX_Upfile.aspx", "small.gif", Gif, "image/gif"), @"parent\.document\.form1\.imgUrl\.value='(YX_UpFile/Small/\d+\.gif)'").Groups[1].Value;
+        var pic = Regex.Match(await Upload(b, "YX_Upfile.aspx", "shop.small.gif", Gif, "image/gif"), @"parent\.document\.form1\.imgUrl\.value='(YX_UpFile/Small/\d+\.gif)'").Groups[1].Value;
         string file = Path.Combine(shop.Root, "web", pic);
         Assert.True(File.Exists(file));
         await AddProduct(b, await shop.AddClass(0, "删除类"), "删除商品", 1, new() { ["imgUrl"] = pic });
@@ -198,7 +198,7 @@ public class ProductTests(ShopFixture shop)
     public async Task GiftIsAddedListedEditedAndDeleted()
     {
         var b = shop.NewBrowser();
-        var pic = Regex.Match(await Upload(b, "YX_Upfile3.aspx", "gift.jpg", Gif, "image/jpeg"), @"imgUrl2\.value='(YX_UpFile/Small/\d+\.jpg)'").Groups[1].Value;
+        var pic = Regex.Match(await Upload(b, "YX_Upfile3.aspx", "cup.gift.jpg", Gif, "image/jpeg"), @"imgUrl2\.value='(YX_UpFile/Small/\d+\.jpg)'").Groups[1].Value;
         File.Delete(Path.Combine(shop.Root, "web", pic));
         await b.Get(P + "AdminLp.aspx?Flag=Add");
         Assert.Contains("alert('操作成功！')", await b.Submit(new Dictionary<string, string> { ["t1"] = "保温杯", ["imgUrl2"] = pic, ["t3"] = "35.5", ["t4"] = "300", ["t5"] = "8", ["Content1"] = "不锈钢", ["Button1"] = "添加" }));
