@@ -278,7 +278,7 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
 
             PSS.YXYnNum = Convert.ToInt16(CH10.Text);   //预计货补充时间
             PSS.YXStarNum = Convert.ToInt16(Request.Form["CH11"]); //推荐级别
-            PSS.YXKcNum = Convert.ToInt16(CH12.Text); //库存数目
+            PSS.YXKcNum = Convert.ToInt32(CH12.Text); //库存数目
             PSS.YXProPrice = Convert.ToDouble(CH13.Text);  //市场价
             PSS.YXProDZ = cutstr(YX_ProDZ);   //商品价格   
             PSS.YXJF = Convert.ToInt16(JF.Text);//商品送积分
@@ -689,7 +689,7 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
 
                     string S = thisDataSet.Tables[0].Rows[i][0].ToString();
 
-                    string youge = Server.MapPath("..\\..\\") + S;
+                    string youge = Server.MapPath("..\\..\\") + "YX_UpFile\\Small\\" + Path.GetFileName(S);   //只取文件名，小图都在该文件夹
 
                     if (File.Exists(youge))  //如果存在的话就删除
                     {
@@ -759,7 +759,7 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
         {
             sql = "update YX_Product set YX_Veri=1";
         }
-        sqlUt.YX_ExecSql(sql);
+        if (sql != "") sqlUt.YX_ExecSql(sql);   //未选商品时只有8、9有语句
         sqlUt.Close();
         Response.Redirect("AddProduct.aspx?YX_FS=Admin");
     }

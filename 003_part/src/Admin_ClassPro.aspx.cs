@@ -333,8 +333,8 @@ public partial class Admin_YX_Product_Admin_ClassPro : System.Web.UI.Page
             sqlstr = "update YX_Product set YX_Veri=1";
         }
 
-        // An unknown action leaves sqlstr empty and it is still sent to YX_ExecSql.
-        Exsql.YX_ExecSql(sqlstr);
+        // Options 8 and 9 with boxes ticked, and the others with none, leave nothing to run.
+        if (sqlstr != "") Exsql.YX_ExecSql(sqlstr);
         // Redirect ends the response by default, so the connection is closed before it.
         Exsql.Close();
         Response.Redirect("Admin_ClassPro.aspx?flag=0&YX_MID=" + classid + "");

@@ -19,11 +19,10 @@ public partial class Admin_YX_Product_Edit_Num : System.Web.UI.Page
             if (Request.QueryString["YX_FS"] == "Admin_KC")
             {
                 int YX_ID;
-                // RteNum screens YX_MID before it is converted. Values past 32767 still make
-                // Convert.ToInt16 throw.
+                // RteNum screens YX_MID before it is converted.
                 if (ChangeHope.ChangeHope_fc.RteNum(Request.QueryString["YX_MID"]) == true)
                 {
-                    YX_ID = Convert.ToInt16(Request.QueryString["YX_MID"]);
+                    YX_ID = Convert.ToInt32(Request.QueryString["YX_MID"]);
                     mypro.Open();
                     mypro.SelectPro(YX_ID);  //根据产品Id查询产品信息
                     Edit_Num.Text = mypro.YXKcNum.ToString();  //赋予控件库存数量值
@@ -52,8 +51,9 @@ public partial class Admin_YX_Product_Edit_Num : System.Web.UI.Page
                 String picPath = ds.Tables[0].Rows[0][0].ToString();
 
                 // Picture paths are stored relative to the site root, which is two levels above
-                // this folder.
-                String filePath = Server.MapPath("..\\..\\") + picPath;
+                // this folder; only the file name is taken, in the small-picture folder that the
+                // uploads use, so no stored path reaches a file outside it.
+                String filePath = Server.MapPath("..\\..\\") + "YX_UpFile\\Small\\" + System.IO.Path.GetFileName(picPath);
                 if (System.IO.File.Exists(filePath))
                 {
                     // The picture is deleted before the product row, so a failed row delete leaves
@@ -70,10 +70,10 @@ public partial class Admin_YX_Product_Edit_Num : System.Web.UI.Page
     }
     protected void Button3_Click(object sender, EventArgs e)
     {
-        // Convert.ToInt16 throws on empty, non-numeric, or out-of-range stock input, and nothing
+        // Convert.ToInt32 throws on empty, non-numeric, or out-of-range stock input, and nothing
         // is written in that case.
-        int ynu = Convert.ToInt16(Edit_Num.Text);
-        int YX_ID = Convert.ToInt16(Request.QueryString["YX_MID"]);
+        int ynu = Convert.ToInt32(Edit_Num.Text);
+        int YX_ID = Convert.ToInt32(Request.QueryString["YX_MID"]);
         string YX_str = "update YX_Product set YX_KcNum=" + ynu + " where YX_ID=" + YX_ID;
         YX_sql mysql = new YX_sql();
         mysql.Open();

@@ -35,5 +35,6 @@ public partial class Admin_YX_Product_RetPinpai : System.Web.UI.Page
             xtw.Close();
 
         }
+        Exsql.Close();
     }
 }

@@ -93,6 +93,7 @@ public partial class Admin_YX_Product_YX_AddClass : System.Web.UI.Page
         SqlDataAdapter sqlda = new SqlDataAdapter(StrSql, Exsql.con);
         DataSet ds = new DataSet();
         sqlda.Fill(ds, "NewClass");
+        Exsql.Close();
         DataTable dt = ds.Tables["NewClass"];
         // Rows[0] is read before the count check below, so an unknown id throws here.
         DataRow dr = dt.Rows[0];

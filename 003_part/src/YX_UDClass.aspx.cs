@@ -418,6 +418,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
            
 
         }
+        Exsql.Close();
 
 
 

@@ -126,17 +126,29 @@ public class CatalogueTests(ShopFixture shop)
     public async Task ClassesWhoseIdsShareLeadingDigitsKeepApartWhenMoved()
     {
         var b = shop.NewBrowser();
-        int a = await shop.AddClass(0, "书法"), a1 = await shop.AddClass(a, "毛笔"), y = await shop.AddClass(0, "绘画"), z = a * 10;
-        // 绘画 takes the id a0: its children's path "0,a0" starts with 书法's "0,a", and has a "0," inside.
-        shop.Exec($"update YX_ProductClass set YX_ID={z}, YX_RootID={z} where YX_ID={y}");
-        shop.Exec($"update YX_ProductClass set YX_NextID={z} where YX_NextID={y}");
+        int a = await shop.AddClass(0, "书法"), a1 = await shop.AddClass(a, "毛笔"), a2 = await shop.AddClass(a, "篆刻"), y = await shop.AddClass(0, "绘画"), t = await shop.AddClass(0, "碑帖"), z = a * 10;
+        void Renumber(int from, int to)
+        {
+            shop.Exec($"update YX_ProductClass set YX_ID={to}, YX_RootID=case YX_RootID when {from} then {to} else YX_RootID end where YX_ID={from}");
+            shop.Exec($"update YX_ProductClass set YX_NextID={to} where YX_NextID={from}");
+        }
+        // 绘画 takes the id a0 and 篆刻 the id a10: their children's paths "0,a0" and "0,a,a10" start with those of 书法's and
+        // 毛笔's ("0,a" and "0,a,a1"), and have a "0," inside; for a = 57, 风景's path "0,570,571" holds "0,57" inside too.
+        Renumber(y, z);
         int z1 = await shop.AddClass(z, "油画");
         await shop.AddClass(z1, "风景");
+        Renumber(a2, a2 = a1 * 10);
+        await shop.AddClass(a2, "印章");
         await b.Get(P + "YX_AddClass.aspx?YX_SF=Manage");
         await b.Follow(P + $"YX_UDClass.aspx?Dic=Down&YX_MID={a}");
         AssertTreeConsistent();
-        Assert.Contains("操作成功", await Move(b, z, a1.ToString()));
-        AssertTreeConsistent();
+        // 毛笔 to the top and back; a0's tree under it; 毛笔 (under 书法) to 碑帖; a0 to the top, after 书法's tree; 毛笔 and
+        // then 碑帖 last under 书法, not after a0's tree; 书法 under 油画 (in a0's tree).
+        foreach (var (id, to) in new[] { (a1, 0), (a1, a), (z, a1), (a1, t), (z, 0), (a1, a), (t, a), (a, z1) })
+        {
+            Assert.Contains("操作成功", await Move(b, id, to.ToString()));
+            AssertTreeConsistent();
+        }
     }
 
     [Fact]
@@ -229,6 +241,12 @@ public class CatalogueTests(ShopFixture shop)
         Assert.DoesNotContain("包02", b.Html);
         await b.Get(P + $"Admin_ClassPro.aspx?flag=1&YX_MID={a}");
         Assert.Matches("id=\"start\" href=\"[^\"]*YX_fla=1&amp;", await b.PostBack(new Dictionary<string, string> { ["iPage"] = "2", ["__EVENTTARGET"] = "iPage" }));
+        foreach (var (tick, option) in new[] { (p1.ToString(), "8"), (null, "0") })   // 全部删除 with a box ticked, 审核 with none: nothing to run
+        {
+            var f = new Dictionary<string, string> { ["DropDownList1"] = option, ["Button2"] = "执行" };
+            if (tick != null) f["YX_CH"] = tick;
+            Assert.Contains("共有23条记录", await b.PostBack(f));
+        }
         await b.PostBack(new Dictionary<string, string> { ["DropDownList1"] = "9", ["Button2"] = "执行" });   // 一键审核 with no box ticked
         Assert.Equal(0, Convert.ToInt32(shop.Scalar($"select count(*) from YX_Product where YX_Veri=0 and YX_Class={a}")));
     }

@@ -106,6 +106,8 @@ public class ProductTests(ShopFixture shop)
         Assert.Equal(1, Rows(html));
         Assert.Contains("<td>电钢琴</td>", html = await b.Get(list + "&YX_fla=1"));
         Assert.Equal(1, Rows(html));
+        await b.PostBack(new Dictionary<string, string> { ["DropDownList1"] = "0", ["Button2"] = "执行" });   // no box ticked: nothing to run
+        Assert.EndsWith("AddProduct.aspx?YX_FS=Admin", b.Current.ToString());
     }
 
     [Fact]
@@ -160,11 +162,16 @@ public class ProductTests(ShopFixture shop)
     public async Task StockIsShownChangedAndABadIdRefused()
     {
         var b = shop.NewBrowser();
-        await AddProduct(b, await shop.AddClass(0, "补货类"), "补货商品", 2);
-        int id = Pid("补货商品");
-        Assert.Contains(@"value=""2"" name=""Edit_Num""", await b.Get(P + $"Edit_Num.aspx?YX_FS=Admin_KC&YX_MID={id}"));
-        Assert.Contains("alert('操作成功！')", await b.PostBack(new Dictionary<string, string> { ["Edit_Num"] = "30", ["Button3"] = "修改" }));
-        Assert.Equal(30, Int($"select YX_KcNum from YX_Product where YX_ID={id}"));
+        await AddProduct(b, await shop.AddClass(0, "补货类"), "补货商品", 40000);   // stock and id past 32767
+        int id = Pid("补货商品") + 40000;
+        shop.Exec($"update YX_Product set YX_ID={id} where YX_ID={id - 40000}");
+        try
+        {
+            Assert.Contains(@"value=""40000"" name=""Edit_Num""", await b.Get(P + $"Edit_Num.aspx?YX_FS=Admin_KC&YX_MID={id}"));
+            Assert.Contains("alert('操作成功！')", await b.PostBack(new Dictionary<string, string> { ["Edit_Num"] = "50000", ["Button3"] = "修改" }));
+            Assert.Equal(50000, Int($"select YX_KcNum from YX_Product where YX_ID={id}"));
+        }
+        finally { shop.Exec($"update YX_Product set YX_ID={id - 40000} where YX_ID={id}"); }
         Assert.Contains("alert('非法参数')", await b.Get(P + "Edit_Num.aspx?YX_FS=Admin_KC&YX_MID=x1"));
     }
 
