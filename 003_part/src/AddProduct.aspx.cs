@@ -129,6 +129,7 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
             BPsl.Append("<td> <a href=?TypeId=" + DrPro_ziduan["YX_ID"].ToString() + ">" + DrPro_ziduan["zdname"].ToString() + "</a></td>");
         }
         DrPro_ziduan.Close();
+        YSS.Close();
         BindStr += BPsl.ToString();
         BindStr += "</tr></table>";
         return BindStr;
@@ -189,6 +190,7 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
 
                 if (ChangeHope_fc.RteNum(CH.Text) == false)
                 {
+                    Exc_sql.Close();
                     ChangeHope_fc.Show_Msg("不是数字，返回请认真填写");
                 }
                 YX_ProDZ = YX_ProDZ + CH.Text + ",";
@@ -276,7 +278,7 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
 
             PSS.YXYnNum = Convert.ToInt16(CH10.Text);   //预计货补充时间
             PSS.YXStarNum = Convert.ToInt16(Request.Form["CH11"]); //推荐级别
-            PSS.YXKcNum = Convert.ToInt16(CH12.Text); //库存数目
+            PSS.YXKcNum = Convert.ToInt32(CH12.Text); //库存数目
             PSS.YXProPrice = Convert.ToDouble(CH13.Text);  //市场价
             PSS.YXProDZ = cutstr(YX_ProDZ);   //商品价格   
             PSS.YXJF = Convert.ToInt16(JF.Text);//商品送积分
@@ -687,7 +689,7 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
 
                     string S = thisDataSet.Tables[0].Rows[i][0].ToString();
 
-                    string youge = Server.MapPath("..\\..\\") + S;
+                    string youge = Server.MapPath("..\\..\\") + "YX_UpFile\\Small\\" + Path.GetFileName(S);   //只取文件名，小图都在该文件夹
 
                     if (File.Exists(youge))  //如果存在的话就删除
                     {
@@ -744,6 +746,7 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
 
                 }
                 Directory.Delete(phpath);
+                Directory.CreateDirectory(phpath);   //上传的小图仍存入该文件夹
                 Response.Write(phpath + " 文件夹删除成功");
             }
             else
@@ -756,9 +759,9 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
         {
             sql = "update YX_Product set YX_Veri=1";
         }
-        sqlUt.YX_ExecSql(sql);
-        Response.Redirect("AddProduct.aspx?YX_FS=Admin");
+        if (sql != "") sqlUt.YX_ExecSql(sql);   //未选商品时只有8、9有语句
         sqlUt.Close();
+        Response.Redirect("AddProduct.aspx?YX_FS=Admin");
     }
 
     private static string SafeIdList(string ids)

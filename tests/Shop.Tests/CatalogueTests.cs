@@ -80,7 +80,7 @@ public class CatalogueTests(ShopFixture shop)
     {
         var b = shop.NewBrowser();
         int id = await shop.AddClass(0, "玩具");
-        await b.Follow(P + $"YX_EditClaas.aspx?YX_MID={id}");
+        await b.Get(P + $"YX_EditClaas.aspx?YX_MID={id}");   // opened without a Referer, as from a bookmark
         Assert.Contains("value=\"玩具\"", b.Html);
         var html = await b.PostBack(new Dictionary<string, string> { ["ClassName"] = "童玩", ["Keys_Words"] = "积木", ["content1"] = "儿童玩具", ["Button1"] = "修改" });
         Assert.Contains("alert('操作成功！')", html);
@@ -120,6 +120,35 @@ public class CatalogueTests(ShopFixture shop)
         await b.Follow(P + $"YX_UDClass.aspx?Dic=Up&YX_MID={c2}");
         await b.Follow(P + $"YX_UDClass.aspx?Dic=Down&YX_MID={c1}");
         Assert.Equal(new[] { 3, 4 }, new[] { c2, c1 }.Select(x => Order(x) - start));
+    }
+
+    [Fact]
+    public async Task ClassesWhoseIdsShareLeadingDigitsKeepApartWhenMoved()
+    {
+        var b = shop.NewBrowser();
+        int a = await shop.AddClass(0, "书法"), a1 = await shop.AddClass(a, "毛笔"), a2 = await shop.AddClass(a, "篆刻"), y = await shop.AddClass(0, "绘画"), t = await shop.AddClass(0, "碑帖"), z = a * 10;
+        void Renumber(int from, int to)
+        {
+            shop.Exec($"update YX_ProductClass set YX_ID={to}, YX_RootID=case YX_RootID when {from} then {to} else YX_RootID end where YX_ID={from}");
+            shop.Exec($"update YX_ProductClass set YX_NextID={to} where YX_NextID={from}");
+        }
+        // 绘画 takes the id a0 and 篆刻 the id a10: their children's paths "0,a0" and "0,a,a10" start with those of 书法's and
+        // 毛笔's ("0,a" and "0,a,a1"), and have a "0," inside; for a = 57, 风景's path "0,570,571" holds "0,57" inside too.
+        Renumber(y, z);
+        int z1 = await shop.AddClass(z, "油画");
+        await shop.AddClass(z1, "风景");
+        Renumber(a2, a2 = a1 * 10);
+        await shop.AddClass(a2, "印章");
+        await b.Get(P + "YX_AddClass.aspx?YX_SF=Manage");
+        await b.Follow(P + $"YX_UDClass.aspx?Dic=Down&YX_MID={a}");
+        AssertTreeConsistent();
+        // 毛笔 to the top and back; a0's tree under it; 毛笔 (under 书法) to 碑帖; a0 to the top, after 书法's tree; 毛笔 and
+        // then 碑帖 last under 书法, not after a0's tree; 书法 under 油画 (in a0's tree).
+        foreach (var (id, to) in new[] { (a1, 0), (a1, a), (z, a1), (a1, t), (z, 0), (a1, a), (t, a), (a, z1) })
+        {
+            Assert.Contains("操作成功", await Move(b, id, to.ToString()));
+            AssertTreeConsistent();
+        }
     }
 
     [Fact]
@@ -210,6 +239,16 @@ public class CatalogueTests(ShopFixture shop)
         Assert.Equal(1, Convert.ToInt32(shop.Scalar($"select YX_Veri from YX_Product where YX_ID={p1}")));
         Assert.Contains("包01", await b.Get(P + $"Admin_ClassPro.aspx?flag=2&YX_MID={a}"));
         Assert.DoesNotContain("包02", b.Html);
+        await b.Get(P + $"Admin_ClassPro.aspx?flag=1&YX_MID={a}");
+        Assert.Matches("id=\"start\" href=\"[^\"]*YX_fla=1&amp;", await b.PostBack(new Dictionary<string, string> { ["iPage"] = "2", ["__EVENTTARGET"] = "iPage" }));
+        foreach (var (tick, option) in new[] { (p1.ToString(), "8"), (null, "0") })   // 全部删除 with a box ticked, 审核 with none: nothing to run
+        {
+            var f = new Dictionary<string, string> { ["DropDownList1"] = option, ["Button2"] = "执行" };
+            if (tick != null) f["YX_CH"] = tick;
+            Assert.Contains("共有23条记录", await b.PostBack(f));
+        }
+        await b.PostBack(new Dictionary<string, string> { ["DropDownList1"] = "9", ["Button2"] = "执行" });   // 一键审核 with no box ticked
+        Assert.Equal(0, Convert.ToInt32(shop.Scalar($"select count(*) from YX_Product where YX_Veri=0 and YX_Class={a}")));
     }
 
     [Fact]
@@ -223,9 +262,9 @@ public class CatalogueTests(ShopFixture shop)
         var html = await b.Get(P + $"YX_EditPinPai.aspx?YX_MID={id}");
         Assert.Contains($"<option value={a}  selected=selected  >", html);
         Assert.DoesNotContain("multiple", html);   // one class, as the product form reads it
-        html = await b.PostBack(new Dictionary<string, string> { ["TextBox1"] = "雅马哈乐器", ["classroot"] = $"{c}", ["imgUrl"] = "/UpFile/yamaha.jpg", ["tj"] = "RadioButton2", ["TextBox2"] = "日本品牌", ["Button3"] = "修改" });
+        html = await b.PostBack(new Dictionary<string, string> { ["TextBox1"] = "雅马哈's乐器", ["classroot"] = $"{c}", ["imgUrl"] = "/UpFile/yamaha.jpg", ["tj"] = "RadioButton2", ["TextBox2"] = "日本品牌", ["Button3"] = "修改" });
         Assert.Contains("alert('操作成功！')", html);
-        Assert.Equal($"雅马哈乐器|{c}|/UpFile/yamaha.jpg|0|日本品牌", shop.Scalar($"select YX_PinPaiName+'|'+YX_ClassID+'|'+YX_pinpaipic+'|'+cast(YX_panpaitj as nvarchar)+'|'+YX_panpaicontent from YX_PinPai where YX_ID={id}"));
+        Assert.Equal($"雅马哈's乐器|{c}|/UpFile/yamaha.jpg|0|日本品牌", shop.Scalar($"select YX_PinPaiName+'|'+YX_ClassID+'|'+YX_pinpaipic+'|'+cast(YX_panpaitj as nvarchar)+'|'+YX_panpaicontent from YX_PinPai where YX_ID={id}"));
     }
 
     [Fact]
@@ -234,12 +273,12 @@ public class CatalogueTests(ShopFixture shop)
         var b = shop.NewBrowser();
         int a = await shop.AddClass(0, "腕表");
         Assert.DoesNotContain("multiple", await b.Get(P + "AdminPPai.aspx"));   // one class: the product form reads a brand by its class
-        Assert.Contains("操作成功", await b.Submit(new Dictionary<string, string> { ["TextBox1"] = "天梭", ["classroot"] = $"{a}", ["imgUrl"] = "/UpFile/t.jpg", ["tj"] = "RadioButton1", ["TextBox2"] = "瑞士", ["Button1"] = "添加" }));
-        int id = Convert.ToInt32(shop.Scalar("select YX_ID from YX_PinPai where YX_PinPaiName=N'天梭'"));
+        Assert.Contains("操作成功", await b.Submit(new Dictionary<string, string> { ["TextBox1"] = "天梭's", ["classroot"] = $"{a}", ["imgUrl"] = "/UpFile/t.jpg", ["tj"] = "RadioButton1", ["TextBox2"] = "瑞士", ["Button1"] = "添加" }));
+        int id = Convert.ToInt32(shop.Scalar("select YX_ID from YX_PinPai where YX_PinPaiName=N'天梭''s'"));
         Assert.Equal($"{a}|/UpFile/t.jpg|1|瑞士", shop.Scalar($"select YX_ClassID+'|'+YX_pinpaipic+'|'+cast(YX_panpaitj as nvarchar)+'|'+YX_panpaicontent from YX_PinPai where YX_ID={id}"));
         var html = await b.Get(P + "AdminPPai.aspx?YX_FS=admin");
-        Assert.Contains("<td>天梭</td><td>腕表</td><td>√</td>", html);
-        Assert.Contains("<YX_PinPaiName>天梭</YX_PinPaiName>", await b.Get(P + $"RetPinpai.aspx?state={a}"));
+        Assert.Contains("<td>天梭's</td><td>腕表</td><td>√</td>", html);
+        Assert.Contains("<YX_PinPaiName>天梭's</YX_PinPaiName>", await b.Get(P + $"RetPinpai.aspx?state={a}"));
         Assert.Contains($"YX_EditPinPai.aspx?YX_MID={id}", html);
         await b.Follow(P + $"AdminPPai.aspx?Stat=Ok&YX_MID={id}");
         Assert.Equal(0, Convert.ToInt32(shop.Scalar($"select count(*) from YX_PinPai where YX_ID={id}")));
@@ -302,8 +341,8 @@ public class CatalogueTests(ShopFixture shop)
         var html = await b.Get(P + $"YX_editprosx.aspx?YX_id={red}&YX_Mid={a}");
         Assert.Contains($"<option value={size} selected=selected>", html);
         Assert.Contains("value=\"红\"", html);
-        Assert.Contains("操作成功", await b.PostBack(new Dictionary<string, string> { ["TextBox1"] = "红色", ["classroot"] = color.ToString(), ["Button3"] = "修改" }));
-        Assert.Equal($"红色|{color}", shop.Scalar($"select YX_Name+'|'+cast(YX_ParentID as nvarchar) from YX_prosx where YX_ID={red}"));
+        Assert.Contains("操作成功", await b.PostBack(new Dictionary<string, string> { ["TextBox1"] = "红's", ["classroot"] = color.ToString(), ["Button3"] = "修改" }));
+        Assert.Equal($"红's|{color}", shop.Scalar($"select YX_Name+'|'+cast(YX_ParentID as nvarchar) from YX_prosx where YX_ID={red}"));
     }
 
     [Fact]
@@ -318,11 +357,11 @@ public class CatalogueTests(ShopFixture shop)
         Assert.Contains("操作成功", await b.PostBack(new Dictionary<string, string> { ["classroot"] = "0", ["TextBox1"] = "材质", ["Button2"] = "添加" }));
         int name = Convert.ToInt32(shop.Scalar("select YX_ID from YX_prosx where YX_Name=N'材质'"));
         await b.Get(list);
-        await b.PostBack(new Dictionary<string, string> { ["classroot"] = name.ToString(), ["TextBox1"] = "真皮", ["Button2"] = "添加" });
-        int value = Convert.ToInt32(shop.Scalar("select YX_ID from YX_prosx where YX_Name=N'真皮'"));
+        await b.PostBack(new Dictionary<string, string> { ["classroot"] = name.ToString(), ["TextBox1"] = "真皮's", ["Button2"] = "添加" });
+        int value = Convert.ToInt32(shop.Scalar("select YX_ID from YX_prosx where YX_Name=N'真皮''s'"));
         Assert.Equal($"{a}|{name}", shop.Scalar($"select cast(YX_ClassID as nvarchar)+'|'+cast(YX_ParentID as nvarchar) from YX_prosx where YX_ID={value}"));
         var html = await b.Get(list);
-        Assert.True(html.IndexOf("<b>材质</b>") < html.IndexOf("├真皮"));
+        Assert.True(html.IndexOf("<b>材质</b>") < html.IndexOf("├真皮&#39;s"));
         Assert.Contains($"YX_editprosx.aspx?YX_id={value}&YX_Mid={a}", html);
         await b.Follow(P + $"YX_prosx.aspx?Stat=Del&YX_MID={a}&YX_id={name}");
         Assert.Equal(0, Convert.ToInt32(shop.Scalar($"select count(*) from YX_prosx where YX_ClassID={a}")));

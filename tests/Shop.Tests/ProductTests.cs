@@ -106,6 +106,8 @@ public class ProductTests(ShopFixture shop)
         Assert.Equal(1, Rows(html));
         Assert.Contains("<td>电钢琴</td>", html = await b.Get(list + "&YX_fla=1"));
         Assert.Equal(1, Rows(html));
+        await b.PostBack(new Dictionary<string, string> { ["DropDownList1"] = "0", ["Button2"] = "执行" });   // no box ticked: nothing to run
+        Assert.EndsWith("AddProduct.aspx?YX_FS=Admin", b.Current.ToString());
     }
 
     [Fact]
@@ -160,11 +162,16 @@ public class ProductTests(ShopFixture shop)
     public async Task StockIsShownChangedAndABadIdRefused()
     {
         var b = shop.NewBrowser();
-        await AddProduct(b, await shop.AddClass(0, "补货类"), "补货商品", 2);
-        int id = Pid("补货商品");
-        Assert.Contains(@"value=""2"" name=""Edit_Num""", await b.Get(P + $"Edit_Num.aspx?YX_FS=Admin_KC&YX_MID={id}"));
-        Assert.Contains("alert('操作成功！')", await b.PostBack(new Dictionary<string, string> { ["Edit_Num"] = "30", ["Button3"] = "修改" }));
-        Assert.Equal(30, Int($"select YX_KcNum from YX_Product where YX_ID={id}"));
+        await AddProduct(b, await shop.AddClass(0, "补货类"), "补货商品", 40000);   // stock and id past 32767
+        int id = Pid("补货商品") + 40000;
+        shop.Exec($"update YX_Product set YX_ID={id} where YX_ID={id - 40000}");
+        try
+        {
+            Assert.Contains(@"value=""40000"" name=""Edit_Num""", await b.Get(P + $"Edit_Num.aspx?YX_FS=Admin_KC&YX_MID={id}"));
+            Assert.Contains("alert('操作成功！')", await b.PostBack(new Dictionary<string, string> { ["Edit_Num"] = "50000", ["Button3"] = "修改" }));
+            Assert.Equal(50000, Int($"select YX_KcNum from YX_Product where YX_ID={id}"));
+        }
+        finally { shop.Exec($"update YX_Product set YX_ID={id - 40000} where YX_ID={id}"); }
         Assert.Contains("alert('非法参数')", await b.Get(P + "Edit_Num.aspx?YX_FS=Admin_KC&YX_MID=x1"));
     }
 
@@ -172,7 +179,7 @@ public class ProductTests(ShopFixture shop)
     public async Task DeletingAProductRemovesItAndItsUploadedPicture()
     {
         var b = shop.NewBrowser();
-        var pic = Regex.Match(await Upload(b, "YX_Upfile.aspx", "small.gif", Gif, "image/gif"), @"parent\.document\.form1\.imgUrl\.value='(YX_UpFile/Small/\d+\.gif)'").Groups[1].Value;
+        var pic = Regex.Match(await Upload(b, "YX_Upfile.aspx", "shop.small.gif", Gif, "image/gif"), @"parent\.document\.form1\.imgUrl\.value='(YX_UpFile/Small/\d+\.gif)'").Groups[1].Value;
         string file = Path.Combine(shop.Root, "web", pic);
         Assert.True(File.Exists(file));
         await AddProduct(b, await shop.AddClass(0, "删除类"), "删除商品", 1, new() { ["imgUrl"] = pic });
@@ -198,7 +205,7 @@ public class ProductTests(ShopFixture shop)
     public async Task GiftIsAddedListedEditedAndDeleted()
     {
         var b = shop.NewBrowser();
-        var pic = Regex.Match(await Upload(b, "YX_Upfile3.aspx", "gift.jpg", Gif, "image/jpeg"), @"imgUrl2\.value='(YX_UpFile/Small/\d+\.jpg)'").Groups[1].Value;
+        var pic = Regex.Match(await Upload(b, "YX_Upfile3.aspx", "cup.gift.jpg", Gif, "image/jpeg"), @"imgUrl2\.value='(YX_UpFile/Small/\d+\.jpg)'").Groups[1].Value;
         File.Delete(Path.Combine(shop.Root, "web", pic));
         await b.Get(P + "AdminLp.aspx?Flag=Add");
         Assert.Contains("alert('操作成功！')", await b.Submit(new Dictionary<string, string> { ["t1"] = "保温杯", ["imgUrl2"] = pic, ["t3"] = "35.5", ["t4"] = "300", ["t5"] = "8", ["Content1"] = "不锈钢", ["Button1"] = "添加" }));
