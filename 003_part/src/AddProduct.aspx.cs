@@ -689,7 +689,7 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
 
                     string S = thisDataSet.Tables[0].Rows[i][0].ToString();
 
-                    string youge = Server.MapPath("..\\..\\") + "YX_UpFile\\Small\\" + Path.GetFileName(S);   //只取文件名，小图都在该文件夹
+                    string youge = Server.MapPath("..\\..\\") + "YX_UpFile\\Small\\" + Path.GetFileName(S.Replace('\\', '/'));   //只取文件名（\ 与 / 都作分隔），小图都在该文件夹
 
                     if (File.Exists(youge))  //如果存在的话就删除
                     {

@@ -53,7 +53,7 @@ public partial class Admin_YX_Product_Edit_Num : System.Web.UI.Page
                 // Picture paths are stored relative to the site root, which is two levels above
                 // this folder; only the file name is taken, in the small-picture folder that the
                 // uploads use, so no stored path reaches a file outside it.
-                String filePath = Server.MapPath("..\\..\\") + "YX_UpFile\\Small\\" + System.IO.Path.GetFileName(picPath);
+                String filePath = Server.MapPath("..\\..\\") + "YX_UpFile\\Small\\" + System.IO.Path.GetFileName(picPath.Replace('\\', '/'));
                 if (System.IO.File.Exists(filePath))
                 {
                     // The picture is deleted before the product row, so a failed row delete leaves

@@ -59,7 +59,7 @@ public partial class VipUser_selling_commodity : System.Web.UI.Page
             {
 
                 pic = ds1.Tables[0].Rows[i][0].ToString();
-                picpath = Server.MapPath(@"..\") + pic;
+                picpath = Server.MapPath(@"..\") + "YX_UpFile/Small/" + System.IO.Path.GetFileName(pic.Replace('\\', '/'));   //只取文件名，小图都在该文件夹
                 if (System.IO.File.Exists(picpath))
                 {
                     System.IO.File.Delete(picpath);

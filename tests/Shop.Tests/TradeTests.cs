@@ -188,6 +188,11 @@ public class TradeTests(ShopFixture shop)
             Assert.Equal("1|0", await Press("Button5", "取消推荐"));
             await Press("submit22", "删除");
             Assert.True(File.Exists(file));
+            // The member's own product goes with its picture.
+            shop.Exec($"update YX_Product set YX_UserId={s[Seller]} where YX_ID={other}");
+            await b.Get("VipUser/selling_commodity.aspx");
+            await b.PostBack(new Dictionary<string, string> { ["YX_CH"] = other.ToString(), ["submit22"] = "删除" });
+            Assert.False(File.Exists(file));
         }
         finally { File.Delete(file); }
     }
