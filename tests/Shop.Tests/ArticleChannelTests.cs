@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Shop.Tests;
 
-/// <summary>The article channel's front pages (012_RALTAFENPages) in the channel's folder Article/, filled by ArticleCMS.</summary>
+/// <summary>The article channel's front pages (RALTAFEN.Pages) in the channel's folder Article/, filled by ArticleCMS.</summary>
 [Collection("shop")]
 public class ArticleChannelTests(ShopFixture shop)
 {

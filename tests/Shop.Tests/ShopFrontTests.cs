@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Shop.Tests;
 
-/// <summary>The front pages that fill a page template (011_part Default, ProClass, SearchKey, LiPin, Help,
+/// <summary>The front pages that fill a page template (Default, ProClass, SearchKey, LiPin, Help,
 /// HistoryProduct, Show_ModeNews) and the template engine's tag rules.</summary>
 [Collection("shop")]
 public class ShopFrontTests(ShopFixture shop)
