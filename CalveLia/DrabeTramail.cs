@@ -6,7 +6,7 @@ namespace CalveLia
 {
     public class DrabeTramail
     {
-        public void sendmail(string server, string username, string password, string toaddr, string titel, string body)
+        public void sendmail(string server, string username, string password, string toaddr, string title, string body)
         {
             SmtpClient client = new SmtpClient(server);
             // Set this before Credentials, because assigning UseDefaultCredentials afterwards
@@ -16,7 +16,7 @@ namespace CalveLia
             client.DeliveryMethod = SmtpDeliveryMethod.Network;
             
             // The user name doubles as the sender address, so it must be a valid email address.
-            MailMessage message = new MailMessage(username, toaddr, titel, body);
+            MailMessage message = new MailMessage(username, toaddr, title, body);
             message.BodyEncoding = Encoding.UTF8;
             message.IsBodyHtml = true;
         
