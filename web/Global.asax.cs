@@ -13,7 +13,6 @@ namespace ASP
 	/// <summary>
 	///		Description résumée de Global.
 	/// </summary>
-	[System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
 	public class global_asax : System.Web.HttpApplication
 	{
 		/// <summary>
