@@ -21,15 +21,15 @@ public partial class Admin_YX_Product_AdminPPai : System.Web.UI.Page
             this.Page.Title = Application["http"].ToString();
             if (Stat == "Ok")
             {
-                ChangHope_DB Raltafen = new ChangHope_DB();
-                Raltafen.YX_Del("YX_PinPai", Convert.ToInt16(Request.QueryString["YX_MID"]));
+                ChangHope_DB db = new ChangHope_DB();
+                db.YX_Del("YX_PinPai", Convert.ToInt16(Request.QueryString["YX_MID"]));
                 ChangeHope_fc.Show_Msg("操作成功！", "AdminPPai.aspx?YX_FS=admin");
             }
             else if (YX_FS == "admin")
             {
                 Panel1.Visible = false;
-                ChangHope_DB raltafen = new ChangHope_DB();
-                dg1.DataSource = raltafen.Db_ds("select * from YX_PinPai order by YX_ID desc", "YX_PinPai");
+                ChangHope_DB db = new ChangHope_DB();
+                dg1.DataSource = db.Db_ds("select * from YX_PinPai order by YX_ID desc", "YX_PinPai");
                 dg1.DataBind();
             }
             else
