@@ -24,8 +24,8 @@ public partial class Admin_YX_Product_BJ_Product : System.Web.UI.Page
         {
             Exc_sql.Open();
             string strsql = "select * from YX_Product where YX_KcNum<5 order by YX_ID desc";
-            ChangHope_DB raltafen = new ChangHope_DB();
-            DataSet dst = raltafen.Db_ds(strsql, "YX_Prodect");
+            ChangHope_DB db = new ChangHope_DB();
+            DataSet dst = db.Db_ds(strsql, "YX_Prodect");
             dg1.DataSource = datalistbind(dst);
             dg1.DataBind();
         }
@@ -85,8 +85,8 @@ public partial class Admin_YX_Product_BJ_Product : System.Web.UI.Page
 
 
         string strsql = "select * from YX_Product where YX_KcNum<5  order by YX_ID desc";
-        ChangHope_DB raltafen = new ChangHope_DB();
-        DataSet dst = raltafen.Db_ds(strsql, "loginfo");
+        ChangHope_DB db = new ChangHope_DB();
+        DataSet dst = db.Db_ds(strsql, "loginfo");
 
         PagedDataSource pds = new PagedDataSource();
         pds.DataSource = dst.Tables[0].DefaultView;
