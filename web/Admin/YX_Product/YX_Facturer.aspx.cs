@@ -38,8 +38,8 @@ public partial class Admin_YX_Product_YX_Facturer : System.Web.UI.Page
             {
                 Panel1.Visible = false;
                 Panel2.Visible = false;
-                ChangHope_DB Raltafen = new ChangHope_DB();
-                Raltafen.YX_Del("YX_Factory", YX_id);
+                ChangHope_DB db = new ChangHope_DB();
+                db.YX_Del("YX_Factory", YX_id);
                 Response.Write("<script>alert('操作成功！');location.href='YX_Facturer.aspx?YX_SF=Admin';</script>");
                
                 
@@ -136,8 +136,8 @@ public partial class Admin_YX_Product_YX_Facturer : System.Web.UI.Page
         try
         {
             string strsql = "select * from YX_Factory order by YX_ID desc";
-            ChangHope_DB raltafen = new ChangHope_DB();
-            DataSet dst = raltafen.Db_ds(strsql, "YX_info");
+            ChangHope_DB db = new ChangHope_DB();
+            DataSet dst = db.Db_ds(strsql, "YX_info");
             dg1.DataSource = datalistbind(dst);
 
             dg1.DataBind();
@@ -201,8 +201,8 @@ public partial class Admin_YX_Product_YX_Facturer : System.Web.UI.Page
         exs.Open();
 
         string strsql = "select * from YX_Factory order by YX_ID desc";
-        ChangHope_DB raltafen = new ChangHope_DB();
-        DataSet dst = raltafen.Db_ds(strsql, "YX_Factory");
+        ChangHope_DB db = new ChangHope_DB();
+        DataSet dst = db.Db_ds(strsql, "YX_Factory");
 
         PagedDataSource pds = new PagedDataSource();
         pds.DataSource = dst.Tables["YX_Factory"].DefaultView;
@@ -250,10 +250,10 @@ public partial class Admin_YX_Product_YX_Facturer : System.Web.UI.Page
     protected void Button2_Click(object sender, EventArgs e)
     {
         string YX_ID = IdList(Request.Form["YX_CH"]);
-        ChangHope_DB raltafen = new ChangHope_DB();
+        ChangHope_DB db = new ChangHope_DB();
         if (YX_ID.Length > 0)
         {
-            raltafen.YX_Del("YX_Factory", YX_ID);
+            db.YX_Del("YX_Factory", YX_ID);
         }
         Response.Write("<script>alert('操作成功！');location.href='YX_Facturer.aspx?YX_SF=Admin';</script>");
     }
