@@ -23,8 +23,8 @@ public partial class Admin_YX_Product_YX_EditClaas : System.Web.UI.Page
                 Server.Transfer("../../erro.html", false);
             }
             this.Page.Title = Application["http"].ToString();
-            ChangHope_DB Raltafen = new ChangHope_DB();
-            DataSet mydt = Raltafen.Db_ds("select * from YX_ProductClass where YX_ID=" + Convert.ToInt16(YX_id), "temclass");
+            ChangHope_DB db = new ChangHope_DB();
+            DataSet mydt = db.Db_ds("select * from YX_ProductClass where YX_ID=" + Convert.ToInt16(YX_id), "temclass");
             YX_ParentID = Convert.ToInt16(mydt.Tables["temclass"].Rows[0]["YX_ParentID"]);
             ClassName.Text = mydt.Tables["temclass"].Rows[0]["YX_ClassName"].ToString();
             Keys_Words.Text = mydt.Tables["temclass"].Rows[0]["YX_KeysWord"].ToString();
@@ -40,7 +40,6 @@ public partial class Admin_YX_Product_YX_EditClaas : System.Web.UI.Page
     {
         string YX_id = Request.QueryString["YX_MID"].ToString();
 
-        ChangHope_DB Raltafen = new ChangHope_DB();
         YX_sql Sql = new YX_sql();
 
         Sql.Open();
@@ -64,9 +63,9 @@ public partial class Admin_YX_Product_YX_EditClaas : System.Web.UI.Page
     public string ss()
     {
         string strsql = "select * from YX_productClass order by YX_RootID,YX_OrderID ";
-        YX_sql raltafen = new YX_sql();
-        raltafen.Open();
-        SqlCommand YXsqlcomm = new SqlCommand(strsql, raltafen.con);
+        YX_sql exsql = new YX_sql();
+        exsql.Open();
+        SqlCommand YXsqlcomm = new SqlCommand(strsql, exsql.con);
         System.Data.SqlClient.SqlDataReader dr = YXsqlcomm.ExecuteReader(); 
         string temstr = "";
         temstr = "<select id=classroot name=classroot runat=server disabled ><option value=0>&nbsp;&nbsp;作为一级分类&nbsp;&nbsp;</option>";
@@ -99,7 +98,7 @@ public partial class Admin_YX_Product_YX_EditClaas : System.Web.UI.Page
             temstr = temstr + "</option>";
         }
         dr.Close();
-        raltafen.Close();
+        exsql.Close();
         temstr = temstr + "</select>";
         return temstr;
 
