@@ -30,8 +30,6 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
 
         if (ChangeHope_fc.RteNum(itemID))
         {                    
-                    ChangHope_List raltafen = new ChangHope_List();
-
                     //单击当前选择的类别获得 当前的ID SQLWhere编号
                     string sqlStr = "select * from YX_ProductClass where YX_ID=" + Convert.ToInt16(itemID);
 
@@ -49,7 +47,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
 
                     prvID = Convert.ToInt16(ds_ptemp.Tables["temp1"].Rows[0]["YX_PrevID"]);
                     nxtID = Convert.ToInt16(ds_ptemp.Tables["temp1"].Rows[0]["YX_NextID"]);
-                    thisparentpath = ds_ptemp.Tables["temp1"].Rows[0]["YX_ParentPath"].ToString() + "," + itemID.ToString();
+                    thisparentpath = ds_ptemp.Tables["temp1"].Rows[0]["YX_ParentPath"].ToString() + "," + itemID;
                     thisID = Convert.ToInt16(ds_ptemp.Tables["temp1"].Rows[0]["YX_OrderID"]);
 
                     thischild = Convert.ToInt16(ds_ptemp.Tables["temp1"].Rows[0]["YX_Child"]);
