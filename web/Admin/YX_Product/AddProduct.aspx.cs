@@ -408,7 +408,7 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
 
         if (!pds.IsFirstPage)   //如果不是第一页
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (Convert.ToInt32(iPageCurrent) - 1) + "&YX_FS=" + Request.QueryString["YX_FS"] + "&classroot=" + Request.QueryString["classroot"] + "&YX_fla=" + fla + "&pinpai=" + Request.QueryString["pinpai"];
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (iPageCurrent - 1) + "&YX_FS=" + Request.QueryString["YX_FS"] + "&classroot=" + Request.QueryString["classroot"] + "&YX_fla=" + fla + "&pinpai=" + Request.QueryString["pinpai"];
 
         }
 
@@ -416,7 +416,7 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
 
         if (!pds.IsLastPage)   //如果不是最后一页
         {
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (Convert.ToInt32(iPageCurrent) + 1) + "&YX_FS=" + Request.QueryString["YX_FS"] + "&classroot=" + Request.QueryString["classroot"] + "&YX_fla=" + fla + "&pinpai=" + Request.QueryString["pinpai"];
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (iPageCurrent + 1) + "&YX_FS=" + Request.QueryString["YX_FS"] + "&classroot=" + Request.QueryString["classroot"] + "&YX_fla=" + fla + "&pinpai=" + Request.QueryString["pinpai"];
         }
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount + "&YX_FS=" + Request.QueryString["YX_FS"] + "&classroot=" + Request.QueryString["classroot"] + "&YX_fla=" + fla + "&pinpai=" + Request.QueryString["pinpai"];
 
@@ -539,7 +539,7 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
 
         if (!pds.IsFirstPage)   //如果不是第一页
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (Convert.ToInt32(iPageCurrent) - 1) + "&YX_FS=" + Request.QueryString["YX_FS"] + "&classroot=" + Request.QueryString["classroot"] + "&YX_fla=" + fla + "&pinpai=" + Request.QueryString["pinpai"];
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (iPageCurrent - 1) + "&YX_FS=" + Request.QueryString["YX_FS"] + "&classroot=" + Request.QueryString["classroot"] + "&YX_fla=" + fla + "&pinpai=" + Request.QueryString["pinpai"];
 
         }
 
@@ -548,7 +548,7 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
 
         if (!pds.IsLastPage)   //如果不是最后一页
         {
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (Convert.ToInt32(iPageCurrent) + 1) + "&YX_FS=" + Request.QueryString["YX_FS"] + "&classroot=" + Request.QueryString["classroot"] + "&YX_fla=" + fla + "&pinpai=" + Request.QueryString["pinpai"];
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (iPageCurrent + 1) + "&YX_FS=" + Request.QueryString["YX_FS"] + "&classroot=" + Request.QueryString["classroot"] + "&YX_fla=" + fla + "&pinpai=" + Request.QueryString["pinpai"];
         }
 
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount + "&YX_FS=" + Request.QueryString["YX_FS"] + "&classroot=" + Request.QueryString["classroot"] + "&YX_fla=" + fla + "&pinpai=" + Request.QueryString["pinpai"];

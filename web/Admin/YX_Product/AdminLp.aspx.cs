@@ -89,10 +89,10 @@ public partial class Admin_YX_Product_AdminLp : System.Web.UI.Page
         Label1.Text = "当前页：第" + CurPage.ToString() + "/" + pds.PageCount + "页";
         Label2.Text = "共有" + pds.DataSourceCount + "条记录　" + pds.PageSize + "/页";
         if (!pds.IsFirstPage)
-            this.prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (Convert.ToInt32(CurPage) - 1) + "&Flag=" + Request["Flag"] + "";
+            this.prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1) + "&Flag=" + Request["Flag"] + "";
         this.start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&Flag=" + Request["Flag"];
         if (!pds.IsLastPage)
-            this.next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (Convert.ToInt32(CurPage) + 1) + "&Flag=" + Request["Flag"] + "";
+            this.next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1) + "&Flag=" + Request["Flag"] + "";
         this.max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount + "&Flag=" + Request["Flag"];
 
         if (!IsPostBack)
@@ -127,10 +127,10 @@ public partial class Admin_YX_Product_AdminLp : System.Web.UI.Page
         Label1.Text = "当前页：第" + CurPage.ToString() + "/" + pds.PageCount + "页";
         Label2.Text = "共有" + pds.DataSourceCount + "条记录　" + pds.PageSize + "/页";
         if (!pds.IsFirstPage)
-            this.prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (Convert.ToInt32(CurPage) - 1) + "&Flag=" + Request["Flag"] + "";
+            this.prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1) + "&Flag=" + Request["Flag"] + "";
         this.start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&Flag=" + Request["Flag"];
         if (!pds.IsLastPage)
-            this.next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (Convert.ToInt32(CurPage) + 1) + "&Flag=" + Request["Flag"] + "";
+            this.next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1) + "&Flag=" + Request["Flag"] + "";
         this.max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount + "&Flag=" + Request["Flag"];
 
         if (!IsPostBack)

@@ -46,7 +46,7 @@ public partial class Admin_YX_Product_AdminQueHuo : System.Web.UI.Page
         pds.DataSource = dst.Tables["QueHuo"].DefaultView;
         pds.AllowPaging = true;
         // Twenty notices per page.
-        pds.PageSize = Convert.ToInt32(20);
+        pds.PageSize = 20;
         int iii;
         if (Request["iPage"] != null)
         {
@@ -62,11 +62,11 @@ public partial class Admin_YX_Product_AdminQueHuo : System.Web.UI.Page
         int i;
         Label1.Text = "当前页：第" + iii.ToString() + "/" + pds.PageCount + "页";
         Label2.Text = "共有" + pds.DataSourceCount + "条记录　" + pds.PageSize + "/页";
-        if (!pds.IsFirstPage) prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (Convert.ToInt32(iii) - 1) + "&Flag=" + Request["Flag"];
+        if (!pds.IsFirstPage) prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (iii - 1) + "&Flag=" + Request["Flag"];
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&Flag=" + Request["Flag"];
         // The lowercase "ipage" key still reaches Request["iPage"], because request collection
         // keys are case-insensitive.
-        if (!pds.IsLastPage) next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (Convert.ToInt32(iii) + 1) + "&Flag=" + Request["Flag"];
+        if (!pds.IsLastPage) next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (iii + 1) + "&Flag=" + Request["Flag"];
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount + "&Flag=" + Request["Flag"];
         // The dropdown is filled only on first load; on postback its items come back from view
         // state, so adding them again would duplicate them.
@@ -92,7 +92,7 @@ public partial class Admin_YX_Product_AdminQueHuo : System.Web.UI.Page
         PagedDataSource pds = new PagedDataSource();
         pds.DataSource = ds1.Tables[0].DefaultView;
         pds.AllowPaging = true;
-        pds.PageSize = Convert.ToInt32(20);
+        pds.PageSize = 20;
         int iii;
         // SelectedValue returns an empty string rather than null when nothing is selected.
         if (iPage.SelectedValue != null)
@@ -102,9 +102,9 @@ public partial class Admin_YX_Product_AdminQueHuo : System.Web.UI.Page
         int i;
         Label1.Text = "当前页：第" + iii.ToString() + "/" + pds.PageCount + "页";
         Label2.Text = "共有" + pds.DataSourceCount + "条记录　" + pds.PageSize + "/页";
-        if (!pds.IsFirstPage) prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (Convert.ToInt32(iii) - 1) + "&Flag=" + Request["Flag"];
+        if (!pds.IsFirstPage) prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (iii - 1) + "&Flag=" + Request["Flag"];
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&Flag=" + Request["Flag"];
-        if (!pds.IsLastPage) next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (Convert.ToInt32(iii) + 1) + "&Flag=" + Request["Flag"];
+        if (!pds.IsLastPage) next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (iii + 1) + "&Flag=" + Request["Flag"];
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount + "&Flag=" + Request["Flag"];
         // This handler normally runs on a postback, so the loop is skipped and the first load's
         // items are kept.

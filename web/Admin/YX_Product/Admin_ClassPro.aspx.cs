@@ -108,14 +108,14 @@ public partial class Admin_YX_Product_Admin_ClassPro : System.Web.UI.Page
         Label2.Text = "共有" + pds.DataSourceCount + "条记录　" + pds.PageSize + "/页";
         if (!pds.IsFirstPage)
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (Convert.ToInt32(iPage) - 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (iPage - 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
         }
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&YX_fla=" + YX_flag + "&classroot=" + classid + "";
         if (!pds.IsLastPage)
         {
             // This link uses "ipage" in lower case; Request lookups ignore key case, so it still
             // resolves as iPage.
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (Convert.ToInt32(iPage) + 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (iPage + 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
         }
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
 
@@ -179,12 +179,12 @@ public partial class Admin_YX_Product_Admin_ClassPro : System.Web.UI.Page
         Label2.Text = "共有" + pds.DataSourceCount + "条记录　" + pds.PageSize + "/页";
         if (!pds.IsFirstPage)
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (Convert.ToInt32(iPage) - 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (iPage - 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
         }
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&YX_fla=" + YX_flag + "&classroot=" + classid + "";
         if (!pds.IsLastPage)
         {
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (Convert.ToInt32(iPage) + 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (iPage + 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
         }
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
 

@@ -125,14 +125,14 @@ public partial class Admin_YX_Product_YX_AdminTemp : System.Web.UI.Page
         Label2.Text = "共有" + pd.DataSourceCount.ToString() + "条记录" + "　" + pd.PageSize.ToString() + "/页";
         if (!pd.IsFirstPage)
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + Convert.ToInt32(CurPage - 1) + "&Stat=" + Request["Stat"];
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1) + "&Stat=" + Request["Stat"];
         }
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1" + "&Stat=" + Request["Stat"];
         if (!pd.IsLastPage)
         {
             // This link uses "ipage"; ASP.NET query-string keys are case-insensitive, so
             // Request["iPage"] still reads it.
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + Convert.ToInt32(CurPage + 1) + "&Stat=" + Request["Stat"];
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1) + "&Stat=" + Request["Stat"];
         }
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pd.PageCount + "&Stat=" + Request["Stat"];
         // The page dropdown is filled only on first load so postbacks do not append duplicate
@@ -175,12 +175,12 @@ public partial class Admin_YX_Product_YX_AdminTemp : System.Web.UI.Page
         Label2.Text = "共有" + pd.DataSourceCount.ToString() + "条记录" + "　" + pd.PageSize.ToString() + "/页";
         if (!pd.IsFirstPage)
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + Convert.ToInt32(CurPage - 1) + "&Stat=" + Request["Stat"];
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1) + "&Stat=" + Request["Stat"];
         }
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1" + "&Stat=" + Request["Stat"];
         if (!pd.IsLastPage)
         {
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + Convert.ToInt32(CurPage + 1) + "&Stat=" + Request["Stat"];
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1) + "&Stat=" + Request["Stat"];
         }
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pd.PageCount + "&Stat=" + Request["Stat"];
         if (!this.IsPostBack)

@@ -174,12 +174,12 @@ public partial class Admin_YX_Product_YX_Facturer : System.Web.UI.Page
 
         if (!pds.IsFirstPage)
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + temurl + "iPage=" + (Convert.ToInt32(CurPage) - 1);
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + temurl + "iPage=" + (CurPage - 1);
         }
         start.NavigateUrl = Request.CurrentExecutionFilePath + temurl + "iPage=1";
         if (!pds.IsLastPage)
         {
-            next.NavigateUrl = Request.CurrentExecutionFilePath + temurl + "ipage=" + (Convert.ToInt32(CurPage) + 1);
+            next.NavigateUrl = Request.CurrentExecutionFilePath + temurl + "ipage=" + (CurPage + 1);
         }
         max.NavigateUrl = Request.CurrentExecutionFilePath + temurl + "iPage=" + pds.PageCount;
 
@@ -222,12 +222,12 @@ public partial class Admin_YX_Product_YX_Facturer : System.Web.UI.Page
 
         if (!pds.IsFirstPage)
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + temurl + "iPage=" + (Convert.ToInt32(CurPage) - 1).ToString();
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + temurl + "iPage=" + (CurPage - 1).ToString();
         }
         start.NavigateUrl = Request.CurrentExecutionFilePath + temurl + "iPage=1";
         if (!pds.IsLastPage)
         {
-            next.NavigateUrl = Request.CurrentExecutionFilePath + temurl + "ipage=" + (Convert.ToInt32(CurPage) + 1).ToString();
+            next.NavigateUrl = Request.CurrentExecutionFilePath + temurl + "ipage=" + (CurPage + 1).ToString();
         }
         max.NavigateUrl = Request.CurrentExecutionFilePath + temurl + "iPage=" + pds.PageCount;
 
