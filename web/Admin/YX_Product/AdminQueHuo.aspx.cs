@@ -47,26 +47,26 @@ public partial class Admin_YX_Product_AdminQueHuo : System.Web.UI.Page
         pds.AllowPaging = true;
         // Twenty notices per page.
         pds.PageSize = 20;
-        int iii;
+        int CurPage;
         if (Request["iPage"] != null)
         {
-            iii = Convert.ToInt32(Request["iPage"]);
+            CurPage = Convert.ToInt32(Request["iPage"]);
         }
         else
         {
-            iii = 1;
+            CurPage = 1;
         }
         // Page numbers in the URL are 1-based and PagedDataSource is 0-based, e.g. iPage=3 gives
         // index 2.
-        pds.CurrentPageIndex = iii - 1;
+        pds.CurrentPageIndex = CurPage - 1;
         int i;
-        Label1.Text = "当前页：第" + iii.ToString() + "/" + pds.PageCount + "页";
+        Label1.Text = "当前页：第" + CurPage.ToString() + "/" + pds.PageCount + "页";
         Label2.Text = "共有" + pds.DataSourceCount + "条记录　" + pds.PageSize + "/页";
-        if (!pds.IsFirstPage) prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (iii - 1) + "&Flag=" + Request["Flag"];
+        if (!pds.IsFirstPage) prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1) + "&Flag=" + Request["Flag"];
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&Flag=" + Request["Flag"];
         // The lowercase "ipage" key still reaches Request["iPage"], because request collection
         // keys are case-insensitive.
-        if (!pds.IsLastPage) next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (iii + 1) + "&Flag=" + Request["Flag"];
+        if (!pds.IsLastPage) next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1) + "&Flag=" + Request["Flag"];
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount + "&Flag=" + Request["Flag"];
         // The dropdown is filled only on first load; on postback its items come back from view
         // state, so adding them again would duplicate them.
@@ -93,18 +93,18 @@ public partial class Admin_YX_Product_AdminQueHuo : System.Web.UI.Page
         pds.DataSource = ds1.Tables[0].DefaultView;
         pds.AllowPaging = true;
         pds.PageSize = 20;
-        int iii;
+        int CurPage;
         // SelectedValue returns an empty string rather than null when nothing is selected.
         if (iPage.SelectedValue != null)
-            iii = Convert.ToInt32(iPage.SelectedValue);
-        else iii = 1;
-        pds.CurrentPageIndex = iii - 1;
+            CurPage = Convert.ToInt32(iPage.SelectedValue);
+        else CurPage = 1;
+        pds.CurrentPageIndex = CurPage - 1;
         int i;
-        Label1.Text = "当前页：第" + iii.ToString() + "/" + pds.PageCount + "页";
+        Label1.Text = "当前页：第" + CurPage.ToString() + "/" + pds.PageCount + "页";
         Label2.Text = "共有" + pds.DataSourceCount + "条记录　" + pds.PageSize + "/页";
-        if (!pds.IsFirstPage) prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (iii - 1) + "&Flag=" + Request["Flag"];
+        if (!pds.IsFirstPage) prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1) + "&Flag=" + Request["Flag"];
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&Flag=" + Request["Flag"];
-        if (!pds.IsLastPage) next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (iii + 1) + "&Flag=" + Request["Flag"];
+        if (!pds.IsLastPage) next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1) + "&Flag=" + Request["Flag"];
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount + "&Flag=" + Request["Flag"];
         // This handler normally runs on a postback, so the loop is skipped and the first load's
         // items are kept.
