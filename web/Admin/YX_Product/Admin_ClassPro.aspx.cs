@@ -92,30 +92,30 @@ public partial class Admin_YX_Product_Admin_ClassPro : System.Web.UI.Page
         pds.DataSource = dst.Tables[0].DefaultView;
         pds.AllowPaging = true;
         pds.PageSize = 20;
-        int iPage;
+        int CurPage;
         if (Request["iPage"] != null)
         {
-            iPage = Convert.ToInt32(Request["iPage"]);
+            CurPage = Convert.ToInt32(Request["iPage"]);
         }
         else
         {
-            iPage = 1;
+            CurPage = 1;
         }
         // A page number below 1 or above PageCount makes the index fall outside the data, so no
         // valid page is shown.
-        pds.CurrentPageIndex = iPage - 1;
-        Label1.Text = "当前页：第" + iPage.ToString() + "/" + pds.PageCount + "页";
+        pds.CurrentPageIndex = CurPage - 1;
+        Label1.Text = "当前页：第" + CurPage.ToString() + "/" + pds.PageCount + "页";
         Label2.Text = "共有" + pds.DataSourceCount + "条记录　" + pds.PageSize + "/页";
         if (!pds.IsFirstPage)
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (iPage - 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
         }
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&YX_fla=" + YX_flag + "&classroot=" + classid + "";
         if (!pds.IsLastPage)
         {
             // This link uses "ipage" in lower case; Request lookups ignore key case, so it still
             // resolves as iPage.
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (iPage + 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
         }
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
 
@@ -163,28 +163,28 @@ public partial class Admin_YX_Product_Admin_ClassPro : System.Web.UI.Page
         pds.DataSource = dst.Tables[0].DefaultView;
         pds.AllowPaging = true;
         pds.PageSize = 20;
-        int iPage;
+        int CurPage;
         // SelectedValue is never null, only empty when the list has no items, and Convert.ToInt32
         // of an empty string throws, so the else branch is not reached.
         if (this.iPage.SelectedValue != null)
         {
-            iPage = Convert.ToInt32(this.iPage.SelectedValue);
+            CurPage = Convert.ToInt32(this.iPage.SelectedValue);
         }
         else
         {
-            iPage = 1;
+            CurPage = 1;
         }
-        pds.CurrentPageIndex = iPage - 1;
-        Label1.Text = "当前页：第" + iPage.ToString() + "/" + pds.PageCount + "页";
+        pds.CurrentPageIndex = CurPage - 1;
+        Label1.Text = "当前页：第" + CurPage.ToString() + "/" + pds.PageCount + "页";
         Label2.Text = "共有" + pds.DataSourceCount + "条记录　" + pds.PageSize + "/页";
         if (!pds.IsFirstPage)
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (iPage - 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
         }
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&YX_fla=" + YX_flag + "&classroot=" + classid + "";
         if (!pds.IsLastPage)
         {
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (iPage + 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
         }
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount + "&YX_fla=" + YX_flag + "&classroot=" + classid + "";
 
