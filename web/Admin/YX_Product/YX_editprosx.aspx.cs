@@ -37,8 +37,8 @@ public partial class Admin_YX_Product_YX_editprosx : System.Web.UI.Page
                         prosx1.NOSet = 1;  //如果选了 “未选系列”  NOset=1
                     }
                     //以下两行代码是类名绑定 classroot值，在classroot类中定义了，在编辑页面处理
-                    prosx1.SelectID = (int)Convert.ToInt16(dr["YX_parentID"]);   //原文件类名      
-                    prosx1.Classid = (int)Convert.ToInt16(Request.QueryString["YX_Mid"]);//传值要编辑的id
+                    prosx1.SelectID = Convert.ToInt16(dr["YX_parentID"]);   //原文件类名      
+                    prosx1.Classid = Convert.ToInt16(Request.QueryString["YX_Mid"]);//传值要编辑的id
                     // Column 0 is the row id; the save step updates the row named here.
                     HiddenField1.Value = dr[0].ToString();//标识要编辑的id
                     HiddenField2.Value = Request.QueryString["YX_Mid"].ToString();//返回所要ID
