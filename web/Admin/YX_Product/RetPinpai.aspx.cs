@@ -18,7 +18,7 @@ public partial class Admin_YX_Product_RetPinpai : System.Web.UI.Page
         Exsql.Open();
         if (Request["state"] != null)
         {
-            string cID = Request["state"].ToString();
+            string cID = Request["state"];
             SqlDataAdapter myda = new SqlDataAdapter("select * from YX_PinPai where YX_ClassID=" + Convert.ToInt16(cID), Exsql.con);
             DataSet mydt = new DataSet("PinPai");
             myda.Fill(mydt);

@@ -54,7 +54,7 @@ public partial class Admin_YX_Product_YX_AddClass : System.Web.UI.Page
         string Str_Cs=YX_Cs.Text;
 
         // The name must be unique across the whole tree, not only among siblings.
-        if (check_name(YX_Class.ToString()) == true)
+        if (check_name(YX_Class) == true)
         {
             exc1.Add_ProducClass(YX_UID,YX_Class,Key_Word,YX_Grade,Str_Cs);
             Response.Redirect("YX_Addclass.aspx");

@@ -73,8 +73,8 @@ public partial class Admin_YX_Product_YX_EditPinPai : System.Web.UI.Page
         // The class id comes from the picker's posted "classroot" field; if that field is missing,
         // ToString throws.
         cmd.Parameters.AddWithValue("@classid", this.Request.Form["classroot"].ToString());
-        cmd.Parameters.AddWithValue("@pic", this.imgUrl.Text.ToString());
-        cmd.Parameters.AddWithValue("@content", this.TextBox2.Text.ToString());
+        cmd.Parameters.AddWithValue("@pic", this.imgUrl.Text);
+        cmd.Parameters.AddWithValue("@content", this.TextBox2.Text);
         cmd.ExecuteNonQuery();
         Exsql.Close();
         ChangeHope.ChangeHope_fc.Show_Msg("操作成功！", "AdminPPai.aspx?YX_FS=admin");

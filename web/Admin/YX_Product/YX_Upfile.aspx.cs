@@ -17,7 +17,7 @@ public partial class Admin_YX_Product_YX_Upfile : System.Web.UI.Page
         if (FileUpload1.PostedFile != null)
         {
             string savePath = "YX_UpFile/Small/";
-            string fileName = FileUpload1.FileName.ToString();
+            string fileName = FileUpload1.FileName;
             int indextemp;
             string houzui;
             // Takes everything after the last dot, so "a.b.jpg" yields "jpg".
