@@ -689,11 +689,11 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
 
                     string S = thisDataSet.Tables[0].Rows[i][0].ToString();
 
-                    string youge = Server.MapPath("..\\..\\") + "YX_UpFile\\Small\\" + Path.GetFileName(S.Replace('\\', '/'));   //只取文件名（\ 与 / 都作分隔），小图都在该文件夹
+                    string filePath = Server.MapPath("..\\..\\") + "YX_UpFile\\Small\\" + Path.GetFileName(S.Replace('\\', '/'));   //只取文件名（\ 与 / 都作分隔），小图都在该文件夹
 
-                    if (File.Exists(youge))  //如果存在的话就删除
+                    if (File.Exists(filePath))  //如果存在的话就删除
                     {
-                        File.Delete(youge);    //删除物理路径
+                        File.Delete(filePath);    //删除物理路径
                     }
                 }
                 sql = "delete from YX_Product where YX_ID in (" + YX_CH + ")";
