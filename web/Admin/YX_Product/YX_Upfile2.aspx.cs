@@ -23,7 +23,7 @@ public partial class Admin_YX_Product_YX_UpFile2 : System.Web.UI.Page
           
             string path = "YX_UpFile/Big/";
             string filex = this.FileUpload1.FileName;          
-            string fname2, oldname;
+            string fname2, newname;
             // When the name has no dot, pos is -1 and the whole name is taken as the extension,
             // which the check below then rejects.
             int pos = filex.LastIndexOf(".");
@@ -39,14 +39,14 @@ public partial class Admin_YX_Product_YX_UpFile2 : System.Web.UI.Page
       
                 // The name is built from the timestamp, zero-padded down to the millisecond, so
                 // only two uploads in the same millisecond would overwrite each other.
-                oldname = sjname() + "." + fname2;
+                newname = sjname() + "." + fname2;
 
-            string savePath = Server.MapPath("~") + "\\YX_UpFile\\Big\\" + oldname;
+            string savePath = Server.MapPath("~") + "\\YX_UpFile\\Big\\" + newname;
 
             FileUpload1.PostedFile.SaveAs(savePath);
             // This hands the relative path to the form that hosts this page in a frame. It uses
             // the "YX_UpFile/Big/" form, not the disk path.
-            Response.Write("<script>parent.document.form1.imgUrl2.value='" + path + oldname + "';</script>");
+            Response.Write("<script>parent.document.form1.imgUrl2.value='" + path + newname + "';</script>");
            
         }
     }
