@@ -72,9 +72,9 @@ public partial class Admin_YX_Product_Edit_Num : System.Web.UI.Page
     {
         // Convert.ToInt32 throws on empty, non-numeric, or out-of-range stock input, and nothing
         // is written in that case.
-        int ynu = Convert.ToInt32(Edit_Num.Text);
+        int num = Convert.ToInt32(Edit_Num.Text);
         int YX_ID = Convert.ToInt32(Request.QueryString["YX_MID"]);
-        string YX_str = "update YX_Product set YX_KcNum=" + ynu + " where YX_ID=" + YX_ID;
+        string YX_str = "update YX_Product set YX_KcNum=" + num + " where YX_ID=" + YX_ID;
         YX_sql mysql = new YX_sql();
         mysql.Open();
         mysql.YX_ExecSql(YX_str);
