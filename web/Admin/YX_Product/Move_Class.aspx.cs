@@ -5,11 +5,11 @@ using System.Data;
 using System.Data.OleDb;
 public partial class Admin_YX_Product_Move_Class : System.Web.UI.Page
 {
+    YX_sql Exsql = new YX_sql();
     /// <summary>
     /// The page posts back to itself, so this is read again on every request. Convert.ToInt16 gives
     /// 0 when YX_MID is absent, and it throws once the value is past 32767.
     /// </summary>
-    YX_sql Exsql = new YX_sql();
     private int YX_ID = Convert.ToInt16(System.Web.HttpContext.Current.Request["YX_MID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
