@@ -64,7 +64,7 @@ public partial class Admin_Orderform_YX_Abipay : System.Web.UI.Page
     {
         // Both fields must still be non-empty after cleaning. A value made only of removed
         // characters counts as empty.
-        if (ClearInputString(paykey.Text.ToString(), paykey.Text.ToString().Length) != "" && ClearInputString(paypartner.Text.ToString(), paypartner.Text.ToString().Length) != "")
+        if (ClearInputString(paykey.Text, paykey.Text.Length) != "" && ClearInputString(paypartner.Text, paypartner.Text.Length) != "")
         {
             #region 数据库连接
             try
@@ -80,8 +80,8 @@ public partial class Admin_Orderform_YX_Abipay : System.Web.UI.Page
 
             SqlCommand cmd = new SqlCommand(sql, Exsql.con);
             // The stored value is the cleaned one. " ab cd " is saved as "abcd".
-            cmd.Parameters.AddWithValue("@Yx_Key", ClearInputString(paykey.Text.ToString(), paykey.Text.ToString().Length));
-            cmd.Parameters.AddWithValue("@Yx_Partner", ClearInputString(paypartner.Text.ToString(), paypartner.Text.ToString().Length));
+            cmd.Parameters.AddWithValue("@Yx_Key", ClearInputString(paykey.Text, paykey.Text.Length));
+            cmd.Parameters.AddWithValue("@Yx_Partner", ClearInputString(paypartner.Text, paypartner.Text.Length));
             try
             {  cmd.ExecuteNonQuery(); }
             catch (Exception Ex)
