@@ -167,10 +167,10 @@ public partial class Admin_Orderform_YX_OrderForm : System.Web.UI.Page
 
         //设置链接
         if (!objPds2.IsFirstPage)
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (Convert.ToInt32(CurPage) - 1);
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1);
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1";
         if (!objPds2.IsLastPage)
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (Convert.ToInt32(CurPage) + 1);
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1);
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + objPds2.PageCount;
 
         //跳转下拉框
@@ -224,10 +224,10 @@ public partial class Admin_Orderform_YX_OrderForm : System.Web.UI.Page
 
         //设置链接
         if (!objPds2.IsFirstPage)
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (Convert.ToInt32(CurPage) - 1);
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1);
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1";
         if (!objPds2.IsLastPage)
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (Convert.ToInt32(CurPage) + 1);
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1);
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + objPds2.PageCount;
 
         //跳转下拉框
