@@ -114,8 +114,8 @@ public partial class Admin_Orderform_YX_OrderForm : System.Web.UI.Page
         {
             Exc_sql.Open();
             string strSql = "select * from YX_OrderForm where YX_Ok=1 order by YX_ID desc"; //脚本字符串
-            ChangHope_DB te = new ChangHope_DB();
-            DataSet dst = te.Db_ds(strSql, "YX_Prodect");
+            ChangHope_DB db = new ChangHope_DB();
+            DataSet dst = db.Db_ds(strSql, "YX_Prodect");
             dg1.DataSource = datalistbind(dst);
             dg1.DataBind();
         }
@@ -138,8 +138,8 @@ public partial class Admin_Orderform_YX_OrderForm : System.Web.UI.Page
         Exc_sql.Open();
         string strSql = "select * from YX_Shoping where YX_OrderID='" + orderform.Replace("'", "''") + "' order by YX_OrderAddtime desc"; //脚本字符串
         //创建数据集，执行数据库查询操作
-        ChangHope_DB te = new ChangHope_DB();
-        DataSet dst = te.Db_ds(strSql, "Shoping");
+        ChangHope_DB db = new ChangHope_DB();
+        DataSet dst = db.Db_ds(strSql, "Shoping");
         dg2.DataSource = dst;							//绑定数据显示在DataGrid中
         dg2.DataBind();
         Exc_sql.Close();
@@ -201,8 +201,8 @@ public partial class Admin_Orderform_YX_OrderForm : System.Web.UI.Page
 
         string strSql = "select * from YX_OrderForm where YX_Ok=1 order by YX_ID desc"; //脚本字符串
         //创建数据集，执行数据库查询操作
-        ChangHope_DB te = new ChangHope_DB();
-        DataSet dst = te.Db_ds(strSql, "loginfo");
+        ChangHope_DB db = new ChangHope_DB();
+        DataSet dst = db.Db_ds(strSql, "loginfo");
 
 
         //将数据集添加到可分页的数据源
@@ -528,8 +528,8 @@ public partial class Admin_Orderform_YX_OrderForm : System.Web.UI.Page
         Exc_sql.Open();
         string strSql = "select * from YX_Matches"; //脚本字符串
         //创建数据集，执行数据库查询操作
-        ChangHope_DB te = new ChangHope_DB();
-        DataSet dst = te.Db_ds(strSql, "tab1");
+        ChangHope_DB db = new ChangHope_DB();
+        DataSet dst = db.Db_ds(strSql, "tab1");
         DropDownList2.DataSource = dst.Tables[0].DefaultView;
         DropDownList2.DataTextField = "YX_DowryType";
         DropDownList2.DataValueField = "YX_DowryType";
@@ -547,8 +547,8 @@ public partial class Admin_Orderform_YX_OrderForm : System.Web.UI.Page
         string strSql = "select * from YX_Remittance"; //脚本字符串
         string strSql_1 = "";
         //创建数据集，执行数据库查询操作
-        ChangHope_DB te = new ChangHope_DB();
-        DataSet dst = te.Db_ds(strSql, "tab1");
+        ChangHope_DB db = new ChangHope_DB();
+        DataSet dst = db.Db_ds(strSql, "tab1");
         DropDownList3.DataSource = dst.Tables[0].DefaultView;
         DropDownList3.DataTextField = "YX_HKFution";
         DropDownList3.DataValueField = "YX_HKFution";

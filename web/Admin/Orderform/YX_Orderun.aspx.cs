@@ -37,8 +37,8 @@ public partial class Admin_Orderform_YX_Orderun : System.Web.UI.Page
         {
             Exc_sql.Open();
             string strSql = "select * from YX_OrderForm where YX_Ok=1 and YX_OrderStart=0 order by YX_OrderDate desc"; //脚本字符串
-            ChangHope_DB te = new ChangHope_DB();
-            DataSet dst = te.Db_ds(strSql, "YX_Prodect");
+            ChangHope_DB db = new ChangHope_DB();
+            DataSet dst = db.Db_ds(strSql, "YX_Prodect");
             dg1.DataSource = datalistbind(dst);
             dg1.DataBind();
           
@@ -119,8 +119,8 @@ public partial class Admin_Orderform_YX_Orderun : System.Web.UI.Page
 
         string strSql = "select * from YX_OrderForm where YX_Ok=1 and YX_OrderStart=0 order by YX_ID desc"; //脚本字符串
         //创建数据集，执行数据库查询操作
-        ChangHope_DB te = new ChangHope_DB();
-        DataSet dst = te.Db_ds(strSql, "loginfo");
+        ChangHope_DB db = new ChangHope_DB();
+        DataSet dst = db.Db_ds(strSql, "loginfo");
 
 
         //将数据集添加到可分页的数据源
