@@ -26,13 +26,13 @@ public partial class Admin_Orderform_YX_OrderForm : System.Web.UI.Page
     {
         // YX_FS=Edit with YX_MID=<order id> shows the edit panel for that order. Any other request
         // shows the paged list of all confirmed orders.
-        string usertype = Request.QueryString["YX_FS"];
+        string flag = Request.QueryString["YX_FS"];
         string strSql = "";
         string YX_CntID = Request.QueryString["YX_MID"];
         if (!IsPostBack)
         {
             //修改
-            if (usertype == "Edit")
+            if (flag == "Edit")
             {
                 if (YX_CntID != "")
                 {
