@@ -65,10 +65,10 @@ public partial class Admin_Orderform_YX_OrderOk : System.Web.UI.Page
         Label1.Text = "当前页：第" + CurPage.ToString() + "/" + pds.PageCount + "页";
         Label2.Text = "共有" + pds.DataSourceCount + "条记录　" + pds.PageSize + "/页";
         if (!pds.IsFirstPage)
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + Convert.ToInt32(CurPage - 1);
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1);
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1";
         if (!pds.IsLastPage)
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + Convert.ToInt32(CurPage + 1);
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1);
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount;
         // The page list is built once. Postbacks keep the selected item and do not add items
         // again.
@@ -103,10 +103,10 @@ public partial class Admin_Orderform_YX_OrderOk : System.Web.UI.Page
         Label1.Text = "当前页：第" + CurPage.ToString() + "/" + pds.PageCount + "页";
         Label2.Text = "共有" + pds.DataSourceCount + "条记录　" + pds.PageSize + "/页";
         if (!pds.IsFirstPage)
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + Convert.ToInt32(CurPage - 1);
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1);
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1";
         if (!pds.IsLastPage)
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + Convert.ToInt32(CurPage + 1);
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1);
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount;
         // This handler only runs on postback, so the list is never rebuilt here.
         if (!IsPostBack)
