@@ -158,16 +158,16 @@ public partial class Admin_Orderform_YX_OrderOk : System.Web.UI.Page
         }
         string sql = "";
         // 1 marks the checked orders unprocessed, 2 marks them processed, and 3 deletes them.
-        int iE = Convert.ToInt16(DropDownList1.SelectedValue);
-        if (iE == 1)
+        int opt = Convert.ToInt16(DropDownList1.SelectedValue);
+        if (opt == 1)
         {
             sql = "update YX_OrderForm set YX_OrderStart=0 where YX_ID in (" + YX_CH + ")";
         }
-        else if (iE == 2)
+        else if (opt == 2)
         {
             sql = "update YX_OrderForm set YX_OrderStart=1 where YX_ID in (" + YX_CH + ")";
         }
-        else if (iE == 3)
+        else if (opt == 3)
         {
             sql = "delete from YX_OrderForm where YX_ID in (" + YX_CH + ")";
         }
