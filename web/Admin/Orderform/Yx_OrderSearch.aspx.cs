@@ -18,10 +18,10 @@ public partial class Admin_Orderform_Yx_OrderSearch : System.Web.UI.Page
     {
         // Each search is driven by the query string, so a redirect from a button click runs it on
         // a plain GET. Both searches run if all three keys are present.
-        if (Request.QueryString["oid"] != null) { OrderBindno( Request.QueryString["oid"].ToString()); }
+        if (Request.QueryString["oid"] != null) { OrderBindno( Request.QueryString["oid"]); }
         // The date search needs both keys. A key sent with an empty value is not null, so it still
         // reaches OderBinddate.
-        if (Request.QueryString["did"] != null && Request.QueryString["didend"]!=null) { OderBinddate(Request.QueryString["did"].ToString(), Request.QueryString["didend"].ToString()); }
+        if (Request.QueryString["did"] != null && Request.QueryString["didend"]!=null) { OderBinddate(Request.QueryString["did"], Request.QueryString["didend"]); }
     }
 
     /// <summary>
@@ -211,7 +211,7 @@ public partial class Admin_Orderform_Yx_OrderSearch : System.Web.UI.Page
     {
         // maxlength is the untrimmed length, so the cut inside ClearInputString never shortens
         // this value.
-        string id =ClearInputString(orderno.Text.ToString(), orderno.Text.Length);
+        string id =ClearInputString(orderno.Text, orderno.Text.Length);
         orderno.Text = "";
         Response.Redirect("Yx_OrderSearch.aspx?oid=" + id );
     }
@@ -237,8 +237,8 @@ public partial class Admin_Orderform_Yx_OrderSearch : System.Web.UI.Page
     protected void Button2_Click(object sender, EventArgs e)
     {
         
-        string datestart = orderdate.Text.ToString();
-        string dateend = orderdateend.Text.ToString();
+        string datestart = orderdate.Text;
+        string dateend = orderdateend.Text;
         // Both keys are always sent, even when a box is empty.
         Response.Redirect("Yx_OrderSearch.aspx?didend=" + dateend + "&did=" + datestart);
     }
