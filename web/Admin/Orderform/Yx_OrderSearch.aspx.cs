@@ -85,7 +85,7 @@ public partial class Admin_Orderform_Yx_OrderSearch : System.Web.UI.Page
         d=d.Add(TimeSpan.FromDays(1));
         // This is formatted with the server's current culture. The database must read the string
         // back as the same day.
-        string npjdt = d.ToShortDateString();
+        string endbound = d.ToShortDateString();
         try { Exsql.Open(); }
 
         catch (Exception ex) { Response.Write("数据库连接失败!" + ex.Message); }
@@ -96,7 +96,7 @@ public partial class Admin_Orderform_Yx_OrderSearch : System.Web.UI.Page
          // The start date goes as a string parameter and is converted by SQL Server, so its format
          // must be one the database accepts.
          cmd.Parameters.AddWithValue("@datestart", datestart);
-         cmd.Parameters.AddWithValue("@dateend", npjdt);
+         cmd.Parameters.AddWithValue("@dateend", endbound);
 
         SqlDataReader Sdr = null;
 
