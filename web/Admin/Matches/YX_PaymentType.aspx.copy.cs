@@ -14,13 +14,13 @@ public partial class Admin_Matches_YX_PaymentType : System.Web.UI.Page
     YX_sql Exc_sql = new YX_sql();
 	protected void Page_Load(object sender, EventArgs e)
 	{
-		string Falg = Request.QueryString["YX_FS"];
+		string flag = Request.QueryString["YX_FS"];
 		string ID = Request.QueryString["YX_MID"];
 		string sql = "";
 
 		if (!IsPostBack)
 		{
-			if (Falg == "Edit")
+			if (flag == "Edit")
 			{
 				if (ID == null)
 				{
@@ -46,7 +46,7 @@ public partial class Admin_Matches_YX_PaymentType : System.Web.UI.Page
 				dr.Close();
 				Exc_sql.Close();
 			}
-			else if (Falg == "Del")
+			else if (flag == "Del")
 			{
 				Exc_sql.Open();
 				sql = "Delete from YX_Remittance where YX_ID=" + Convert.ToInt16(ID);
