@@ -30,8 +30,8 @@ public partial class Admin_Matches_YX_OnlineHK : System.Web.UI.Page
 				this.TextBox3.Text = dr["YX_HankUser"].ToString();
 				this.TextBox4.Text = dr["YX_HankXX"].ToString();
 				this.TextBox7.Text = dr["YX_AdiUser"].ToString();
-				int Term = Convert.ToInt16(dr["YX_HankOk"]);
-				if (Term == 1)
+				int enabled = Convert.ToInt16(dr["YX_HankOk"]);
+				if (enabled == 1)
 				{
 					CheckBox1.Checked = true;
 				}
@@ -52,8 +52,8 @@ public partial class Admin_Matches_YX_OnlineHK : System.Web.UI.Page
 				this.TextBox1.Text = dr2["YX_HankName"].ToString();
 				this.TextBox5.Text = dr2["YX_HankUser"].ToString();
 				this.TextBox6.Text = dr2["YX_HankXX"].ToString();
-				int Term2 = Convert.ToInt16(dr2["YX_HankOk"]);
-				if (Term2 == 1)
+				int enabled2 = Convert.ToInt16(dr2["YX_HankOk"]);
+				if (enabled2 == 1)
 				{
 					CheckBox2.Checked = true;
 				}
@@ -70,17 +70,17 @@ public partial class Admin_Matches_YX_OnlineHK : System.Web.UI.Page
 
 	protected void Button1_Click(object sender, EventArgs e)
 	{
-		int Term = 0;
+		int enabled = 0;
 		if (CheckBox1.Checked)
 		{
-			Term = 1;
+			enabled = 1;
 		}
 		else
 		{
-			Term = 0;
+			enabled = 0;
 		}
 		Exsql.Open();
-		sql = "Update YX_Onlinepayment set YX_HankName=@YX_HankName,YX_HankUser=@YX_HankUser,YX_HankXX=@YX_HankXX,YX_HankOk=" + Term + ",YX_AdiUser=@YX_AdiUser where YX_ID=1";
+		sql = "Update YX_Onlinepayment set YX_HankName=@YX_HankName,YX_HankUser=@YX_HankUser,YX_HankXX=@YX_HankXX,YX_HankOk=" + enabled + ",YX_AdiUser=@YX_AdiUser where YX_ID=1";
 		SqlCommand cmd = new SqlCommand(sql, Exsql.con);
 		cmd.Parameters.AddWithValue("@YX_HankName", this.TextBox2.Text);
 		cmd.Parameters.AddWithValue("@YX_HankUser", this.TextBox3.Text);
@@ -92,17 +92,17 @@ public partial class Admin_Matches_YX_OnlineHK : System.Web.UI.Page
 	}
 	protected void Button2_Click(object sender, EventArgs e)
 	{
-		int Term = 0;
+		int enabled = 0;
 		if (CheckBox2.Checked)
 		{
-			Term = 1;
+			enabled = 1;
 		}
 		else
 		{
-			Term = 0;
+			enabled = 0;
 		}
 		Exsql.Open();
-		sql = "Update YX_Onlinepayment set YX_HankName=@YX_HankName,YX_HankUser=@YX_HankUser,YX_HankXX=@YX_HankXX,YX_HankOk=" + Term + " where YX_ID=2";
+		sql = "Update YX_Onlinepayment set YX_HankName=@YX_HankName,YX_HankUser=@YX_HankUser,YX_HankXX=@YX_HankXX,YX_HankOk=" + enabled + " where YX_ID=2";
 		SqlCommand cmd = new SqlCommand(sql, Exsql.con);
 		cmd.Parameters.AddWithValue("@YX_HankName", this.TextBox1.Text);
 		cmd.Parameters.AddWithValue("@YX_HankUser", this.TextBox5.Text);
