@@ -103,22 +103,22 @@ public partial class Admin_Orderform_YX_Abipay : System.Web.UI.Page
 			{
 				switch (inputstring[i])
 				{
-					case '\x0020':
+					case ' ':
 						retVal.Append("");
 						break;
-					case '\x0022':
+					case '"':
 						retVal.Append("");
 						break;
-					case '\x003E':
+					case '>':
 						retVal.Append("");
 						break;
-					case '\x003C':
+					case '<':
 						retVal.Append("");
 						break;
-					case '\x0021':
+					case '!':
 						retVal.Append(inputstring[i]);
 						break;
-					case '\x003D':
+					case '=':
 						retVal.Append(inputstring[i]);
 						break;
 					default:
@@ -127,7 +127,7 @@ public partial class Admin_Orderform_YX_Abipay : System.Web.UI.Page
 				}
 			}
 			// 删除返回值中所有的单引号
-			retVal.Replace("\x0027", "");
+			retVal.Replace("'", "");
 
 		}
 		return retVal.ToString();
