@@ -51,7 +51,7 @@ public partial class Admin_Orderform_YX_Abipay : System.Web.UI.Page
 	}
 	protected void Button1_Click(object sender, EventArgs e)
 	{
-        if (ClearInputString(this.paykey.Text.ToString(), this.paykey.Text.ToString().Length) != "" && ClearInputString(this.paypartner.Text.ToString(), this.paypartner.Text.ToString().Length) != "")
+        if (ClearInputString(this.paykey.Text, this.paykey.Text.Length) != "" && ClearInputString(this.paypartner.Text, this.paypartner.Text.Length) != "")
 		{
             try
             {
@@ -63,10 +63,10 @@ public partial class Admin_Orderform_YX_Abipay : System.Web.UI.Page
             }
             string strsql = "UPDATE Yx_Abipay SET Yx_Key=@Yx_Key,Yx_Partner=@Yx_Partner";
             SqlCommand cmd = new SqlCommand(strsql, Exsql.con);
-            cmd.Parameters.AddWithValue("@Yx_Key", ClearInputString(this.paykey.Text.ToString()
-				, this.paykey.Text.ToString().Length));
-            cmd.Parameters.AddWithValue("@Yx_Partner", ClearInputString(this.paypartner.Text.ToString()
-                , this.paypartner.Text.ToString().Length));
+            cmd.Parameters.AddWithValue("@Yx_Key", ClearInputString(this.paykey.Text
+				, this.paykey.Text.Length));
+            cmd.Parameters.AddWithValue("@Yx_Partner", ClearInputString(this.paypartner.Text
+                , this.paypartner.Text.Length));
             try { cmd.ExecuteNonQuery(); } catch (Exception ex) { Response.Write("更新支付宝接口信息时出错！" + ex.Message); Exsql.Close(); return; }
             Exsql.Close();
 			this.BindPayInfo();
