@@ -537,18 +537,18 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
             purchasePrice = minPrice;
         }
         string path = "";
-        UploadFilePic ss;
+        UploadFilePic up;
         if (photo.FileName != null && photo.FileName != "")
         {
-            ss = new UploadFilePic();
+            up = new UploadFilePic();
 
-            ss._dirUrl = "\\YX_UpFile\\Small\\";
-            ss._weburl = "YX_UpFile/Small/";
-            ss._PicType = "jpeg|jpg|bmp|gif";
-            ss.FileLength = 50;
+            up._dirUrl = "\\YX_UpFile\\Small\\";
+            up._weburl = "YX_UpFile/Small/";
+            up._PicType = "jpeg|jpg|bmp|gif";
+            up.FileLength = 50;
 
-            ss.UploadPic(photo);
-            path = ss._NewFileName;
+            up.UploadPic(photo);
+            path = up._NewFileName;
         }
 
         string copy = "";
