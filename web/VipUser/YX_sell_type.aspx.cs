@@ -384,7 +384,7 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
     {
         int uservip_id = top_vip1.user_id;
         int sell_type = 0;
-        int num_bin = 0;
+        int class_id = 0;
         string yx_prosx = "";
         string yx_propinpai = "";
         string content = "";
@@ -415,7 +415,7 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
         }
         else
         {
-            num_bin = Convert.ToInt32(Request["yx_classid"]);
+            class_id = Convert.ToInt32(Request["yx_classid"]);
         }
         if (CheckBox1.Checked)
         {
@@ -560,7 +560,7 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
         ChangHope_Product product = new ChangHope_Product();
         product.Open();
         product.YXUserid = uservip_id;
-        product.YXClass = num_bin;
+        product.YXClass = class_id;
         product.YXProductName = pro_title;
         product.YXProsxid = yx_prosx;
         product.YXproskin = skropt;
