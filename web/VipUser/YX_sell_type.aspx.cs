@@ -24,7 +24,7 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
 
             if (Request.Cookies["use"] != null)
             {
-                string classid = Request.Cookies["use"].Values[0].ToString();
+                string classid = Request.Cookies["use"].Values[0];
                 string[] ls = classid.Split(',');
                 foreach (string s in ls)
                 {
@@ -36,7 +36,7 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
                     if (ds.Tables[0].Rows.Count == 0) continue;
                     ListItem li = new ListItem();
                     li.Text = ds.Tables[0].Rows[0]["YX_ClassName"].ToString();
-                    li.Value = s.ToString();
+                    li.Value = s;
                     ddl.Items.Add(li);
                 }
             }
@@ -177,19 +177,19 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
 
         if (Request.Cookies["use"] != null)
         {
-            string classid = Request.Cookies["use"].Values[0].ToString();
+            string classid = Request.Cookies["use"].Values[0];
             string[] ls = classid.Split(',');
             foreach (string s in ls)
             {
-                if (s.ToString() == root.ToString())
+                if (s == root.ToString())
                 {
                     return;
                 }
             }
 
-            string classids = Request.Cookies["use"].Values[0].ToString() + "," + root.ToString();
+            string classids = Request.Cookies["use"].Values[0] + "," + root.ToString();
             Response.Cookies.Clear();
-            Response.Cookies["use"].Values.Add("classid", classids.ToString());
+            Response.Cookies["use"].Values.Add("classid", classids);
             DateTime datefrom = DateTime.Now;
             Response.Cookies["use"].Expires = datefrom.AddDays(1);
             return;
@@ -217,8 +217,7 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
         if (depath > 0)
         {
             string[] classdepath;
-            string s = prorootpath;
-            classdepath = s.Split(',');
+            classdepath = prorootpath.Split(',');
             for (int i = 0; i < classdepath.Length; i++)
             {
                 Exc_sql.Open();
@@ -438,23 +437,23 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
         }
         else
         {
-            pro_title = Request.Form["stitle"].ToString();
+            pro_title = Request.Form["stitle"];
         }
 
 
         if (Request.Form["prosx"] != null)
         {
-            yx_prosx = Request.Form["prosx"].ToString();
+            yx_prosx = Request.Form["prosx"];
         }
 
         if (Request.Form["propp"] != null)
         {
-            yx_propinpai = Request.Form["propp"].ToString();
+            yx_propinpai = Request.Form["propp"];
         }
 
         if (Request.Form["content"] != null)
         {
-            content = Request.Form["content"].ToString();
+            content = Request.Form["content"];
         }
         else
         {
@@ -465,7 +464,7 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
 
         if (Request.Form["dwNum"] != null)
         {
-            if (!ChangeHope.ChangeHope_fc.RteNum(Request.Form["dwNum"].ToString()))
+            if (!ChangeHope.ChangeHope_fc.RteNum(Request.Form["dwNum"]))
             {
                 ChangeHope.ChangeHope_fc.Show_Msg("商品数量必须为数字");
             }
