@@ -62,7 +62,7 @@ public partial class Vipuser_Vipuseryz : System.Web.UI.Page
 
          string strexesql;
 
-        strexesql = "update yx_userinfo set yx_userTname='"+ChangeHope.ChangeHope_fc.newstr(Request["sName"].ToString())+"',YX_user_icd='"+ChangeHope.ChangeHope_fc.newstr(Request["cIdentitycardType"].ToString())+"',yx_sfzpic='"+ ChangeHope.ChangeHope_fc.newstr(filename.ToString()) + "',YX_Authentication=2 where yx_userid="+ user_id +"";
+        strexesql = "update yx_userinfo set yx_userTname='"+ChangeHope.ChangeHope_fc.newstr(Request["sName"].ToString())+"',YX_user_icd='"+ChangeHope.ChangeHope_fc.newstr(Request["cIdentitycardType"].ToString())+"',yx_sfzpic='"+ ChangeHope.ChangeHope_fc.newstr(filename) + "',YX_Authentication=2 where yx_userid="+ user_id +"";
         
         
         try
