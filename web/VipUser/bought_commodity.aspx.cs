@@ -62,7 +62,7 @@ public partial class VipUser_bought_commodity : System.Web.UI.Page
             }
             if (Request["sTitle"] != null && Request["sTitle"] != "")
             {
-                sTitle = Server.UrlDecode(Request["sTitle"].ToString());
+                sTitle = Server.UrlDecode(Request["sTitle"]);
             }
             Response.Write(Server.HtmlEncode(sTitle));
             string key = "";
@@ -200,7 +200,7 @@ public partial class VipUser_bought_commodity : System.Web.UI.Page
     public string fr_year()
     {
         string aa = "<select name=fr_year>";
-        int a = Convert.ToInt32(System.DateTime.Now.Year);
+        int a = System.DateTime.Now.Year;
         int num = 0;
         for (int i = 0; i < 3; i++)//输出三个年份的数据
         {
@@ -213,7 +213,7 @@ public partial class VipUser_bought_commodity : System.Web.UI.Page
     public string fr_year2()
     {
         string aa = "<select name=to_year>";
-        int a = Convert.ToInt32(System.DateTime.Now.Year);
+        int a = System.DateTime.Now.Year;
         int num = 0;
         for (int i = 0; i < 3; i++)//输出三个年份的数据
         {

@@ -84,7 +84,7 @@ public partial class VipUser_sold_commodity : System.Web.UI.Page
             }
             if (Request["sTitle"] != null && Request["sTitle"] != "")
             {
-                sTitle = Server.UrlDecode(Request["sTitle"].ToString());
+                sTitle = Server.UrlDecode(Request["sTitle"]);
 
             }
             Response.Write(Server.HtmlEncode(sTitle));
@@ -259,7 +259,7 @@ public partial class VipUser_sold_commodity : System.Web.UI.Page
     {
        string strs;
        strs = "<select name=fr_year>";
-       int year = Convert.ToInt32(System.DateTime.Now.Year);
+       int year = System.DateTime.Now.Year;
 
        int a = 0;
        for (int i = 0; i < 3; i++)
@@ -281,7 +281,7 @@ public partial class VipUser_sold_commodity : System.Web.UI.Page
 
         string strs;
         strs = "<select name=to_year>";
-        int year =Convert.ToInt32(System.DateTime.Now.Year);
+        int year =System.DateTime.Now.Year;
 
         int a = 0;
         for (int i = 0; i < 3; i++)
