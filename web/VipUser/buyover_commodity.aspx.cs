@@ -43,12 +43,12 @@ public partial class VipUser_buyover_commodity : System.Web.UI.Page
         }
     }
 
-    public string sj(object sj1,int sj2)
+    public string sj(object addtime,int days)
     {
     
         DateTime dt;
-        dt = Convert.ToDateTime(sj1);
-        DateTime dt_point = dt.AddDays(sj2);
+        dt = Convert.ToDateTime(addtime);
+        DateTime dt_point = dt.AddDays(days);
         DateTime now = System.DateTime.Now;
         return Convert.ToString(dt_point.Subtract(now).Days);
     
