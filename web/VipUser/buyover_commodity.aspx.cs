@@ -95,8 +95,7 @@ public partial class VipUser_buyover_commodity : System.Web.UI.Page
     }
     public int tj()
     {
-        string aa = "select count(yx_id) from yx_jppro where YX_paimaizt=1 and yx_reuserid=" + top_vip1.user_id + "";
-        int aa1 = Exc_sql.YX_Execint(aa);
-        return aa1;
+        string sql = "select count(yx_id) from yx_jppro where YX_paimaizt=1 and yx_reuserid=" + top_vip1.user_id + "";
+        return Exc_sql.YX_Execint(sql);
     }
 }
