@@ -35,8 +35,8 @@ public partial class VipUser_depot_commodity : System.Web.UI.Page
             }
             string num = Request["YX_CH"];
             int userid = top_vip1.user_id;
-            ChangHope_DB test = new ChangHope_DB();
-            test.Deleteproduct(num, userid);
+            ChangHope_DB db = new ChangHope_DB();
+            db.Deleteproduct(num, userid);
         }
         if (!IsPostBack || b == "删除")
         {
