@@ -15,18 +15,18 @@ public partial class VipUser_depot_commodity : System.Web.UI.Page
     ChangeHope.YX_sql Exc_sql = new ChangeHope.YX_sql();
     protected void Page_Load(object sender, EventArgs e)
     {
-        string a = "";
+        string del = "";
         if (Request["del"] != null)
         {
-            a = Request["del"].ToString();
+            del = Request["del"];
         }
-        string b = "";
+        string submitdel = "";
         if (Request["submitdel"] != null)
         {
-            b = Request["submitdel"].ToString();
+            submitdel = Request["submitdel"];
         }
 
-        if (a == "del" && b == "删除")
+        if (del == "del" && submitdel == "删除")
         {
             if (Request["YX_CH"] == null)
             {
@@ -38,7 +38,7 @@ public partial class VipUser_depot_commodity : System.Web.UI.Page
             ChangHope_DB db = new ChangHope_DB();
             db.Deleteproduct(num, userid);
         }
-        if (!IsPostBack || b == "删除")
+        if (!IsPostBack || submitdel == "删除")
         {
             manage_band();
         }
