@@ -186,11 +186,11 @@ public partial class VipUser_depot_commodity : System.Web.UI.Page
         {
             ChangeHope_fc.Show_Msg("数量不能为0,请填写正确");
         }
-        string bb = ((System.Web.UI.DataBoundLiteralControl)(object)e.Item.Cells[1].Controls[0]).Text;
-        string aa = "update yx_product set yx_kcnum=" + num + " where yx_userid=" + top_vip1.user_id + " and yx_id=" + Convert.ToInt32(bb) + "";
+        string proid = ((System.Web.UI.DataBoundLiteralControl)e.Item.Cells[1].Controls[0]).Text;
+        string sql = "update yx_product set yx_kcnum=" + num + " where yx_userid=" + top_vip1.user_id + " and yx_id=" + Convert.ToInt32(proid) + "";
         try
         {
-            Exc_sql.YX_ExecSql(aa);
+            Exc_sql.YX_ExecSql(sql);
         }
         catch
         {
