@@ -51,7 +51,7 @@ public partial class VipUser_depot_commodity : System.Web.UI.Page
             string sTitle = "";
             if (Request.QueryString["sTitle"] != null && Request.QueryString["sTitle"] != "")
             {
-                sTitle = Server.UrlDecode(Request["sTitle"].ToString());
+                sTitle = Server.UrlDecode(Request["sTitle"]);
             }
             string key = "";
             string table = "YX_product";
@@ -130,7 +130,7 @@ public partial class VipUser_depot_commodity : System.Web.UI.Page
         string bb = "";
         if (url != null && url != "")
         {
-            bb = "<img src=../" + url.ToString() + " align=absmiddle  width=60 height=60>";
+            bb = "<img src=../" + url + " align=absmiddle  width=60 height=60>";
         }
         else
         {
