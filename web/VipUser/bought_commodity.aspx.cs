@@ -124,14 +124,14 @@ public partial class VipUser_bought_commodity : System.Web.UI.Page
             ChangeHope_fc.Show_Msg("请选择要操作的商品");
             Response.End();
         }
-        string num = Request["YX_CH"];
-        if (num == null || !IsIdList(num))
+        string ids = Request["YX_CH"];
+        if (ids == null || !IsIdList(ids))
         {
             ChangeHope_fc.Show_Msg("参数错误");
             return;
         }
 
-        string sql = "update yx_product set YX_zt=0 where yx_id in (" + num + ") and yx_userid=" + top_vip1.user_id + "";
+        string sql = "update yx_product set YX_zt=0 where yx_id in (" + ids + ") and yx_userid=" + top_vip1.user_id + "";
         try
         {
             Exc_sql.YX_ExecSql(sql);
