@@ -14,21 +14,21 @@ public partial class VipUser_law_list : System.Web.UI.Page
     {
         if (!IsPostBack)
         {
-            ChangeHope.YX_sql T_dr = new ChangeHope.YX_sql();
+            ChangeHope.YX_sql Exsql = new ChangeHope.YX_sql();
             DataGrid1.DataKeyField = "yx_id";
 
-            DataGrid1.DataSource = T_dr.Re_dr("select * from yx_ts");
+            DataGrid1.DataSource = Exsql.Re_dr("select * from yx_ts");
             DataGrid1.DataBind();
-            T_dr.Close();
-            DataGrid2.DataSource = T_dr.Re_dr("select * from yx_ts");
+            Exsql.Close();
+            DataGrid2.DataSource = Exsql.Re_dr("select * from yx_ts");
             DataGrid2.DataBind();
-            T_dr.Close();
-            DataGrid3.DataSource = T_dr.Re_dr("select * from yx_ts");
+            Exsql.Close();
+            DataGrid3.DataSource = Exsql.Re_dr("select * from yx_ts");
             DataGrid3.DataBind();
-            T_dr.Close();
-            DataGrid4.DataSource = T_dr.Re_dr("select * from yx_ts");
+            Exsql.Close();
+            DataGrid4.DataSource = Exsql.Re_dr("select * from yx_ts");
             DataGrid4.DataBind();
-            T_dr.Close();
+            Exsql.Close();
 
             string field = "yx_id,yx_userid,yx_proid,yx_tsuserid,yx_tscontent,yx_tszt,yx_tstype,yx_tsjg,yx_tsdate";
             Pager.Paging(DataGrid1, WebPager1, "YX_ts", "yx_id", 0, "yx_id", "", WebPager1.PageSize, WebPager1.CurrentPageIndex, field);
@@ -77,11 +77,11 @@ public partial class VipUser_law_list : System.Web.UI.Page
     {
 
 
-        ChangeHope.YX_sql T_dr = new ChangeHope.YX_sql();
+        ChangeHope.YX_sql Exsql = new ChangeHope.YX_sql();
         WebPager1.CurrentPageIndex = e.NewPageIndex;
-        DataGrid1.DataSource = T_dr.Re_dr("select * from yx_ts");
+        DataGrid1.DataSource = Exsql.Re_dr("select * from yx_ts");
         DataGrid1.DataBind();
-        T_dr.Close();
+        Exsql.Close();
         string field = "yx_id,yx_userid,yx_proid,yx_tsuserid,yx_tscontent,yx_tszt,yx_tstype,yx_tsjg,yx_tsdate";
         Pager.Paging(DataGrid1, WebPager1, "YX_ts", "yx_id", 0, "yx_id", "", WebPager1.PageSize, WebPager1.CurrentPageIndex, field);
     }
@@ -109,9 +109,9 @@ public partial class VipUser_law_list : System.Web.UI.Page
     }
     protected void DataGrid1_DeleteCommand(object source, DataGridCommandEventArgs e)
     {
-        ChangeHope.YX_sql T_dr = new ChangeHope.YX_sql();
+        ChangeHope.YX_sql Exsql = new ChangeHope.YX_sql();
         HttpCookie member = Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()];
-        T_dr.YX_ExecSql("delete from yx_ts where yx_id=" + DataGrid1.DataKeys[e.Item.ItemIndex].ToString() + " and yx_userid=" + (member == null ? 0 : Convert.ToInt32(member.Values["CH_userid"])));
+        Exsql.YX_ExecSql("delete from yx_ts where yx_id=" + DataGrid1.DataKeys[e.Item.ItemIndex].ToString() + " and yx_userid=" + (member == null ? 0 : Convert.ToInt32(member.Values["CH_userid"])));
 
         string field = "yx_id,yx_userid,yx_proid,yx_tsuserid,yx_tscontent,yx_tszt,yx_tstype,yx_tsjg,yx_tsdate";
         Pager.Paging(DataGrid1, WebPager1, "YX_ts", "yx_id", 0, "yx_id", "", WebPager1.PageSize, WebPager1.CurrentPageIndex, field);
