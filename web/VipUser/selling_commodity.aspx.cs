@@ -50,7 +50,6 @@ public partial class VipUser_selling_commodity : System.Web.UI.Page
             string picpath;
             pic = "select YX_Spic from YX_Product where YX_ID in (" + checkid + ") and YX_UserId=" + userid;
             SqlDataAdapter da1 = new SqlDataAdapter(pic, Exc_sql.con);
-            SqlCommand da2 = new SqlCommand(pic);
             DataSet ds1 = new DataSet();
 
             da1.Fill(ds1, "tbl");
@@ -132,7 +131,7 @@ public partial class VipUser_selling_commodity : System.Web.UI.Page
 
             if (iorder != 0)
             {
-                switch (Convert.ToInt32(iorder))
+                switch (iorder)
                 {
                     case 1:
                         orderfield = "YX_addtime";
