@@ -20,14 +20,14 @@ public partial class VipUser_selling_commodity : System.Web.UI.Page
         delflag="";
         if (Request["del"] != null)
         {
-            delflag = Request["del"].ToString();
+            delflag = Request["del"];
         }
 
         string submit22;
         submit22="";
         if (Request["submit22"] != null)
         {
-            submit22 = Request["submit22"].ToString();
+            submit22 = Request["submit22"];
         }
 
         if (delflag == "del" && submit22 == "删除")
@@ -120,7 +120,7 @@ public partial class VipUser_selling_commodity : System.Web.UI.Page
 
             if (Request["sTitle"] != null)
             {
-                sTitle = sTitle + " and yx_productname like '%" + Request["sTitle"].ToString().Replace("'", "''") + "%'";
+                sTitle = sTitle + " and yx_productname like '%" + Request["sTitle"].Replace("'", "''") + "%'";
             }
             //是否重复
             if (Repeat != 0)
