@@ -138,10 +138,10 @@ public partial class UserDetail : System.Web.UI.Page
         {
             pcmd.Parameters["@photo"].Value = ImgUrl;
         }
-        string prass = (FormsAuthentication.HashPasswordForStoringInConfigFile(ChangeHope.ChangeHope_fc.newstr(ClearInputString(Request["modifyPassword"], Request["modifyPassword"].Length)), "md5"));
+        string passwordHash = FormsAuthentication.HashPasswordForStoringInConfigFile(ChangeHope.ChangeHope_fc.newstr(ClearInputString(Request["modifyPassword"], Request["modifyPassword"].Length)), "md5");
         if (Request["modifyPassword"] != "" && Request["modifyPassword"] != null)
         {
-            pcmd.Parameters["@modifyPassword"].Value = prass;
+            pcmd.Parameters["@modifyPassword"].Value = passwordHash;
         }
         pcmd.Parameters.AddWithValue("@UserName", ProductCMS.Decrypt(Request.Cookies[ProductCMS.GetCookieName()]["CH_username"]).ToString());
 
