@@ -158,7 +158,7 @@ public partial class UserDetail : System.Web.UI.Page
         }
         else if (photo.FileName != null && photo.FileName != "")
         {
-            strSql = strSql = "update YX_UserInfo set yx_userSex=@UserSex,yx_userAddr=@Live,yx_userEmail=@Email,yx_mobel=@Mobile,yx_userTname=@RealName,yx_user_icd=@IdentityCardNumber,yx_productCode=@PostCode,yx_usertel=@TouchPhone,yx_Fax=@FaxNumber,yx_sf=@Province,yx_cs=@City,photo=@photo where yx_user=@UserName";
+            strSql = "update YX_UserInfo set yx_userSex=@UserSex,yx_userAddr=@Live,yx_userEmail=@Email,yx_mobel=@Mobile,yx_userTname=@RealName,yx_user_icd=@IdentityCardNumber,yx_productCode=@PostCode,yx_usertel=@TouchPhone,yx_Fax=@FaxNumber,yx_sf=@Province,yx_cs=@City,photo=@photo where yx_user=@UserName";
         }
         else
         {
