@@ -46,7 +46,7 @@ public partial class UserDetail : System.Web.UI.Page
                 IdCard.Value = sdrUserInfo["yx_user_icd"].ToString();
                 userAddr.Value = sdrUserInfo["yx_useraddr"].ToString();
                 postCode.Value = sdrUserInfo["yx_productCode"].ToString();
-                string[] a = sdrUserInfo["yx_fax"].ToString().Split('-');
+                string[] faxNumber = sdrUserInfo["yx_fax"].ToString().Split('-');
                 if (TrueNumber.Length > 1)
                 {
                     sPhoneNum1.Value = TrueNumber[0];
@@ -61,14 +61,14 @@ public partial class UserDetail : System.Web.UI.Page
                 {
                     sPhoneNum3.Value = TrueNumber[2];
                 }
-                if (a.Length > 1)
+                if (faxNumber.Length > 1)
                 {
-                    sFaxNum1.Value = a[0];
-                    sFaxNum2.Value = a[1];
+                    sFaxNum1.Value = faxNumber[0];
+                    sFaxNum2.Value = faxNumber[1];
                 }
-                if (a.Length >= 3)
+                if (faxNumber.Length >= 3)
                 {
-                    sFaxNum3.Value = a[2];
+                    sFaxNum3.Value = faxNumber[2];
                 }
                 trademethod.Text = sdrUserInfo["yx_mobel"].ToString();
                 prov2 = Convert.ToInt32(sdrUserInfo["YX_sf"]);
