@@ -21,13 +21,13 @@ public partial class UserDetail : System.Web.UI.Page
     {
         if (!IsPostBack)
         {
-            string strSqlUserInfo = "select YX_UserPwdQuestion,YX_UserAnswer,yx_user_icd,photo,yx_usertel,yx_productEmail,yx_userEmail,yx_fax,yx_sf,yx_cs,yx_productCode,yx_userAddr,yx_User,yx_userTname,yx_mobel,yx_userTname,yx_userSex=(case yx_userSex when 1 then '男' when 0 then '女' end),yx_authentication=(case yx_authentication when 1 then '已认证' when 0 then '未认证' when 2 then '待认证' end) from yx_userinfo where yx_user='" + ProductCMS.Decrypt(Request.Cookies[ProductCMS.GetCookieName()]["CH_username"]).ToString().Replace("'", "''") + "'";
+            string strSqlUserInfo = "select YX_UserPwdQuestion,YX_UserAnswer,yx_user_icd,photo,yx_usertel,yx_productEmail,yx_userEmail,yx_fax,yx_sf,yx_cs,yx_productCode,yx_userAddr,yx_User,yx_userTname,yx_mobel,yx_userTname,yx_userSex=(case yx_userSex when 1 then '男' when 0 then '女' end),yx_authentication=(case yx_authentication when 1 then '已认证' when 0 then '未认证' when 2 then '待认证' end) from yx_userinfo where yx_user='" + ProductCMS.Decrypt(Request.Cookies[ProductCMS.GetCookieName()]["CH_username"]).Replace("'", "''") + "'";
 
             SqlDataReader sdrUserInfo = Exsql.Re_dr(strSqlUserInfo);
             while (sdrUserInfo.Read())
             {
                 string[] TrueNumber = sdrUserInfo["yx_userTel"].ToString().Split('-');
-                Label1.Text = ProductCMS.Decrypt(Request.Cookies[ProductCMS.GetCookieName()]["CH_username"]).ToString();
+                Label1.Text = ProductCMS.Decrypt(Request.Cookies[ProductCMS.GetCookieName()]["CH_username"]);
                 userNickName.Value = sdrUserInfo["yx_userTname"].ToString();
                 if (sdrUserInfo["yx_userSex"].ToString().Equals("男") == true)
                 {
@@ -128,8 +128,8 @@ public partial class UserDetail : System.Web.UI.Page
         pcmd.Parameters["@IdentityCardNumber"].Value = IdCard.Value;
         pcmd.Parameters["@DetailAddress"].Value = userAddr.Value;
         pcmd.Parameters["@PostCode"].Value = postCode.Value;
-        pcmd.Parameters["@TouchPhone"].Value =sPhoneNum1.Value.ToString()+ "-" + sPhoneNum2.Value.ToString() + "-" + sPhoneNum3.Value.ToString();
-        pcmd.Parameters["@FaxNumber"].Value = sFaxNum1.Value.ToString() + "-" + sFaxNum2.Value.ToString() + "-" + sFaxNum3.Value;
+        pcmd.Parameters["@TouchPhone"].Value =sPhoneNum1.Value+ "-" + sPhoneNum2.Value + "-" + sPhoneNum3.Value;
+        pcmd.Parameters["@FaxNumber"].Value = sFaxNum1.Value + "-" + sFaxNum2.Value + "-" + sFaxNum3.Value;
         pcmd.Parameters["@TradeMethod"].Value = trademethod.Text;
         pcmd.Parameters["@Province"].Value = Request["prov"];
         pcmd.Parameters["@City"].Value = Request["city"];
