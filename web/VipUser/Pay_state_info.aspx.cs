@@ -15,8 +15,8 @@ using RALTAFEN.Pages;
 public partial class Vipuser_Pay_state_info : System.Web.UI.Page
 {
     YX_sql Exsql = new YX_sql();
-    int pro_id = Convert.ToInt32(HttpContext.Current.Request["YX_ID"]);
-    int id = Convert.ToInt32(HttpContext.Current.Request["YX_proID"]);
+    int order_id = Convert.ToInt32(HttpContext.Current.Request["YX_ID"]);
+    int product_id = Convert.ToInt32(HttpContext.Current.Request["YX_proID"]);
     public int userid;
     public int usertype;
     protected void Page_Load(object sender, EventArgs e)
@@ -29,7 +29,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         }
         else
             userid = Convert.ToInt32(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
-        SqlDataAdapter sda = new SqlDataAdapter("select yx_orderstart from yx_orderForm where yx_id=" + pro_id + " and (yx_userid=@userid or yx_reuserid=@userid or yx_orderuser=@username)", Exsql.con);
+        SqlDataAdapter sda = new SqlDataAdapter("select yx_orderstart from yx_orderForm where yx_id=" + order_id + " and (yx_userid=@userid or yx_reuserid=@userid or yx_orderuser=@username)", Exsql.con);
         sda.SelectCommand.Parameters.AddWithValue("@userid", userid);
         sda.SelectCommand.Parameters.AddWithValue("@username", RALTAFEN.ProductPages.ProductCMS.Decrypt(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_username"]) ?? "");
         DataSet ds = new DataSet();
@@ -41,7 +41,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         }
         if (ds.Tables[0].Rows[0]["yx_orderstart"].ToString() == "0")
         {
-            Exsql.Executesql("update yx_orderForm set yx_orderstart=1 where yx_id=" + pro_id + "");
+            Exsql.Executesql("update yx_orderForm set yx_orderstart=1 where yx_id=" + order_id + "");
         }
         if (Request["usertype"] == "1")
             usertype = 1;
@@ -61,7 +61,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         {
             try
             {
-                Exsql.Executesql("update YX_OrderForm set YX_OrderStart=" + start + " where yx_id=" + pro_id + "");
+                Exsql.Executesql("update YX_OrderForm set YX_OrderStart=" + start + " where yx_id=" + order_id + "");
                 ChangeHope.ChangeHope_fc.Show_Msg("修改成功");
                 Response.End();
             }
@@ -75,7 +75,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         {
             try
             {
-                Exsql.Executesql("update YX_OrderForm set YX_OrderStart=6 where yx_id=" + pro_id + "");
+                Exsql.Executesql("update YX_OrderForm set YX_OrderStart=6 where yx_id=" + order_id + "");
                 ChangeHope.ChangeHope_fc.Show_Msg("修改成功");
                 Response.End();
             }
@@ -88,9 +88,9 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         String selectStr = jyfs();
         String Sql = "";
         if (usertype == 1)
-            Sql = @"select * from YX_OrderForm where yx_id=" + pro_id + "";
+            Sql = @"select * from YX_OrderForm where yx_id=" + order_id + "";
         else
-            Sql = @"select * from YX_OrderForm where yx_id=" + pro_id + "";
+            Sql = @"select * from YX_OrderForm where yx_id=" + order_id + "";
         ChangeHope.YX_sql.YX_ProceducreParameter[] paraShow ={new ChangeHope.YX_sql.YX_ProceducreParameter{L_dbtPType= System.Data.SqlDbType.VarChar,
 		L_iPSize=500,
 		L_obPValue=Sql,
@@ -106,7 +106,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         {
             DataRow dimgrow = dimg.Rows[0];
             sbConetnt.Append("<TABLE width='100%' height=269 border=0 cellPadding=0 cellSpacing=0><TBODY>");
-            sbConetnt.Append("<TR><TD align=right width=100 class=tdhead>商品名称：</TD><TD width=400 class=tdhead><A href=../../ShowProduct.aspx?YX_MID=" + id + ">" + dimgrow["yx_proname"] + "</A></TD></TR>");
+            sbConetnt.Append("<TR><TD align=right width=100 class=tdhead>商品名称：</TD><TD width=400 class=tdhead><A href=../../ShowProduct.aspx?YX_MID=" + product_id + ">" + dimgrow["yx_proname"] + "</A></TD></TR>");
             sbConetnt.Append("<TR><TD align=right class=tdhead>订单编号：</TD><TD class=tdhead>" + dimgrow["yx_orderformid"] + "</TD></TR>");
             sbConetnt.Append("<TR><TD align=right class=tdhead>交易类型：</TD><TD class=tdhead>" + selectStr + "</TD></TR>");
             sbConetnt.Append("<TR><TD align=right class=tdhead>商品总价：</TD><TD class=tdhead>" + dimgrow["yx_sumprice"] + "\xa0元(商品单价" + Convert.ToDouble(dimgrow["yx_sumprice"]) / Convert.ToDouble(dimgrow["yx_sumcount"]) + "元,商品数量\xa0" + dimgrow["yx_sumcount"] + "\xa0个)</TD></TR>");
@@ -214,10 +214,10 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
                 Response.Write("error");
             }
 
-            state = state + "<input type=hidden name=YX_ID value=" + pro_id + "><input type=hidden name=usertype value=" + usertype + "><input type=hidden name=action value=savestart></td></tr>";
+            state = state + "<input type=hidden name=YX_ID value=" + order_id + "><input type=hidden name=usertype value=" + usertype + "><input type=hidden name=action value=savestart></td></tr>";
             if (Convert.ToInt32(dimgrow["yx_orderstart"]) == 1)
             {
-                state = state + "<tr><td><a href=Pay_state_info.aspx?YX_ID=" + pro_id + "&action=close>关闭交易</a></td></tr>";
+                state = state + "<tr><td><a href=Pay_state_info.aspx?YX_ID=" + order_id + "&action=close>关闭交易</a></td></tr>";
             }
             state += "</form>";
         }
@@ -248,7 +248,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
     }
     public string jyfs()
     {
-        int ptype = Exsql.YX_Execint("select yx_jyfs from yx_product where yx_id=(select yx_proid from yx_orderform where yx_id=" + pro_id + ")");
+        int ptype = Exsql.YX_Execint("select yx_jyfs from yx_product where yx_id=(select yx_proid from yx_orderform where yx_id=" + order_id + ")");
         String select = "";
         if (ptype == 1)
         { select += "款到发货"; }
@@ -273,7 +273,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         string state = "";
         if (zfType == 4)
         {
-            state += "<tr><td bgcolor=#FFFFFF><div class='font14 b' style='BACKGROUND: url(../images/pay_btn_show.gif) no-repeat center 50%; COLOR: #fff; PADDING-TOP: 20px; HEIGHT: 25px; TEXT-ALIGN: center'><a href=../StandardPay.aspx?yx_id=" + pro_id + "&YX_proID=" + id + " target=_blank>现在去支付</a></div></td></tr>";
+            state += "<tr><td bgcolor=#FFFFFF><div class='font14 b' style='BACKGROUND: url(../images/pay_btn_show.gif) no-repeat center 50%; COLOR: #fff; PADDING-TOP: 20px; HEIGHT: 25px; TEXT-ALIGN: center'><a href=../StandardPay.aspx?yx_id=" + order_id + "&YX_proID=" + product_id + " target=_blank>现在去支付</a></div></td></tr>";
         }
         else
         {
