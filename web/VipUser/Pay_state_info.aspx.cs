@@ -51,7 +51,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         int start = 0;
         if (Request["action"] != null && Request["action"] != "")
         {
-            action = Request["action"].ToString();
+            action = Request["action"];
         }
         if (Request["start"] != null && Request["start"] != "")
         {
@@ -240,7 +240,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         strUserInfo = hopeCMS.ReplaceHtmlTag(strUserInfo);
         strUserInfo = hopeCMS.GetStaticTag(strUserInfo);
         strUserInfo = strUserInfo.Replace("{$YX_OrderInfo$}", sbConetnt.ToString());
-        strUserInfo = strUserInfo.Replace("{$YX_czts$}", state.ToString());
+        strUserInfo = strUserInfo.Replace("{$YX_czts$}", state);
         builder.Append(strUserInfo);
         builder.Replace("{$Hope_Skin$}", hopeCMS.SitSkinName());
         Exsql.Close();
