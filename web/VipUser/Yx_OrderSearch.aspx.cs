@@ -65,7 +65,7 @@ public partial class VipUser_Yx_OderSearch : System.Web.UI.Page
     public string t9 = "";
     public string t10 = "";
     public string t11 = "";
-    private void BindDate(string id, string orderId)
+    private void BindDate(string orderUser, string orderId)
     {
         try
         {
@@ -79,7 +79,7 @@ public partial class VipUser_Yx_OderSearch : System.Web.UI.Page
         System.Data.SqlClient.SqlDataReader reader = null;
         string sql = "Select * From YX_OrderForm where YX_OrderUser=@orderUser and YX_OrderFormID=@orderFormId";
         System.Data.SqlClient.SqlCommand orderCommand = new System.Data.SqlClient.SqlCommand(sql, Exc_sql.con);
-        orderCommand.Parameters.AddWithValue("@orderUser", id);
+        orderCommand.Parameters.AddWithValue("@orderUser", orderUser);
         orderCommand.Parameters.AddWithValue("@orderFormId", orderId);
         reader = orderCommand.ExecuteReader();
         try
