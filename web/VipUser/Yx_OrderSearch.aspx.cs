@@ -33,7 +33,7 @@ public partial class VipUser_Yx_OderSearch : System.Web.UI.Page
               
                 builder.Append(stradminfo);
 
-                BindDate((Session["username"].ToString()), (Request.QueryString["id"].ToString()));
+                BindDate(Session["username"].ToString(), Request.QueryString["id"]);
                 builder.Replace("{$Hope_SiteUserOrderID$}", this.t1);
                 builder.Replace("{$Hope_SiteUserOrderIDTime$}", this.t2);
                 builder.Replace("{$Hope_SiteUser$}", this.t3);
@@ -44,7 +44,7 @@ public partial class VipUser_Yx_OderSearch : System.Web.UI.Page
                 builder.Replace("{$Hope_SiteProCode$}", this.t8);
                 builder.Replace("{$Hope_SiteProVoit$}", this.t9);
                 builder.Replace("{$Hope_SiteProMany$}", this.t10);
-                builder.Replace("{$Hope_SiteOrderPro$}", OderShowBind(Request.QueryString["id"].ToString()));
+                builder.Replace("{$Hope_SiteOrderPro$}", OderShowBind(Request.QueryString["id"]));
                 builder.Replace("{$Hope_Skin$}", hopeCMS.SitSkinName());
 
                 Response.Write(builder.ToString());
