@@ -129,12 +129,12 @@ public partial class VipUser_Yx_OderSearch : System.Web.UI.Page
         string sql = "SELECT * FROM YX_Shoping WHERE YX_OrderID=@orderId";
         try
         {
-            System.Data.SqlClient.SqlCommand MyGetPhotoCommand = new System.Data.SqlClient.SqlCommand(sql, Exc_sql.con);
-            MyGetPhotoCommand.Parameters.AddWithValue("@orderId", orderId);
-            System.Data.SqlClient.SqlDataReader phootdr = MyGetPhotoCommand.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
-            while (phootdr.Read())
+            System.Data.SqlClient.SqlCommand itemCommand = new System.Data.SqlClient.SqlCommand(sql, Exc_sql.con);
+            itemCommand.Parameters.AddWithValue("@orderId", orderId);
+            System.Data.SqlClient.SqlDataReader itemReader = itemCommand.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+            while (itemReader.Read())
             {
-                t = t + "<tr bg><td height='25' align='center' bgcolor='#D9E6FF'>" + phootdr["YX_ProBianMa"].ToString() + "</td><td height='25' align='center' bgcolor='#D9E6FF'>" + phootdr["YX_ProName"].ToString() + "</td><td height='25' align='center' bgcolor='#D9E6FF'>" + phootdr["YX_OrderProNum"].ToString() + "</td><td height='25' align='center' bgcolor='#D9E6FF'>" + phootdr["YX_Price"].ToString() + "</td><td height='25' align='center' bgcolor='#D9E6FF'>" + phootdr["YX_ShopPrice"].ToString() + "</td></tr>";
+                t = t + "<tr bg><td height='25' align='center' bgcolor='#D9E6FF'>" + itemReader["YX_ProBianMa"].ToString() + "</td><td height='25' align='center' bgcolor='#D9E6FF'>" + itemReader["YX_ProName"].ToString() + "</td><td height='25' align='center' bgcolor='#D9E6FF'>" + itemReader["YX_OrderProNum"].ToString() + "</td><td height='25' align='center' bgcolor='#D9E6FF'>" + itemReader["YX_Price"].ToString() + "</td><td height='25' align='center' bgcolor='#D9E6FF'>" + itemReader["YX_ShopPrice"].ToString() + "</td></tr>";
             }
         }
         catch (Exception err)
