@@ -128,7 +128,7 @@ public partial class VipUser_Yx_VipInfo : System.Web.UI.Page
     //******************更新用户*************************************
     protected void Update()
     {
-        string username = Request.Cookies[ProductCMS.GetCookieName()].Values["CH_userid"].ToString();
+        string userid = Request.Cookies[ProductCMS.GetCookieName()].Values["CH_userid"].ToString();
         string area = Request["prov"] + "," + Request["city"];
         string usertel = Request["dq"] + "-" + Request["viptel"];
 
@@ -150,7 +150,7 @@ public partial class VipUser_Yx_VipInfo : System.Web.UI.Page
         thisCommand.Parameters.AddWithValue("@sex", ClearInputString(Request["vipsex"], Request["vipsex"].Length));
         thisCommand.Parameters.AddWithValue("@tel", usertel);
         thisCommand.Parameters.AddWithValue("@tname", ClearInputString(Request["viprealname"], Request["viprealname"].Length));
-        thisCommand.Parameters.AddWithValue("@userid", username);
+        thisCommand.Parameters.AddWithValue("@userid", userid);
         try
         {
             thisCommand.ExecuteNonQuery();
