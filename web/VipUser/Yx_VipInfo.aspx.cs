@@ -30,7 +30,7 @@ public partial class VipUser_Yx_VipInfo : System.Web.UI.Page
             }
             else
             {
-                OderShowBind();
+                UserShowBind();
                 string tstr = "";
                 StringBuilder sbr = new StringBuilder();
                 ChangeHope_CMS shophome = new ChangeHope_CMS();
@@ -66,7 +66,7 @@ public partial class VipUser_Yx_VipInfo : System.Web.UI.Page
 
     }
     //用户信息查询
-    protected void OderShowBind()
+    protected void UserShowBind()
     {
         try { Exsql.Open(); }
         catch (Exception e)
