@@ -365,7 +365,7 @@ public partial class VipUser_VipReg : System.Web.UI.Page
             myCommand.Parameters["@groupid"].Value = 10;
             myCommand.Parameters["@regip"].Value = ipaddr;
             myCommand.Parameters["@oltime"].Value = 3;
-            myCommand.Parameters["@email"].Value = Request["vipemail"]; ;
+            myCommand.Parameters["@email"].Value = Request["vipemail"];
             myCommand.Parameters["@sigstatus"].Value = 1;
             myCommand.Parameters["@pmsound"].Value = 1;
             myCommand.Parameters["@showemail"].Value = 1;
