@@ -14,8 +14,8 @@ public partial class Admin_Admin_Btm : System.Web.UI.UserControl
     protected void Page_Load(object sender, EventArgs e)
     {
         Lab_time.Text =(tt - ss).ToString();
-        ChangeHope.ChangeHope_CMS ass = new ChangeHope.ChangeHope_CMS();
-        Websitname = ass.Hope_Title;
+        ChangeHope.ChangeHope_CMS cms = new ChangeHope.ChangeHope_CMS();
+        Websitname = cms.Hope_Title;
     }
     /// <summary>
     /// 得到开始时间
