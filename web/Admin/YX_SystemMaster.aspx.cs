@@ -18,8 +18,8 @@ public partial class Admin_YX_SystemMaster : System.Web.UI.Page
         if (!IsPostBack)
         {
             this.Page.Title = Application["http"].ToString();
-            ChangHope_DB raltafen = new ChangHope_DB();
-            dg1.DataSource = raltafen.Db_ds("select * from YX_Manage order by YX_ID", "YX_Manage");
+            ChangHope_DB db = new ChangHope_DB();
+            dg1.DataSource = db.Db_ds("select * from YX_Manage order by YX_ID", "YX_Manage");
             dg1.DataBind();
         }
     }
