@@ -49,7 +49,7 @@ public partial class Admin_YX_GetNewsHtml : System.Web.UI.Page
     {
         YX_sql mysql = new YX_sql();
         ArticleCMS a = new ArticleCMS();
-        ChangeHope_CMS ss = new ChangeHope_CMS();
+        ChangeHope_CMS cms = new ChangeHope_CMS();
         SqlDataAdapter Adp = new SqlDataAdapter(sql, mysql.con);
 
 
@@ -59,7 +59,7 @@ public partial class Admin_YX_GetNewsHtml : System.Web.UI.Page
         stw.Start();
         string exsql = "";
         string exsql2 = "";
-        int iii = 0;
+        int newsClass = 0;
         for (int n = 0; n < Dtb.Rows.Count; n++)
         {
 
@@ -71,7 +71,7 @@ public partial class Admin_YX_GetNewsHtml : System.Web.UI.Page
             YX_Addtime = datar["YX_Addtime"].ToString();
             ViewNum = Convert.ToInt32(datar["YX_ViewNum"]);
             YX_ID = datar["YX_ID"].ToString();
-            iii = Convert.ToInt32(datar["YX_newsClass"]);
+            newsClass = Convert.ToInt32(datar["YX_newsClass"]);
 
 
             string StrMod = "";
@@ -80,7 +80,7 @@ public partial class Admin_YX_GetNewsHtml : System.Web.UI.Page
             StrMod = a.GetUserTag(StrMod);  //调用自定义标签
             StrMod = a.ReplaceHtmlTag(StrMod);//调用Html替代
             StrMod = a.GetStaticTag(StrMod);  //调用系统标签
-            string yx = "select yx_classname,yx_channelclass from YX_Article_CMSClass where  yx_id=" + iii + "";
+            string yx = "select yx_classname,yx_channelclass from YX_Article_CMSClass where  yx_id=" + newsClass + "";
             SqlDataReader r = mysql.Re_dr(yx);
             string n_class = "";
             string n_class2 = "";
@@ -94,7 +94,7 @@ public partial class Admin_YX_GetNewsHtml : System.Web.UI.Page
             r = mysql.Re_dr(yx);
             if (r.Read())
             {
-                n_class = "<a href=../" + r["yx_channeldir"].ToString() + "/ArticleList.aspx?Flag=1&ClassId=" + iii + " target=_blank>" + n_class + "</a>";
+                n_class = "<a href=../" + r["yx_channeldir"].ToString() + "/ArticleList.aspx?Flag=1&ClassId=" + newsClass + " target=_blank>" + n_class + "</a>";
             }
             r.Close();
             StrMod = StrMod.Replace("{$News_title$}", title);
@@ -104,14 +104,14 @@ public partial class Admin_YX_GetNewsHtml : System.Web.UI.Page
             StrMod = StrMod.Replace("{$News_ID$}", YX_ID);
             StrMod = StrMod.Replace("{$News_newtitle$}", n_class);
 
-            StrMod = ss.GetUserTag(StrMod);  //调用自定义标签
-            StrMod = ss.ReplaceHtmlTag(StrMod);//调用Html替代
-            StrMod = ss.GetStaticTag(StrMod);  //调用系统标签
-            exsql = "select top 1 YX_ID,YX_NewsTitle,YX_Addtime,YX_NewsClass from YX_CMSArticle where YX_NewsSH=1 and YX_ID<" + Convert.ToInt32(YX_ID) + " and YX_newsClass=" + iii + " order by YX_ID desc";
+            StrMod = cms.GetUserTag(StrMod);  //调用自定义标签
+            StrMod = cms.ReplaceHtmlTag(StrMod);//调用Html替代
+            StrMod = cms.GetStaticTag(StrMod);  //调用系统标签
+            exsql = "select top 1 YX_ID,YX_NewsTitle,YX_Addtime,YX_NewsClass from YX_CMSArticle where YX_NewsSH=1 and YX_ID<" + Convert.ToInt32(YX_ID) + " and YX_newsClass=" + newsClass + " order by YX_ID desc";
             SqlDataReader dr = mysql.Re_dr(exsql);
             if (dr.Read())
             {
-                exsql2 = "上一条：<a href=" + ss.Hope_SitUrl + "Html\\" + ss.EncrypFileName(Convert.ToDateTime(dr["YX_Addtime"]).ToString("ss-mm-hh-dd-MM") + "-" + dr["YX_ID"]) + ".htm>" + (ChangeHope_fc.newstr(dr[1].ToString(), 18)) + "...</a>";
+                exsql2 = "上一条：<a href=" + cms.Hope_SitUrl + "Html\\" + cms.EncrypFileName(Convert.ToDateTime(dr["YX_Addtime"]).ToString("ss-mm-hh-dd-MM") + "-" + dr["YX_ID"]) + ".htm>" + (ChangeHope_fc.newstr(dr[1].ToString(), 18)) + "...</a>";
             }
             else
             {
@@ -119,11 +119,11 @@ public partial class Admin_YX_GetNewsHtml : System.Web.UI.Page
             }
             StrMod = StrMod.Replace("{$Show_PrvTitle$}", exsql2);
             dr.Close();
-            exsql = "select top 1 YX_ID,YX_NewsTitle,YX_Addtime,YX_NewsClass from YX_CMSArticle where YX_NewsSH=1 and YX_ID>" + Convert.ToInt32(YX_ID) + " and YX_newsClass=" + iii + " order by YX_ID asc";
+            exsql = "select top 1 YX_ID,YX_NewsTitle,YX_Addtime,YX_NewsClass from YX_CMSArticle where YX_NewsSH=1 and YX_ID>" + Convert.ToInt32(YX_ID) + " and YX_newsClass=" + newsClass + " order by YX_ID asc";
             dr = mysql.Re_dr(exsql);
             if (dr.Read())
             {
-                exsql2 = "下一条：<a href=" + ss.Hope_SitUrl + "Html\\" + ss.EncrypFileName(Convert.ToDateTime(dr["YX_Addtime"]).ToString("ss-mm-hh-dd-MM") + "-" + dr["YX_ID"]) + ".htm>" + (ChangeHope_fc.newstr(dr[1].ToString(), 18)) + "...</a>";
+                exsql2 = "下一条：<a href=" + cms.Hope_SitUrl + "Html\\" + cms.EncrypFileName(Convert.ToDateTime(dr["YX_Addtime"]).ToString("ss-mm-hh-dd-MM") + "-" + dr["YX_ID"]) + ".htm>" + (ChangeHope_fc.newstr(dr[1].ToString(), 18)) + "...</a>";
             }
             else
             {
@@ -134,8 +134,8 @@ public partial class Admin_YX_GetNewsHtml : System.Web.UI.Page
             dr.Dispose();
             strHtml.Append(StrMod);
             strHtml.Replace("{$Hope_Skin$}", a.SitSkinName());
-            string strLocation = Server.MapPath("../") + "Html\\" + ss.EncrypFileName(Convert.ToDateTime(datar["YX_Addtime"]).ToString("ss-mm-hh-dd-MM") + "-" + datar["YX_ID"]) + ".htm";
-            ss.SetHtml(strHtml, strLocation);
+            string strLocation = Server.MapPath("../") + "Html\\" + cms.EncrypFileName(Convert.ToDateTime(datar["YX_Addtime"]).ToString("ss-mm-hh-dd-MM") + "-" + datar["YX_ID"]) + ".htm";
+            cms.SetHtml(strHtml, strLocation);
             processBar(n, Dtb.Rows.Count, stw.Elapsed.Milliseconds);
         }
         stw.Stop();
