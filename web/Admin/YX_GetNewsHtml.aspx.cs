@@ -173,9 +173,9 @@ public partial class Admin_YX_GetNewsHtml : System.Web.UI.Page
     {
         string exsql = "";
         exsql = "Select YX_ID,YX_NewsTitle,YX_Content,YX_Addtime,YX_ViewNum,YX_newsClass from YX_CMSArticle where YX_ChannelID=" + Convert.ToInt32(Request["ChannelID"]) + "";
-        string oldgood = "update YX_CMSArticle set default_html=1 where YX_ChannelID=" + Convert.ToInt32(Request["ChannelID"]) + " and default_html=0";
+        string markSql = "update YX_CMSArticle set default_html=1 where YX_ChannelID=" + Convert.ToInt32(Request["ChannelID"]) + " and default_html=0";
         YX_sql sql = new YX_sql();
-        sql.YX_ExecSql(oldgood);
+        sql.YX_ExecSql(markSql);
         SetHtml(exsql);
     }
 
@@ -183,9 +183,9 @@ public partial class Admin_YX_GetNewsHtml : System.Web.UI.Page
     {
         string exsql = "";
         exsql = "Select YX_ID,YX_NewsTitle,YX_Content,YX_Addtime,YX_ViewNum,YX_newsClass from YX_CMSArticle where YX_ChannelID=" + Convert.ToInt32(Request["ChannelID"]) + " and default_html=0";
-        string oldgood = "update YX_CMSArticle set default_html=1 where YX_ChannelID=" + Convert.ToInt32(Request["ChannelID"]) + " and default_html=0";
+        string markSql = "update YX_CMSArticle set default_html=1 where YX_ChannelID=" + Convert.ToInt32(Request["ChannelID"]) + " and default_html=0";
         YX_sql sql = new YX_sql();
         SetHtml(exsql);
-        sql.YX_ExecSql(oldgood);
+        sql.YX_ExecSql(markSql);
     }
 }
