@@ -48,7 +48,7 @@ public partial class Admin_NewsClass : System.Web.UI.UserControl
             str = "<select id=classroot name=classroot runat=server ><option value=0>&nbsp;&nbsp;所有新闻&nbsp;&nbsp;</option>";
         while (dr.Read())
         {
-            string demostr = null;
+            string indent = null;
             if (YX_ID == Convert.ToInt16(dr["YX_ID"]))
                 str += "<option value=" + dr["YX_ID"] + " selected=selected>";
             else
@@ -64,9 +64,9 @@ public partial class Admin_NewsClass : System.Web.UI.UserControl
 
                 for (int i = 0; i < num; i++)
                 {
-                    demostr += "&nbsp;&nbsp;";
+                    indent += "&nbsp;&nbsp;";
                 }
-                str = str + demostr + "├" + dr["YX_ClassName"].ToString();
+                str = str + indent + "├" + dr["YX_ClassName"].ToString();
 
             }
             str += "</option>";
