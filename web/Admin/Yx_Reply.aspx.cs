@@ -19,14 +19,14 @@ public partial class Admin_Yx_Reply : System.Web.UI.Page
         int bno = pernum;
         if (Request.QueryString["b"] != null)
         {
-            bno = Convert.ToInt32(Request.QueryString["b"].ToString());
+            bno = Convert.ToInt32(Request.QueryString["b"]);
         }
         if (idno != null)
         {
-            BindData(idno.ToString(), bno);//显示待回复评论的相关内容
+            BindData(idno, bno);//显示待回复评论的相关内容
             if (Request.Form["reply"] != null && Request["replycontent"] != null)
             {
-                UpdateReply(idno.ToString(), ClearInputString(Request["replycontent"].ToString(), Request["replycontent"].ToString().Length));//将回复内容更新到表中
+                UpdateReply(idno, ClearInputString(Request["replycontent"], Request["replycontent"].Length));//将回复内容更新到表中
             }
         }
         else
@@ -58,7 +58,7 @@ public partial class Admin_Yx_Reply : System.Web.UI.Page
                 str = str + "<form name=formreply method=post action=?>"
                            + "<table border=0 align=center cellpadding=0 cellspacing=0 bgcolor=aliceblue>"
                            + "<tr>"
-                           + "<td width=100 height=25   bgcolor=whitesmoke>&nbsp;&nbsp;商品名称：<input type=hidden name=id value=\"" + HttpUtility.HtmlEncode(idno.ToString()) + "\"></td>"
+                           + "<td width=100 height=25   bgcolor=whitesmoke>&nbsp;&nbsp;商品名称：<input type=hidden name=id value=\"" + HttpUtility.HtmlEncode(idno) + "\"></td>"
                            + "<td width=400 style='word-break:break-all' bgcolor=whitesmoke><font color=red>" + HttpUtility.HtmlEncode(dr["Yx_ProName"].ToString()) + "</font></td>"
                            + "</tr>"
                            + "<tr>"
