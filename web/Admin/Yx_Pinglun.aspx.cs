@@ -16,11 +16,11 @@ public partial class Admin_Yx_Pinglun : System.Web.UI.Page
         int bno = pernum;
         if (Request.QueryString["a"] != null)
         {
-            ano = Convert.ToInt32(Request.QueryString["a"].ToString());
+            ano = Convert.ToInt32(Request.QueryString["a"]);
         }
         if (Request.QueryString["b"] != null)
         {
-            bno = Convert.ToInt32(Request.QueryString["b"].ToString());
+            bno = Convert.ToInt32(Request.QueryString["b"]);
         }
         string str = "<link href='images/style.CSS' rel='stylesheet' type='text/css'><table border=0 cellpadding=0 cellspacing=0 width=100% ><tr><td height=30 bgcolor=#006600> <b><font style='font-size:14px;' color=white>&nbsp;商品评论管理：</font></b> </td></tr><tr><td height=20> </td></tr></table>"
                    + "<table border=0 align=center cellpadding=0 cellspacing=0 width=100%><tr bgcolor=whitesmoke><td height=25>商品名称</td><td>评论内容</td><td>回复内容</td><td>操作</td></tr>";
