@@ -57,7 +57,7 @@ public partial class Admin_Orderform_YX_Abipay : System.Web.UI.Page
     /// <param name="e"></param>
     protected void Button1_Click(object sender, EventArgs e)
     {
-        if ((ClearInputString(this.paykey.Text.ToString(), this.paykey.Text.ToString().Length) != "") && (ClearInputString(this.paypartner.Text.ToString(), this.paypartner.Text.ToString().Length) != ""))
+        if ((ClearInputString(this.paykey.Text, this.paykey.Text.Length) != "") && (ClearInputString(this.paypartner.Text, this.paypartner.Text.Length) != ""))
         {
             try
             {
@@ -69,8 +69,8 @@ public partial class Admin_Orderform_YX_Abipay : System.Web.UI.Page
             }
             string str = "UPDATE Yx_Abipay SET Yx_Key=@Yx_Key,Yx_Partner=@Yx_Partner";
             SqlCommand CM = new SqlCommand(str, Exsql.con);
-            CM.Parameters.AddWithValue("@Yx_Key", ClearInputString(this.paykey.Text.ToString(), this.paykey.Text.ToString().Length));
-            CM.Parameters.AddWithValue("@Yx_Partner", ClearInputString(this.paypartner.Text.ToString(), this.paypartner.Text.ToString().Length));
+            CM.Parameters.AddWithValue("@Yx_Key", ClearInputString(this.paykey.Text, this.paykey.Text.Length));
+            CM.Parameters.AddWithValue("@Yx_Partner", ClearInputString(this.paypartner.Text, this.paypartner.Text.Length));
             try
             {
                 CM.ExecuteNonQuery();
