@@ -73,9 +73,9 @@ public partial class Admin_index : System.Web.UI.Page
                             " values " +
                             "(@YX_AdminUser,'******',@YX_LoginTime,@YX_LoginIP,0)";
                     SqlCommand logCmd = new SqlCommand(mySQL, CMS_FUNC.con);
-                    logCmd.Parameters.AddWithValue("@YX_AdminUser", (object)s1 ?? string.Empty);
+                    logCmd.Parameters.AddWithValue("@YX_AdminUser", s1 ?? string.Empty);
                     logCmd.Parameters.AddWithValue("@YX_LoginTime", System.DateTime.Now.ToString());
-                    logCmd.Parameters.AddWithValue("@YX_LoginIP", (object)Request.UserHostAddress ?? string.Empty);
+                    logCmd.Parameters.AddWithValue("@YX_LoginIP", Request.UserHostAddress ?? string.Empty);
                     logCmd.ExecuteNonQuery();
                     Session["CheckCode"] = null;
                     Server.Transfer("index.aspx", false);
@@ -115,14 +115,14 @@ public partial class Admin_index : System.Web.UI.Page
                            " values " +
                            "(@YX_AdminUser,'******',@YX_LoginTime,@YX_LoginIP,1)";
         SqlCommand logCmd = new SqlCommand(mySQL, CMS_FUNC.con);
-        logCmd.Parameters.AddWithValue("@YX_AdminUser", (object)name ?? string.Empty);
+        logCmd.Parameters.AddWithValue("@YX_AdminUser", name ?? string.Empty);
         logCmd.Parameters.AddWithValue("@YX_LoginTime", System.DateTime.Now.ToString());
-        logCmd.Parameters.AddWithValue("@YX_LoginIP", (object)Request.UserHostAddress ?? string.Empty);
+        logCmd.Parameters.AddWithValue("@YX_LoginIP", Request.UserHostAddress ?? string.Empty);
         logCmd.ExecuteNonQuery();
         mySQL = "update YX_Manage set YX_Num=YX_Num+1,YX_LoginTime=@YX_LoginTime where YX_AdminUser=@YX_AdminUser";
         SqlCommand updateCmd = new SqlCommand(mySQL, CMS_FUNC.con);
         updateCmd.Parameters.AddWithValue("@YX_LoginTime", System.DateTime.Now.ToString());
-        updateCmd.Parameters.AddWithValue("@YX_AdminUser", (object)name ?? string.Empty);
+        updateCmd.Parameters.AddWithValue("@YX_AdminUser", name ?? string.Empty);
         updateCmd.ExecuteNonQuery();
         Session["CheckCode"] = null;
         CMS_FUNC.Close();
