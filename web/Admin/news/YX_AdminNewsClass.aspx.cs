@@ -130,7 +130,7 @@ public class Admin_news_YX_AdminNewsClass : System.Web.UI.Page
 		{
 			string selectString = "select count(*) from YX_NewsClass where YX_ClassName=@classname";
 			SqlCommand myComm = new SqlCommand(selectString, Exsql.con);
-			myComm.Parameters.AddWithValue("@classname", (object)classname ?? string.Empty);
+			myComm.Parameters.AddWithValue("@classname", classname ?? string.Empty);
 			int n = 0;
 			n = Convert.ToInt16(myComm.ExecuteScalar());
 			if (n == 0)
