@@ -115,10 +115,10 @@ public class Admin_news_YX_EditNews : System.Web.UI.Page
 			YXNewsSH = 0;
 		}
 		ChangeHopeNews p = new ChangeHopeNews();
-		p.YXnestitle = CH2.Text.ToString();
+		p.YXnestitle = CH2.Text;
 		p.YXnewsclass = short.Parse(Request.Form["classroot"]);
 		p.YXNewsSH = YXNewsSH;
-		p.YXPicUrl = imgUrl.Value.ToString();
+		p.YXPicUrl = imgUrl.Value;
 		p.YXShowPic = ShowPic;
 		p.YXStat1 = Stat1;
 		p.YXStat2 = Stat2;
