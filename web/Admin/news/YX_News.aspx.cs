@@ -125,24 +125,24 @@ public partial class Admin_news_YX_News : System.Web.UI.Page
                 YXNewsSH = 0;
             }
 
-            ChangeHopeNews ProList = new ChangeHopeNews();
-            ProList.YXnestitle = CH2.Text;
+            ChangeHopeNews news = new ChangeHopeNews();
+            news.YXnestitle = CH2.Text;
 
             // Parses the same form field a second time. The value already passed Convert.ToInt16
             // above, so this parse gives the same number.
-            ProList.YXnewsclass = Int16.Parse(Request.Form["classroot"]);
-            ProList.YXNewsSH = YXNewsSH;
-            ProList.YXPicUrl = imgUrl.Value;
-            ProList.YXShowPic = YXshowpic;
-            ProList.YXStat1 = YXstat1;
-            ProList.YXStat2 = YXstat2;
-            ProList.YXStat3 = YXstat3;
+            news.YXnewsclass = Int16.Parse(Request.Form["classroot"]);
+            news.YXNewsSH = YXNewsSH;
+            news.YXPicUrl = imgUrl.Value;
+            news.YXShowPic = YXshowpic;
+            news.YXStat1 = YXstat1;
+            news.YXStat2 = YXstat2;
+            news.YXStat3 = YXstat3;
 
-            ProList.YXViewNum = viewnum;
+            news.YXViewNum = viewnum;
 
-            ProList.YXContent1 = Request.Form["content1"];
-            ProList.YXAddtime = System.DateTime.Now;
-            ProList.AddNews();
+            news.YXContent1 = Request.Form["content1"];
+            news.YXAddtime = System.DateTime.Now;
+            news.AddNews();
 
            
             ChangeHope.ChangeHope_fc.Show_Msg("添加新闻成功！", "YX_News.aspx");
@@ -258,14 +258,14 @@ public partial class Admin_news_YX_News : System.Web.UI.Page
         {
             // Every pager link carries YX_fla, classroot and YX_FS so the next request rebuilds
             // the same filter and list view.
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (Convert.ToInt32(PageNo) - 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "&YX_FS=" + Request.QueryString["YX_FS"];
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (PageNo - 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "&YX_FS=" + Request.QueryString["YX_FS"];
         }
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&YX_fla="+YX_flag+"&classroot="+ classid + "&YX_FS=" + Request.QueryString["YX_FS"]; ;
         if (!objPageDataSource.IsLastPage)
         {
             // This link uses "ipage" in lower case. Request's collection lookup ignores case, so
             // it still reaches Request["iPage"].
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (Convert.ToInt32(PageNo) + 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "&YX_FS=" + Request.QueryString["YX_FS"]; 
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (PageNo + 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "&YX_FS=" + Request.QueryString["YX_FS"]; 
         }
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + objPageDataSource.PageCount + "&YX_fla=" + YX_flag + "&classroot=" + classid + "&YX_FS=" + Request.QueryString["YX_FS"];
 
@@ -330,12 +330,12 @@ public partial class Admin_news_YX_News : System.Web.UI.Page
 
         if (!objPageDataSource.IsFirstPage)
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (Convert.ToInt32(PageNo) - 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "&YX_FS=" + Request.QueryString["YX_FS"]; 
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (PageNo - 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "&YX_FS=" + Request.QueryString["YX_FS"]; 
         }
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&YX_fla=" + YX_flag + "&classroot=" + classid + "&YX_FS=" + Request.QueryString["YX_FS"]; ;
         if (!objPageDataSource.IsLastPage)
         {
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (Convert.ToInt32(PageNo) + 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "&YX_FS=" + Request.QueryString["YX_FS"]; 
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (PageNo + 1) + "&YX_fla=" + YX_flag + "&classroot=" + classid + "&YX_FS=" + Request.QueryString["YX_FS"]; 
         }
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + objPageDataSource.PageCount + "&YX_fla=" + YX_flag + "&classroot=" + classid + "&YX_FS=" + Request.QueryString["YX_FS"];
 
