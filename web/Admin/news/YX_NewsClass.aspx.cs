@@ -16,7 +16,7 @@ public partial class Admin_news_YX_NewsClass : System.Web.UI.Page
     }
     protected void Button1_Click(object sender, EventArgs e)
     {
-        ChangeHopeNews_List ProList = new ChangeHopeNews_List();
+        ChangeHopeNews_List newsList = new ChangeHopeNews_List();
 
         // A missing classroot gives 0, and Add_NewsClass receives it unchanged.
         int classroot = Convert.ToInt16(Request.Form["classroot"]);
@@ -30,10 +30,10 @@ public partial class Admin_news_YX_NewsClass : System.Web.UI.Page
         }
 
         // Category names must be unique across the whole table.
-        if (check_name(classname.ToString()))
+        if (check_name(classname))
         {
 
-            ProList.Add_NewsClass(classroot, classname, Keyswords, classtxt, pagetype);
+            newsList.Add_NewsClass(classroot, classname, Keyswords, classtxt, pagetype);
             ChangeHope.ChangeHope_fc.Show_Msg("操作成功","YX_NewsClass.aspx");
           
         }
