@@ -45,7 +45,7 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
             YXInt_Down = Convert.ToInt16(YXDs_Use.Tables["temp1"].Rows[0]["YX_NextID"]);
             // Path of this category's descendants. Each descendant's ParentPath is the category's own
             // ParentPath plus ",id", or begins with that plus "," (so id 5 takes in no child of 51).
-            YXStr_Path = YXDs_Use.Tables["temp1"].Rows[0]["YX_ParentPath"].ToString() + "," + id.ToString();
+            YXStr_Path = YXDs_Use.Tables["temp1"].Rows[0]["YX_ParentPath"].ToString() + "," + id;
             YXInt_Order = Convert.ToInt16(YXDs_Use.Tables["temp1"].Rows[0]["YX_OrderID"]);
             YXInt_Child = Convert.ToInt16(YXDs_Use.Tables["temp1"].Rows[0]["YX_Child"]);
             // Children are counted only when YX_Child is positive. Otherwise the subtree size
@@ -111,7 +111,7 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
                     }
                     //移动所有bodd的孙子节点
                     //再移动up
-                    YXStr_sql = "update YX_NewsClass set YX_OrderID=" + (YXInt_up_Order + YXInt_End + 1) + ",YX_PrevID=" + id.ToString() + ",YX_NextID=0 where YX_ID=" + YXInt_Up;
+                    YXStr_sql = "update YX_NewsClass set YX_OrderID=" + (YXInt_up_Order + YXInt_End + 1) + ",YX_PrevID=" + id + ",YX_NextID=0 where YX_ID=" + YXInt_Up;
                     YXCmd_Move.CommandText = YXStr_sql;
                     YXCmd_Move.Connection = Exsql.con;
                     YXCmd_Move.ExecuteNonQuery();
@@ -175,7 +175,7 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
                     }
                     //移动所有bodd的孙子节点
                     //再移动up
-                    YXStr_sql = "update YX_NewsClass set YX_OrderID=" + (YXInt_up_Order + YXInt_End + 1) + ",YX_PrevID=" + id.ToString() + ",YX_NextID=" + YXInt_Down + " where YX_ID=" + YXInt_Up;
+                    YXStr_sql = "update YX_NewsClass set YX_OrderID=" + (YXInt_up_Order + YXInt_End + 1) + ",YX_PrevID=" + id + ",YX_NextID=" + YXInt_Down + " where YX_ID=" + YXInt_Up;
                     YXCmd_Move.CommandText = YXStr_sql;
                     YXCmd_Move.Connection = Exsql.con;
                     YXCmd_Move.ExecuteNonQuery();
@@ -257,7 +257,7 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
                     }
                     //移动所有bodd的孙子节点
                     //再移动down
-                    YXStr_sql = "update YX_NewsClass set YX_OrderID=" + (YXInt_down_Order - YXInt_End - 1) + ",YX_PrevID=0,YX_NextID=" + id.ToString() + " where YX_ID=" + YXInt_Down;
+                    YXStr_sql = "update YX_NewsClass set YX_OrderID=" + (YXInt_down_Order - YXInt_End - 1) + ",YX_PrevID=0,YX_NextID=" + id + " where YX_ID=" + YXInt_Down;
                     YXCmd_Move.CommandText = YXStr_sql;
                     YXCmd_Move.Connection = Exsql.con;
                     YXCmd_Move.ExecuteNonQuery();
@@ -319,7 +319,7 @@ public partial class Admin_news_YX_UDClass : System.Web.UI.Page
                     }
                     //移动所有bodd的孙子节点
                     //再移动down
-                    YXStr_sql = "update YX_NewsClass set YX_OrderID=" + (YXInt_down_Order - YXInt_End - 1) + ",YX_PrevID=" + YXInt_Up + ",YX_NextID=" + id.ToString() + " where YX_ID=" + YXInt_Down;
+                    YXStr_sql = "update YX_NewsClass set YX_OrderID=" + (YXInt_down_Order - YXInt_End - 1) + ",YX_PrevID=" + YXInt_Up + ",YX_NextID=" + id + " where YX_ID=" + YXInt_Down;
                     YXCmd_Move.CommandText = YXStr_sql;
                     YXCmd_Move.Connection = Exsql.con;
                     YXCmd_Move.ExecuteNonQuery();
