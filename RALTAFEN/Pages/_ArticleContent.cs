@@ -23,7 +23,7 @@ namespace RALTAFEN.Pages
         if (!IsPostBack)
         {
         ArticleCMS Article = new ArticleCMS();
-        ChangeHope.ChangeHope_CMS RALTAFEN = new ChangeHope.ChangeHope_CMS();
+        ChangeHope.ChangeHope_CMS cms = new ChangeHope.ChangeHope_CMS();
       
         string SelectSql = "";
         exsql.Open();
@@ -71,9 +71,9 @@ namespace RALTAFEN.Pages
           Outdata = Outdata.Replace("{$News_newtitle$}", "");
           Outdata = Outdata.Replace("{$Show_PrvTitle$}", "");
           Outdata = Outdata.Replace("{$Show_NextTitle$}", "");
-          Outdata = RALTAFEN.GetUserTag(Outdata);
-          Outdata = RALTAFEN.ReplaceHtmlTag(Outdata);
-          Outdata = RALTAFEN.GetStaticTag(Outdata);        
+          Outdata = cms.GetUserTag(Outdata);
+          Outdata = cms.ReplaceHtmlTag(Outdata);
+          Outdata = cms.GetStaticTag(Outdata);        
           sb.Append(Outdata);
          
           sb.Replace("{$Hope_Skin$}", Article.SitSkinName());

@@ -34,19 +34,19 @@ namespace RALTAFEN.Pages
         if (!IsPostBack)
         {
           ArticleCMS Article = new ArticleCMS();
-          ChangeHope.ChangeHope_CMS RALTAFEN = new ChangeHope.ChangeHope_CMS();
-          string Outdata = Article.GetArticleMob("ArticleList", Article.Dir_ID(), RALTAFEN.TemplateID());
+          ChangeHope.ChangeHope_CMS cms = new ChangeHope.ChangeHope_CMS();
+          string Outdata = Article.GetArticleMob("ArticleList", Article.Dir_ID(), cms.TemplateID());
           Outdata = Article.GetUserTag(Outdata);
           Outdata = Article.ReplaceHtmlTag(Outdata);
           Outdata = Article.GetStaticTag(Outdata);
-          Outdata = RALTAFEN.GetUserTag(Outdata);
-          Outdata = RALTAFEN.ReplaceHtmlTag(Outdata);
-          Outdata = RALTAFEN.GetStaticTag(Outdata); 
+          Outdata = cms.GetUserTag(Outdata);
+          Outdata = cms.ReplaceHtmlTag(Outdata);
+          Outdata = cms.GetStaticTag(Outdata); 
           // With no matching category, the placeholder is replaced by an empty string rather than
           // left in the page.
           Outdata = Outdata.Replace("{$News_UrlName$}", classname);
       
-          Outdata = Outdata.Replace("{$Hope_Skin$}", RALTAFEN.SitSkinName());
+          Outdata = Outdata.Replace("{$Hope_Skin$}", cms.SitSkinName());
           Response.Write(Outdata);
         }
     }

@@ -15,20 +15,20 @@ namespace RALTAFEN.Pages
       if (!IsPostBack)
       {    
         ArticleCMS Article = new ArticleCMS();
-        ChangeHope.ChangeHope_CMS RALTAFEN = new ChangeHope.ChangeHope_CMS();
-        string Outdata = Article.GetArticleMob("ArticleSM", Article.Dir_ID(), RALTAFEN.TemplateID());
+        ChangeHope.ChangeHope_CMS cms = new ChangeHope.ChangeHope_CMS();
+        string Outdata = Article.GetArticleMob("ArticleSM", Article.Dir_ID(), cms.TemplateID());
         Outdata = Article.GetUserTag(Outdata);
         Outdata = Article.ReplaceHtmlTag(Outdata);
         Outdata = Article.GetStaticTag(Outdata);
         // Site-wide tags are expanded after the section tags, so output from the first pass is
         // processed again.
-        Outdata = RALTAFEN.GetUserTag(Outdata);
-        Outdata = RALTAFEN.ReplaceHtmlTag(Outdata);
-        Outdata = RALTAFEN.GetStaticTag(Outdata);    
+        Outdata = cms.GetUserTag(Outdata);
+        Outdata = cms.ReplaceHtmlTag(Outdata);
+        Outdata = cms.GetStaticTag(Outdata);    
          
         // The skin placeholder is replaced last so it covers text that every earlier pass
         // inserted.
-        Outdata = Outdata.Replace("{$Hope_Skin$}", RALTAFEN.SitSkinName());
+        Outdata = Outdata.Replace("{$Hope_Skin$}", cms.SitSkinName());
         Response.Write(Outdata);
      
       }     

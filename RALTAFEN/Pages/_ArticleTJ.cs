@@ -15,19 +15,19 @@ namespace RALTAFEN.Pages
       if (!IsPostBack)
       {    
         ArticleCMS Article = new ArticleCMS();
-        ChangeHope.ChangeHope_CMS RALTAFEN = new ChangeHope.ChangeHope_CMS();
-        string Outdata = Article.GetArticleMob("ArticleTj", Article.Dir_ID(), RALTAFEN.TemplateID());
+        ChangeHope.ChangeHope_CMS cms = new ChangeHope.ChangeHope_CMS();
+        string Outdata = Article.GetArticleMob("ArticleTj", Article.Dir_ID(), cms.TemplateID());
         Outdata = Article.GetUserTag(Outdata);
         Outdata = Article.ReplaceHtmlTag(Outdata);
         Outdata = Article.GetStaticTag(Outdata);
         // Site-wide tags come after the section tags, so anything the section pass inserts is
         // still expanded.
-        Outdata = RALTAFEN.GetUserTag(Outdata);
-        Outdata = RALTAFEN.ReplaceHtmlTag(Outdata);
-        Outdata = RALTAFEN.GetStaticTag(Outdata);    
+        Outdata = cms.GetUserTag(Outdata);
+        Outdata = cms.ReplaceHtmlTag(Outdata);
+        Outdata = cms.GetStaticTag(Outdata);    
          
         // The skin name is replaced last so it also reaches tags that were expanded above.
-        Outdata = Outdata.Replace("{$Hope_Skin$}", RALTAFEN.SitSkinName());
+        Outdata = Outdata.Replace("{$Hope_Skin$}", cms.SitSkinName());
         Response.Write(Outdata);
      
       }

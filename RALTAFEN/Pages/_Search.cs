@@ -12,18 +12,18 @@ namespace RALTAFEN.Pages
     protected void Page_Load(object sender, System.EventArgs e)
     {
         ArticleCMS Article = new ArticleCMS();
-        ChangeHope.ChangeHope_CMS RALTAFEN = new ChangeHope.ChangeHope_CMS();
-        string Outdata = Article.GetArticleMob("Search", Article.Dir_ID(), RALTAFEN.TemplateID());
+        ChangeHope.ChangeHope_CMS cms = new ChangeHope.ChangeHope_CMS();
+        string Outdata = Article.GetArticleMob("Search", Article.Dir_ID(), cms.TemplateID());
         Outdata = Article.GetUserTag(Outdata);
         Outdata = Article.ReplaceHtmlTag(Outdata);
         Outdata = Article.GetStaticTag(Outdata);
         // Site-wide tags run after the section tags, so the section output is expanded too.
-        Outdata = RALTAFEN.GetUserTag(Outdata);
-        Outdata = RALTAFEN.ReplaceHtmlTag(Outdata);
-        Outdata = RALTAFEN.GetStaticTag(Outdata);    
+        Outdata = cms.GetUserTag(Outdata);
+        Outdata = cms.ReplaceHtmlTag(Outdata);
+        Outdata = cms.GetStaticTag(Outdata);    
          
         // Skin replacement comes last to cover every inserted fragment.
-        Outdata = Outdata.Replace("{$Hope_Skin$}", RALTAFEN.SitSkinName());
+        Outdata = Outdata.Replace("{$Hope_Skin$}", cms.SitSkinName());
         Response.Write(Outdata);
     }
 

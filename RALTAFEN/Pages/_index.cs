@@ -13,18 +13,18 @@ namespace RALTAFEN.Pages
     protected void Page_Load(object sender, System.EventArgs e)
     {
         ArticleCMS Article = new ArticleCMS();
-        ChangeHope.ChangeHope_CMS RALTAFEN = new ChangeHope.ChangeHope_CMS();
-        string Outdata = Article.GetArticleMob("index", Article.Dir_ID(), RALTAFEN.TemplateID()); //首页读取模板
+        ChangeHope.ChangeHope_CMS cms = new ChangeHope.ChangeHope_CMS();
+        string Outdata = Article.GetArticleMob("index", Article.Dir_ID(), cms.TemplateID()); //首页读取模板
         Outdata = Article.GetUserTag(Outdata);
         Outdata = Article.ReplaceHtmlTag(Outdata);
         // Section tags are replaced before site-wide tags, so a section tag can emit site tags
         // that the next pass still resolves.
         Outdata = Article.GetStaticTag(Outdata);
-        Outdata = RALTAFEN.GetUserTag(Outdata);
-        Outdata = RALTAFEN.ReplaceHtmlTag(Outdata);
-        Outdata = RALTAFEN.GetStaticTag(Outdata);
+        Outdata = cms.GetUserTag(Outdata);
+        Outdata = cms.ReplaceHtmlTag(Outdata);
+        Outdata = cms.GetStaticTag(Outdata);
         // The skin name goes in last, so tags that expand into "{$Hope_Skin$}" also get it.
-        Outdata = Outdata.Replace("{$Hope_Skin$}", RALTAFEN.SitSkinName());
+        Outdata = Outdata.Replace("{$Hope_Skin$}", cms.SitSkinName());
         Response.Write(Outdata);
     }
 
