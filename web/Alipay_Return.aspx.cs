@@ -2,21 +2,6 @@ public class Alipay_Return : System.Web.UI.Page, System.Web.SessionState.IRequir
 
     protected System.Web.UI.HtmlControls.HtmlForm form1;
 
-    protected System.Web.Profile.DefaultProfile Profile {
-        get {
-            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
-        }
-    }
-    
-    protected ASP.global_asax ApplicationInstance {
-        get {
-            return ((ASP.global_asax)(this.Context.ApplicationInstance));
-        }
-    }
-    
-    public Alipay_Return() {
-    }
-    
     public static string GetMD5(string s, string _input_charset) {
         System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
         byte[] t = md5.ComputeHash(System.Text.Encoding.GetEncoding(_input_charset).GetBytes(s));

@@ -28,24 +28,9 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
 
     public string d13;
 
-    protected System.Web.Profile.DefaultProfile Profile {
-        get {
-            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
-        }
-    }
-    
-    protected ASP.global_asax ApplicationInstance {
-        get {
-            return ((ASP.global_asax)(this.Context.ApplicationInstance));
-        }
-    }
-    
     private string order = System.Web.HttpContext.Current.Request["order"];
     
     private ChangeHope.YX_sql exsql = new ChangeHope.YX_sql();
-    
-    public OrderOk() {
-    }
     
     protected void Page_Load(object sender, System.EventArgs e) {
         if ((this.Request["flag"] == "SaveOrder")) {

@@ -2,22 +2,7 @@ public class StandardPay : System.Web.UI.Page, System.Web.SessionState.IRequires
 
     protected System.Web.UI.HtmlControls.HtmlForm form1;
 
-    protected System.Web.Profile.DefaultProfile Profile {
-        get {
-            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
-        }
-    }
-    
-    protected ASP.global_asax ApplicationInstance {
-        get {
-            return ((ASP.global_asax)(this.Context.ApplicationInstance));
-        }
-    }
-    
     private ChangeHope.YX_sql Exsql = new ChangeHope.YX_sql();
-    
-    public StandardPay() {
-    }
     
     protected void Page_Load(object sender, System.EventArgs e) {
         string email = "";
