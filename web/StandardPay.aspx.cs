@@ -12,7 +12,7 @@ public class StandardPay : System.Web.UI.Page, System.Web.SessionState.IRequires
             this.Exsql.Open();
         }
         catch (System.Exception ee) {
-            this.Response.Write(((string)(("数据库连接失败！" + ee.Message))));
+            this.Response.Write("数据库连接失败！" + ee.Message);
         }
         int orderID = 0;
         if (((this.Request["yx_id"] != null) 
@@ -46,7 +46,7 @@ public class StandardPay : System.Web.UI.Page, System.Web.SessionState.IRequires
         string receive_mobile = "";
         string receive_addr = "";
         string receive_zip = "";
-        string address = ((string)(((("select * from yx_orderform where yx_id=" + orderID) + "") + "")));
+        string address = "select * from yx_orderform where yx_id=" + orderID;
         System.Data.SqlClient.SqlDataReader dr = this.Exsql.Re_dr(address);
         if (dr.Read()) {
             mine = ((dr["yx_orderuser"].ToString() == buyer) 
@@ -93,7 +93,7 @@ public class StandardPay : System.Web.UI.Page, System.Web.SessionState.IRequires
             }
         }
         catch (System.Exception eee) {
-            this.Response.Write(((string)(("查询用户支付宝信息时出错！" + eee.Message))));
+            this.Response.Write("查询用户支付宝信息时出错！" + eee.Message);
         }
         if ((reader != null)) {
             reader.Close();
@@ -137,7 +137,7 @@ public class StandardPay : System.Web.UI.Page, System.Web.SessionState.IRequires
             my.Open();
         }
         catch (System.Exception ee) {
-            this.Response.Write(((string)(("数据库连接失败！" + ee.Message))));
+            this.Response.Write("数据库连接失败！" + ee.Message);
         }
         string strsql1 = "SELECT YX_WebUrl FROM YX_WebInfo";
         System.Data.SqlClient.SqlCommand myCommand1 = new System.Data.SqlClient.SqlCommand(strsql1, my.con);
@@ -149,7 +149,7 @@ public class StandardPay : System.Web.UI.Page, System.Web.SessionState.IRequires
             }
         }
         catch (System.Exception eee) {
-            this.Response.Write(((string)(("查询网站http名称时出错！" + eee.Message))));
+            this.Response.Write("查询网站http名称时出错！" + eee.Message);
         }
         if ((sqldr1 != null)) {
             sqldr1.Close();
