@@ -46,8 +46,8 @@ public class StandardPay : System.Web.UI.Page, System.Web.SessionState.IRequires
         string receive_mobile = "";
         string receive_addr = "";
         string receive_zip = "";
-        string address = "select * from yx_orderform where yx_id=" + orderID;
-        System.Data.SqlClient.SqlDataReader dr = this.Exsql.Re_dr(address);
+        string orderSql = "select * from yx_orderform where yx_id=" + orderID;
+        System.Data.SqlClient.SqlDataReader dr = this.Exsql.Re_dr(orderSql);
         if (dr.Read()) {
             mine = ((dr["yx_orderuser"].ToString() == buyer) 
                         || ((member != null) && (dr["yx_reuserid"].ToString() == member.Values["CH_userid"])));
@@ -120,9 +120,9 @@ public class StandardPay : System.Web.UI.Page, System.Web.SessionState.IRequires
         if ((receive_zip != null)) {
             goods.Receive_Zip = receive_zip;
         }
-        ChangeHope.ChangeHope_CMS Hope = new ChangeHope.ChangeHope_CMS();
-        goods.Notify_Url = (Hope.Hope_SitUrl + "Alipay_Notify.aspx");
-        goods.Return_Url = (Hope.Hope_SitUrl + "Alipay_Return.aspx");
+        ChangeHope.ChangeHope_CMS cms = new ChangeHope.ChangeHope_CMS();
+        goods.Notify_Url = (cms.Hope_SitUrl + "Alipay_Notify.aspx");
+        goods.Return_Url = (cms.Hope_SitUrl + "Alipay_Return.aspx");
         this.Session["zf_partner"] = sPartner;
         this.Session["zf_key"] = Security_Code;
         this.Session["zf_pro_id"] = proID;
@@ -131,7 +131,7 @@ public class StandardPay : System.Web.UI.Page, System.Web.SessionState.IRequires
     }
     
     private string WebHttpName() {
-        string strwhours = "";
+        string webUrl = "";
         ChangeHope.YX_sql my = new ChangeHope.YX_sql();
         try {
             my.Open();
@@ -145,7 +145,7 @@ public class StandardPay : System.Web.UI.Page, System.Web.SessionState.IRequires
         try {
             sqldr1 = myCommand1.ExecuteReader();
             if (sqldr1.Read()) {
-                strwhours = sqldr1[0].ToString();
+                webUrl = sqldr1[0].ToString();
             }
         }
         catch (System.Exception eee) {
@@ -155,6 +155,6 @@ public class StandardPay : System.Web.UI.Page, System.Web.SessionState.IRequires
             sqldr1.Close();
         }
         my.Close();
-        return strwhours;
+        return webUrl;
     }
 }
