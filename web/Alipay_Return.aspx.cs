@@ -35,9 +35,9 @@ public class Alipay_Return : System.Web.UI.Page, System.Web.SessionState.IRequir
     public string Get_Http(string a_strUrl, int timeout) {
         string strResult;
         try {
-            System.Net.HttpWebRequest myReq = ((System.Net.HttpWebRequest)(System.Net.HttpWebRequest.Create(a_strUrl)));
+            System.Net.HttpWebRequest myReq = (System.Net.HttpWebRequest)System.Net.HttpWebRequest.Create(a_strUrl);
             myReq.Timeout = timeout;
-            System.Net.HttpWebResponse HttpWResp = ((System.Net.HttpWebResponse)(myReq.GetResponse()));
+            System.Net.HttpWebResponse HttpWResp = (System.Net.HttpWebResponse)myReq.GetResponse();
             System.IO.Stream myStream = HttpWResp.GetResponseStream();
             System.IO.StreamReader sr = new System.IO.StreamReader(myStream, System.Text.Encoding.Default);
             System.Text.StringBuilder strBuilder = new System.Text.StringBuilder();
