@@ -57,12 +57,12 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
                 this.d6 = this.Request["BZ"];
                 this.d7 = this.sumprice();
                 this.d8 = this.Request.Form["1_rid"];
-                this.d9 = this.ps(System.Convert.ToInt16(this.Request.Form["2_rid"]), this.weight(((System.Data.DataTable)(this.Session["myCartTable"]))));
+                this.d9 = this.ps(System.Convert.ToInt16(this.Request.Form["2_rid"]), this.weight((System.Data.DataTable)this.Session["myCartTable"]));
                 this.d13 = this.Request.Form["2_rid"];
                 double dddd = (System.Convert.ToDouble(this.d7) 
-                            + this.ps2(System.Convert.ToInt16(this.d13), this.weight(((System.Data.DataTable)(this.Session["myCartTable"])))));
+                            + this.ps2(System.Convert.ToInt16(this.d13), this.weight((System.Data.DataTable)this.Session["myCartTable"])));
                 this.d11 = dddd.ToString();
-                this.d10 = this.weight(((System.Data.DataTable)(this.Session["myCartTable"]))).ToString();
+                this.d10 = this.weight((System.Data.DataTable)this.Session["myCartTable"]).ToString();
                 string power = (this.d1 + "|" + this.d2 + "|" + this.d3 + "|" + this.d4 + "|" + this.d5 + "|" + this.d6 + "|" + this.d7 + "|" + this.d8 + "|" + this.d9 + "|" + this.d10 + "|" + this.d13 + "|" + this.d11);
                 string[] chct = ChangeHope.ChangeHope_fc.ret_Power(power);
                 this.Session["TempArr"] = chct;
@@ -105,7 +105,7 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
     public System.Data.DataTable ViewShoppingCart() {
         System.Data.DataTable tables = new System.Data.DataTable("nowCartTable");
         if ((this.Session["myCartTable"] != null)) {
-            tables = ((System.Data.DataTable)(this.Session["myCartTable"]));
+            tables = (System.Data.DataTable)this.Session["myCartTable"];
         }
         return tables;
     }
@@ -216,7 +216,7 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
             int i;
             double sum = 0;
             System.Data.DataTable dataTable1 = new System.Data.DataTable("nowCartTable3");
-            dataTable1 = ((System.Data.DataTable)(this.Session["myCartTable"]));
+            dataTable1 = (System.Data.DataTable)this.Session["myCartTable"];
             if ((dataTable1.Rows.Count > 0)) {
                 for (i = 0; (i <= (dataTable1.Rows.Count - 1)); i = (i + 1)) {
                     sum = (sum + System.Convert.ToDouble(dataTable1.Rows[i]["TotalPrice"]));
@@ -246,7 +246,7 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
         string dateTime = System.DateTime.Now.ToString("yyyyMMddHHmmssfff");
         string mySql = " insert into YX_Shoping (YX_OrderID,YX_User,YX_ProBianMa,YX_ProName,YX_ProID,YX_OrderProNum,YX_Price,YX_ShopPrice,YX_OrderAddtime) values (@YX_OrderID,@YX_User,@YX_ProBianMa,@YX_ProName,@YX_ProID,@YX_OrderProNum,@YX_Price,@YX_ShopPrice,@YX_OrderAddtime)";
         System.Data.SqlClient.SqlCommand myCommand = new System.Data.SqlClient.SqlCommand(mySql, this.exsql.con);
-        System.Data.DataTable newTable = ((System.Data.DataTable)(this.Session["myCartTable"]));
+        System.Data.DataTable newTable = (System.Data.DataTable)this.Session["myCartTable"];
         try {
             if (((this.Session["myCartTable"] == null) 
                         || (this.Session["myCartTable"].ToString() == ""))) {
@@ -293,7 +293,7 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
         }
         if ((this.Session["TempArr"] != null)) {
             try {
-                string[] chh = ((string[])(this.Session["TempArr"]));
+                string[] chh = (string[])this.Session["TempArr"];
                 mySql = "insert into YX_OrderForm (YX_OrderFormID,YX_OrderUser,YX_SumPrice,YX_OrderDate,YX_RGoodsUser,YX_RGoodsEmail,YX_RGoodsTel,YX_RGoodsAddr,YX_RGoodsCode,YX_RGoodsFY,YX_DGoodsType,YX_DGoodsPrice,YX_PaymentType,YX_PaymentPrice,YX_Ok) values ";
                 mySql = (mySql + " (@YX_OrderFormID,@YX_OrderUser,@YX_SumPrice,@YX_OrderDate,@YX_RGoodsUser,@YX_RGoodsEmail,@YX_RGoodsTel,@YX_RGoodsAddr,@YX_RGoodsCode,@YX_RGoodsFY,@YX_DGoodsType,@YX_DGoodsPrice,@YX_PaymentType,@YX_PaymentPrice,1)");
                 System.Data.SqlClient.SqlCommand myCommand2 = new System.Data.SqlClient.SqlCommand(mySql, this.exsql.con);
