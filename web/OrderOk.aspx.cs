@@ -302,28 +302,28 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
                 myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_OrderUser", System.Data.SqlDbType.VarChar, 50));
                 myCommand2.Parameters["@YX_OrderUser"].Value = userID;
                 myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_SumPrice", System.Data.SqlDbType.VarChar, 50));
-                myCommand2.Parameters["@YX_SumPrice"].Value = chh[11].ToString();
+                myCommand2.Parameters["@YX_SumPrice"].Value = chh[11];
                 myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_OrderDate", System.Data.SqlDbType.DateTime));
                 myCommand2.Parameters["@YX_OrderDate"].Value = System.DateTime.Now;
                 myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_RGoodsUser", System.Data.SqlDbType.VarChar, 50));
-                myCommand2.Parameters["@YX_RGoodsUser"].Value = chh[0].ToString();
+                myCommand2.Parameters["@YX_RGoodsUser"].Value = chh[0];
                 myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_RGoodsEmail", System.Data.SqlDbType.VarChar, 50));
-                myCommand2.Parameters["@YX_RGoodsEmail"].Value = chh[2].ToString();
+                myCommand2.Parameters["@YX_RGoodsEmail"].Value = chh[2];
                 myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_RGoodsTel", System.Data.SqlDbType.VarChar, 50));
-                myCommand2.Parameters["@YX_RGoodsTel"].Value = chh[3].ToString();
+                myCommand2.Parameters["@YX_RGoodsTel"].Value = chh[3];
                 myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_RGoodsAddr", System.Data.SqlDbType.VarChar, 50));
-                myCommand2.Parameters["@YX_RGoodsAddr"].Value = chh[4].ToString();
+                myCommand2.Parameters["@YX_RGoodsAddr"].Value = chh[4];
                 myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_RGoodsCode", System.Data.SqlDbType.VarChar, 50));
-                myCommand2.Parameters["@YX_RGoodsCode"].Value = chh[1].ToString();
+                myCommand2.Parameters["@YX_RGoodsCode"].Value = chh[1];
                 myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_RGoodsFY", System.Data.SqlDbType.VarChar, 50));
-                myCommand2.Parameters["@YX_RGoodsFY"].Value = chh[5].ToString();
+                myCommand2.Parameters["@YX_RGoodsFY"].Value = chh[5];
                 myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_DGoodsType", System.Data.SqlDbType.VarChar, 50));
-                myCommand2.Parameters["@YX_DGoodsType"].Value = chh[10].ToString();
+                myCommand2.Parameters["@YX_DGoodsType"].Value = chh[10];
                 myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_DGoodsPrice", System.Data.SqlDbType.Float));
                 myCommand2.Parameters["@YX_DGoodsPrice"].Value = this.ps2(System.Convert.ToInt16(chh[10]), System.Convert.ToDouble(chh[9]));
                 this.exsql.Open();
                 myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_PaymentType", System.Data.SqlDbType.VarChar, 50));
-                myCommand2.Parameters["@YX_PaymentType"].Value = chh[7].ToString();
+                myCommand2.Parameters["@YX_PaymentType"].Value = chh[7];
                 myCommand2.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_PaymentPrice", System.Data.SqlDbType.Float));
                 myCommand2.Parameters["@YX_PaymentPrice"].Value = 0;
                 myCommand2.ExecuteNonQuery();
@@ -351,13 +351,13 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
                 this.Response.Redirect(("OkOrderSave.aspx?order=" 
                                 + dateTime 
                                 + "&SumPri=" 
-                                + chh[11].ToString() 
+                                + chh[11] 
                                 + "&Alipay=" 
-                                + chh[7].ToString() 
+                                + chh[7] 
                                 + "&Tal=" 
-                                + chh[11].ToString() 
+                                + chh[11] 
                                 + "&Post=" 
-                                + chh[10].ToString()));
+                                + chh[10]));
                 this.Response.End();
             }
             catch (System.Exception eee) {
