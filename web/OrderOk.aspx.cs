@@ -59,25 +59,25 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
                 this.d8 = this.Request.Form["1_rid"];
                 this.d9 = this.ps(System.Convert.ToInt16(this.Request.Form["2_rid"]), this.weight((System.Data.DataTable)this.Session["myCartTable"]));
                 this.d13 = this.Request.Form["2_rid"];
-                double dddd = (System.Convert.ToDouble(this.d7) 
+                double totalMoney = (System.Convert.ToDouble(this.d7) 
                             + this.ps2(System.Convert.ToInt16(this.d13), this.weight((System.Data.DataTable)this.Session["myCartTable"])));
-                this.d11 = dddd.ToString();
+                this.d11 = totalMoney.ToString();
                 this.d10 = this.weight((System.Data.DataTable)this.Session["myCartTable"]).ToString();
                 string power = (this.d1 + "|" + this.d2 + "|" + this.d3 + "|" + this.d4 + "|" + this.d5 + "|" + this.d6 + "|" + this.d7 + "|" + this.d8 + "|" + this.d9 + "|" + this.d10 + "|" + this.d13 + "|" + this.d11);
                 string[] chct = ChangeHope.ChangeHope_fc.ret_Power(power);
                 this.Session["TempArr"] = chct;
                 string MobStr = "";
                 string product_list = "";
-                ChangeHope.ChangeHope_CMS my_C = new ChangeHope.ChangeHope_CMS();
-                RALTAFEN.Pages.ArticleCMS my_c = new RALTAFEN.Pages.ArticleCMS();
+                ChangeHope.ChangeHope_CMS cms = new ChangeHope.ChangeHope_CMS();
+                RALTAFEN.Pages.ArticleCMS acms = new RALTAFEN.Pages.ArticleCMS();
                 System.Text.StringBuilder stb = new System.Text.StringBuilder();
-                MobStr = my_C.GetMob("OrderOk", my_C.TemplateID());
-                MobStr = my_c.GetUserTag(MobStr);
-                MobStr = my_c.ReplaceHtmlTag(MobStr);
+                MobStr = cms.GetMob("OrderOk", cms.TemplateID());
+                MobStr = acms.GetUserTag(MobStr);
+                MobStr = acms.ReplaceHtmlTag(MobStr);
                 try {
-                    MobStr = my_C.GetUserTag(MobStr);
-                    MobStr = my_C.ReplaceHtmlTag(MobStr);
-                    MobStr = my_C.GetStaticTag(MobStr);
+                    MobStr = cms.GetUserTag(MobStr);
+                    MobStr = cms.ReplaceHtmlTag(MobStr);
+                    MobStr = cms.GetStaticTag(MobStr);
                     stb.Append(MobStr);
                     stb.Replace("{$Hope_Pro_Shr$}", System.Web.HttpUtility.HtmlEncode(this.d1));
                     stb.Replace("{$Hope_Pro_Post$}", System.Web.HttpUtility.HtmlEncode(this.d2));
@@ -96,7 +96,7 @@ public class OrderOk : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
                 catch (System.Exception eee) {
                     this.Response.Write(eee.Message);
                 }
-                stb.Replace("{$Hope_Skin$}", my_C.SitSkinName());
+                stb.Replace("{$Hope_Skin$}", cms.SitSkinName());
                 this.Response.Write(stb.ToString());
             }
         }
