@@ -521,7 +521,7 @@ public partial class ShowProduct : System.Web.UI.Page
             SqlDataReader drforsel = exsql.Re_dr(strsql);
 
             string comment = "";
-            string psw = "";
+            string sellerQQ = "";
             string user = "";
             try
             {
@@ -531,13 +531,13 @@ public partial class ShowProduct : System.Web.UI.Page
 
                     if (drforsel["yx_userqq"].ToString() != null && drforsel["yx_userqq"].ToString() != "")
                     {
-                        psw = sqlpage.dis_userQQ(drforsel["yx_userqq"].ToString());
+                        sellerQQ = sqlpage.dis_userQQ(drforsel["yx_userqq"].ToString());
 
                     }
                     user = drforsel["yx_user"].ToString();
 
                     comment = "<DIV id=CommInfo><DIV id=UserInfoHead><B>卖家信息 </B></DIV><DIV id=UserInfo><DIV id=sellerShow>卖家昵称：<SPAN id=sellerName>&nbsp;";
-                    comment = comment + "<A title=\"" + Server.HtmlEncode(drforsel["yx_usertname"].ToString()) + "\" href=infouser.aspx?uin=" + Server.UrlEncode(drforsel["yx_user"].ToString()) + " target=_blank>" + Server.HtmlEncode(drforsel["yx_usertname"].ToString()) + " </A></SPAN></DIV><DIV>咨询卖家： <SPAN align=left>" + psw + "</SPAN> </DIV><DIV>卖家信用： <SPAN align=left>" + drforsel["yx_credit"] + "&nbsp;" + sqlpage.credit(Convert.ToInt32(drforsel["yx_credit"])) + "</SPAN> </DIV><DIV>买家信用： <SPAN align=left>" + drforsel["yx_bcredit"] + "&nbsp;" + sqlpage.credit(Convert.ToInt32(drforsel["yx_bcredit"])) + "</SPAN> </DIV>";
+                    comment = comment + "<A title=\"" + Server.HtmlEncode(drforsel["yx_usertname"].ToString()) + "\" href=infouser.aspx?uin=" + Server.UrlEncode(drforsel["yx_user"].ToString()) + " target=_blank>" + Server.HtmlEncode(drforsel["yx_usertname"].ToString()) + " </A></SPAN></DIV><DIV>咨询卖家： <SPAN align=left>" + sellerQQ + "</SPAN> </DIV><DIV>卖家信用： <SPAN align=left>" + drforsel["yx_credit"] + "&nbsp;" + sqlpage.credit(Convert.ToInt32(drforsel["yx_credit"])) + "</SPAN> </DIV><DIV>买家信用： <SPAN align=left>" + drforsel["yx_bcredit"] + "&nbsp;" + sqlpage.credit(Convert.ToInt32(drforsel["yx_bcredit"])) + "</SPAN> </DIV>";
                     comment = comment + "<DIV>最近登录： " + drforsel["yx_logintime"].ToString() + " </DIV><DIV>注册时间： " + drforsel["YX_Regtime"].ToString() + " </DIV>";
                     if (drforsel["yx_sfzpic"] != null && Convert.ToInt32(drforsel["YX_Authentication"]) == 1)
                     {
@@ -683,18 +683,18 @@ public partial class ShowProduct : System.Web.UI.Page
 
             string strTags = "";
             StringBuilder strBuilder = new StringBuilder();
-            ChangeHope_CMS ASK = new ChangeHope_CMS();
-            strTags = ASK.GetMob("ShowProduct", ASK.TemplateID());
+            ChangeHope_CMS cms = new ChangeHope_CMS();
+            strTags = cms.GetMob("ShowProduct", cms.TemplateID());
 
 
             //根据用户ID获取用户填充标签
-            strTags = ASK.GetUserTag(strTags);
+            strTags = cms.GetUserTag(strTags);
 
             //选择性替换标签
-            strTags = ASK.ReplaceHtmlTag(strTags);
+            strTags = cms.ReplaceHtmlTag(strTags);
 
             //获取固定的标签,如网站名称“{ChangeHope:SiteName/}”
-            strTags = ASK.GetStaticTag(strTags);
+            strTags = cms.GetStaticTag(strTags);
 
             strBuilder.Append(strTags);
             strBuilder.Replace("{$Hope_ShopUser$}", Server.HtmlEncode(Convert.ToString(exsql.YX_GetObj("select yx_user from yx_userinfo where yx_userid=(select yx_userid from yx_product where yx_id=" + Convert.ToInt32(HttpContext.Current.Request["YX_MID"]) + ")"))));
@@ -737,7 +737,7 @@ public partial class ShowProduct : System.Web.UI.Page
             strBuilder.Replace("{$Hope_Show_Procon$}", procon);
             strBuilder.Replace("{$Hope_Show_ProXXcon$}", proxxcon);
             strBuilder.Replace("{$Hope_Show_ProPic$}", C1Round(Convert.ToDouble(prospric),2).ToString());
-            strBuilder.Replace("{$Hope_Skin$}", ASK.SitSkinName());
+            strBuilder.Replace("{$Hope_Skin$}", cms.SitSkinName());
             //库存数量
             string YXsql = "select sum(YX_Sumcount) from YX_OrderForm where YX_Proid=" + Convert.ToInt32(id) + "";
 
