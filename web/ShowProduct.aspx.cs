@@ -110,7 +110,7 @@ public partial class ShowProduct : System.Web.UI.Page
                     string sqlstr = "insert into YX_Collection (YX_CollUser,YX_CollName,YX_CollID,YX_CollTime) values (@YX_CollUser,@YX_CollName,@YX_CollID,@YX_CollTime)";
                     SqlCommand com = new SqlCommand(sqlstr, exsql.con);
                     com.Parameters.Add(new SqlParameter("@YX_CollUser", SqlDbType.VarChar, 50));
-                    com.Parameters["@YX_CollUser"].Value = UserName.ToString();
+                    com.Parameters["@YX_CollUser"].Value = UserName;
                     com.Parameters.Add(new SqlParameter("@YX_CollName", SqlDbType.VarChar, 50));
                     com.Parameters["@YX_CollName"].Value = name;
                     com.Parameters.Add(new SqlParameter("@YX_CollID", SqlDbType.Int));
@@ -164,7 +164,7 @@ public partial class ShowProduct : System.Web.UI.Page
                     com.Parameters.Add(new SqlParameter("@YX_VoidhfTime", SqlDbType.DateTime));
                     com.Parameters["@YX_VoidhfTime"].Value = System.DateTime.Now;
                     com.Parameters.Add(new SqlParameter("@YX_voteContent", SqlDbType.Text));
-                    com.Parameters["@YX_voteContent"].Value = Request["leavemsgarea"].ToString();
+                    com.Parameters["@YX_voteContent"].Value = Request["leavemsgarea"];
                     com.Parameters.Add(new SqlParameter("@YX_maiuser", SqlDbType.Int));
                     com.Parameters["@YX_maiuser"].Value = UserID;
                     com.ExecuteNonQuery();
@@ -699,9 +699,9 @@ public partial class ShowProduct : System.Web.UI.Page
             strBuilder.Append(strTags);
             strBuilder.Replace("{$Hope_ShopUser$}", Server.HtmlEncode(Convert.ToString(exsql.YX_GetObj("select yx_user from yx_userinfo where yx_userid=(select yx_userid from yx_product where yx_id=" + Convert.ToInt32(HttpContext.Current.Request["YX_MID"]) + ")"))));
 
-            strBuilder.Replace("{$Hope_yx_zffs$}", yx_zffs.ToString());
+            strBuilder.Replace("{$Hope_yx_zffs$}", yx_zffs);
 
-            strBuilder.Replace("{$Hope_proskin$}", proskin.ToString());
+            strBuilder.Replace("{$Hope_proskin$}", proskin);
             strBuilder.Replace("{$Hope_Vote$}", strsb.ToString());
             strBuilder.Replace("{$Hope_xxjl$}", Hope_xxjl);
             strBuilder.Replace("{$Hope_gmfs$}", Hope_gmfs);
@@ -716,9 +716,9 @@ public partial class ShowProduct : System.Web.UI.Page
             //浏览次数
             strBuilder.Replace("{$YX_viewnum$}", YXviewnum.ToString());
             //宝贝成色
-            strBuilder.Replace("{$YX_bx$}", strbx.ToString());
+            strBuilder.Replace("{$YX_bx$}", strbx);
             //所在城市
-            strBuilder.Replace("{$YX_area$}", strsf.ToString());
+            strBuilder.Replace("{$YX_area$}", strsf);
 
             strBuilder.Replace("{$YX_xxqk$}", "" + xxqk + "");
             //购买方式,根据YX_Progmfs的值配给出图片
@@ -761,7 +761,7 @@ public partial class ShowProduct : System.Web.UI.Page
             {
                 str_num = "";
             }
-            strBuilder.Replace("{$yx_tgsl$}", str_num.ToString());
+            strBuilder.Replace("{$yx_tgsl$}", str_num);
 
 
             Response.Write(strBuilder.ToString());
