@@ -18,7 +18,7 @@ public class showShop : System.Web.UI.Page
     {
         if (Request["uin"] != null)
         {   
-            string uin = Server.UrlDecode(Request["uin"].ToString());
+            string uin = Server.UrlDecode(Request["uin"]);
             if (uin == "")
             {
                 ChangeHope_fc.Show_Msg("操作错误1", "Erro.aspx");
@@ -172,7 +172,7 @@ public class showShop : System.Web.UI.Page
     #region //显示自定义模板
     public string Hope_ShopCssDirName()
     {
-        string uin = ChangeHope.ChangeHope_fc.newstr(Request["uin"].ToString());
+        string uin = ChangeHope.ChangeHope_fc.newstr(Request["uin"]);
         if (uin == "")
         {
             ChangeHope_fc.Show_Msg("操作错误2", "Erro.aspx");
@@ -185,7 +185,7 @@ public class showShop : System.Web.UI.Page
     {
         try
         {
-            string uin = ChangeHope.ChangeHope_fc.newstr(Request["uin"].ToString());
+            string uin = ChangeHope.ChangeHope_fc.newstr(Request["uin"]);
             if (uin == "")
             {
                 ChangeHope_fc.Show_Msg("操作错误2", "Erro.aspx");
@@ -211,7 +211,7 @@ public class showShop : System.Web.UI.Page
     {
         try
         {
-            string uin = ChangeHope.ChangeHope_fc.newstr(Request["uin"].ToString());
+            string uin = ChangeHope.ChangeHope_fc.newstr(Request["uin"]);
             if (uin == "")
             {
                 ChangeHope_fc.Show_Msg("操作错误3", "Erro.aspx");
@@ -235,7 +235,7 @@ public class showShop : System.Web.UI.Page
     {
         try
         {
-            string uin = ChangeHope.ChangeHope_fc.newstr(Request["uin"].ToString());
+            string uin = ChangeHope.ChangeHope_fc.newstr(Request["uin"]);
             if (uin == "")
             {
                 ChangeHope_fc.Show_Msg("操作错误4", "Erro.aspx");
@@ -258,7 +258,7 @@ public class showShop : System.Web.UI.Page
     {
         try
         {
-            string uin = ChangeHope.ChangeHope_fc.newstr(Request["uin"].ToString());
+            string uin = ChangeHope.ChangeHope_fc.newstr(Request["uin"]);
             if (uin == "")
             {
                 ChangeHope_fc.Show_Msg("操作错误5", "Erro.aspx");
@@ -281,7 +281,7 @@ public class showShop : System.Web.UI.Page
     {
         try
         {
-            string uin = ChangeHope.ChangeHope_fc.newstr(Request["uin"].ToString());
+            string uin = ChangeHope.ChangeHope_fc.newstr(Request["uin"]);
             if (uin == "")
             {
                 ChangeHope_fc.Show_Msg("操作错误6", "Erro.aspx");
@@ -309,7 +309,7 @@ public class showShop : System.Web.UI.Page
     //显示产品分类
     private string Hope_ShopProClass()
     {
-        string uin = ChangeHope.ChangeHope_fc.newstr(Request["uin"].ToString());
+        string uin = ChangeHope.ChangeHope_fc.newstr(Request["uin"]);
         if (uin == "")
         {
             ChangeHope_fc.Show_Msg("操作错误6", "Erro.aspx");
@@ -349,7 +349,7 @@ public class showShop : System.Web.UI.Page
     //显示友情链接
     private string Hope_ShopLink()
     {
-        string uin = ChangeHope.ChangeHope_fc.newstr(Request["uin"].ToString());
+        string uin = ChangeHope.ChangeHope_fc.newstr(Request["uin"]);
         if (uin == "")
         {
             ChangeHope_fc.Show_Msg("操作错误6", "Erro.aspx");
@@ -478,7 +478,7 @@ public class showShop : System.Web.UI.Page
         YX_sql.YX_ProceducreParameter[] para = new YX_sql.YX_ProceducreParameter[1];
         para[0].L_dbtPType = SqlDbType.Int;
         para[0].L_iPSize = 4;
-        para[0].L_obPValue = Convert.ToInt32(YX_shopuserid);
+        para[0].L_obPValue = YX_shopuserid;
         para[0].L_pdDirection = ParameterDirection.Input;
         para[0].L_strPName = "@Uid";
         DataSet ds = Exsql.YX_PROCEDURE_DataSet("ShowVote", para);
@@ -488,7 +488,7 @@ public class showShop : System.Web.UI.Page
         int startnum = 0;
         if (HttpContext.Current.Request.QueryString["startnum"] != null)
         {
-            startnum = Convert.ToInt32(HttpContext.Current.Request.QueryString["startnum"].ToString());
+            startnum = Convert.ToInt32(HttpContext.Current.Request.QueryString["startnum"]);
         }
         for (int i = startnum; i < dt.Rows.Count && i < startnum + 6; i++)
         {
@@ -589,11 +589,11 @@ public class showShop : System.Web.UI.Page
         string ordtype2 ="";
         if (Request["order"] !=null)
         {
-            ordtype = Request["order"].ToString();
+            ordtype = Request["order"];
         }
         if(Request["tj"]!=null)
         {
-            ordtype2=Request["tj"].ToString();
+            ordtype2=Request["tj"];
         }
         if (ordtype != "")
         {
