@@ -520,7 +520,7 @@ public class showShop : System.Web.UI.Page
     }
     private string[] Hope_CollectionShopId()
     {
-        string[] shopssss = new string[2];
+        string[] shopIdName = new string[2];
         int YX_shopuserid = Exsql.YX_Execint("select YX_UserID  from YX_userinfo where YX_user='" + SqlText(Request["uin"]) + "'");
         string sql = "select YX_ShopID,YX_ShopName from YX_Shop where YX_ShopUserID=" + YX_shopuserid + "";
         SqlDataReader dr = Exsql.Re_dr(sql);
@@ -528,10 +528,10 @@ public class showShop : System.Web.UI.Page
         {
             if (dr.Read())
             {
-                shopssss[0] = dr[0].ToString();
-                shopssss[1] = dr[1].ToString();
+                shopIdName[0] = dr[0].ToString();
+                shopIdName[1] = dr[1].ToString();
             }
-            return shopssss;
+            return shopIdName;
         }
         catch
         {
@@ -575,8 +575,8 @@ public class showShop : System.Web.UI.Page
                     ADV.Append("id=showHeadNote3>" + Hope_ShopAd_B() + "</B></DIV></DIV>");
                     break;
                 case 1:
-                    string YX_ADSQL = Exsql.YX_GetObj("select YX_BanerContent from YX_Shop where YX_ShopUserID=(select YX_UserId from YX_userinfo where YX_User='" + SqlText(Request["uin"]) + "' )").ToString();
-                    ADV.Append(YX_ADSQL);
+                    string YX_BanerContent = Exsql.YX_GetObj("select YX_BanerContent from YX_Shop where YX_ShopUserID=(select YX_UserId from YX_userinfo where YX_User='" + SqlText(Request["uin"]) + "' )").ToString();
+                    ADV.Append(YX_BanerContent);
                     break;
             }
      }
