@@ -55,17 +55,17 @@ public partial class HistoryProduct : System.Web.UI.Page
         {
             string usertag = "";
             usertag = m.ToString();
-            int startIndex = usertag.ToString().IndexOf("{#") + 2;
-            int endIndex = usertag.ToString().IndexOf("#}");
+            int startIndex = usertag.IndexOf("{#") + 2;
+            int endIndex = usertag.IndexOf("#}");
 
 
-            if (usertag.ToString().Substring(startIndex, endIndex - startIndex).ToString() != null)
+            if (usertag.Substring(startIndex, endIndex - startIndex) != null)
             {
 
-                string sql = usertag.ToString().Substring(startIndex, endIndex - startIndex);
+                string sql = usertag.Substring(startIndex, endIndex - startIndex);
                 string[] newstag = sql.Split('*');
-                string FuctonName = newstag[0].ToString();//方法名
-                string CateValue = newstag[1].ToString();//栏目ID
+                string FuctonName = newstag[0];//方法名
+                string CateValue = newstag[1];//栏目ID
                 string[] getCateValue=cms.GetTagID(CateValue);
 
                 try
