@@ -62,8 +62,8 @@ public partial class HistoryProduct : System.Web.UI.Page
             if (usertag.Substring(startIndex, endIndex - startIndex) != null)
             {
 
-                string sql = usertag.Substring(startIndex, endIndex - startIndex);
-                string[] newstag = sql.Split('*');
+                string tagText = usertag.Substring(startIndex, endIndex - startIndex);
+                string[] newstag = tagText.Split('*');
                 string FuctonName = newstag[0];//方法名
                 string CateValue = newstag[1];//栏目ID
                 string[] getCateValue=cms.GetTagID(CateValue);
