@@ -33,7 +33,7 @@ public partial class Show_ModeNews : System.Web.UI.Page
             string temp = "";
             ChangeHope_CMS cms = new ChangeHope_CMS();
             StringBuilder sb = new StringBuilder();
-            cms._ClassID = (int)Convert.ToInt16(YX_ID);
+            cms._ClassID = Convert.ToInt16(YX_ID);
             temp = cms.GetMob("Show_ModeNews", cms.TemplateID());
             temp = cms.GetUserTag(temp);
             temp = cms.ReplaceHtmlTag(temp);

@@ -41,7 +41,7 @@ public partial class YX_ProVotere : System.Web.UI.Page
         string Action = "";
         if (Request["Action"] != null)
         {
-            Action = Request["Action"].ToString();
+            Action = Request["Action"];
         }
         if (Action == "OK")
         {

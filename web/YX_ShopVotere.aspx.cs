@@ -44,7 +44,7 @@ public partial class YX_ShopVotere : System.Web.UI.Page
         string Action = "";
         if (Request["Action"] != null)
         {
-            Action = Request["Action"].ToString();
+            Action = Request["Action"];
         }
         if (Action == "OK")
         {
