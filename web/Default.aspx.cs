@@ -51,8 +51,8 @@ public partial class _Default : System.Web.UI.Page
                 if (Request.Params["rad"] != null)
                 {
                     Exsql.Open();
-                    string id = "update YX_Inves set YX_OkNum=YX_OkNum+1 where YX_ID=" + Convert.ToInt16(Request.Params["rad"]);
-                    Exsql.Executesql(id);
+                    string sql = "update YX_Inves set YX_OkNum=YX_OkNum+1 where YX_ID=" + Convert.ToInt16(Request.Params["rad"]);
+                    Exsql.Executesql(sql);
                     ChangeHope_fc.Show_Msg("感谢你的投票！", "Default.aspx");
                 }
                 else
